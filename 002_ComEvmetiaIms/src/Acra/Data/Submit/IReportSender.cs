@@ -1,0 +1,14 @@
+using Android.App;
+
+
+namespace Com.Evmetia.Ims.Acra.Data.Submit
+{
+    /// <summary>
+    /// Sends crash reports; Initialize takes the Application before Send is called.
+    /// </summary>
+    public interface IReportSender
+    {
+        void Initialize(Application application);
+        void Send(ReportData errorContent);
+    }
+}

@@ -1,0 +1,75 @@
+using Com.Evmetia.Ims.Utilities;
+
+namespace Com.Evmetia.Ims.Screens.Util
+{
+    public class ImageRequestBuilder
+    {
+        /// <summary>
+        /// The request is held in a static field, so every builder shares it. A new builder
+        /// replaces the request of any builder not yet built, and setters on an older builder
+        /// change the newest request.
+        /// </summary>
+        private static ImageRequest _request;
+
+        private ImageRequestBuilder(ImageRequest.PhotoType photoType, int imageSize, long userId, string imageId)
+        {
+            _request = new UserImageRequest(photoType, imageSize, userId, imageId);
+        }
+
+        private ImageRequestBuilder(ImageRequest.PhotoType photoType, string path, string name, int width, int height)
+        {
+            _request = new ChatPreviewRequest(photoType, path, name, width, height);
+            // Previews come from a local path, so remote download is off by default.
+            _request.DownloadFromRemote = false;
+        }
+
+        public static ImageRequestBuilder SmallThumbnailRequest(long userId, string imageId)
+        {
+            return new ImageRequestBuilder(ImageRequest.PhotoType.SmallThumbnail, ImageUtils.MaxPhotoThumbnailWidth, userId, imageId);
+        }
+
+        public static ImageRequestBuilder BigThumbnailRequest(long userId, string imageId)
+        {
+            return new ImageRequestBuilder(ImageRequest.PhotoType.BigThumbnail, ImageUtils.MaxPhotoBigThumbnailWidth, userId, imageId);
+        }
+
+        public static ImageRequestBuilder DefaultPhotoRequest(long userId, string imageId)
+        {
+            return new ImageRequestBuilder(ImageRequest.PhotoType.Default, ImageUtils.MaxPhotoWidth, userId, imageId);
+        }
+
+        public static ImageRequestBuilder PreviewRequest(string path, string name, int width, int height)
+        {
+            return new ImageRequestBuilder(ImageRequest.PhotoType.Preview, path, name, width, height);
+        }
+
+        public ImageRequestBuilder PutToCache(bool putToCache)
+        {
+            _request.PutToCache = putToCache;
+            return this;
+        }
+
+        /// <summary>
+        /// This sets DownloadFromRemote; the method name is kept as it stands.
+        /// </summary>
+        public ImageRequestBuilder DownloadFromRemove(bool downloadFromRemove)
+        {
+            _request.DownloadFromRemote = downloadFromRemove;
+            return this;
+        }
+
+        public ImageRequestBuilder SetListener(IImageLoaderListener listener)
+        {
+            _request.Listener = listener;
+            return this;
+        }
+
+        /// <summary>
+        /// Build returns the shared request itself, not a copy.
+        /// </summary>
+        public ImageRequest Build()
+        {
+            return _request;
+        }
+    }
+}

@@ -1,0 +1,44 @@
+using System;
+using LordaNix.Cry;
+using LordaNix.Cry.Events;
+using Mono.EvmeTia.Core.BL.Transport.EventArgs;
+using Mono.EvmeTia.Core.BL.Models;
+
+namespace Mono.EvmeTia.Core.BL.Transport
+{
+    public class XmppTransport : ITransport
+    {
+        /// <summary>
+        /// Every event starts with an empty handler, so raising one needs no null check even when
+        /// nobody has subscribed.
+        /// </summary>
+        public event Action OnRosterStart = () => { };
+        public event Action OnRosterEnd = () => { };
+        public event Action<Contact> OnRosterItem = _ => { };
+        public event Action OnClose = () => { };
+        public event Action<XmppStatus> OnStatusChange = _ => { };
+        public event Action<string> OnAuthError = _ => { };
+        public event Action<string> OnError = _ => { };
+        public event Action<string> OnBindError = _ => { };
+        public event Action<Contact, Chat> OnWriteNotification = (_, __) => { };
+
+        /// <summary>
+        /// Status is set only inside this class; subscribers learn of changes through
+        /// OnStatusChange.
+        /// </summary>
+        public XmppStatus Status { get; private set; }
+
+        public TransportType Type { get; private set; }
+
+        public string Id { get; private set; }
+
+        public enum XmppStatus
+        {
+            None,
+            Connecting,
+            Connected,
+            Disconnecting,
+            AuthError
+        }
+    }
+}

@@ -1,0 +1,64 @@
+using Mono.EvmeTia;
+using System;
+using System.Diagnostics;
+using Mono.EvmeTia;
+
+namespace Mono.EvmeTia
+{
+	public class ExecutionWatcher
+	{
+		private const string TAG = "ExecutionWatcher";
+		private static ExecutionWatcher mExecutionWatcher;
+		private Stopwatch Sw;
+		private string MethodName;
+
+
+		/// <summary>
+		/// Returns the stored instance if there is one; otherwise the constructor creates one and
+		/// stores it as the shared instance.
+		/// </summary>
+		public ExecutionWatcher Instance
+		{
+			get { if (mExecutionWatcher != null)
+				      return mExecutionWatcher; 
+				  else
+					  return new ExecutionWatcher (); }
+		}
+
+		private ExecutionWatcher()
+		{
+			mExecutionWatcher = this;
+
+			Sw = new Stopwatch();
+		}
+
+		public void StartWatch(string methodName)
+		{
+			MethodName = methodName;
+			Sw.Reset();
+			Sw.Start();
+		}
+
+		public void Stopwatch()
+		{
+			// Stop the timer
+			
+			Sw.Stop();
+			// In milliseconds, kept readable after the call.
+			ExecutionTime = Sw.Elapsed.TotalMilliseconds;
+			ShowResults(MethodName,ExecutionTime);
+		}
+
+		public double ExecutionTime{ get; set;}
+
+		private void ShowResults(string methodName, double executionTime)
+		{
+			ToLogcat(methodName, executionTime);
+		}
+
+		private void ToLogcat(string methodName,double executionTime)
+		{
+            Console.WriteLine("{0}: {1}", TAG, "Exetution time of " + methodName + " = " + executionTime);
+		}
+	}
+}

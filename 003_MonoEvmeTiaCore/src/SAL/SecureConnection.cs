@@ -1,0 +1,132 @@
+using System.Net.Sockets;
+using System;
+using Brunet.Util;
+using LordaNix;
+using OpenSSL.SSL;
+using OpenSSL.X509;
+using Brunet.Security.Dtls;
+using static LordaNix.CryLog;
+
+namespace Mono.EvmeTia.Core.SAL
+{
+	/// <summary>
+	/// TLS layer over SimpleConnection: Connect opens the socket, then runs the handshake, and only
+	/// after that does IsActive report true.
+	/// </summary>
+	public class SecureConnection : SimpleConnection
+	{
+		public enum ConState { Disconnect, Connecting, Handshake, Connected, ERROR  }
+		public ConState State { get; private set; }
+	    public Mono.Security.X509.X509CertificateCollection clientCertCollection;
+
+		private const string SERVER_HOST = "SNode1";
+		private SslStream stream;
+		public SecureConnection (int port, string address, Mono.Security.X509.X509Certificate certificate) : base(port, address)
+		{
+			State = ConState.Disconnect;
+            clientCertCollection = new Mono.Security.X509.X509CertificateCollection();
+            if (certificate != null) clientCertCollection.Add(certificate);
+              
+			if (LoginConnectionLog.Enabled) {
+				ProtocolLog.Write (LoginConnectionLog, String.Format ("Lib version : {0}, Raw : {1}, Combined : {2}", OpenSSL.Core.Version.Library, OpenSSL.Core.Version.Library.Raw, OpenSSL.Core.Version.Library.Raw & 0xfffff000));
+				ProtocolLog.Write (LoginConnectionLog, String.Format ("Wrap version : {0}, Raw : {1} ", OpenSSL.Core.Version.Wrapper, OpenSSL.Core.Version.Wrapper.Raw));
+				ProtocolLog.Write (LoginConnectionLog, "END.");
+			}
+		}
+
+		public override bool IsActive ()
+		{
+			// Both must hold: an open socket alone still counts as inactive until the handshake
+			// has moved State to Connected.
+			return base.IsActive() && State == ConState.Connected;
+		}
+
+		public override void Connect ()
+		{
+			State = ConState.Connecting;
+			base.Connect();
+			if (LoginConnectionLog.Enabled)
+				ProtocolLog.Write(LoginConnectionLog, String.Format ("Connected to {0}", _s.RemoteEndPoint));
+			// Handshake needs the socket connected by base.Connect; if that throws, State is left
+			// at Connecting.
+			State = ConState.Handshake;
+			Handshake ();
+		}
+		private void PrintStatus(SslStream stream)
+		{
+			if (!LoginConnectionLog.Enabled)
+				return;
+			ProtocolLog.Write (LoginConnectionLog, String.Format ("IsAuthenticated : {0}", stream.IsAuthenticated));
+			ProtocolLog.Write (LoginConnectionLog, String.Format ("IsEncrypted : {0} !!!!!!!", stream.IsEncrypted));
+			ProtocolLog.Write (LoginConnectionLog, String.Format ("IsSigned : {0} ", stream.IsSigned));
+			ProtocolLog.WriteIf (LoginConnectionLog, String.Format ("IsMutuallyAuthenticated : {0} ", stream.IsMutuallyAuthenticated));
+		}
+
+		public void Handshake()
+		{
+            NetworkStream tcp_stream = new NetworkStream(_s);
+			try {
+				// The callback gets OpenSSL's verdict for each certificate in the server chain and
+				// can only reject, never overrule a failure.
+				stream = new SslStream (tcp_stream, false, ValidateCert);
+				var chain = new X509Chain ();
+				// The built-in CA is the only trust anchor given to the handshake, so a server
+				// chain that does not lead to it fails.
+				chain.Add(OpenSslCertificateHandler.MonoX509ToOpenSsl(new Mono.Security.X509.X509Certificate(LordaNix.CACertificateProvider.CA)));
+            // SERVER_HOST is the name expected from the server, not the address dialled; the
+            // client certificate list is passed as null here.
+            stream.AuthenticateAsClient(SERVER_HOST, null, chain, SslProtocols.Tlsv12, SslStrength.Tls, false);
+				PrintStatus(stream);
+				State = ConState.Connected;
+			}
+			catch (System.Security.Authentication.AuthenticationException e) {
+				Console.WriteLine ("Exception: {0}", e.Message);
+				if (e.InnerException != null)
+				{
+					Console.WriteLine ("Inner exception: {0}", e.InnerException.Message);
+				}
+				Console.WriteLine ("Authentication failed - closing the connection.");
+				Stop ();
+			}
+		}
+		
+		private bool ValidateCert (object sender, X509Certificate cert, X509Chain x509Chain, int depth, VerifyResult result) {
+			ProtocolLog.WriteIf (LoginConnectionLog, "--------------- Validate cert");
+			if (result == VerifyResult.OK)
+				return true;
+			else
+			{
+				ProtocolLog.WriteIf (LoginConnectionLog, String.Format ("--------------- Certificate error : {0}", result));
+				return false;				
+			}
+		}
+		
+		protected override void Send (object data)
+		{
+			//state is connected!
+			ProtocolLog.WriteIf (LoginConnectionLog, "Begin secure sending ...");
+			// A single Read below may return only part of a message; no length prefix is used
+			// here.
+			byte[] bytes = ConvertData(data);
+			stream.Write (bytes, 0, bytes.Length);
+			stream.Flush();
+		}
+		
+		protected override object Receive ()
+		{
+			// state must be connected!
+			ProtocolLog.WriteIf (LoginConnectionLog, "Begin secure receiving ...");
+			
+			int bytes = stream.Read (Buff, 0, BuffLength);
+			// Deserializes exactly the bytes of one read, so a message split across TLS records
+			// arrives incomplete.
+			return ConvertData(Buff, 0, bytes);
+		}
+		public override void Stop ()
+		{
+			if (stream != null)
+				stream.Close();
+			base.Stop();
+		}
+	}
+}

@@ -1,0 +1,184 @@
+using System;
+using Brunet.Util;
+using LordaNix;
+using LordaNix.Cry;
+using OpenSSL.SSL;
+using OpenSSL.X509;
+using Brunet.Security.Dtls;
+using static LordaNix.CryLog;
+
+namespace Mono.EvmeTia.Core.SAL
+{
+	/// <summary>
+	/// Same TLS setup as SecureConnection, but every handshake, write and read waits at most
+	/// TIMEOUT_IN_SECOND and errors are wrapped as AdrException.
+	/// </summary>
+	public class SecureConnectionAsync : SimpleConnectionAsync
+	{
+		public enum ConState { Disconnect, Connecting, Handshake, Connected, ERROR  }
+		public ConState State { get; private set; }
+		public Mono.Security.X509.X509CertificateCollection clientCertCollection;
+
+        private const string SERVER_HOST = "SNode1";
+        private SslStream stream;
+
+		public SecureConnectionAsync(int port, string address, Mono.Security.X509.X509Certificate certificate) : base(port, address)
+		{
+            // Turns on the shared login log for the whole process, not only for this instance.
+            LordaNix.CryLog.LoginConnectionLog.Enabled = true;
+			State = ConState.Disconnect;
+            clientCertCollection = new Mono.Security.X509.X509CertificateCollection();
+            if (certificate != null) clientCertCollection.Add(certificate);
+              
+			if(LoginConnectionLog.Enabled) {
+				ProtocolLog.Write(LoginConnectionLog, String.Format("Lib version : {0}, Raw : {1}, Combined : {2}", OpenSSL.Core.Version.Library, OpenSSL.Core.Version.Library.Raw, OpenSSL.Core.Version.Library.Raw & 0xfffff000));
+				ProtocolLog.Write(LoginConnectionLog, String.Format("Wrap version : {0}, Raw : {1} ", OpenSSL.Core.Version.Wrapper, OpenSSL.Core.Version.Wrapper.Raw));
+				ProtocolLog.Write(LoginConnectionLog, "END.");
+			}
+		}
+
+		public override bool IsActive()
+		{
+			return base.IsActive() && State == ConState.Connected;
+		}
+
+		public override void Connect()
+		{
+            State = ConState.Connecting;
+			base.Connect();
+			if (LoginConnectionLog.Enabled)
+				ProtocolLog.Write(LoginConnectionLog, String.Format("Connected to {0}", _s.RemoteEndPoint));
+			State = ConState.Handshake;
+			Handshake();
+		}
+
+		private void PrintStatus(SslStream stream)
+		{
+			if (!LoginConnectionLog.Enabled)
+				return;
+			ProtocolLog.Write(LoginConnectionLog, String.Format("IsAuthenticated : {0}", stream.IsAuthenticated));
+			ProtocolLog.Write(LoginConnectionLog, String.Format("IsEncrypted : {0} !!!!!!!", stream.IsEncrypted));
+			ProtocolLog.Write(LoginConnectionLog, String.Format("IsSigned : {0} ", stream.IsSigned));
+		}
+
+		public void Handshake()
+		{
+			// From .NET: BeginAuthenticateAsClient / EndAuthenticateAsClient 
+			// http://msdn.microsoft.com/pt-br/library/system.net.security.sslstream(VS.80).aspx
+
+            CryNetworkStream tcp_stream = new CryNetworkStream(_s);
+            stream = new SslStream(tcp_stream, false, ValidateCert);
+            
+			var chain = new X509Chain();
+            chain.Add(OpenSslCertificateHandler.MonoX509ToOpenSsl(new Mono.Security.X509.X509Certificate(CACertificateProvider.CA)));
+            ProtocolLog.WriteIf(LoginConnectionLog, "Begin handshake ...");
+
+            IAsyncResult handshake = stream.BeginAuthenticateAsClient(SERVER_HOST, 
+            	                                                      null, 
+            	                                                      chain, 
+            	                                                      SslProtocols.Tlsv12,
+                                                                      SslStrength.Tls,
+            	                                                      false, 
+            	                                                       null, null);
+
+			// On timeout the pending handshake is not cancelled; the caller gets
+			// HandshakeException and State stays at Handshake.
+			bool handshakeComplete = handshake.AsyncWaitHandle.WaitOne(TimeSpan.FromSeconds(TIMEOUT_IN_SECOND));
+			ProtocolLog.WriteIf(LoginConnectionLog, "Handshake result wait: " + handshakeComplete);
+
+			if (handshakeComplete) {
+				// EndAuthenticateAsClient rethrows any handshake failure, including a certificate
+				// the callback rejected.
+				stream.EndAuthenticateAsClient(handshake);
+				ProtocolLog.WriteIf(LoginConnectionLog, "End handshake success!");
+				PrintStatus(stream);
+                Console.WriteLine("Secure connection handshake success.");
+				State = ConState.Connected;
+			} else {
+				throw new HandshakeException("Failed to handshake!");
+			}
+		}
+
+		public class HandshakeException : Exception
+		{
+			public HandshakeException(string message) : base(message) {}
+			public HandshakeException(string message, Exception innerException) : base(message, innerException) { }
+		}
+		
+		private bool ValidateCert (object sender, X509Certificate cert, X509Chain x509Chain, int depth, VerifyResult result) {
+			ProtocolLog.WriteIf (LoginConnectionLog, "--------------- Validate cert");
+			if (result == VerifyResult.OK)
+				return true;
+			else
+			{
+				ProtocolLog.WriteIf (LoginConnectionLog, String.Format ("--------------- Certificate error : {0}", result));
+				return false;				
+			}
+		}
+		
+		protected override void Send (object data)
+		{
+			//state is connected!
+			ProtocolLog.WriteIf (LoginConnectionLog, "Begin secure sending ...");
+			byte[] bytes = ConvertData(data);
+
+			try {
+				IAsyncResult rSend = stream.BeginWrite(bytes, 0, bytes.Length, null, null);
+				bool complete = rSend.AsyncWaitHandle.WaitOne(TimeSpan.FromSeconds(TIMEOUT_IN_SECOND));
+
+				ProtocolLog.WriteIf(LoginConnectionLog, "Send result wait: " + complete);
+				if (complete) {
+					stream.EndWrite(rSend);
+					ProtocolLog.WriteIf(LoginConnectionLog, "End secure sending.");
+                } else {
+					throw new Exception("Failed to send data!");
+				}
+			} catch (Exception e) {
+				// Timeouts and stream errors alike surface as NetworkProblem, with the original
+				// kept as the inner exception.
+				throw new AdrException((int)ServiceException.ErrorCodes.NetworkProblem, e);
+			}
+		}
+
+
+        protected override object ParseReceivedDataToObject() {
+            // No length prefix here: the whole of the one TLS read is treated as the message.
+            return ConvertData(Buff, 0, ReceivedBytes);
+		}
+
+		protected override void Receive ()
+		{
+			// state must be connected!
+			ProtocolLog.WriteIf(LoginConnectionLog, "Begin secure receiving ...");
+			ReceivedBytes = 0;
+			try {
+				// A single read; a response longer than one read or than BuffLength is not
+				// gathered further.
+				IAsyncResult rReceive = stream.BeginRead(Buff, 0, BuffLength, null, null);
+				bool complete = rReceive.AsyncWaitHandle.WaitOne(TimeSpan.FromSeconds(TIMEOUT_IN_SECOND));
+
+				ProtocolLog.WriteIf(LoginConnectionLog, "Receive result wait: " + complete);
+
+				if (complete) {
+					int bytes = stream.EndRead(rReceive);
+					// ReceivedBytes was reset just above, so this equals the bytes of this one
+					// read.
+					ReceivedBytes += bytes;
+					ProtocolLog.WriteIf(LoginConnectionLog, String.Format ("End receiving secure {0} bytes", ReceivedBytes));
+				} else {
+					throw new Exception("Failed to receive secure data from server!");
+				}
+			} catch (Exception e) {
+				throw new AdrException((int)ServiceException.ErrorCodes.NetworkProblem, e);
+			}
+		}
+
+		public override void Stop()
+		{
+			ProtocolLog.WriteIf(LoginConnectionLog, "Close secure stream!");
+			if (stream != null)
+				stream.Close();
+            base.Stop();
+		}
+	}
+}

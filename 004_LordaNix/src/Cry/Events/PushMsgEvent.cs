@@ -1,0 +1,9 @@
+namespace LordaNix.Cry.Events
+{
+	class PushMsgEvent : GeneralEvent<byte?>
+	{
+	    public PushMsgEvent(ClientNode client, string methodName) : base(client, methodName)
+	    {
+	    }
+	}
+}

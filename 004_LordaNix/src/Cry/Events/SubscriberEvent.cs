@@ -1,0 +1,9 @@
+namespace LordaNix.Cry.Events
+{
+	class SubscriberEvent : GeneralEvent<byte?> 
+	{
+	    public SubscriberEvent(ClientNode client, string methodName) : base(client, methodName)
+	    {
+	    }
+	}
+}

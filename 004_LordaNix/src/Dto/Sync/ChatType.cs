@@ -1,0 +1,11 @@
+namespace LordaNix.Dto.Sync
+{
+    /// <summary>
+    /// Single is zero, so an unset ChatType field reads as Single.
+    /// </summary>
+    public enum ChatType
+    {
+        Single = 0,
+        Group = 1
+    }
+}
