@@ -14,7 +14,7 @@ namespace Mono.EvmeTia.Core
     /// Owns the managers, the data access layer and the current transport, and routes transport,
     /// push and event calls to them.
     /// </summary>
-    public class Core : IPublicCore, IDatabaseCore, IPushPublicCore, ITransportCore
+    public class Core : IPublicCore, ICore, IDatabaseCore, IPushPublicCore, ITransportCore
     {
         #region Ctor
 

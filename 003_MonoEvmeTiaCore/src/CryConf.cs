@@ -27,6 +27,11 @@ namespace Mono.EvmeTia.Core
         public const string NODE_TYPE = "Config.NodeType";
         public const string CONNECTION_TYPE = "Config.LoginConnectionType";
         public const string DEVICY_TYPE = "Config.DeviceType";
+        /// <summary>
+        /// Optional: the overlay's transport addresses, separated by commas; they replace the
+        /// ones in the node configuration the login server hands out.
+        /// </summary>
+        public const string REMOTE_TAS = "Config.RemoteTAs";
 		/// <summary>
 		/// These are literal relay node addresses rather than keys.
 		/// </summary>

@@ -2,21 +2,10 @@ using System;
 using System.IO;
 using System.Security.Cryptography;
 using System.Collections.Generic;
-using Android.App;
-using Android.Content;
-using Android.Runtime;
-using Android.Views;
-using Android.Widget;
-using Android.OS;
-using Android.Provider;
-using Android.Net;
-using Android.Telephony;
 
 using LordaNix.Cry;
 using LordaNix.Communication;
-using LordaNix.Univ;
 using Mono.EvmeTia.Core.BL.Models;
-using Mono.EvmeTia.Core.BS;
 using Mono.EvmeTia.Core.DL;
 
 using Mono.EvmeTia.Core;
@@ -24,10 +13,8 @@ using Mono.EvmeTia.Core.DAL;
 using Mono.EvmeTia.Core.Utilities;
 using Mono.EvmeTia.Core.BL.Bean;
 
-using Android.Content.PM;
 using SQLite;
 
-using JavaGz=Java.Util.Zip.GZIPOutputStream;
 
 
 namespace Mono.EvmeTia.Core

@@ -1,5 +1,5 @@
 using Mono.EvmeTia.Core.BL.Models;
-using LordaNix.Dto.TypingMessage;
+using static LordaNix.Dto.TypingMessage;
 using LordaNix.Cry.Events;
 using Mono.EvmeTia.Core.BL.Transport;
 

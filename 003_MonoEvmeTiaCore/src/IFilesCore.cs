@@ -1,8 +1,6 @@
 using Mono.EvmeTia.Core.BL.Models;
 using System;
-using LordaNix.Dto.File;
 using System.Collections.Generic;
-using Mono.Helpers;
 using LordaNix.Communication;
 using Mono.EvmeTia.Core.BL.Transport;
 using Mono.Security.X509;

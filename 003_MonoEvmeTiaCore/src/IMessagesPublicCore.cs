@@ -32,7 +32,7 @@ namespace Mono.EvmeTia.Core
         /// <summary>
         /// Returns the messages that were removed.
         /// </summary>
-        List<Message>                   RemoveMessages                      (int chatId, IEnumerable<int> msgIds);
+        void                            RemoveMessages                      (int chatId, IEnumerable<int> msgIds);
         IEnumerable<Message>            GetExtendedMessagesCursor           (Func<Message, bool> query);
 
         void                            MarkAllChatMessagesAsRead           (int chatId);

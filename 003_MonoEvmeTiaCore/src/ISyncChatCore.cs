@@ -1,7 +1,6 @@
 using System;
 using System.Collections.Generic;
 using LordaNix.Dto.Sync;
-using Mono.EvmeTia.Core.BL.Sync;
 using LordaNix.Communication;
 using Mono.EvmeTia.Core.BL.Models;
 using Mono.EvmeTia.Core.BL.Transport;

@@ -1,6 +1,5 @@
 using System;
 using System.Collections.Generic;
-using Mono.EvmeTia.Core.BL.Sync;
 using LordaNix.Communication;
 using Mono.EvmeTia.Core.BL.Models;
 using LordaNix.Dto.Sync;

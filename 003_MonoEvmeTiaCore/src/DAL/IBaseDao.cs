@@ -122,6 +122,10 @@ namespace Mono.EvmeTia.Core.DAL
         /// Returns the number of deleted messages older than toDate.
         /// </summary>
         int                             RemoveMessages                  (int chatId, DateTime toDate);
+        /// <summary>
+        /// Deletes the messages with the given ids and returns how many were removed.
+        /// </summary>
+        int                             RemoveMessages                  (IEnumerable<int> msgIds);
         IEnumerable<Message>            GetAllUnreadMessages            (int chatId);
 
         /// <summary>

@@ -161,6 +161,12 @@ namespace Mono.EvmeTia.Core.DAL
             return Db.Execute("DELETE FROM Message WHERE ChatId = ? AND Time < ?", chatId, toDate);
         }
 
+        public int RemoveMessages(IEnumerable<int> msgIds)
+        {
+            // One DELETE per id, as FileDao.RemoveFiles does; ids that match nothing add zero.
+            return msgIds.Sum(msgId => Db.Execute("DELETE FROM Message WHERE ID = ?", msgId));
+        }
+
         public IEnumerable<Message> GetAllUnreadMessages(int chatId)
         {
             // Only Delivered counts here, so the result can differ from the status rule in

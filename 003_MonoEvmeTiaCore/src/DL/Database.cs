@@ -42,7 +42,7 @@ namespace Mono.EvmeTia.Core.DL
 
     object locker;
     private Database(string path, string key)
-        : base(path, key, true)
+        : base(new SQLiteConnectionString(path, true, key))
     {
       locker = new object();
     }
@@ -170,7 +170,7 @@ namespace Mono.EvmeTia.Core.DL
       }
     }
 
-    public IEnumerable<T> ExecuteQuery<T>(string query, object[] args) where T : IBusinessEntity, new()
+    public IEnumerable<T> ExecuteQuery<T>(string query, params object[] args) where T : IBusinessEntity, new()
     {
       lock (locker)
       {

@@ -2,9 +2,9 @@ using System.Net.Sockets;
 using System;
 using Brunet.Util;
 using LordaNix;
-using OpenSSL.SSL;
-using OpenSSL.X509;
-using Brunet.Security.Dtls;
+using System.Net.Security;
+using System.Security.Authentication;
+using System.Security.Cryptography.X509Certificates;
 using static LordaNix.CryLog;
 
 namespace Mono.EvmeTia.Core.SAL
@@ -27,11 +27,6 @@ namespace Mono.EvmeTia.Core.SAL
             clientCertCollection = new Mono.Security.X509.X509CertificateCollection();
             if (certificate != null) clientCertCollection.Add(certificate);
               
-			if (LoginConnectionLog.Enabled) {
-				ProtocolLog.Write (LoginConnectionLog, String.Format ("Lib version : {0}, Raw : {1}, Combined : {2}", OpenSSL.Core.Version.Library, OpenSSL.Core.Version.Library.Raw, OpenSSL.Core.Version.Library.Raw & 0xfffff000));
-				ProtocolLog.Write (LoginConnectionLog, String.Format ("Wrap version : {0}, Raw : {1} ", OpenSSL.Core.Version.Wrapper, OpenSSL.Core.Version.Wrapper.Raw));
-				ProtocolLog.Write (LoginConnectionLog, "END.");
-			}
 		}
 
 		public override bool IsActive ()
@@ -66,16 +61,12 @@ namespace Mono.EvmeTia.Core.SAL
 		{
             NetworkStream tcp_stream = new NetworkStream(_s);
 			try {
-				// The callback gets OpenSSL's verdict for each certificate in the server chain and
-				// can only reject, never overrule a failure.
+				// The callback checks the server chain against the built-in CA, the only trust
+				// anchor, so a server chain that does not lead to it fails.
 				stream = new SslStream (tcp_stream, false, ValidateCert);
-				var chain = new X509Chain ();
-				// The built-in CA is the only trust anchor given to the handshake, so a server
-				// chain that does not lead to it fails.
-				chain.Add(OpenSslCertificateHandler.MonoX509ToOpenSsl(new Mono.Security.X509.X509Certificate(LordaNix.CACertificateProvider.CA)));
-            // SERVER_HOST is the name expected from the server, not the address dialled; the
+            // SERVER_HOST is the name sent to the server, not the address dialled; the
             // client certificate list is passed as null here.
-            stream.AuthenticateAsClient(SERVER_HOST, null, chain, SslProtocols.Tlsv12, SslStrength.Tls, false);
+            stream.AuthenticateAsClient(SERVER_HOST, null, SslProtocols.Tls12, false);
 				PrintStatus(stream);
 				State = ConState.Connected;
 			}
@@ -90,14 +81,35 @@ namespace Mono.EvmeTia.Core.SAL
 			}
 		}
 		
-		private bool ValidateCert (object sender, X509Certificate cert, X509Chain x509Chain, int depth, VerifyResult result) {
+		private bool ValidateCert (object sender, X509Certificate cert, X509Chain x509Chain, SslPolicyErrors errors) {
 			ProtocolLog.WriteIf (LoginConnectionLog, "--------------- Validate cert");
-			if (result == VerifyResult.OK)
+			var result = VerifyWithCA(cert);
+			if (result == X509ChainStatusFlags.NoError)
 				return true;
 			else
 			{
 				ProtocolLog.WriteIf (LoginConnectionLog, String.Format ("--------------- Certificate error : {0}", result));
 				return false;				
+			}
+		}
+
+		/// <summary>
+		/// Builds the server chain with LordaNix.CACertificateProvider.CA as the only root; the
+		/// host name is not checked.
+		/// </summary>
+		internal static X509ChainStatusFlags VerifyWithCA (X509Certificate cert) {
+			if (cert == null)
+				return X509ChainStatusFlags.PartialChain;
+			using (var chain = new X509Chain ()) {
+				chain.ChainPolicy.TrustMode = X509ChainTrustMode.CustomRootTrust;
+				chain.ChainPolicy.CustomTrustStore.Add (new X509Certificate2 (LordaNix.CACertificateProvider.CA));
+				chain.ChainPolicy.RevocationMode = X509RevocationMode.NoCheck;
+				if (chain.Build (new X509Certificate2 (cert)))
+					return X509ChainStatusFlags.NoError;
+				var status = X509ChainStatusFlags.NoError;
+				foreach (var s in chain.ChainStatus)
+					status |= s.Status;
+				return status == X509ChainStatusFlags.NoError ? X509ChainStatusFlags.PartialChain : status;
 			}
 		}
 		

@@ -2,9 +2,10 @@ using System;
 using Brunet.Util;
 using LordaNix;
 using LordaNix.Cry;
-using OpenSSL.SSL;
-using OpenSSL.X509;
-using Brunet.Security.Dtls;
+using System.Net.Security;
+using System.Net.Sockets;
+using System.Security.Authentication;
+using System.Security.Cryptography.X509Certificates;
 using static LordaNix.CryLog;
 
 namespace Mono.EvmeTia.Core.SAL
@@ -30,11 +31,6 @@ namespace Mono.EvmeTia.Core.SAL
             clientCertCollection = new Mono.Security.X509.X509CertificateCollection();
             if (certificate != null) clientCertCollection.Add(certificate);
               
-			if(LoginConnectionLog.Enabled) {
-				ProtocolLog.Write(LoginConnectionLog, String.Format("Lib version : {0}, Raw : {1}, Combined : {2}", OpenSSL.Core.Version.Library, OpenSSL.Core.Version.Library.Raw, OpenSSL.Core.Version.Library.Raw & 0xfffff000));
-				ProtocolLog.Write(LoginConnectionLog, String.Format("Wrap version : {0}, Raw : {1} ", OpenSSL.Core.Version.Wrapper, OpenSSL.Core.Version.Wrapper.Raw));
-				ProtocolLog.Write(LoginConnectionLog, "END.");
-			}
 		}
 
 		public override bool IsActive()
@@ -66,18 +62,14 @@ namespace Mono.EvmeTia.Core.SAL
 			// From .NET: BeginAuthenticateAsClient / EndAuthenticateAsClient 
 			// http://msdn.microsoft.com/pt-br/library/system.net.security.sslstream(VS.80).aspx
 
-            CryNetworkStream tcp_stream = new CryNetworkStream(_s);
+            NetworkStream tcp_stream = new NetworkStream(_s);
             stream = new SslStream(tcp_stream, false, ValidateCert);
             
-			var chain = new X509Chain();
-            chain.Add(OpenSslCertificateHandler.MonoX509ToOpenSsl(new Mono.Security.X509.X509Certificate(CACertificateProvider.CA)));
             ProtocolLog.WriteIf(LoginConnectionLog, "Begin handshake ...");
 
             IAsyncResult handshake = stream.BeginAuthenticateAsClient(SERVER_HOST, 
             	                                                      null, 
-            	                                                      chain, 
-            	                                                      SslProtocols.Tlsv12,
-                                                                      SslStrength.Tls,
+            	                                                      SslProtocols.Tls12,
             	                                                      false, 
             	                                                       null, null);
 
@@ -105,9 +97,10 @@ namespace Mono.EvmeTia.Core.SAL
 			public HandshakeException(string message, Exception innerException) : base(message, innerException) { }
 		}
 		
-		private bool ValidateCert (object sender, X509Certificate cert, X509Chain x509Chain, int depth, VerifyResult result) {
+		private bool ValidateCert (object sender, X509Certificate cert, X509Chain x509Chain, SslPolicyErrors errors) {
 			ProtocolLog.WriteIf (LoginConnectionLog, "--------------- Validate cert");
-			if (result == VerifyResult.OK)
+			var result = SecureConnection.VerifyWithCA(cert);
+			if (result == X509ChainStatusFlags.NoError)
 				return true;
 			else
 			{

@@ -1,7 +1,7 @@
 using System;
 using System.Collections.Generic;
 using System.IO;
-using Mono.EvmeTia.Core.BL.Models.File;
+using static Mono.EvmeTia.Core.BL.Models.File;
 
 namespace Mono.EvmeTia.Core.Utilities
 {

@@ -26,7 +26,8 @@ namespace LordaNix.Communication
             Unavailable = 4,
             Unsubscribe = 5,
             Unsubscribed = 6,
-            Error = 7
+            Error = 7,
+            ConnectionLost = 8
         }
 
         public Presence(long from)

@@ -5,6 +5,8 @@ namespace LordaNix.Cry {
   public enum ChatParticipantActionType {
     Added = 1,
     Removed = 2,
-    Blocked = 3
+    Blocked = 3,
+    ActionDeclined = 4,
+    Add = Added
   }
 }

@@ -7,7 +7,6 @@ using System.Threading;
 using Brunet.Applications;
 using Brunet.Concurrent;
 using Brunet.Connections;
-using Brunet.DistributedServices;
 using Brunet.Messaging;
 using Brunet.Security.PeerSec;
 using Brunet.Security.PeerSec.Symphony;
@@ -25,11 +24,9 @@ using System.Net.Sockets;
 using Brunet;
 using BrunetDroid.CryId.NCService;
 using Brunet.Relay;
-using Brunet.Util.Lookup;
 using LordaNix.Cry.Senders;
 using LordaNix.Cry.Senders.Converters;
 using LordaNix.Dht;
-using LordaNix.Dht.Events.Server;
 using LordaNix.Dto;
 using NC = Brunet.Services.Coordinate.NCService;
 using Brunet.Security;
@@ -770,7 +767,7 @@ namespace LordaNix.Cry
 
 
                     var ctEvent = HandlerMgr.GetEvent<ContactPresencesEvent>();
-                    ctEvent.SendRPCToServer();
+                    ctEvent.SendRPCToServer(null);
 
                     var presence = GetClientPrecence();
 
@@ -778,7 +775,7 @@ namespace LordaNix.Cry
                     SendPresenceToServer(presence);             //DEPRECATED!!!!!
 
                     var subEvent = HandlerMgr.GetEvent<SubscriberEvent>();
-                    subEvent.SendRPCToServer();
+                    subEvent.SendRPCToServer(null);
 
 
                     var clVersion = _localUser.ClientAppVersion;

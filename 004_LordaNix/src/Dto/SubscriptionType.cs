@@ -20,6 +20,10 @@ namespace LordaNix.Dto
         /// <summary>
         /// Двухсторонняя подписка
         /// </summary>
-        Both = 3
+        Both = 3,
+        /// <summary>
+        /// Приглашение (запрос подписки ожидает ответа)
+        /// </summary>
+        Invite = 4
     }
 }

@@ -8,7 +8,7 @@ namespace LordaNix.Dto {
   /// Typing notice; without a chat Guid it applies outside any chat.
   /// </summary>
   public class TypingMessage : ICrySerializable {
-    public enum IsTypingType { Typing, StopTyping, Erase }
+    public enum IsTypingType { Typing, StopTyping, Erase, Clear = StopTyping, NotTyping = StopTyping }
 
     public IsTypingType Type { get; set; }
 

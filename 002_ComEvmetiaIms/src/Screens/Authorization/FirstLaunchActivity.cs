@@ -58,7 +58,7 @@ namespace Com.Evmetia.Ims.Screens.Authorization {
         private Handler _uiHandler;
         private EvmeTiaLogger _logger;
         private List<CountryItem> _countryItems;
-        private Profile _myProfile;
+        private Mono.EvmeTia.Core.BL.Bean.Profile _myProfile;
 
         public event Action<string> SmsReceived {
             add { _smsReceived += value; }

@@ -14,6 +14,8 @@ using EvmeTia;
 
 namespace Com.Evmetia.Ims.Screens.Chat
 {
+    using Animation = Android.Views.Animations.Animation;
+
     /// <summary>
     /// Owns the chat composer and the slide-out action menu. Views are looked up in the
     /// constructor, so the container must already hold composerContent and actionContent. OnDestroy

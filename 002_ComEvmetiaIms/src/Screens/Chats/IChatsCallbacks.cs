@@ -9,7 +9,7 @@ namespace Com.Evmetia.Ims.Screens.Chats
         /// Tells the list whether a specific chat is waiting to be opened.
         /// </summary>
         bool HasSpecificChatToOpen();
-        void OpenChat(Chat chat);
+        void OpenChat(Mono.EvmeTia.Core.BL.Models.Chat chat);
         /// <summary>
         /// Called when the chat list holds no chats.
         /// </summary>

@@ -6,6 +6,8 @@ using System.Linq;
 
 namespace Com.Evmetia.Ims.Screens.Compose
 {
+    using Chat = Mono.EvmeTia.Core.BL.Models.Chat;
+
     /// <summary>
     /// Wraps one chat by id as a one-item list so it can use the shared DataLoader.
     /// </summary>

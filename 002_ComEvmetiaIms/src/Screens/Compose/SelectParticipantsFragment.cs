@@ -316,7 +316,7 @@ namespace Com.Evmetia.Ims.Screens.Compose
         /// </summary>
         private void CreateGroupChatAndOpen(IList<int> participants)
         {
-            Chat chat = EvmeTiaApplication.App.Core.Chat.CreateGroupChat(participants);
+            Mono.EvmeTia.Core.BL.Models.Chat chat = EvmeTiaApplication.App.Core.Chat.CreateGroupChat(participants);
             SaveCallOnUi(() => {
                 StartActivity(IntentFactory.Instance.CreateChatIntentByChatId(Activity, chat.ID, false));
                 Activity.Finish();

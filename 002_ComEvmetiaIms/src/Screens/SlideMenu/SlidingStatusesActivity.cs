@@ -68,7 +68,7 @@ namespace Com.Evmetia.Ims.Screens.SlideMenu
         private void SetStatus(int status)
         {
             // Sent on the transport handler to keep network work off the UI thread.
-            HandlerPool.Instance.GetHandler(HandlerPool.Type.Transport).Post(() => { EvmeTiaApplication.App.EvmeTiaServiceDiscoveryAsynс.SetEnvPacket(true, false, status); });
+            HandlerPool.Instance.GetHandler(HandlerPool.Type.Transport).Post(() => { EvmeTiaApplication.App.EvmeTiaServiceDiscoveryAsync.SetEnvPacket(true, false, status); });
         }
 
         public void OnClick(View v)

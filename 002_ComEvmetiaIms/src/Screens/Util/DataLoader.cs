@@ -5,6 +5,7 @@ using Android.Runtime;
 using Android.Support.V4.Content;
 using Com.Evmetia.Ims.Utilities;
 using Mono.EvmeTia.Core.BL.Models;
+using AsyncTaskLoader = Android.Support.V4.Content.AsyncTaskLoader;
 
 namespace Com.Evmetia.Ims.Screens.Util
 {

@@ -1,5 +1,4 @@
 using LordaNix;
-using LordaNix.Cry.Data;
 
 namespace Mono.EvmeTia.Core.BL.Bean
 {

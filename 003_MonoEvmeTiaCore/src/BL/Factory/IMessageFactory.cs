@@ -1,8 +1,6 @@
 using Mono.EvmeTia.Core.BL.Models;
 using System;
-using LordaNix.Dto.Text.domain;
 using System.Linq;
-using LordaNix.Cry.Text;
 
 namespace Mono.EvmeTia.Core.BL.Factory
 {

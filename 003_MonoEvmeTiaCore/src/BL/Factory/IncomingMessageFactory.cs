@@ -1,5 +1,6 @@
 using Mono.EvmeTia.Core.BL.Models;
 using System;
+using Mono.EvmeTia.Core.BL.Transport;
 
 namespace Mono.EvmeTia.Core.BL.Factory
 {
@@ -40,7 +41,7 @@ namespace Mono.EvmeTia.Core.BL.Factory
                 From = author,
                 ChatId = chatId,
                 Time = time,
-                TransportType = TransportType.P2P,
+                TransportType = (int)TransportType.P2P,
             };
         }
     }

@@ -1,4 +1,5 @@
 using System;
+using Mono.EvmeTia.Core.BL.Transport;
 using Mono.EvmeTia.Core.BL.Models;
 
 namespace Mono.EvmeTia.Core.BL.Factory
@@ -38,7 +39,7 @@ namespace Mono.EvmeTia.Core.BL.Factory
                 From = author,
                 ChatId = chatId,
                 Time = time,
-                TransportType = TransportType.P2P,
+                TransportType = (int)TransportType.P2P,
                 CanEdit = true,
             };
         }

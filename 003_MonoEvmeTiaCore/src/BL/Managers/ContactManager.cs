@@ -8,12 +8,9 @@ using LordaNix.Cry;
 using LordaNix.Dto;
 using Mono.EvmeTia.Core.BL.Events;
 using Mono.EvmeTia.Core.BL.Models;
-using Mono.EvmeTia.Core.BL.Files;
 using Mono.EvmeTia.Core.BL.Queue;
 using Mono.EvmeTia.Core.BL.Transport;
 using Mono.EvmeTia.Core.DAL;
-using Mono.EvmeTia.Core.DAL.Model;
-using Mono.P2P;
 
 namespace Mono.EvmeTia.Core.BL.Managers
 {

@@ -16,7 +16,6 @@ using Mono.EvmeTia.Core.BL.Transport;
 using Mono.EvmeTia.Core.DAL;
 using System.IO;
 using System.Threading;
-using ContactTO = LordaNix.Dto.ContactTO;
 using Timer = System.Timers.Timer;
 
 namespace Mono.EvmeTia.Core.BL.Managers

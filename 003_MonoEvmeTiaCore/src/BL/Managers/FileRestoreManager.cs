@@ -2,17 +2,14 @@ using System;
 using System.Linq;
 using LordaNix.Communication;
 using LordaNix.Cry.Events;
-using LordaNix.Cry.Managers;
 using LordaNix.Cry.Senders;
 using LordaNix.Dto;
-using LordaNix.Util;
 using Mono.EvmeTia.Core.BL.Events;
 using Mono.EvmeTia.Core.BL.Managers;
 using Mono.EvmeTia.Core.BL.Models;
 using Mono.EvmeTia.Core.BL.Queue;
 using Mono.EvmeTia.Core.BL.Transport;
 using Mono.EvmeTia.Core.DAL;
-using Mono.EvmeTia.Core.Utils;
 using Action = System.Action;
 
 namespace Mono.EvmeTia.Core.BL.Managers

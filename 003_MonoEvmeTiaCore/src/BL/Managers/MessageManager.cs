@@ -4,12 +4,12 @@ using System.Linq;
 using Mono.EvmeTia.Core.BL.Factory;
 using Mono.EvmeTia.Core.BL.Events;
 using Mono.EvmeTia.Core.BL.Models;
-using Mono.EvmeTia.Core.BL.Models.Sync;
 using Mono.EvmeTia.Core.BL.Transport;
 using Mono.EvmeTia.Core.DAL;
 using LordaNix.Communication;
 using LordaNix.Cry.Events;
 using LordaNix.Dto.Sync;
+using LordaNix.Dto;
 
 namespace Mono.EvmeTia.Core.BL.Managers
 {
@@ -73,7 +73,7 @@ namespace Mono.EvmeTia.Core.BL.Managers
                 contact = new Contact
                 {
                     Name = myMessage ? (!String.IsNullOrEmpty(chatPacket.Name) ? chatPacket.Name : chatPacket.To.ToString()) : chatPacket.From.ToString(),
-                    Subscription = SubscriptionType.None,
+                    Subscription = (int)SubscriptionType.None,
                     UserId = contactId
                 };
                 _core.ContactCore.AddContact(contact);
@@ -167,7 +167,7 @@ namespace Mono.EvmeTia.Core.BL.Managers
                     "SendReadMessageStatus");
             }
 
-            EventBus.Publish(new MessageReadEventArgs { Message = msg, ReadByMe = true });
+            EventBus.Publish<MessageReadEvent, MessageReadEventArgs>(new MessageReadEventArgs { Message = msg, ReadByMe = true });
         }
 
         public void SetUndeliveredMessageStatus(int msgId)
@@ -204,7 +204,7 @@ namespace Mono.EvmeTia.Core.BL.Managers
                 _transport.QueueManager.ProcessDeliveryMsg(targetUid, msg.WrapMessage);
             }
 
-            EventBus.Publish(new MessageReadEventArgs { Message = message });
+            EventBus.Publish<MessageReadEvent, MessageReadEventArgs>(new MessageReadEventArgs { Message = message });
         }
 
         public void MarkAllChatMessagesAsRead(int chatId)
@@ -224,7 +224,7 @@ namespace Mono.EvmeTia.Core.BL.Managers
             foreach (var message in unreadMessages)
             { 
                 _dao.Message.UpdateMessage(message, m => m.MessageStatus = MessageStatusType.Received);
-                EventBus.Publish(new MessageReadEventArgs { Message = message });
+                EventBus.Publish<MessageReadEvent, MessageReadEventArgs>(new MessageReadEventArgs { Message = message });
 
                 Contact sender;
                 // Senders are cached by contact id so each is loaded once; a message whose sender
@@ -244,7 +244,7 @@ namespace Mono.EvmeTia.Core.BL.Managers
                     tr => tr.SendMessageReadAck(msgHash, sender), "MarkAllMessagesAsRead");
             }
             
-            EventBus.Publish(new ChatUpdateEventArgs { Chat = chat, Type = ChatUpdateEventArgs.ChatUpdateType.UpdateChat});
+            EventBus.Publish<ChatUpdateEvent, ChatUpdateEventArgs>(new ChatUpdateEventArgs { Chat = chat, Type = ChatUpdateEventArgs.ChatUpdateType.UpdateChat});
         }
 
         public void SendDeliveredStatus(Message msg)
@@ -291,7 +291,7 @@ namespace Mono.EvmeTia.Core.BL.Managers
                 // The history-deleted event is published only when at least one message was
                 // actually removed.
                 if (deletedMessages > 0)
-                    EventBus.Publish(new ChatUpdateEventArgs
+                    EventBus.Publish<ChatUpdateEvent, ChatUpdateEventArgs>(new ChatUpdateEventArgs
                     {
                         Chat = chat,
                         Type = ChatUpdateEventArgs.ChatUpdateType.ChatHistoryDeleted
@@ -338,7 +338,7 @@ namespace Mono.EvmeTia.Core.BL.Managers
                         msg.MessageStatus = MessageStatusType.Deleted;
                         _dao.Message.Save(msg);
 
-                        EventBus.Publish(new MessageModificationEventArgs
+                        EventBus.Publish<MessageModificationEvent, MessageModificationEventArgs>(new MessageModificationEventArgs
                         {
                             Action = MessageModificationEventArgs.MessageAction.Deleted,
                             ModifiedByMe = true,
@@ -374,7 +374,7 @@ namespace Mono.EvmeTia.Core.BL.Managers
             message.MessageVersion += 1;
             _dao.Message.Save(message);
 
-            EventBus.Publish(new MessageModificationEventArgs
+            EventBus.Publish<MessageModificationEvent, MessageModificationEventArgs>(new MessageModificationEventArgs
             {
                 Action = MessageModificationEventArgs.MessageAction.Edited,
                 ModifiedByMe = true,

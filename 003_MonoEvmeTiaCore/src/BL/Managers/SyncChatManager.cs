@@ -1,7 +1,7 @@
 using System;
 using System.Collections.Generic;
 using System.Linq;
-using LordaNix.CryLog;
+using static LordaNix.CryLog;
 using LordaNix.Dto.Sync;
 using Mono.EvmeTia.Core.BL.Bean;
 using Mono.EvmeTia.Core.BL.Models;
@@ -61,7 +61,7 @@ namespace Mono.EvmeTia.Core.BL.Managers
 
         public void SyncChats(Contact contact)
         {
-            var localChats = _dao.Chat.GetChatsByParticipantId(contact.ID, complex: true);
+            var localChats = _dao.Chat.GetChatsByParticipantId(contact.ID, groupChatOnly: true);
             if (localChats == null) return;
             var syncList = localChats.Select(chat => new SyncChat
             {
@@ -154,7 +154,7 @@ namespace Mono.EvmeTia.Core.BL.Managers
         {
             var me = _dao.Contact.Get(c => c.UserId == requestorUserId);
             if (me == null) return null;
-            var chatsByContact = _dao.Chat.GetChatsByParticipantId(me.ID, complex: true);
+            var chatsByContact = _dao.Chat.GetChatsByParticipantId(me.ID, groupChatOnly: true);
 
             if (chatIds != null && chatIds.Any())
                 chatsByContact = chatsByContact.Where(c => !chatIds.Contains(c.ChatGuid)).ToList();

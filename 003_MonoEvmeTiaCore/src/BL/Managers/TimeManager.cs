@@ -1,7 +1,4 @@
-using Android.Util;
 using Brunet.Util;
-using Java.Util;
-using Java.Util.Concurrent;
 using System;
 using System.Threading;
 using Mono.EvmeTia.Core.BL.Transport;
@@ -104,7 +101,7 @@ namespace Mono.EvmeTia.Core.BL.Managers
             // This is the delta implied by the ticking estimate, to be compared with the stored
             // delta.
             var localServerTime = Interlocked.Read(ref _serverTime) - utcNow.Ticks;
-            var diff = Math.Abs(localServerTime - _deltaTime);
+            var diff = System.Math.Abs(localServerTime - _deltaTime);
             var needUpdateServerTime = diff > TimeSpan.FromSeconds(2).Ticks;
 
             if (needUpdateServerTime)

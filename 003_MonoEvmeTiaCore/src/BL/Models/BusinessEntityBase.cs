@@ -1,5 +1,3 @@
-using Android.Media;
-using Android.Runtime;
 using SQLite;
 
 namespace Mono.EvmeTia.Core.BL.Models

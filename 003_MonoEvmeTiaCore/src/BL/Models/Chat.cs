@@ -1,11 +1,9 @@
 using System;
 using System.Collections.Generic;
 using System.Linq;
-using Android.Runtime;
 using LordaNix;
 using LordaNix.Cry;
 using LordaNix.Dto.Sync;
-using Java.Util;
 using Mono.EvmeTia.Core.BL.Models.Extras;
 using Mono.EvmeTia.Core.BL.Transport;
 using SQLite;
@@ -49,6 +47,7 @@ namespace Mono.EvmeTia.Core.BL.Models
         public DateTime SyncTime { get; set; }
         public ChatType Type { get; set; }
         public ChatParticipantActionType MyAction { get; set; }
+        public ChatMode ChatMode { get; set; }
 
         [Ignore]
         public TransportType SendingType { get; set; }

@@ -1,4 +1,3 @@
-using Android.Runtime;
 using LordaNix.Cry;
 using LordaNix.Dto.Sync;
 using SQLite;
@@ -12,6 +11,16 @@ namespace Mono.EvmeTia.Core.BL.Models
     [Preserve(AllMembers = true)]
     public class ChatsToContactsRelation : BusinessEntityBase
     {
+        /// <summary>
+        /// Kind of chat a relation belongs to, in the numbering of ChatType: Contact is the
+        /// one-to-one chat.
+        /// </summary>
+        public enum ChatTypes
+        {
+            Contact = (int)ChatType.Chat,
+            Group = (int)ChatType.Group
+        }
+
         [Indexed]
         public int ChatId { get; set; }
         public ChatType ChatType { get; set; }

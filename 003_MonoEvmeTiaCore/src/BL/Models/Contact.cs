@@ -1,8 +1,7 @@
 using LordaNix.Communication;
-using LordaNix.Dto.Jabber;
+using LordaNix.Dto;
 using SQLite;
 using System;
-using Android.Runtime;
 
 namespace Mono.EvmeTia.Core.BL.Models
 {
@@ -32,7 +31,7 @@ namespace Mono.EvmeTia.Core.BL.Models
         /// </summary>
         public ShowTypes Status { 
             get { 
-                if (ID != 0 && Subscription != (int)RosterSubscriptionType.Both)
+                if (ID != 0 && Subscription != (int)SubscriptionType.Both)
                     status = ShowTypes.NotBoth;
 
                 return status;

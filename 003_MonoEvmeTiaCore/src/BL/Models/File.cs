@@ -1,4 +1,4 @@
-using Android.Runtime;
+using SQLite;
 using LordaNix.Cry.Events;
 using System;
 

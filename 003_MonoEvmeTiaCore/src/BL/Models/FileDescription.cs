@@ -1,4 +1,4 @@
-using Android.Runtime;
+using SQLite;
 
 namespace Mono.EvmeTia.Core.BL.Models
 {

@@ -1,4 +1,3 @@
-using Android.Runtime;
 using SQLite;
 
 namespace Mono.EvmeTia.Core.BL.Models

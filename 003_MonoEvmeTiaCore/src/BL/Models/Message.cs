@@ -2,7 +2,6 @@ using System;
 using LordaNix;
 using SQLite;
 using LordaNix.Cry.Events;
-using Android.Runtime;
 
 namespace Mono.EvmeTia.Core.BL.Models
 {

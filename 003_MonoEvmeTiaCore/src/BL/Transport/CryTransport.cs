@@ -7,7 +7,6 @@ using LordaNix;
 using LordaNix.Cry;
 using LordaNix.Cry.Events;
 using LordaNix.Dto.Sync;
-using Mono.EvmeTia.Core.BL.Helpers;
 using Mono.EvmeTia.Core.BL.Models;
 using Mono.EvmeTia.Core.BL.Models.Extras;
 using Mono.EvmeTia.Core.BL.Queue;

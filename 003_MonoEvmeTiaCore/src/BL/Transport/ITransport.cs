@@ -1,5 +1,4 @@
 using LordaNix.Cry;
-using LordaNix.Dto.File;
 using Mono.EvmeTia.Core.BL.Models;
 using System.IO;
 using Mono.EvmeTia.Core.DAL;

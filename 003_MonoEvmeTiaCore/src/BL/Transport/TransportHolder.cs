@@ -2,7 +2,6 @@ using System;
 using System.Collections.Generic;
 using System.Collections.Concurrent;
 using System.Linq;
-using Mono.EvmeTia.Core.BL.Helpers;
 
 namespace Mono.EvmeTia.Core.BL.Transport
 {

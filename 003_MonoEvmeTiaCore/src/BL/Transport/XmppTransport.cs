@@ -1,12 +1,11 @@
 using System;
 using LordaNix.Cry;
 using LordaNix.Cry.Events;
-using Mono.EvmeTia.Core.BL.Transport.EventArgs;
 using Mono.EvmeTia.Core.BL.Models;
 
 namespace Mono.EvmeTia.Core.BL.Transport
 {
-    public class XmppTransport : ITransport
+    public class XmppTransport
     {
         /// <summary>
         /// Every event starts with an empty handler, so raising one needs no null check even when

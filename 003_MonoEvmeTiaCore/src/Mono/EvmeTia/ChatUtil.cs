@@ -19,7 +19,7 @@ namespace Mono.EvmeTia
         private static int rndUInt(int n)
         {
             // Result lies in 0..n; Abs has no effect because Next never returns a negative number.
-            return Math.Abs(rnd.Next(n + 1));
+            return System.Math.Abs(rnd.Next(n + 1));
         }
 
         /// <summary>

@@ -1,5 +1,4 @@
 using System;
-using Android.Runtime;
 using SQLite;
 
 namespace Mono.EvmeTia

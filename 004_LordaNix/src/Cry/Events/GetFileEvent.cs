@@ -1,7 +1,6 @@
 using LordaNix.Cry.Handlers;
 using LordaNix.Cry.Senders;
 using LordaNix.Dto;
-using LordaNix.Utils;
 
 namespace LordaNix.Cry.Events
 {

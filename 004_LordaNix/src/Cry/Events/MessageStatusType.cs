@@ -28,6 +28,27 @@ namespace LordaNix.Cry.Events
         /// <summary>
         /// Не доставлено
         /// </summary>
-        NotDelivered
+        NotDelivered = 4,
+        /// <summary>
+        /// Отправлено
+        /// </summary>
+        Sent = 5,
+        /// <summary>
+        /// Получено
+        /// </summary>
+        Received = 6,
+        /// <summary>
+        /// Доставка не удалась
+        /// </summary>
+        DeliveredFailed = 7,
+        /// <summary>
+        /// Изменено
+        /// </summary>
+        Modified = 8,
+        /// <summary>
+        /// Покинул чат
+        /// </summary>
+        Left = 9,
+        Undelivered = NotDelivered
     }
 }

@@ -12,7 +12,7 @@ namespace LordaNix.Cry.Events
 
         public void SendRpcToServerWithResponse(String regId, int deviceType, Action<bool> onSuccess, Action<Exception> onError)
         {
-            Client.SendRpcToServer(MethodName, GetCallback(onSuccess, onError), GetParams(regId, deviceType));
+            Client.SendRpcToServer(MethodName, GetCallback(onSuccess, onError), GetParams(new ArrayList { regId, deviceType }));
         }
 	}
 }

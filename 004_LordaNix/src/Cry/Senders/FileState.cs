@@ -271,7 +271,9 @@ namespace LordaNix.Cry.Senders
         public enum TransmitionDirection
         {
             SenderState,
-            ReceiverState
+            ReceiverState,
+            Input = ReceiverState,
+            Incoming = ReceiverState
         }
         public TransmitionDirection Direction { get; set; }
 

@@ -6,6 +6,13 @@ namespace LordaNix.Dto.Sync
     public enum ChatType
     {
         Single = 0,
-        Group = 1
+        Group = 1,
+        // Other names callers use for the same values.
+        Chat = Single,
+        Private = Single,
+        SingleChat = Single,
+        SinglePersonChat = Single,
+        GroupChat = Group,
+        PrivateGroup = Group
     }
 }

@@ -23,6 +23,8 @@ using System;
 
 namespace Com.Evmetia.Ims.Screens.Authorization.Fragments
 {
+    using Animation = Android.Views.Animations.Animation;
+
     /// <summary>
     /// Sign-in screen: it animates the logo and form, unlocks an existing local container with the
     /// password, or asks for a PIN when no container exists for this login on the device.

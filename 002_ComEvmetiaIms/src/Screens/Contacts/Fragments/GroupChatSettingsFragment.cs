@@ -18,6 +18,8 @@ using Mono.EvmeTia.Core.BL.Models;
 
 namespace Com.Evmetia.Ims.Screens.Contacts.Fragments
 {
+	using Chat = Mono.EvmeTia.Core.BL.Models.Chat;
+
 	/// <summary>
 	/// Settings for one group chat: rename it and list its members. Admins also get a per-member
 	/// remove button. The chat ID comes from the "ChatIdExtra" argument, and -1 is used when it is

@@ -1,8 +1,6 @@
 using System;
 using Mono.EvmeTia.Core.Utilities;
 using LordaNix.Cry;
-using Org.Json;
-using Contact = LordaNix.Cry.Contact;
 
 namespace Mono.EvmeTia.Core.BL.Models.Extras
 {

@@ -1,0 +1,9 @@
+namespace Mono.EvmeTia.Core
+{
+    /// <summary>
+    /// Internal lock service.
+    /// </summary>
+    public interface ILockCore : ILockPublicCore, IDisposeable
+    {
+    }
+}

@@ -1,0 +1,214 @@
+// Part of the stand-in of Mono.Android (views): what the host's console uses to look at and use a
+// view tree: print it (id names, types, texts, state), find a view by id name, tap it, type into
+// it, and read or tap the rows of a list. Call these on the host's main (UI) thread.
+using System;
+using System.Collections.Generic;
+using System.Linq;
+using System.Text;
+using Android.Widget;
+using Android.Support.V7.Widget;
+
+namespace Android.Views
+{
+	public static class ViewDebug
+	{
+		/// <summary>The id's name ("login_field", "android:content"), the number if it has no name, "" for no id.</summary>
+		public static string IdName(int id)
+		{
+			if (id == -1 || id == 0)
+				return "";
+			string name = AppResources.NameOf("Id", id);
+			if (name != null)
+				return AppResources.IdOf("Id", name) == id ? name : "android:" + name.ToLowerInvariant();
+			return "#" + id.ToString("x");
+		}
+
+		/// <summary>One line per view, indented by depth: [id] Type "text" (hint) flags. Gone views are shown with their subtree folded.</summary>
+		public static string Dump(View root)
+		{
+			var sb = new StringBuilder();
+			Dump(root, 0, sb);
+			return sb.ToString();
+		}
+
+		static void Dump(View v, int depth, StringBuilder sb)
+		{
+			sb.Append(' ', depth * 2).Append(Describe(v)).Append('\n');
+			if (v.Visibility == ViewStates.Gone)
+				return;
+			var auto = v as AutoCompleteTextView;
+			if (auto != null && auto.IsPopupShowing)
+			{
+				var rows = auto.SuggestionRows;
+				for (int i = 0; i < rows.Count; i++)
+					sb.Append(' ', depth * 2 + 2).Append("suggestion ").Append(i).Append(": ").Append(string.Join(" | ", Texts(rows[i]).Where(t => t.Length > 0))).Append('\n');
+			}
+			var group = v as ViewGroup;
+			if (group == null)
+				return;
+			bool isList = v is AdapterView || v is RecyclerView;
+			var children = group.Children;
+			for (int i = 0; i < children.Count; i++)
+			{
+				if (isList)
+					sb.Append(' ', depth * 2 + 2).Append("row ").Append(i).Append(":\n");
+				Dump(children[i], depth + (isList ? 2 : 1), sb);
+			}
+		}
+
+		/// <summary>One view: [id] Type "text" (hint: ...) and its state.</summary>
+		public static string Describe(View v)
+		{
+			var sb = new StringBuilder();
+			string id = IdName(v.Id);
+			if (id.Length > 0)
+				sb.Append('[').Append(id).Append("] ");
+			sb.Append(v.GetType().Name);
+			var text = v as TextView;
+			if (text != null)
+			{
+				string shown = text.Text ?? "";
+				if (text.TransformationMethod is Android.Text.Method.PasswordTransformationMethod || ((int)text.InputType & 0xff0) == (int)Android.Text.InputTypes.TextVariationPassword)
+					shown = new string('*', shown.Length);
+				sb.Append(" \"").Append(shown).Append('"');
+				if (!string.IsNullOrEmpty(text.Hint) && string.IsNullOrEmpty(text.Text))
+					sb.Append(" (hint: ").Append(text.Hint).Append(')');
+			}
+			var compound = v as CompoundButton;
+			if (compound != null)
+				sb.Append(compound.Checked ? " [x]" : " [ ]");
+			var image = v as ImageView;
+			if (image != null && image.SourceName != null)
+				sb.Append(" src=").Append(image.SourceName);
+			if (v is AdapterView || v is RecyclerView)
+				sb.Append(" rows=").Append(((ViewGroup)v).ChildCount);
+			if (v.Visibility == ViewStates.Gone)
+				sb.Append(" (gone)");
+			else if (v.Visibility == ViewStates.Invisible)
+				sb.Append(" (invisible)");
+			if (!v.Enabled)
+				sb.Append(" (disabled)");
+			if (v.IsFocused)
+				sb.Append(" (focused)");
+			if (v.HasOnClickListeners || v is CompoundButton)
+				sb.Append(" (tap)");
+			return sb.ToString();
+		}
+
+		/// <summary>The texts of the text views in the tree, in order.</summary>
+		public static IList<string> Texts(View root)
+		{
+			var texts = new List<string>();
+			Walk(root, v =>
+			{
+				var t = v as TextView;
+				if (t != null && t.Visibility == ViewStates.Visible)
+					texts.Add(t.Text ?? "");
+			});
+			return texts;
+		}
+
+		/// <summary>Calls the action on every view of the tree, parents first.</summary>
+		public static void Walk(View root, Action<View> action)
+		{
+			action(root);
+			var group = root as ViewGroup;
+			if (group != null)
+				foreach (var child in group.Children)
+					Walk(child, action);
+		}
+
+		/// <summary>The first visible view with this id name (or "android:name", or "#hex"), else the first view whose text is the name; null if none.</summary>
+		public static View Find(View root, string idName)
+		{
+			int id = 0;
+			if (idName.StartsWith("#"))
+				int.TryParse(idName.Substring(1), System.Globalization.NumberStyles.HexNumber, null, out id);
+			else if (idName.StartsWith("android:"))
+				id = AppResources.IdOf("Id", idName.Substring(8), true);
+			else
+				id = AppResources.IdOf("Id", idName);
+			View found = null, hidden = null;
+			Walk(root, v =>
+			{
+				bool match = (id != 0 && v.Id == id) || (id == 0 && v is TextView && ((TextView)v).Text == idName);
+				if (!match)
+					return;
+				if (v.IsShown)
+					found = found ?? v;
+				else
+					hidden = hidden ?? v;
+			});
+			return found ?? hidden;
+		}
+
+		/// <summary>
+		/// Taps a view: its click (a check box toggles); a view that takes no clicks passes the tap to
+		/// the nearest ancestor that does, or to the list row it is in.
+		/// </summary>
+		public static bool Tap(View view)
+		{
+			for (View v = view; v != null; v = v.Parent as View)
+			{
+				if (!v.Enabled)
+					return false;
+				if (v.HasOnClickListeners || v is CompoundButton)
+					return v.PerformClick();
+				var list = v.Parent as AdapterView;
+				if (list != null)
+					return list.TapRow(list.IndexOfChild(v));
+				if (v.Clickable && v is Button)
+					return v.PerformClick();
+			}
+			return view.PerformClick();
+		}
+
+		/// <summary>Types into a text field: it takes the focus and its text is replaced (raising the text events).</summary>
+		public static bool Type(View view, string text)
+		{
+			var field = view as TextView;
+			if (field == null || !field.Enabled)
+				return false;
+			field.RequestFocus();
+			field.Text = text;
+			return true;
+		}
+
+		/// <summary>The rows of a list (ListView, RecyclerView) or the suggestions of an auto-complete field.</summary>
+		public static IList<View> Rows(View list)
+		{
+			var auto = list as AutoCompleteTextView;
+			if (auto != null)
+				return auto.SuggestionRows;
+			var group = list as ViewGroup;
+			if (group != null && (list is AdapterView || list is RecyclerView))
+				return group.Children;
+			return new View[0];
+		}
+
+		/// <summary>Presses row N of a list, or picks suggestion N of an auto-complete field.</summary>
+		public static bool TapItem(View list, int n)
+		{
+			var auto = list as AutoCompleteTextView;
+			if (auto != null)
+				return auto.PickSuggestion(n);
+			var adapterView = list as AdapterView;
+			if (adapterView != null)
+				return adapterView.TapRow(n);
+			var recycler = list as RecyclerView;
+			if (recycler != null)
+			{
+				var row = recycler.GetChildAt(n);
+				if (row == null)
+					return false;
+				if (row.HasOnClickListeners)
+					return row.PerformClick();
+				// A recycler row usually puts its listener on an inner view.
+				View target = null;
+				Walk(row, v => { if (target == null && (v.HasOnClickListeners || v is CompoundButton)) target = v; });
+				return target != null && target.PerformClick();
+			}
+			return false;
+		}
+	}
+}
