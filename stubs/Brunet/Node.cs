@@ -167,7 +167,7 @@ namespace Brunet
 				}
 				catch (Exception e)
 				{
-					ProtocolLog.WriteIf(ProtocolLog.Exceptions, "Edge listener failed to start: " + e.Message);
+					ProtocolLog.Write(ProtocolLog.Exceptions, "Edge listener failed to start: " + e.Message);
 				}
 			}
 			var next_heartbeat = DateTime.UtcNow;

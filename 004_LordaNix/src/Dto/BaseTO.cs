@@ -17,7 +17,17 @@ namespace LordaNix.Dto
             VERSION_CHECK_REQUEST = 0,
             VERSION_CHECK_RESPONSE = 1,
             UPDATE_CONTAINER_REQUEST = 2,
-            UPDATE_CONTAINER_RESPONSE = 3
+            UPDATE_CONTAINER_RESPONSE = 3,
+            SIGN_IN_REQUEST = 4,
+            SIGN_IN_RESPONSE = 5,
+            SIGN_UP_REQUEST = 6,
+            SIGN_UP_RESPONSE = 7,
+            HINT_REQUEST = 8,
+            HINT_RESPONSE = 9,
+            PIN_ON_EMAIL_REQUEST = 10,
+            PIN_ON_EMAIL_RESPONSE = 11,
+            CHANGE_PASSWORD_REQUEST = 12,
+            CHANGE_PASSWORD_RESPONSE = 13
         }
 
         #endregion Public enums.

@@ -13,7 +13,10 @@ namespace Mono.EvmeTia.Core.BL.Events
         /// Тип изменения чата
         /// </summary>
         public enum ChatUpdateType
-        { AddContact, DeleteContact, AddContacts, DeleteContacts, DeleteChat, UpdateChat, ChatHistoryDeleted }
+        { AddContact, DeleteContact, AddContacts, DeleteContacts, DeleteChat, UpdateChat, ChatHistoryDeleted,
+          ChangedChatMessages,
+          // The name the app uses for ChatHistoryDeleted.
+          ClearedChat = ChatHistoryDeleted }
 
         public Chat Chat { get; set; }
         public ChatUpdateType Type { get; set; }

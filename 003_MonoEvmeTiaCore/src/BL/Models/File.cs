@@ -18,7 +18,12 @@ namespace Mono.EvmeTia.Core.BL.Models
             Doc,
             App,
             Archive,
-            Unknown
+            Unknown,
+            // Added after the stored values; Audio is the app's name for Music.
+            Pdf,
+            Ppt,
+            Xls,
+            Audio = Music
         }
 
         public string Name { get; set; }

@@ -32,7 +32,7 @@ namespace LordaNix.Cry.Events
         /// <summary>
         /// Отправлено
         /// </summary>
-        Sent = 5,
+        Sent = Default,
         /// <summary>
         /// Получено
         /// </summary>

@@ -53,16 +53,16 @@ namespace LordaNix.Dto.Login
     /// </summary>
     public static class LoginProtocol
     {
-        public const BaseTO.Types SIGN_IN_REQUEST = (BaseTO.Types)4;
-        public const BaseTO.Types SIGN_IN_RESPONSE = (BaseTO.Types)5;
-        public const BaseTO.Types SIGN_UP_REQUEST = (BaseTO.Types)6;
-        public const BaseTO.Types SIGN_UP_RESPONSE = (BaseTO.Types)7;
-        public const BaseTO.Types HINT_REQUEST = (BaseTO.Types)8;
-        public const BaseTO.Types HINT_RESPONSE = (BaseTO.Types)9;
-        public const BaseTO.Types PIN_ON_EMAIL_REQUEST = (BaseTO.Types)10;
-        public const BaseTO.Types PIN_ON_EMAIL_RESPONSE = (BaseTO.Types)11;
-        public const BaseTO.Types CHANGE_PASSWORD_REQUEST = (BaseTO.Types)12;
-        public const BaseTO.Types CHANGE_PASSWORD_RESPONSE = (BaseTO.Types)13;
+        public const BaseTO.Types SIGN_IN_REQUEST = BaseTO.Types.SIGN_IN_REQUEST;
+        public const BaseTO.Types SIGN_IN_RESPONSE = BaseTO.Types.SIGN_IN_RESPONSE;
+        public const BaseTO.Types SIGN_UP_REQUEST = BaseTO.Types.SIGN_UP_REQUEST;
+        public const BaseTO.Types SIGN_UP_RESPONSE = BaseTO.Types.SIGN_UP_RESPONSE;
+        public const BaseTO.Types HINT_REQUEST = BaseTO.Types.HINT_REQUEST;
+        public const BaseTO.Types HINT_RESPONSE = BaseTO.Types.HINT_RESPONSE;
+        public const BaseTO.Types PIN_ON_EMAIL_REQUEST = BaseTO.Types.PIN_ON_EMAIL_REQUEST;
+        public const BaseTO.Types PIN_ON_EMAIL_RESPONSE = BaseTO.Types.PIN_ON_EMAIL_RESPONSE;
+        public const BaseTO.Types CHANGE_PASSWORD_REQUEST = BaseTO.Types.CHANGE_PASSWORD_REQUEST;
+        public const BaseTO.Types CHANGE_PASSWORD_RESPONSE = BaseTO.Types.CHANGE_PASSWORD_RESPONSE;
 
         /// <summary>
         /// The device info entry that names the device.
