@@ -177,7 +177,7 @@ namespace Com.Evmetia.Ims
 		private Dictionary<string, string> LoadSettings()
 		{
 			var settings = new Dictionary<string, string>();
-			using (var stream = Assets.Open(SettingsAssetName))
+			using (var stream = Resources.Assets.Open(SettingsAssetName))
 			{
 				var document = XDocument.Load(stream);
 				foreach (var element in document.Root.Elements())
@@ -309,7 +309,7 @@ namespace Com.Evmetia.Ims
 
 			view.RequestFocus();
 			var inputMethodManager = (InputMethodManager)GetSystemService(InputMethodService);
-			inputMethodManager.ShowSoftInput(view, ShowFlags.Implicit);
+			inputMethodManager.ToggleSoftInputFromWindow(view.ApplicationWindowToken, ShowSoftInputFlags.Forced, HideSoftInputFlags.None);
 		}
 
 		public bool IsInPortraitMode()

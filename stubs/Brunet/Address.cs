@@ -44,12 +44,6 @@ namespace Brunet
 			return MemBlock.Reference((byte[])_bytes.Clone());
 		}
 
-		public int CopyTo(byte[] dest, int offset)
-		{
-			Array.Copy(_bytes, 0, dest, offset, MemSize);
-			return MemSize;
-		}
-
 		public override bool Equals(object obj)
 		{
 			var other = obj as Address;

@@ -34,29 +34,6 @@ namespace Brunet.Collections
 			}
 		}
 
-		public bool TryGetValue(TKey key, out TValue value)
-		{
-			lock (_sync)
-			{
-				KeyValuePair<TValue, DateTime> entry;
-				if (_items.TryGetValue(key, out entry))
-				{
-					value = entry.Key;
-					return true;
-				}
-				value = default(TValue);
-				return false;
-			}
-		}
-
-		public bool Remove(TKey key)
-		{
-			lock (_sync)
-			{
-				return _items.Remove(key);
-			}
-		}
-
 		private void Cleanup()
 		{
 			var limit = DateTime.UtcNow.AddMilliseconds(-_period);

@@ -119,30 +119,5 @@ namespace Brunet.Concurrent
 				return _queue.Dequeue();
 			}
 		}
-
-		/// <summary>Waits at most millisec; timedout tells whether nothing came.</summary>
-		public object Dequeue(int millisec, out bool timedout)
-		{
-			var end = DateTime.UtcNow.AddMilliseconds(millisec);
-			lock (_sync)
-			{
-				while (_queue.Count == 0)
-				{
-					if (Closed)
-						throw new InvalidOperationException("Queue is closed");
-					var left = end - DateTime.UtcNow;
-					if (left <= TimeSpan.Zero || !Monitor.Wait(_sync, left))
-					{
-						if (_queue.Count == 0)
-						{
-							timedout = true;
-							return null;
-						}
-					}
-				}
-				timedout = false;
-				return _queue.Dequeue();
-			}
-		}
 	}
 }

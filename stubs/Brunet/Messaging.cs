@@ -62,11 +62,6 @@ namespace Brunet.Messaging
 			}
 		}
 
-		public bool HasSubscriber
-		{
-			get { return _subscribers.Count > 0; }
-		}
-
 		/// <summary>Hands the packet to every subscriber; false if there is none.</summary>
 		public bool Announce(MemBlock b, ISender return_path)
 		{
@@ -249,12 +244,6 @@ namespace Brunet.Messaging
 		public void AddHandler(string prefix, object handler)
 		{
 			_handlers[prefix] = handler;
-		}
-
-		public void RemoveHandler(string prefix)
-		{
-			object old;
-			_handlers.TryRemove(prefix, out old);
 		}
 
 		/// <summary>

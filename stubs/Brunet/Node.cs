@@ -645,17 +645,6 @@ namespace Brunet.Transport
 		{
 			return "brunet." + Scheme + "://" + Host + ":" + Port;
 		}
-
-		public override bool Equals(object obj)
-		{
-			var other = obj as TransportAddress;
-			return other != null && other.ToString() == ToString();
-		}
-
-		public override int GetHashCode()
-		{
-			return ToString().GetHashCode();
-		}
 	}
 
 	public static class TransportAddressFactory

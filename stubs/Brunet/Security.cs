@@ -36,8 +36,6 @@ namespace Brunet.Security
 			LocalIdentifier = local_id;
 		}
 
-		public CertificateHandler() : this(null, null) { }
-
 		public virtual bool AddCACertificate(X509Certificate cert)
 		{
 			lock (_sync)
@@ -66,11 +64,6 @@ namespace Brunet.Security
 					return _signed.Count == 0 ? null : _signed[_signed.Count - 1];
 				}
 			}
-		}
-
-		public IList<X509Certificate> CACertificates
-		{
-			get { lock (_sync) { return new List<X509Certificate>(_cas); } }
 		}
 	}
 
@@ -179,8 +172,6 @@ namespace Brunet.Security.Dtls
 	public class OpenSslCertificateHandler : CertificateHandler
 	{
 		public OpenSslCertificateHandler(string cert_dir, string local_id) : base(cert_dir, local_id) { }
-
-		public OpenSslCertificateHandler() : base() { }
 
 		/// <summary>The same certificate as the platform's TLS library takes it.</summary>
 		public static System.Security.Cryptography.X509Certificates.X509Certificate2 MonoX509ToOpenSsl(X509Certificate cert)

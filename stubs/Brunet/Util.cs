@@ -20,8 +20,6 @@ namespace Brunet.Util
 	/// <summary>An immutable view on a part of a byte array.</summary>
 	public class MemBlock : ICopyable
 	{
-		public static readonly MemBlock Null = new MemBlock(new byte[0], 0, 0);
-
 		private readonly byte[] _buffer;
 		private readonly int _offset;
 		private readonly int _length;

@@ -1,40 +1,18 @@
-using System;
 using Android.OS;
-using Android.Util;
 
 namespace Com.Evmetia.Ims.Managers
 {
 	/// <summary>
-	/// Handler of the transport thread. A managed handler catches what a posted callback throws, so
-	/// one failing network call does not end the thread's message loop and stop the others.
+	/// Handler of the transport thread. It records whether the looper it posts to is the pool's own
+	/// thread (as the pool's descriptors do) rather than one shared with other handlers.
 	/// </summary>
 	public class ManagedHandler : Handler
 	{
-		private const string Tag = "ManagedHandler";
-
-		private readonly bool _catchExceptions;
-
-		public ManagedHandler(Looper looper, bool catchExceptions) : base(looper)
+		public ManagedHandler(Looper looper, bool ownsLooper) : base(looper)
 		{
-			_catchExceptions = catchExceptions;
+			OwnsLooper = ownsLooper;
 		}
 
-		public override void DispatchMessage(Message msg)
-		{
-			if (!_catchExceptions)
-			{
-				base.DispatchMessage(msg);
-				return;
-			}
-
-			try
-			{
-				base.DispatchMessage(msg);
-			}
-			catch (Exception e)
-			{
-				Log.Error(Tag, "Callback failed: " + e);
-			}
-		}
+		public bool OwnsLooper { get; private set; }
 	}
 }

@@ -1,6 +1,5 @@
 using System;
 using Android.OS;
-using Com.Evmetia.Ims.Handlers;
 using Com.Evmetia.Ims.Screens.Authorization;
 using Com.Evmetia.Ims.Screens.Util;
 using Com.Evmetia.Ims.Services;

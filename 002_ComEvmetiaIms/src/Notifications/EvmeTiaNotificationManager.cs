@@ -13,19 +13,15 @@ using JavaSystem = Java.Lang.Runnable;
 using SystemHandler = Android.OS.Handler;
 using Message = Mono.EvmeTia.Core.BL.Models.Message;
 using Com.Evmetia.Ims.Actions.Navigation;
-using Com.Evmetia.Ims.Core.Tools;
 using Com.Evmetia.Ims.Managers;
 using Com.Evmetia.Ims.Screens.Chats;
 using Com.Evmetia.Ims.Screens.Util;
 using Com.Evmetia.Ims.Utilities;
-using Com.Evmetia.Ims.Utilities.Color;
-using Com.Evmetia.Ims.Views.Util;
 using LordaNix.Communication;
 using LordaNix.Cry.Events;
 using LordaNix.Dto.Sync;
 using Mono.EvmeTia.Core.BL.Events;
 using Mono.EvmeTia.Core.BL.Models;
-using Android.Text.Format;
 
 namespace Com.Evmetia.Ims.Notifications
 {

@@ -8,7 +8,6 @@ using Com.Evmetia.Ims.Utilities.LoggerUtils;
 using PushSharp.Client;
 using Mono.EvmeTia.Core.BL.Events;
 using Mono.EvmeTia.Core;
-using Mono.EvmeTia.Core.BL.Infrastructure.Implementation;
 
 namespace Com.Evmetia.Ims.Push
 {

@@ -5,12 +5,7 @@ using Android.Content;
 using Android.OS;
 using Android.Provider;
 using Android.Util;
-using Javax.Security.Auth;
 using Mono.EvmeTia.Core.BL.Models;
-using Mono.EvmeTia.Core.BL.Services.ContactService;
-using Mono.EvmeTia.Core.General.Interfaces;
-using Mono.EvmeTia.Core.General.Managers;
-using Org.Brunet;
 using Com.Evmetia.Ims.SyncAdapter.Contact;
 
 namespace Com.Evmetia.Ims.SyncAdapter

@@ -18,7 +18,6 @@ using LordaNix.Communication;
 using Mono.EvmeTia.Core;
 using Mono.EvmeTia.Core.BL.Bean;
 using Mono.EvmeTia.Core.BL.Events;
-using Mono.EvmeTia.Core.DAL.Enums;
 
 namespace Com.Evmetia.Ims.UserSettings
 {

@@ -3,7 +3,6 @@ using Android.App;
 using Android.Content;
 using Android.Content.PM;
 using Android.Graphics;
-using Android.Hardware;
 using Android.Media;
 using Android.Net;
 using Android.OS;
@@ -13,7 +12,6 @@ using Android.Util;
 using Com.Evmetia.Ims.Actions.Navigation;
 using Com.Evmetia.Ims.Managers;
 using CryFileStatus = LordaNix.Cry.Events.FileStatusType;
-using URI = Java.Net.URI;
 
 namespace Com.Evmetia.Ims.Utilities
 {

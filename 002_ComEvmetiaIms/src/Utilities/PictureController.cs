@@ -21,7 +21,6 @@ using Android.Graphics.Drawables;
 using Com.Evmetia.Ims.Screens.Util;
 using Com.Evmetia.Ims.Utilities.FileUtilities;
 using Com.Evmetia.Ims.Managers;
-using Mono.EvmeTia.Core.Titanium;
 
 
 namespace Com.Evmetia.Ims.Utilities

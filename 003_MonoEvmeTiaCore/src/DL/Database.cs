@@ -40,6 +40,14 @@ namespace Mono.EvmeTia.Core.DL
       return database;
     }
 
+    static Database()
+    {
+      // sqlite-net's static initialiser installs the plain SQLite, which ignores the key; the
+      // cipher-capable one (SQLite3 Multiple Ciphers) is installed after it.
+      new SQLiteConnection(":memory:").Dispose();
+      SQLitePCL.Batteries_V2.Init();
+    }
+
     object locker;
     private Database(string path, string key)
         : base(new SQLiteConnectionString(path, true, key))

@@ -132,6 +132,7 @@ namespace Android.App
 		internal IMenu OptionsMenu;
 		internal FragmentStore SupportStore;
 		internal object ResultFragment;
+		internal readonly List<Action> PendingResults = new List<Action>();
 
 		void EachStore(Action<FragmentStore> call)
 		{

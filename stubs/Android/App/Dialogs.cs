@@ -161,11 +161,6 @@ namespace Android.App
 		{
 		}
 
-		internal static AlertDialog Make(Context context)
-		{
-			return new AlertDialog(context);
-		}
-
 		public void SetMessage(string message) { this.message = message; }
 		public void SetMessage(Java.Lang.ICharSequence message) { this.message = message == null ? null : message.ToString(); }
 		public void SetView(View view) { SetContentView(view); }
@@ -205,7 +200,7 @@ namespace Android.App
 		{
 			if (Items == null || index < 0 || index >= Items.Length)
 				throw new ArgumentOutOfRangeException("index", "no item " + (index + 1));
-			bool single = CheckedItem >= -1 && isSingleChoice;
+			bool single = isSingleChoice;
 			if (single)
 				CheckedItem = index;
 			if (ItemHandler != null)
@@ -248,10 +243,10 @@ namespace Android.App
 
 			public virtual Builder SetTitle(int titleId) { title = context.GetString(titleId); return this; }
 			public virtual Builder SetTitle(Java.Lang.ICharSequence title) { this.title = title == null ? null : title.ToString(); return this; }
-			public Builder SetTitle(string title) { this.title = title; return this; }
+			public Builder SetTitle(string title) { return SetTitle(title == null ? null : new Java.Lang.String(title)); }
 			public virtual Builder SetMessage(int messageId) { message = context.GetString(messageId); return this; }
 			public virtual Builder SetMessage(Java.Lang.ICharSequence message) { this.message = message == null ? null : message.ToString(); return this; }
-			public Builder SetMessage(string message) { this.message = message; return this; }
+			public Builder SetMessage(string message) { return SetMessage(message == null ? null : new Java.Lang.String(message)); }
 			public virtual Builder SetIcon(int iconId) { return this; }
 			public virtual Builder SetIcon(Drawable icon) { return this; }
 			public virtual Builder SetView(View view) { this.view = view; return this; }

@@ -19,19 +19,29 @@ namespace Android.Content
 
 		public abstract void OnReceive(Context context, Intent intent);
 
-		/// <summary>Set while an ordered broadcast is delivered; true stops it reaching later receivers.</summary>
-		public bool AbortBroadcast { get; set; }
+		/// <summary>Set during an ordered broadcast to keep it from the receivers after this one.</summary>
+		internal bool Aborted { get; set; }
 
 		internal bool Ordered { get; set; }
 
+		public void AbortBroadcast()
+		{
+			Aborted = true;
+		}
+
 		public void InvokeAbortBroadcast()
 		{
-			AbortBroadcast = true;
+			Aborted = true;
 		}
 
 		public void ClearAbortBroadcast()
 		{
-			AbortBroadcast = false;
+			Aborted = false;
+		}
+
+		public bool GetAbortBroadcast()
+		{
+			return Aborted;
 		}
 
 		public bool IsOrderedBroadcast { get { return Ordered; } }

@@ -450,7 +450,6 @@ namespace Android.Graphics
 
 		public static Typeface Create(Typeface family, TypefaceStyle style) { return new Typeface(family == null ? "sans-serif" : family.Family, style); }
 
-		public static Typeface CreateFromAsset(Android.Content.Res.AssetManager mgr, string path) { return new Typeface(path, TypefaceStyle.Normal); }
 	}
 
 	public class Paint : Java.Lang.Object

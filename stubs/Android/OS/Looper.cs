@@ -107,6 +107,14 @@ namespace Android.OS
 
 		internal bool IsCurrentThread { get { return Thread == Thread.CurrentThread; } }
 
+		/// <summary>True while a message is waiting that is due now.</summary>
+		internal bool HasDueMessages {
+			get {
+				lock (queue)
+					return queue.Count > 0 && queue[0].When <= SystemClock.UptimeMillis();
+			}
+		}
+
 		internal void Enqueue(Handler owner, Action run, object callback, object token, long when)
 		{
 			lock (queue) {

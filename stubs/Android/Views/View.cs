@@ -565,17 +565,24 @@ namespace Android.Views
 
 		public virtual void InvalidateDrawable(Drawable drawable) { Invalidate(); }
 
-		public virtual void ScheduleDrawable(Drawable who, Java.Lang.IRunnable what, long when) { }
+		/// <summary>Runs the drawable's step at the given uptime on the main looper.</summary>
+		public virtual void ScheduleDrawable(Drawable who, Java.Lang.IRunnable what, long when)
+		{
+			MainHandler.PostDelayed(what, Math.Max(0, when - SystemClock.UptimeMillis()));
+		}
 
-		public virtual void UnscheduleDrawable(Drawable who, Java.Lang.IRunnable what) { }
+		public virtual void UnscheduleDrawable(Drawable who, Java.Lang.IRunnable what)
+		{
+			MainHandler.RemoveCallbacks(what);
+		}
 
 		#endregion
 
 		#region Animation
 
-		public Animation Animation { get; private set; }
+		public Android.Views.Animations.Animation Animation { get; private set; }
 
-		public void StartAnimation(Animation animation)
+		public void StartAnimation(Android.Views.Animations.Animation animation)
 		{
 			Animation = animation;
 			if (animation != null)

@@ -134,6 +134,9 @@ namespace Android.Widget
 
 		public string Error { get; set; }
 
+		/// <summary>The links Linkify.AddLinks found in the text.</summary>
+		public string[] Links { get; internal set; }
+
 		public Color CurrentTextColor { get; private set; }
 
 		public ColorStateList TextColors { get; private set; }

@@ -6,7 +6,6 @@ using Android.Content.PM;
 using Android.OS;
 using Android.Support.V4.App;
 using Android.Views;
-using Com.Evmetia.Ims.Screens.Authorization.Base;
 using Com.Evmetia.Ims.Screens.Settings;
 using Com.Evmetia.Ims.Screens.Util;
 using Com.Evmetia.Ims.Screens.Widget.MaterialDialog;

@@ -11,7 +11,6 @@ using Com.Evmetia.Ims.Managers;
 using Com.Evmetia.Ims.Screen.BaseComponents;
 using Com.Evmetia.Ims.Screens.Util;
 using Com.Evmetia.Ims.Utilities.LoggerUtils;
-using Com.Evmetia.Ims.Utilities.Logger;
 using Mono.EvmeTia.Core.BL.Models;
 using Mono.EvmeTia.Core.BL.Events;
 

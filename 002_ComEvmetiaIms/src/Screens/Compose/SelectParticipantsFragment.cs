@@ -10,19 +10,13 @@ using Android.Support.V7.Widget;
 using Android.Views;
 using Android.Widget;
 using Com.Evmetia.Ims.Actions.Navigation;
-using Com.Evmetia.Ims.Configuration;
-using Com.Evmetia.Ims.Db;
 using Com.Evmetia.Ims.Managers;
-using Com.Evmetia.Ims.Media;
-using Com.Evmetia.Ims.Model;
 using Com.Evmetia.Ims.Screen.BaseComponents;
 using Com.Evmetia.Ims.Screens.Util;
 using Com.Evmetia.Ims.Utilities;
-using Com.Evmetia.Ims.Utilities.Logger;
 using LordaNix.Dto.Sync;
 using Mono.EvmeTia.Core.BL.Models;
 using Mono.EvmeTia.Core.BL.Events;
-using IEntity = Com.Evmetia.Ims.Model.IEntity;
 using System.Linq;
 
 namespace Com.Evmetia.Ims.Screens.Compose

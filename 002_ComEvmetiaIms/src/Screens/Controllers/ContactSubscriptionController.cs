@@ -1,7 +1,6 @@
 using Android.App;
 using Android.OS;
 using Android.Widget;
-using Com.Evmetia.Ims.Handlers;
 using Com.Evmetia.Ims.Managers;
 using Com.Evmetia.Ims.Screens.Util;
 using LordaNix.Cry;

@@ -4,7 +4,6 @@ using Android.OS;
 using Android.Support.V7.Widget;
 using Android.Views;
 using Android.Widget;
-using Com.Evmetia.Ims.Utilities.WidgetUtilities;
 
 namespace Com.Evmetia.Ims.Screens.Settings
 {

@@ -11,7 +11,6 @@ using Com.Evmetia.Ims.Managers;
 using Com.Evmetia.Ims.Utilities.FileUtilities;
 using Com.Evmetia.Ims.Utilities;
 using Com.Evmetia.Ims.Utilities.LoggerUtils;
-using Mono.EvmeTia.Core.BL.Operation.StoredOperations;
 using Bitmap = Android.Graphics.Bitmap;
 using File = Java.IO.File;
 using Path = System.IO.Path;

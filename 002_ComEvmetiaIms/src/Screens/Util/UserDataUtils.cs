@@ -1,6 +1,5 @@
 using System.Text;
 using Android.Content;
-using Java.Util.Concurrent;
 using Mono.EvmeTia.Core.BL;
 
 namespace Com.Evmetia.Ims.Screens.Util

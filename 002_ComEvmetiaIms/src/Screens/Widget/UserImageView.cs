@@ -4,10 +4,8 @@ using Android.Widget;
 using Android.Graphics;
 
 using Com.Evmetia.Ims.Utilities;
-using Com.Evmetia.Ims.Screens.Custom;
 using System;
 using Android.Graphics.Drawables;
-using Com.Evmetia.Ims.Screens.Authorization.Activities;
 
 namespace Com.Evmetia.Ims.Screens.Widget
 {

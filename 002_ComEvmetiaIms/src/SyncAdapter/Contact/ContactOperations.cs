@@ -4,8 +4,6 @@ using Android.Content;
 using Android.Provider;
 using Android.Util;
 using Mono.EvmeTia.Core.BL.Models;
-using Mono.EvmeTia.Core.General.Interfaces;
-using Mono.EvmeTia.Core.General.Managers;
 using Org.Json;
 
 namespace Com.Evmetia.Ims.SyncAdapter.Contact

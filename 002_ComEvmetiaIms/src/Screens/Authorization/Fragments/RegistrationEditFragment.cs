@@ -6,8 +6,6 @@ using Com.Evmetia.Ims.Screen.BaseComponents;
 using Com.Evmetia.Ims.Screens.Util;
 using Com.Evmetia.Ims.Utilities.FileUtilities;
 using Mono.EvmeTia.Core.BL.Bean;
-using Mono.EvmeTia.Core.BL.Container;
-using Newtonsoft.Json;
 using System;
 using Com.Evmetia.Ims.UserSettings;
 

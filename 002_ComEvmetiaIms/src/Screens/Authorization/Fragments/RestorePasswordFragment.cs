@@ -4,16 +4,12 @@ using Android.Widget;
 using Com.Evmetia.Ims.Screen.BaseComponents;
 using Android.Content;
 using Com.Evmetia.Ims.Screens.Widget.MaterialDialog;
-using Com.Evmetia.Ims.Screens.Widget.ProfileEmoji;
 using Com.Evmetia.Ims.Screens.Widget.SoftInput;
-using Com.Evmetia.Ims.Tools;
 using Com.Evmetia.Ims.Managers;
-using Com.Evmetia.Ims.Core.Net.Control;
 using Android.App;
 using System;
 using Android.Telephony;
 using Android.Support.V4.App;
-using Com.Evmetia.Ims.Presentation.Transition;
 using Android.Content.PM;
 
 namespace Com.Evmetia.Ims.Screens.Authorization.Fragments {

@@ -1,0 +1,206 @@
+// Part of the stand-in of Mono.Android (host): the console commands. Views are named by their id
+// names (as in the app's layouts); the views part walks and works the view trees (ViewDebug).
+using System;
+using System.Collections.Generic;
+using System.Globalization;
+using System.Linq;
+using System.Text;
+using System.Threading;
+using Android.App;
+using Android.Views;
+
+namespace Android.Host
+{
+	public static partial class AppHost
+	{
+		static void Run(string command)
+		{
+			if (command.Length == 0)
+				return;
+			var parts = command.Split(new[] { ' ' }, 3, StringSplitOptions.RemoveEmptyEntries);
+			var verb = parts[0].ToLowerInvariant();
+			if (verb == "quit" || verb == "exit") {
+				Stop();
+				return;
+			}
+			if (main == null)
+				throw new InvalidOperationException("the app is not running");
+			if (verb == "wait") {
+				int ms;
+				if (parts.Length < 2 || !int.TryParse(parts[1], out ms))
+					throw new ArgumentException("usage: wait MS");
+				Thread.Sleep(ms);
+				WaitIdle();
+				return;
+			}
+			main.RunAndWait(() => OnMain(verb, parts));
+			WaitIdle();
+		}
+
+		static void OnMain(string verb, string[] parts)
+		{
+			switch (verb) {
+			case "screen":
+				Print(DescribeScreen());
+				break;
+			case "tap":
+				Need(parts, 2, "tap ID");
+				Android.Views.ViewDebug.Tap(FindView(parts[1]));
+				break;
+			case "type":
+				Need(parts, 2, "type ID TEXT");
+				Android.Views.ViewDebug.Type(FindView(parts[1]), parts.Length > 2 ? parts[2] : "");
+				break;
+			case "item": {
+					Need(parts, 3, "item ID N");
+					Android.Views.ViewDebug.TapItem(FindView(parts[1]), Number(parts[2]));
+					break;
+				}
+			case "back":
+				Back();
+				break;
+			case "menu":
+				Menu(parts.Length > 1 ? parts[1] : null);
+				break;
+			case "dialog":
+				Need(parts, 2, "dialog N");
+				PressDialog(parts);
+				break;
+			default:
+				throw new ArgumentException("unknown command: " + verb);
+			}
+		}
+
+		static void Need(string[] parts, int count, string usage)
+		{
+			if (parts.Length < count)
+				throw new ArgumentException("usage: " + usage);
+		}
+
+		static int Number(string text)
+		{
+			int n;
+			if (!int.TryParse(text, NumberStyles.Integer, CultureInfo.InvariantCulture, out n))
+				throw new ArgumentException("not a number: " + text);
+			return n;
+		}
+
+		/// <summary>A view of the front dialog, else of the current activity, by id name (or number).</summary>
+		static View FindView(string id)
+		{
+			var roots = new List<View>();
+			var dialog = TopDialog;
+			if (dialog != null)
+				roots.Add(dialog.Window.DecorView);
+			var activity = CurrentActivity;
+			if (activity != null)
+				roots.Add(activity.Window.DecorView);
+			foreach (var root in roots) {
+				var v = Android.Views.ViewDebug.Find(root, id);
+				if (v != null)
+					return v;
+			}
+			throw new ArgumentException("no view " + id + " on the screen");
+		}
+
+		static void Back()
+		{
+			var dialog = TopDialog;
+			if (dialog != null) {
+				dialog.OnBackPressed();
+				return;
+			}
+			var activity = CurrentActivity;
+			if (activity == null)
+				throw new InvalidOperationException("no activity");
+			activity.OnBackPressed();
+		}
+
+		static IEnumerable<IMenuItem> Items(IMenu menu)
+		{
+			var m = menu as Android.Views.Menu;
+			return m == null ? Enumerable.Empty<IMenuItem>() : m.Items.Cast<IMenuItem>().Where(i => i.IsVisible);
+		}
+
+		/// <summary>Without an id: the options menu is listed. With one: that item is selected
+		/// ("home" is the action bar's home/up button).</summary>
+		static void Menu(string id)
+		{
+			var activity = CurrentActivity;
+			if (activity == null)
+				throw new InvalidOperationException("no activity");
+			var menu = activity.BuildOptionsMenu();
+			if (id == null) {
+				Print("menu: " + string.Join(", ", Items(menu).Select(i => Android.Views.ViewDebug.IdName(i.ItemId) + " \"" + i.Title + "\"")));
+				return;
+			}
+			IMenuItem item;
+			if (id == "home")
+				item = new MenuItem(activity, 0, Android.Resource.Id.Home, 0, "home");
+			else
+				item = Items(menu).FirstOrDefault(i => Android.Views.ViewDebug.IdName(i.ItemId) == id || i.ItemId.ToString(CultureInfo.InvariantCulture) == id);
+			if (item == null)
+				throw new ArgumentException("no menu item " + id);
+			if (!activity.SelectOptionsItem(item) && id == "home")
+				activity.OnBackPressed();
+		}
+
+		static void PressDialog(string[] parts)
+		{
+			var dialog = TopDialog;
+			if (dialog == null)
+				throw new InvalidOperationException("no dialog");
+			if (parts[1] == "item") {
+				Need(parts, 3, "dialog item N");
+				dialog.PressItem(Number(parts[2]) - 1);
+				return;
+			}
+			var buttons = dialog.Buttons;
+			int n = Number(parts[1]);
+			if (n < 1 || n > buttons.Count)
+				throw new ArgumentException("the dialog has " + buttons.Count + " button(s)");
+			dialog.Press(buttons[n - 1].Item1);
+		}
+
+		static string DescribeScreen()
+		{
+			var sb = new StringBuilder();
+			var activity = CurrentActivity;
+			if (activity == null) {
+				sb.Append("(no activity)");
+			} else {
+				var compat = activity as Android.Support.V7.App.AppCompatActivity;
+				var title = compat != null ? compat.SupportActionBar.Title : activity.Title;
+				sb.AppendLine("== " + activity.GetType().Name + (string.IsNullOrEmpty(title) ? "" : " \"" + title + "\"") + " ==");
+				sb.Append(Android.Views.ViewDebug.Dump(activity.Window.DecorView).TrimEnd());
+				try {
+					var items = Items(activity.BuildOptionsMenu()).ToList();
+					if (items.Count > 0)
+						sb.Append("\nmenu: " + string.Join(", ", items.Select(i => Android.Views.ViewDebug.IdName(i.ItemId) + " \"" + i.Title + "\"")));
+				} catch (Exception e) {
+					sb.Append("\nmenu: (" + e.Message + ")");
+				}
+			}
+			foreach (var dialog in dialogs.Where(d => d.IsShowing)) {
+				sb.Append("\n-- dialog " + dialog.GetType().Name + (dialog.TitleText == null ? "" : " \"" + dialog.TitleText + "\"") + " --");
+				if (!string.IsNullOrEmpty(dialog.MessageText))
+					sb.Append("\n" + dialog.MessageText);
+				var items = dialog.ItemTexts;
+				if (items != null)
+					for (int i = 0; i < items.Count; i++)
+						sb.Append("\n  (" + (i + 1) + ") " + items[i] + (dialog is AlertDialog && ((AlertDialog)dialog).isSingleChoice && ((AlertDialog)dialog).CheckedItem == i ? " *" : ""));
+				if (dialog.Window.ContentView != null)
+					sb.Append("\n" + Android.Views.ViewDebug.Dump(dialog.Window.DecorView).TrimEnd());
+				var buttons = dialog.Buttons;
+				if (buttons.Count > 0)
+					sb.Append("\nbuttons: " + string.Join("  ", buttons.Select((b, i) => "[" + (i + 1) + "] " + b.Item2)));
+			}
+			List<string> notes;
+			lock (output)
+				notes = notifications.Select(n => n.Item2.ToString()).ToList();
+			if (notes.Count > 0)
+				sb.Append("\nnotifications: " + string.Join(" | ", notes));
+			return sb.ToString();
+		}
+	}
+}

@@ -1,0 +1,10 @@
+// Part of the stand-in of the Android support library v4 (views): Android.Support.V4.View.GravityCompat.
+namespace Android.Support.V4.View
+{
+	public class GravityCompat : Java.Lang.Object
+	{
+		public const int Start = 8388611;
+		public const int End = 8388613;
+		public const int RelativeLayoutDirection = 8388608;
+	}
+}
