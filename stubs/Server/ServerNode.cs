@@ -14,6 +14,7 @@ using Brunet;
 using Brunet.Messaging;
 using Brunet.Symphony;
 using Brunet.Transport;
+using Brunet.Util;
 using LordaNix.Communication;
 using LordaNix.Dto;
 
@@ -155,7 +156,9 @@ namespace EvmeTia.Server
 						UpdateVersionType = UpdateVersionTypes.AskForDownload
 					}.ToDictionary();
 				case "Find":
-					var query = new FindRequest((IDictionary)args[1]).Query ?? "";
+					var find = new FindRequest();
+					find.FromDictionary((IDictionary)args[1]);
+					var query = find.Query ?? "";
 					var found = new FindResponse();
 					foreach (var other in _users.Values.Where(u => u != user && Matches(u, query)))
 						found.Items.Add(RosterItem(user, other));
@@ -197,8 +200,6 @@ namespace EvmeTia.Server
 					var sleep = new PushToSleepRequest();
 					sleep.FromDictionary((IDictionary)args[1]);
 					user.PushRegIds[sleep.RegId] = sleep.DeviceType;
-					if (user.Devices.ContainsKey(caller))
-						user.Devices[caller] = true;
 					return true;
 				case "PushAwake":
 					var target = GetUser((long)args[1]);

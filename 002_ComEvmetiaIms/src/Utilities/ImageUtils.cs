@@ -136,9 +136,9 @@ namespace Com.Evmetia.Ims.Utilities
         /// </summary>
         public static Bitmap CreateBitmapFromUri(Context context,
                 Android.Net.Uri imageUri,
-                int newImageWidth,
-                int newImageHeight,
-                bool accurateResize,
+                int newImageWidth = NewSizeWrapContent,
+                int newImageHeight = NewSizeWrapContent,
+                bool accurateResize = false,
                 bool isThumbnail = false)
         {
             var decodeResults = DetermineDecodeOptionsAndAngle(context, imageUri, newImageWidth, newImageHeight);
@@ -307,7 +307,7 @@ namespace Com.Evmetia.Ims.Utilities
         /// The image is saved as JPEG at quality 100 when decoding succeeds. The bitmap is still
         /// returned to the caller afterwards.
         /// </summary>
-        public static Bitmap CreateBitmapFromUriAndStore(Context context, Android.Net.Uri imageUri, Android.Net.Uri outputUri, int newImageWidth, int newImageHeight, bool accurateResize, bool isThumbnail = false)
+        public static Bitmap CreateBitmapFromUriAndStore(Context context, Android.Net.Uri imageUri, Android.Net.Uri outputUri, int newImageWidth, int newImageHeight, bool accurateResize = false, bool isThumbnail = false)
         {
             Bitmap scaledBitmap = CreateBitmapFromUri(context, imageUri, newImageWidth, newImageHeight, accurateResize, isThumbnail);
             StoreBitmap(context, scaledBitmap, outputUri, Bitmap.CompressFormat.Jpeg, 100);

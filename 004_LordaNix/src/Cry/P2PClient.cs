@@ -147,9 +147,9 @@ namespace LordaNix.Cry
         //constructor
         public P2PClient(NodeConfig node_config, CryUser user)
         {
-            // Only NodeType.Server gets a SmartNode; any other node type becomes a plain
-            // ClientNode. Callers hold the same ClientNode-typed field either way.
-            if (node_config.Type == NodeType.Server)
+            // The mobile SmartNode (leaf address, limited node) is for NodeType.Limited; a Server
+            // node is a full ClientNode. Callers hold the same ClientNode-typed field either way.
+            if (node_config.Type == NodeType.Limited)
                 _client = new SmartNode(node_config, user);
             else
                 _client = new ClientNode(node_config, user);

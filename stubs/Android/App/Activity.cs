@@ -81,14 +81,6 @@ namespace Android.App
 		{
 		}
 
-		public virtual void OnTerminate()
-		{
-		}
-
-		public virtual void OnLowMemory()
-		{
-		}
-
 		public virtual void OnConfigurationChanged(Configuration newConfig)
 		{
 		}
@@ -97,12 +89,6 @@ namespace Android.App
 		{
 			lock (LifecycleCallbacks)
 				LifecycleCallbacks.Add(callback);
-		}
-
-		public void UnregisterActivityLifecycleCallbacks(IActivityLifecycleCallbacks callback)
-		{
-			lock (LifecycleCallbacks)
-				LifecycleCallbacks.Remove(callback);
 		}
 
 		internal void Each(Action<IActivityLifecycleCallbacks> call)
@@ -181,12 +167,6 @@ namespace Android.App
 
 		public bool IsDestroyed { get { return State == Stage.Destroyed; } }
 
-		public bool IsChangingConfigurations { get { return false; } }
-
-		public Activity Parent { get { return null; } }
-
-		public ComponentName CallingActivity { get { return Caller == null ? null : new ComponentName(this, Caller.GetType()); } }
-
 		#endregion
 
 		#region Lifecycle (overridden by the app, called by the host)
@@ -195,15 +175,7 @@ namespace Android.App
 		{
 		}
 
-		protected virtual void OnPostCreate(Bundle savedInstanceState)
-		{
-		}
-
 		protected virtual void OnStart()
-		{
-		}
-
-		protected virtual void OnRestart()
 		{
 		}
 
@@ -211,15 +183,7 @@ namespace Android.App
 		{
 		}
 
-		protected virtual void OnPostResume()
-		{
-		}
-
 		protected virtual void OnPause()
-		{
-		}
-
-		protected virtual void OnUserLeaveHint()
 		{
 		}
 
@@ -243,27 +207,11 @@ namespace Android.App
 		{
 		}
 
-		protected virtual void OnRestoreInstanceState(Bundle savedInstanceState)
-		{
-		}
-
 		public virtual void OnWindowFocusChanged(bool hasFocus)
 		{
 		}
 
-		public virtual void OnAttachedToWindow()
-		{
-		}
-
-		public virtual void OnContentChanged()
-		{
-		}
-
 		public virtual void OnConfigurationChanged(Configuration newConfig)
-		{
-		}
-
-		public virtual void OnLowMemory()
 		{
 		}
 
@@ -311,22 +259,20 @@ namespace Android.App
 		{
 		}
 
-		public virtual void UnregisterForContextMenu(View view)
+		/// <summary>The options menu as the app builds it (activity, then fragments with menus): made
+		/// once until invalidated, prepared again when asked.</summary>
+		internal IMenu GetOptionsMenu(bool prepare)
 		{
-		}
-
-		public virtual void OpenOptionsMenu()
-		{
-		}
-
-		/// <summary>The options menu as the app builds it (activity, then fragments with menus).</summary>
-		internal virtual IMenu BuildOptionsMenu()
-		{
-			var menu = new Menu(this);
-			if (OnCreateOptionsMenu(menu))
-				EachStore(s => s.CreateOptionsMenu(menu, MenuInflater));
-			OnPrepareOptionsMenu(menu);
-			return menu;
+			if (OptionsMenu == null) {
+				var menu = new Menu(this);
+				if (OnCreateOptionsMenu(menu))
+					EachStore(s => s.CreateOptionsMenu(menu, MenuInflater));
+				OptionsMenu = menu;
+				prepare = true;
+			}
+			if (prepare)
+				OnPrepareOptionsMenu(OptionsMenu);
+			return OptionsMenu;
 		}
 
 		internal virtual bool SelectOptionsItem(IMenuItem item)
@@ -341,13 +287,11 @@ namespace Android.App
 		public virtual void SetContentView(int layoutResID)
 		{
 			Window.SetContentView(layoutResID);
-			OnContentChanged();
 		}
 
 		public virtual void SetContentView(View view)
 		{
 			Window.SetContentView(view);
-			OnContentChanged();
 		}
 
 		public View FindViewById(int id)
@@ -372,15 +316,6 @@ namespace Android.App
 		public void RunOnUiThread(Java.Lang.IRunnable action)
 		{
 			RunOnUiThread(action.Run);
-		}
-
-		public bool RequestWindowFeature(WindowFeatures featureId)
-		{
-			return true;
-		}
-
-		public void OverridePendingTransition(int enterAnim, int exitAnim)
-		{
 		}
 
 		#endregion
@@ -421,16 +356,6 @@ namespace Android.App
 			AppHost.FinishActivity(this);
 		}
 
-		public void FinishAffinity()
-		{
-			AppHost.FinishAll();
-		}
-
-		public bool MoveTaskToBack(bool nonRoot)
-		{
-			return AppHost.MoveTaskToBack();
-		}
-
 		#endregion
 
 		#region Host calls
@@ -440,13 +365,10 @@ namespace Android.App
 			EachStore(s => s.DispatchCreate());
 			OnCreate(state);
 			EachStore(s => s.DispatchActivityCreated());
-			OnPostCreate(state);
 		}
 
 		internal void PerformStart(bool restart)
 		{
-			if (restart)
-				OnRestart();
 			OnStart();
 			EachStore(s => s.DispatchStart());
 		}
@@ -455,7 +377,6 @@ namespace Android.App
 		{
 			OnResume();
 			EachStore(s => s.DispatchResume());
-			OnPostResume();
 		}
 
 		internal void PerformPause()

@@ -14,9 +14,6 @@ namespace Android.App
 		public string Label { get; set; }
 		public string Icon { get; set; }
 		public string Theme { get; set; }
-		public bool AllowBackup { get; set; }
-		public bool Debuggable { get; set; }
-		public bool LargeHeap { get; set; }
 	}
 
 	[AttributeUsage(AttributeTargets.Class, AllowMultiple = false, Inherited = false)]
@@ -28,13 +25,10 @@ namespace Android.App
 		public string Theme { get; set; }
 		public bool MainLauncher { get; set; }
 		public bool Exported { get; set; }
-		public bool NoHistory { get; set; }
 		public LaunchMode LaunchMode { get; set; }
 		public ScreenOrientation ScreenOrientation { get; set; }
 		public ConfigChanges ConfigurationChanges { get; set; }
 		public SoftInput WindowSoftInputMode { get; set; }
-		public string TaskAffinity { get; set; }
-		public bool ExcludeFromRecents { get; set; }
 	}
 
 	[AttributeUsage(AttributeTargets.Class, AllowMultiple = false, Inherited = false)]
@@ -58,9 +52,6 @@ namespace Android.App
 
 		public string[] Actions { get; private set; }
 		public string[] Categories { get; set; }
-		public string DataScheme { get; set; }
-		public string DataHost { get; set; }
-		public string DataMimeType { get; set; }
 		public string Label { get; set; }
 		public string Icon { get; set; }
 		public int Priority { get; set; }

@@ -66,10 +66,6 @@ namespace Android.App
 		{
 		}
 
-		public virtual void OnLowMemory()
-		{
-		}
-
 		public void StopSelf()
 		{
 			AppHost.StopServiceInstance(this, -1);
@@ -80,18 +76,6 @@ namespace Android.App
 			AppHost.StopServiceInstance(this, startId);
 		}
 
-		public bool StopSelfResult(int startId)
-		{
-			return AppHost.StopServiceInstance(this, startId);
-		}
-
-		public void StartForeground(int id, Notification notification)
-		{
-		}
-
-		public void StopForeground(bool removeNotification)
-		{
-		}
 	}
 
 	/// <summary>Handles each start intent in turn on a worker thread, then stops itself.</summary>
@@ -183,7 +167,6 @@ namespace Android.App
 		public IList<string> Lines { get; set; }
 		public string TickerText { get; set; }
 		public PendingIntent ContentIntent { get; set; }
-		public PendingIntent DeleteIntent { get; set; }
 		public NotificationFlags Flags { get; set; }
 		public NotificationDefaults Defaults { get; set; }
 		public int Icon { get; set; }
@@ -247,7 +230,7 @@ namespace Android.App
 
 	public sealed class PendingIntent : Java.Lang.Object
 	{
-		internal enum Kind { Activity, Broadcast, Service }
+		internal enum Kind { Activity, Broadcast }
 
 		readonly Context context;
 		readonly Kind kind;
@@ -277,11 +260,6 @@ namespace Android.App
 			return new PendingIntent(context, Kind.Broadcast, requestCode, new[] { new Intent(intent) });
 		}
 
-		public static PendingIntent GetService(Context context, int requestCode, Intent intent, PendingIntentFlags flags)
-		{
-			return new PendingIntent(context, Kind.Service, requestCode, new[] { new Intent(intent) });
-		}
-
 		/// <summary>Does what the app asked for, in the app's name (on the main thread).</summary>
 		public void Send()
 		{
@@ -291,11 +269,8 @@ namespace Android.App
 					foreach (var i in intents)
 						AppHost.StartActivity(AppHost.Application, i, -1, null);
 					break;
-				case Kind.Broadcast:
-					AppHost.SendBroadcast(AppHost.Application, intents[0], false);
-					break;
 				default:
-					AppHost.StartService(AppHost.Application, intents[0]);
+					AppHost.SendBroadcast(AppHost.Application, intents[0], false);
 					break;
 				}
 			});
@@ -337,11 +312,6 @@ namespace Android.App
 	/// <summary>Alarms are timers of the host; a fired alarm sends its pending intent.</summary>
 	public class AlarmManager : Java.Lang.Object
 	{
-		public const long IntervalFifteenMinutes = 900000;
-		public const long IntervalHalfHour = 1800000;
-		public const long IntervalHour = 3600000;
-		public const long IntervalHalfDay = 43200000;
-		public const long IntervalDay = 86400000;
 
 		static readonly List<Tuple<PendingIntent, Timer>> alarms = new List<Tuple<PendingIntent, Timer>>();
 
@@ -374,21 +344,6 @@ namespace Android.App
 		public void Set(AlarmType type, long triggerAtMillis, PendingIntent operation)
 		{
 			Schedule(operation, Delay(type, triggerAtMillis), 0);
-		}
-
-		public void SetExact(AlarmType type, long triggerAtMillis, PendingIntent operation)
-		{
-			Set(type, triggerAtMillis, operation);
-		}
-
-		public void SetRepeating(AlarmType type, long triggerAtMillis, long intervalMillis, PendingIntent operation)
-		{
-			Schedule(operation, Delay(type, triggerAtMillis), intervalMillis);
-		}
-
-		public void SetInexactRepeating(AlarmType type, long triggerAtMillis, long intervalMillis, PendingIntent operation)
-		{
-			SetRepeating(type, triggerAtMillis, intervalMillis, operation);
 		}
 
 		public void Cancel(PendingIntent operation)

@@ -52,7 +52,6 @@ namespace Android.App
 		public void SetTitle(string title) { TitleText = title; }
 		public virtual void SetTitle(Java.Lang.ICharSequence title) { TitleText = title == null ? null : title.ToString(); }
 		public void SetCancelable(bool flag) { cancelable = flag; }
-		public void SetCanceledOnTouchOutside(bool cancel) { }
 		public void SetOnCancelListener(IDialogInterfaceOnCancelListener listener) { cancelListener = listener; }
 		public void SetOnDismissListener(IDialogInterfaceOnDismissListener listener) { dismissListener = listener; }
 
@@ -167,11 +166,6 @@ namespace Android.App
 		public void SetIcon(int resId) { }
 		public void SetIcon(Drawable icon) { }
 
-		public void SetButton(int whichButton, string text, EventHandler<DialogClickEventArgs> handler)
-		{
-			ButtonMap[whichButton] = Tuple.Create(text, handler);
-		}
-
 		internal override string MessageText { get { return message; } }
 
 		internal override IList<string> ItemTexts { get { return Items; } }
@@ -263,8 +257,6 @@ namespace Android.App
 			public Builder SetPositiveButton(int textId, EventHandler<DialogClickEventArgs> handler) { return Button(DialogInterface.ButtonPositive, context.GetString(textId), handler); }
 			public Builder SetNegativeButton(string text, EventHandler<DialogClickEventArgs> handler) { return Button(DialogInterface.ButtonNegative, text, handler); }
 			public Builder SetNegativeButton(int textId, EventHandler<DialogClickEventArgs> handler) { return Button(DialogInterface.ButtonNegative, context.GetString(textId), handler); }
-			public Builder SetNeutralButton(string text, EventHandler<DialogClickEventArgs> handler) { return Button(DialogInterface.ButtonNeutral, text, handler); }
-			public Builder SetNeutralButton(int textId, EventHandler<DialogClickEventArgs> handler) { return Button(DialogInterface.ButtonNeutral, context.GetString(textId), handler); }
 
 			public Builder SetItems(string[] items, EventHandler<DialogClickEventArgs> handler)
 			{
@@ -335,12 +327,6 @@ namespace Android.App
 		}
 	}
 
-	public enum ProgressDialogStyle
-	{
-		Spinner = 0,
-		Horizontal = 1,
-	}
-
 	public class ProgressDialog : AlertDialog
 	{
 		public ProgressDialog(Context context) : base(context)
@@ -354,8 +340,6 @@ namespace Android.App
 		public bool Indeterminate { get; set; }
 		public int Progress { get; set; }
 		public int Max { get; set; }
-
-		public void SetProgressStyle(ProgressDialogStyle style) { }
 
 		public static ProgressDialog Show(Context context, string title, string message)
 		{

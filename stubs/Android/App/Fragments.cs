@@ -35,7 +35,6 @@ namespace Android.App
 		void DoAttach(Activity activity);
 		void DoCreate(Bundle state);
 		View DoCreateView(LayoutInflater inflater, ViewGroup container, Bundle state);
-		void DoViewCreated(View view, Bundle state);
 		void DoActivityCreated(Bundle state);
 		void DoStart();
 		void DoResume();
@@ -44,7 +43,6 @@ namespace Android.App
 		void DoDestroyView();
 		void DoDestroy();
 		void DoDetach();
-		void DoHiddenChanged(bool hidden);
 		void DoCreateOptionsMenu(IMenu menu, MenuInflater inflater);
 		bool DoOptionsItemSelected(IMenuItem item);
 		void DoActivityResult(int requestCode, int resultCode, Intent data);
@@ -154,6 +152,7 @@ namespace Android.App
 			}
 			if (record.AddToBackStack)
 				backStack.Add(done);
+			owner.OptionsMenu = null;
 		}
 
 		void AddFragment(IFragment f, int containerId)
@@ -185,7 +184,6 @@ namespace Android.App
 			r.Hidden = hidden;
 			if (r.View != null)
 				r.View.Visibility = hidden ? ViewStates.Gone : ViewStates.Visible;
-			f.DoHiddenChanged(hidden);
 		}
 
 		/// <summary>Undoes the last back stack record; false when there is none.</summary>
@@ -196,6 +194,7 @@ namespace Android.App
 				return false;
 			var record = backStack[backStack.Count - 1];
 			backStack.RemoveAt(backStack.Count - 1);
+			owner.OptionsMenu = null;
 			for (int i = record.Ops.Count - 1; i >= 0; i--) {
 				var op = record.Ops[i];
 				switch (op.Item1) {
@@ -299,7 +298,6 @@ namespace Android.App
 				container.AddView(view);
 			if (r.Hidden)
 				view.Visibility = ViewStates.Gone;
-			f.DoViewCreated(view, null);
 		}
 
 		void MoveAll(int target)
@@ -387,11 +385,6 @@ namespace Android.App
 			return record.AddToBackStack ? store.BackStackEntryCount : -1;
 		}
 
-		public void CommitNow()
-		{
-			Commit();
-			store.ExecPending();
-		}
 	}
 
 	public class Fragment : Java.Lang.Object, IFragment
@@ -413,11 +406,7 @@ namespace Android.App
 		public int Id { get { return rec.Id; } }
 		public string Tag { get { return rec.Tag; } }
 		public bool IsAdded { get { return rec.Activity != null && rec.Added; } }
-		public bool IsHidden { get { return rec.Hidden; } }
 		public bool IsVisible { get { return IsAdded && !rec.Hidden && rec.View != null; } }
-		public bool IsResumed { get { return rec.Level == FragmentStore.Resumed; } }
-		public bool IsDetached { get { return false; } }
-		public bool IsRemoving { get { return !rec.Added && rec.Activity != null; } }
 		public FragmentManager FragmentManager { get { return rec.Store == null ? null : new FragmentManager(rec.Store); } }
 		public Android.Content.Res.Resources Resources { get { return rec.Activity.Resources; } }
 		public bool HasOptionsMenu { get { return rec.HasMenu; } set { rec.HasMenu = value; } }
@@ -432,7 +421,6 @@ namespace Android.App
 		public virtual void OnAttach(Activity activity) { }
 		public virtual void OnCreate(Bundle savedInstanceState) { }
 		public virtual View OnCreateView(LayoutInflater inflater, ViewGroup container, Bundle savedInstanceState) { return null; }
-		public virtual void OnViewCreated(View view, Bundle savedInstanceState) { }
 		public virtual void OnActivityCreated(Bundle savedInstanceState) { }
 		public virtual void OnStart() { }
 		public virtual void OnResume() { }
@@ -440,8 +428,6 @@ namespace Android.App
 		public virtual void OnStop() { }
 		public virtual void OnDestroyView() { }
 		public virtual void OnDestroy() { }
-		public virtual void OnDetach() { }
-		public virtual void OnHiddenChanged(bool hidden) { }
 		public virtual void OnSaveInstanceState(Bundle outState) { }
 		public virtual void OnCreateOptionsMenu(IMenu menu, MenuInflater inflater) { }
 		public virtual bool OnOptionsItemSelected(IMenuItem item) { return false; }
@@ -450,7 +436,6 @@ namespace Android.App
 		void IFragment.DoAttach(Activity activity) { OnAttach(activity); }
 		void IFragment.DoCreate(Bundle state) { OnCreate(state); }
 		View IFragment.DoCreateView(LayoutInflater inflater, ViewGroup container, Bundle state) { return OnCreateView(inflater, container, state); }
-		void IFragment.DoViewCreated(View view, Bundle state) { OnViewCreated(view, state); }
 		void IFragment.DoActivityCreated(Bundle state) { OnActivityCreated(state); }
 		void IFragment.DoStart() { OnStart(); }
 		void IFragment.DoResume() { OnResume(); }
@@ -458,8 +443,7 @@ namespace Android.App
 		void IFragment.DoStop() { OnStop(); }
 		void IFragment.DoDestroyView() { OnDestroyView(); }
 		void IFragment.DoDestroy() { OnDestroy(); }
-		void IFragment.DoDetach() { OnDetach(); rec.Activity = null; }
-		void IFragment.DoHiddenChanged(bool hidden) { OnHiddenChanged(hidden); }
+		void IFragment.DoDetach() { rec.Activity = null; }
 		void IFragment.DoCreateOptionsMenu(IMenu menu, MenuInflater inflater) { OnCreateOptionsMenu(menu, inflater); }
 		bool IFragment.DoOptionsItemSelected(IMenuItem item) { return OnOptionsItemSelected(item); }
 		void IFragment.DoActivityResult(int requestCode, int resultCode, Intent data) { OnActivityResult(requestCode, (Result)resultCode, data); }

@@ -32,12 +32,10 @@ namespace Android.Content
 		public void Put(string key, bool value) { Values[key] = value ? 1L : 0L; }
 		public void Put(string key, double value) { Values[key] = value; }
 		public void Put(string key, byte[] value) { Values[key] = value; }
-		public void PutNull(string key) { Values[key] = null; }
 		public void Remove(string key) { Values.Remove(key); }
 		public void Clear() { Values.Clear(); }
 		public int Size() { return Values.Count; }
 		public bool ContainsKey(string key) { return Values.ContainsKey(key); }
-		public string GetAsString(string key) { object v; return Values.TryGetValue(key, out v) && v != null ? Convert.ToString(v, CultureInfo.InvariantCulture) : null; }
 		public ICollection<string> KeySet() { return Values.Keys.ToList(); }
 	}
 
@@ -83,8 +81,6 @@ namespace Android.Content
 		public static Builder NewUpdate(Android.Net.Uri uri) { return new Builder(Kind.Update, uri); }
 		public static Builder NewDelete(Android.Net.Uri uri) { return new Builder(Kind.Delete, uri); }
 
-		public bool IsYieldAllowed { get { return YieldAllowed; } }
-
 		public class Builder : Java.Lang.Object
 		{
 			readonly ContentProviderOperation op = new ContentProviderOperation();
@@ -103,22 +99,9 @@ namespace Android.Content
 				return this;
 			}
 
-			public Builder WithValue(string key, Java.Lang.Object value)
-			{
-				op.Values.Values[key] = value == null ? null : value.ToString();
-				return this;
-			}
-
 			public Builder WithValueBackReference(string key, int previousResult)
 			{
 				op.BackReferences[key] = previousResult;
-				return this;
-			}
-
-			public Builder WithSelection(string selection, string[] selectionArgs)
-			{
-				op.Selection = selection;
-				op.SelectionArgs = selectionArgs;
 				return this;
 			}
 
@@ -137,8 +120,6 @@ namespace Android.Content
 
 	public class ContentResolver : Java.Lang.Object
 	{
-		public const string SyncExtrasManual = "force";
-		public const string SyncExtrasExpedited = "expedited";
 
 		internal static readonly ContentResolver Instance = new ContentResolver();
 
@@ -224,12 +205,6 @@ namespace Android.Content
 				observers.Add(Tuple.Create(uri, notifyForDescendents, observer));
 		}
 
-		public void UnregisterContentObserver(ContentObserver observer)
-		{
-			lock (observers)
-				observers.RemoveAll(o => o.Item3 == observer);
-		}
-
 		public void NotifyChange(Android.Net.Uri uri, ContentObserver observer)
 		{
 			var table = ContactsProvider.TableOf(uri);
@@ -247,34 +222,14 @@ namespace Android.Content
 			Host.SyncScheduler.SetSyncable(account, authority, syncable > 0);
 		}
 
-		public static int GetIsSyncable(Account account, string authority)
-		{
-			return Host.SyncScheduler.IsSyncable(account, authority) ? 1 : 0;
-		}
-
 		public static void SetSyncAutomatically(Account account, string authority, bool sync)
 		{
 			Host.SyncScheduler.SetAutomatic(account, authority, sync);
 		}
 
-		public static bool GetSyncAutomatically(Account account, string authority)
-		{
-			return Host.SyncScheduler.IsAutomatic(account, authority);
-		}
-
 		public static void AddPeriodicSync(Account account, string authority, Bundle extras, long pollFrequency)
 		{
 			Host.SyncScheduler.AddPeriodic(account, authority, extras, pollFrequency);
-		}
-
-		public static void RemovePeriodicSync(Account account, string authority, Bundle extras)
-		{
-			Host.SyncScheduler.RemovePeriodic(account, authority);
-		}
-
-		public static void RequestSync(Account account, string authority, Bundle extras)
-		{
-			Host.SyncScheduler.Request(account, authority, extras);
 		}
 
 		#endregion

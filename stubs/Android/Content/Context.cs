@@ -54,25 +54,20 @@ namespace Android.Content
 		public string PackageName { get; private set; }
 		string className;
 		public string ClassName { get { return className ?? (Type == null ? null : Type.FullName); } private set { className = value; } }
-		public string ShortClassName { get { return ClassName; } }
 	}
 
 	public abstract class Context : Java.Lang.Object
 	{
 		public const string AccountService = "account";
-		public const string ActivityService = "activity";
 		public const string AlarmService = "alarm";
 		public const string AudioService = "audio";
 		public const string ConnectivityService = "connectivity";
 		public const string InputMethodService = "input_method";
 		public const string LayoutInflaterService = "layout_inflater";
 		public const string NotificationService = "notification";
-		public const string PowerService = "power";
 		public const string TelephonyService = "phone";
 		public const string VibratorService = "vibrator";
-		public const string WifiService = "wifi";
 		public const string WindowService = "window";
-		public const string ClipboardService = "clipboard";
 
 		protected Context()
 		{
@@ -85,6 +80,8 @@ namespace Android.Content
 		public virtual Context ApplicationContext { get { return AppHost.Application; } }
 
 		public virtual Resources Resources { get { return AppHost.Resources; } }
+
+		public virtual AssetManager Assets { get { return Resources.Assets; } }
 
 		public virtual Resources.Theme Theme { get { return Resources.NewTheme(); } }
 
@@ -146,41 +143,14 @@ namespace Android.Content
 
 		public virtual Java.IO.File CacheDir { get { return new Java.IO.File(AppHost.Folder("cache")); } }
 
-		public virtual Java.IO.File ExternalCacheDir { get { return new Java.IO.File(AppHost.Folder(Path.Combine("sdcard", "Android", "data", AppHost.PackageName, "cache"))); } }
-
 		public virtual Java.IO.File GetExternalFilesDir(string type)
 		{
 			return new Java.IO.File(AppHost.Folder(Path.Combine("sdcard", "Android", "data", AppHost.PackageName, "files", type ?? "")));
 		}
 
-		public virtual Java.IO.File GetDir(string name, FileCreationMode mode)
-		{
-			return new Java.IO.File(AppHost.Folder("app_" + name));
-		}
-
 		public virtual Java.IO.File GetDatabasePath(string name)
 		{
 			return new Java.IO.File(Path.Combine(AppHost.Folder("databases"), name));
-		}
-
-		public virtual Stream OpenFileInput(string name)
-		{
-			return File.OpenRead(Path.Combine(AppHost.Folder("files"), name));
-		}
-
-		public virtual Stream OpenFileOutput(string name, FileCreationMode mode)
-		{
-			var path = Path.Combine(AppHost.Folder("files"), name);
-			return (mode & FileCreationMode.Append) != 0 ? new FileStream(path, FileMode.Append) : File.Create(path);
-		}
-
-		public virtual bool DeleteFile(string name)
-		{
-			var path = Path.Combine(AppHost.Folder("files"), name);
-			if (!File.Exists(path))
-				return false;
-			File.Delete(path);
-			return true;
 		}
 
 		#endregion
@@ -200,12 +170,6 @@ namespace Android.Content
 		public void StartActivity(Type type)
 		{
 			StartActivity(new Intent(this, type));
-		}
-
-		public virtual void StartActivities(Intent[] intents)
-		{
-			foreach (var intent in intents)
-				StartActivity(intent);
 		}
 
 		public virtual ComponentName StartService(Intent service)
@@ -236,11 +200,6 @@ namespace Android.Content
 		public virtual void SendBroadcast(Intent intent, string receiverPermission)
 		{
 			SendBroadcast(intent);
-		}
-
-		public virtual void SendOrderedBroadcast(Intent intent, string receiverPermission)
-		{
-			AppHost.SendBroadcast(this, intent, true);
 		}
 
 		public virtual Intent RegisterReceiver(BroadcastReceiver receiver, IntentFilter filter)

@@ -33,17 +33,11 @@ namespace Android.Content
 		public const string ActionSendto = "android.intent.action.SENDTO";
 		public const string ActionGetContent = "android.intent.action.GET_CONTENT";
 		public const string ActionPick = "android.intent.action.PICK";
-		public const string ActionBootCompleted = "android.intent.action.BOOT_COMPLETED";
-		public const string ActionAirplaneModeChanged = "android.intent.action.AIRPLANE_MODE";
 		public const string CategoryLauncher = "android.intent.category.LAUNCHER";
-		public const string CategoryDefault = "android.intent.category.DEFAULT";
-		public const string CategoryOpenable = "android.intent.category.OPENABLE";
-		public const string CategoryHome = "android.intent.category.HOME";
 		public const string ExtraEmail = "android.intent.extra.EMAIL";
 		public const string ExtraSubject = "android.intent.extra.SUBJECT";
 		public const string ExtraText = "android.intent.extra.TEXT";
 		public const string ExtraTitle = "android.intent.extra.TITLE";
-		public const string ExtraStream = "android.intent.extra.STREAM";
 
 		Bundle extras;
 		readonly List<string> categories = new List<string>();
@@ -96,8 +90,6 @@ namespace Android.Content
 		public ActivityFlags Flags { get; set; }
 		public ICollection<string> Categories { get { return categories.Count == 0 ? null : categories.ToList(); } }
 
-		public string DataString { get { return Data == null ? null : Data.ToString(); } }
-
 		/// <summary>A copy of the extras, or null when there are none (as on Android).</summary>
 		public Bundle Extras { get { return extras == null ? null : new Bundle(extras); } }
 
@@ -108,9 +100,7 @@ namespace Android.Content
 		public Intent SetFlags(ActivityFlags flags) { Flags = flags; return this; }
 		public Intent AddFlags(ActivityFlags flags) { Flags |= flags; return this; }
 		public Intent AddCategory(string category) { if (!categories.Contains(category)) categories.Add(category); return this; }
-		public bool HasCategory(string category) { return categories.Contains(category); }
 		public Intent SetClass(Context packageContext, Type type) { Component = type; return this; }
-		public Intent SetPackage(string packageName) { return this; }
 
 		Bundle E { get { return extras ?? (extras = new Bundle()); } }
 
@@ -126,26 +116,14 @@ namespace Android.Content
 		public Intent PutExtra(string name, Bundle value) { E.Put(name, value); return this; }
 		public Intent PutExtra(string name, IParcelable value) { E.Put(name, value); return this; }
 		public Intent PutExtra(string name, IParcelable[] value) { E.Put(name, value); return this; }
-		public Intent PutExtras(Bundle extras) { E.PutAll(extras); return this; }
-		public Intent PutExtras(Intent src) { if (src.extras != null) E.PutAll(src.extras); return this; }
-		public Intent PutIntegerArrayListExtra(string name, IList<Java.Lang.Integer> value) { E.PutIntegerArrayList(name, value); return this; }
-		public Intent PutStringArrayListExtra(string name, IList<string> value) { E.PutStringArrayList(name, value); return this; }
 
 		public void RemoveExtra(string name) { if (extras != null) extras.Remove(name); }
 		public bool HasExtra(string name) { return extras != null && extras.ContainsKey(name); }
 
 		public string GetStringExtra(string name) { return extras == null ? null : extras.GetString(name); }
-		public string[] GetStringArrayExtra(string name) { return extras == null ? null : extras.GetStringArray(name); }
 		public bool GetBooleanExtra(string name, bool defaultValue) { return extras == null ? defaultValue : extras.GetBoolean(name, defaultValue); }
 		public int GetIntExtra(string name, int defaultValue) { return extras == null ? defaultValue : extras.GetInt(name, defaultValue); }
-		public long GetLongExtra(string name, long defaultValue) { return extras == null ? defaultValue : extras.GetLong(name, defaultValue); }
-		public float GetFloatExtra(string name, float defaultValue) { return extras == null ? defaultValue : extras.GetFloat(name, defaultValue); }
-		public byte[] GetByteArrayExtra(string name) { return extras == null ? null : extras.GetByteArray(name); }
-		public Bundle GetBundleExtra(string name) { return extras == null ? null : extras.GetBundle(name); }
-		public IList<Java.Lang.Integer> GetIntegerArrayListExtra(string name) { return extras == null ? null : extras.GetIntegerArrayList(name); }
-		public IList<string> GetStringArrayListExtra(string name) { return extras == null ? null : extras.GetStringArrayList(name); }
 		public Java.Lang.Object GetParcelableExtra(string name) { return extras == null ? null : extras.GetParcelable(name); }
-		public IParcelable[] GetParcelableArrayExtra(string name) { return extras == null ? null : extras.GetParcelableArray(name); }
 
 		public static Intent CreateChooser(Intent target, string title)
 		{
@@ -166,8 +144,6 @@ namespace Android.Content
 
 	public class IntentFilter : Java.Lang.Object
 	{
-		public const int SystemHighPriority = 1000;
-		public const int SystemLowPriority = -1000;
 
 		readonly List<string> actions = new List<string>();
 		readonly List<string> categories = new List<string>();
@@ -186,8 +162,6 @@ namespace Android.Content
 		public void AddAction(string action) { if (action != null && !actions.Contains(action)) actions.Add(action); }
 		public void AddCategory(string category) { categories.Add(category); }
 		public bool HasAction(string action) { return actions.Contains(action); }
-		public int CountActions() { return actions.Count; }
-		public string GetAction(int index) { return actions[index]; }
 
 		internal bool Matches(Intent intent)
 		{

@@ -29,30 +29,9 @@ namespace Android.Content
 			Aborted = true;
 		}
 
-		public void InvokeAbortBroadcast()
-		{
-			Aborted = true;
-		}
-
-		public void ClearAbortBroadcast()
-		{
-			Aborted = false;
-		}
-
-		public bool GetAbortBroadcast()
-		{
-			return Aborted;
-		}
-
-		public bool IsOrderedBroadcast { get { return Ordered; } }
-
 		public int ResultCode { get; set; }
 		public string ResultData { get; set; }
 
-		public void SetResultCode(int code)
-		{
-			ResultCode = code;
-		}
 	}
 
 	public class DialogClickEventArgs : EventArgs
@@ -117,8 +96,6 @@ namespace Android.Content
 
 	public class SyncResult : Java.Lang.Object
 	{
-		public bool FullSyncRequested { get; set; }
-		public bool DatabaseError { get; set; }
 	}
 
 	/// <summary>The provider a sync adapter is handed; the host passes the contacts provider's resolver.</summary>

@@ -34,8 +34,6 @@ namespace Android.Graphics
 
 		public static Color Argb(int alpha, int red, int green, int blue) { return new Color((byte)red, (byte)green, (byte)blue, (byte)alpha); }
 
-		public static Color Rgb(int red, int green, int blue) { return Argb(255, red, green, blue); }
-
 		public static int GetAlphaComponent(int color) { return (color >> 24) & 0xff; }
 
 		public static int GetRedComponent(int color) { return (color >> 16) & 0xff; }
@@ -44,23 +42,9 @@ namespace Android.Graphics
 
 		public static int GetBlueComponent(int color) { return color & 0xff; }
 
-		public static Color ParseColor(string colorString)
-		{
-			string hex = colorString.TrimStart('#');
-			uint v = Convert.ToUInt32(hex, 16);
-			if (hex.Length == 6)
-				v |= 0xff000000;
-			return new Color(unchecked((int)v));
-		}
-
 		public static readonly Color Black = new Color(unchecked((int)0xff000000));
 		public static readonly Color White = new Color(unchecked((int)0xffffffff));
 		public static readonly Color Gray = new Color(unchecked((int)0xff888888));
-		public static readonly Color LightGray = new Color(unchecked((int)0xffcccccc));
-		public static readonly Color DarkGray = new Color(unchecked((int)0xff444444));
-		public static readonly Color Red = new Color(unchecked((int)0xffff0000));
-		public static readonly Color Green = new Color(unchecked((int)0xff00ff00));
-		public static readonly Color Blue = new Color(unchecked((int)0xff0000ff));
 		public static readonly Color Transparent = new Color(0);
 
 		public override string ToString() { return "#" + _argb.ToString("x8"); }
@@ -268,13 +252,6 @@ namespace Android.Graphics
 			return true;
 		}
 
-		public void GetValues(float[] values)
-		{
-			values[0] = _a; values[1] = _b; values[2] = _c;
-			values[3] = _d; values[4] = _e; values[5] = _f;
-			values[6] = 0; values[7] = 0; values[8] = 1;
-		}
-
 		public void MapPoints(float[] pts)
 		{
 			for (int i = 0; i + 1 < pts.Length; i += 2)
@@ -306,21 +283,7 @@ namespace Android.Graphics
 
 		public void LineTo(float x, float y) { IsEmpty = false; }
 
-		public void QuadTo(float x1, float y1, float x2, float y2) { IsEmpty = false; }
-
-		public void AddCircle(float x, float y, float radius, Direction dir) { IsEmpty = false; }
-
-		public void AddRoundRect(RectF rect, float rx, float ry, Direction dir) { IsEmpty = false; }
-
-		public void Close() { }
-
 		public void Reset() { IsEmpty = true; }
-
-		public enum Direction
-		{
-			Cw = 0,
-			Ccw = 1
-		}
 	}
 
 	public class PathEffect : Java.Lang.Object
@@ -366,15 +329,6 @@ namespace Android.Graphics
 	public class RadialGradient : Shader
 	{
 		public RadialGradient(float x, float y, float radius, int[] colors, float[] positions, TileMode tile) { }
-
-		public RadialGradient(float x, float y, float radius, int color0, int color1, TileMode tile) { }
-	}
-
-	public class LinearGradient : Shader
-	{
-		public LinearGradient(float x0, float y0, float x1, float y1, int color0, int color1, TileMode tile) { }
-
-		public LinearGradient(float x0, float y0, float x1, float y1, int[] colors, float[] positions, TileMode tile) { }
 	}
 
 	public class Xfermode : Java.Lang.Object
@@ -463,13 +417,6 @@ namespace Android.Graphics
 			Style() : base(IntPtr.Zero, JniHandleOwnership.DoNotTransfer) { }
 		}
 
-		public enum Align
-		{
-			Left = 0,
-			Center = 1,
-			Right = 2
-		}
-
 		public Paint() { TextSize = 12f; }
 
 		public Paint(PaintFlags flags) : this() { Flags = flags; }
@@ -507,13 +454,9 @@ namespace Android.Graphics
 			set { Color = Color.Argb(value, Color.R, Color.G, Color.B); }
 		}
 
-		public void SetARGB(int a, int r, int g, int b) { Color = Color.Argb(a, r, g, b); }
-
 		public float StrokeWidth { get; set; }
 
 		public float TextSize { get; set; }
-
-		public Align TextAlign { get; set; }
 
 		public Typeface Typeface { get; private set; }
 
@@ -539,8 +482,6 @@ namespace Android.Graphics
 
 		public Xfermode SetXfermode(Xfermode xfermode) { return Xfermode = xfermode; }
 
-		public void SetShadowLayer(float radius, float dx, float dy, Color shadowColor) { }
-
 		/// <summary>Text is measured as if every character were 0.55 of the text size wide.</summary>
 		public float MeasureText(string text) { return text == null ? 0 : text.Length * TextSize * 0.55f; }
 
@@ -550,10 +491,6 @@ namespace Android.Graphics
 		{
 			bounds.Set(0, (int)-Math.Ceiling(TextSize * 0.75f), (int)Math.Ceiling(MeasureText(text, start, end)), (int)Math.Ceiling(TextSize * 0.25f));
 		}
-
-		public float Ascent() { return -TextSize * 0.75f; }
-
-		public float Descent() { return TextSize * 0.25f; }
 	}
 
 	public sealed class Bitmap : Java.Lang.Object
@@ -612,10 +549,6 @@ namespace Android.Graphics
 
 		public static Bitmap CreateBitmap(int width, int height, Config config) { return new Bitmap(width, height, config); }
 
-		public static Bitmap CreateBitmap(Bitmap source) { return new Bitmap(source.Width, source.Height, source.GetConfig); }
-
-		public static Bitmap CreateBitmap(Bitmap source, int x, int y, int width, int height) { return new Bitmap(width, height, source.GetConfig); }
-
 		/// <summary>The part of the source, transformed by the matrix: its size is the bounds of the mapped part.</summary>
 		public static Bitmap CreateBitmap(Bitmap source, int x, int y, int width, int height, Matrix m, bool filter)
 		{
@@ -627,10 +560,6 @@ namespace Android.Graphics
 			m.MapRect(r);
 			return new Bitmap((int)Math.Round(r.Width()), (int)Math.Round(r.Height()), source.GetConfig);
 		}
-
-		public static Bitmap CreateScaledBitmap(Bitmap src, int dstWidth, int dstHeight, bool filter) { return new Bitmap(dstWidth, dstHeight, src.GetConfig); }
-
-		public Bitmap Copy(Config config, bool isMutable) { return new Bitmap(Width, Height, config); }
 
 		/// <summary>Writes a PNG of this size with blank (transparent) pixels, whatever the format asked.</summary>
 		public bool Compress(CompressFormat format, int quality, Stream stream)
@@ -817,8 +746,6 @@ namespace Android.Graphics
 			return Bitmap.CreateBitmap(w, h, opts != null ? opts.InPreferredConfig : null);
 		}
 
-		public static Bitmap DecodeStream(Stream stream) { return Decode(stream, null); }
-
 		public static Bitmap DecodeStream(Stream stream, Rect outPadding, Options opts) { return Decode(stream, opts); }
 
 		public static Bitmap DecodeFile(string pathName) { return DecodeFile(pathName, null); }
@@ -834,13 +761,6 @@ namespace Android.Graphics
 		public static Bitmap DecodeFileDescriptor(Java.IO.FileDescriptor fd, Rect outPadding, Options opts)
 		{
 			return fd == null ? null : DecodeFile(fd.Path, opts);
-		}
-
-		public static Bitmap DecodeByteArray(byte[] data, int offset, int length) { return DecodeByteArray(data, offset, length, null); }
-
-		public static Bitmap DecodeByteArray(byte[] data, int offset, int length, Options opts)
-		{
-			return data == null ? null : Decode(new MemoryStream(data, offset, length), opts);
 		}
 
 		/// <summary>The drawable's file (res/drawable*/NAME.png) when there is one, else a 1x1 bitmap.</summary>
@@ -921,10 +841,6 @@ namespace Android.Graphics
 
 		public int Save() { return _saveCount++; }
 
-		public int SaveLayer(RectF bounds, Paint paint, SaveFlags flags) { return _saveCount++; }
-
-		public int SaveLayerAlpha(RectF bounds, int alpha, SaveFlags flags) { return _saveCount++; }
-
 		public void Restore()
 		{
 			if (_saveCount <= 1)
@@ -944,21 +860,7 @@ namespace Android.Graphics
 
 		public void Scale(float sx, float sy) { }
 
-		public void Rotate(float degrees) { }
-
-		public void Concat(Matrix matrix) { }
-
-		public bool ClipRect(Rect rect) { return true; }
-
-		public bool ClipRect(RectF rect) { return true; }
-
-		public bool ClipPath(Path path) { return true; }
-
 		public void DrawARGB(int a, int r, int g, int b) { }
-
-		public void DrawColor(Color color) { }
-
-		public void DrawColor(Color color, PorterDuff.Mode mode) { }
 
 		public void DrawPaint(Paint paint) { }
 
@@ -968,8 +870,6 @@ namespace Android.Graphics
 
 		public void DrawBitmap(Bitmap bitmap, Rect src, Rect dst, Paint paint) { }
 
-		public void DrawBitmap(Bitmap bitmap, Rect src, RectF dst, Paint paint) { }
-
 		public void DrawCircle(float cx, float cy, float radius, Paint paint) { }
 
 		public void DrawLine(float startX, float startY, float stopX, float stopY, Paint paint) { }
@@ -978,20 +878,8 @@ namespace Android.Graphics
 
 		public void DrawRect(float left, float top, float right, float bottom, Paint paint) { }
 
-		public void DrawRect(Rect r, Paint paint) { }
-
-		public void DrawRect(RectF rect, Paint paint) { }
-
 		public void DrawRoundRect(RectF rect, float rx, float ry, Paint paint) { }
 
-		public void DrawOval(RectF oval, Paint paint) { }
-
 		public void DrawText(string text, float x, float y, Paint paint) { }
-	}
-
-	[Flags]
-	public enum SaveFlags
-	{
-		All = 31
 	}
 }

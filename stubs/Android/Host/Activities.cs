@@ -31,12 +31,35 @@ namespace Android.Host
 			if (intent == null)
 				throw new Java.Lang.NullPointerException("intent");
 			var target = ResolveActivity(intent);
+			if (target == null && IsSystemAction(intent)) {
+				// A phone's own apps (browser, mail, gallery, camera, settings) take these; here they
+				// do nothing and a caller waiting for a result gets "canceled".
+				Print("outside activity: " + intent);
+				if (requestCode >= 0 && caller != null)
+					Post(() => {
+						caller.PendingResults.Add(() => caller.PerformActivityResult(requestCode, Result.Canceled, null, resultFragment));
+						if (caller == CurrentActivity && caller.State == Activity.Stage.Resumed) {
+							Try(() => Pause(caller));
+							ResumeTop();
+						}
+					});
+				return;
+			}
 			if (target == null) {
 				Print("no activity for " + intent);
 				throw new ActivityNotFoundException("No Activity found to handle " + intent);
 			}
 			var copy = new Intent(intent);
 			Post(() => LaunchActivity(target, copy, requestCode, requestCode >= 0 ? caller : null, resultFragment));
+		}
+
+		static bool IsSystemAction(Intent intent)
+		{
+			if (intent.Component != null || intent.Action == null)
+				return false;
+			return intent.Action == Intent.ActionView || intent.Action == Intent.ActionSend || intent.Action == Intent.ActionSendto
+				|| intent.Action == Intent.ActionGetContent || intent.Action == Intent.ActionPick || intent.Action == "android.intent.action.CHOOSER"
+				|| intent.Action == Android.Provider.MediaStore.ActionImageCapture || intent.Action.StartsWith("android.settings.", StringComparison.Ordinal);
 		}
 
 		static void LaunchActivity(Component target, Intent intent, int requestCode, Activity caller, object resultFragment)
@@ -127,6 +150,7 @@ namespace Android.Host
 
 		static void Pause(Activity a)
 		{
+			a.OnWindowFocusChanged(false);
 			a.PerformPause();
 			a.State = Activity.Stage.Paused;
 			Application.Each(c => c.OnActivityPaused(a));
@@ -167,6 +191,7 @@ namespace Android.Host
 				top.PerformResume();
 				top.State = Activity.Stage.Resumed;
 				Application.Each(c => c.OnActivityResumed(top));
+				top.OnWindowFocusChanged(true);
 			});
 			Print("activity: " + Describe(top));
 		}
@@ -190,7 +215,7 @@ namespace Android.Host
 			});
 			lock (stack)
 				stack.Remove(a);
-			foreach (var d in dialogs.Where(d => d.Context == a).ToList())
+			foreach (var d in dialogs.Where(d => OwnerOf(d.Context) == a).ToList())
 				dialogs.Remove(d);
 			DeliverResult(a);
 		}
@@ -241,18 +266,6 @@ namespace Android.Host
 					Destroy(a);
 				Print("activity: (none)");
 			});
-		}
-
-		/// <summary>The task goes to the background: its activities stop but stay on the stack.</summary>
-		internal static bool MoveTaskToBack()
-		{
-			Post(() => {
-				var top = CurrentActivity;
-				if (top != null)
-					Try(() => StopActivity(top));
-				Print("activity: (in background)");
-			});
-			return true;
 		}
 
 		/// <summary>A &lt;fragment class="..."&gt; of a layout becomes that fragment's view.</summary>

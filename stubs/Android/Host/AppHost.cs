@@ -66,6 +66,7 @@ namespace Android.Host
 		public static IList<string> Toasts { get { lock (output) return toasts.ToList(); } }
 		public static IList<string> Notifications { get { lock (output) return notifications.Select(n => n.Item2.ToString()).ToList(); } }
 		public static IList<string> Crashes { get { lock (output) return crashes.ToList(); } }
+		public static IList<string> Output { get { lock (output) return output.ToList(); } }
 		public static bool IsRunning { get { return main != null; } }
 
 		/// <summary>Starts the app of the assembly with its data under dataDir; returns once its first screen is up.</summary>
@@ -83,8 +84,10 @@ namespace Android.Host
 			appAssembly = app;
 			dataDir = Path.GetFullPath(dataFolder);
 			Directory.CreateDirectory(dataDir);
-			// As on Android, the app's "personal" folder is its files folder.
-			System.Environment.SetEnvironmentVariable("HOME", Folder("files"));
+			// The app keeps its own files under Environment.SpecialFolder.Personal (on Android its
+			// files folder); here that is <data folder>/Documents, with HOME the data folder.
+			System.Environment.SetEnvironmentVariable("HOME", Folder(""));
+			Folder("Documents");
 			appFolder = appFolder ?? FindAppFolder(app);
 			var resDir = appFolder == null ? null : Path.Combine(appFolder, "Resources");
 			LayoutInflater.AppAssembly = app;
@@ -95,16 +98,20 @@ namespace Android.Host
 			ScanComponents(app);
 			Android.Widget.Toast.Shown += OnToast;
 
-			using (var ready = new ManualResetEventSlim()) {
-				mainThread = new Thread(() => {
-					Looper.PrepareMainLooper();
-					main = Looper.MainLooper;
-					ready.Set();
-					Looper.Loop();
-				}) { Name = "main", IsBackground = true };
-				mainThread.Start();
-				ready.Wait();
+			// The main thread outlives Stop: an app started again in this process may still hold
+			// handlers on its looper (as statics), which go on working.
+			if (mainThread == null) {
+				using (var ready = new ManualResetEventSlim()) {
+					mainThread = new Thread(() => {
+						Looper.PrepareMainLooper();
+						ready.Set();
+						Looper.Loop();
+					}) { Name = "main", IsBackground = true };
+					mainThread.Start();
+					ready.Wait();
+				}
 			}
+			main = Looper.MainLooper;
 			main.RunAndWait(Launch);
 			WaitIdle();
 		}
@@ -132,7 +139,11 @@ namespace Android.Host
 
 		public static void RunConsole(TextReader input, TextWriter writer)
 		{
-			echo = writer;
+			lock (output) {
+				foreach (var earlier in output)
+					writer.WriteLine(earlier);
+				echo = writer;
+			}
 			Print("commands: screen, tap ID, type ID TEXT, item ID N, back, menu [ID], dialog N, dialog item N, wait MS, quit");
 			string line;
 			while (main != null && (line = input.ReadLine()) != null) {
@@ -150,7 +161,7 @@ namespace Android.Host
 			return Execute("screen");
 		}
 
-		/// <summary>Ends the app: every activity and service is destroyed, the main thread stops.</summary>
+		/// <summary>Ends the app: every activity and service is destroyed (the main thread stays for a later Start).</summary>
 		public static void Stop()
 		{
 			var m = main;
@@ -163,15 +174,12 @@ namespace Android.Host
 					foreach (var rec in services.Values.ToList())
 						Try(() => rec.Instance.OnDestroy());
 					services.Clear();
-					if (Application != null)
-						Try(() => Application.OnTerminate());
 				}, 10000);
 			} catch (TimeoutException) {
 			}
 			AlarmManager.CancelAll();
 			SyncScheduler.Clear();
 			Android.Widget.Toast.Shown -= OnToast;
-			m.Quit();
 			main = null;
 			lock (stack)
 				stack.Clear();
@@ -205,19 +213,20 @@ namespace Android.Host
 			return path;
 		}
 
+		/// <summary>The nearest folder (or child folder) above the assembly or the current folder with the
+		/// app's Resources/values and Properties/AndroidManifest.xml; else one with Resources/values.</summary>
 		static string FindAppFolder(Assembly app)
 		{
 			var starts = new List<string> { Directory.GetCurrentDirectory() };
 			if (app != null && !string.IsNullOrEmpty(app.Location))
 				starts.Insert(0, Path.GetDirectoryName(app.Location));
-			foreach (var start in starts)
-				for (var dir = new DirectoryInfo(start); dir != null; dir = dir.Parent) {
-					if (Directory.Exists(Path.Combine(dir.FullName, "Resources", "values")))
-						return dir.FullName;
-					foreach (var sub in dir.GetDirectories())
-						if (Directory.Exists(Path.Combine(sub.FullName, "Resources", "values")) && File.Exists(Path.Combine(sub.FullName, "Properties", "AndroidManifest.xml")))
-							return sub.FullName;
-				}
+			foreach (var needManifest in new[] { true, false })
+				foreach (var start in starts)
+					for (var dir = new DirectoryInfo(start); dir != null; dir = dir.Parent)
+						foreach (var candidate in new[] { dir }.Concat(dir.GetDirectories()))
+							if (Directory.Exists(Path.Combine(candidate.FullName, "Resources", "values"))
+								&& (!needManifest || File.Exists(Path.Combine(candidate.FullName, "Properties", "AndroidManifest.xml"))))
+								return candidate.FullName;
 			return null;
 		}
 
@@ -333,6 +342,9 @@ namespace Android.Host
 			}
 		}
 
+		/// <summary>How long a command waits for a main thread that does not answer.</summary>
+		const int BusyTimeout = 30000;
+
 		/// <summary>Waits until the main thread has nothing due (a little longer while work keeps coming).</summary>
 		static void WaitIdle()
 		{
@@ -341,7 +353,7 @@ namespace Android.Host
 				return;
 			var until = DateTime.UtcNow.AddSeconds(5);
 			do {
-				m.RunAndWait(() => { });
+				m.RunAndWait(() => { }, BusyTimeout);
 				Thread.Sleep(20);
 			} while (m.HasDueMessages && DateTime.UtcNow < until);
 		}

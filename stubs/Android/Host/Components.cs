@@ -150,7 +150,10 @@ namespace Android.Host
 		static void Deliver(Intent intent, bool ordered)
 		{
 			var targets = new List<Tuple<int, BroadcastReceiver, Context>>();
-			foreach (var r in receivers.ToList())
+			List<Tuple<BroadcastReceiver, IntentFilter, Context>> registered;
+			lock (receivers)
+				registered = receivers.ToList();
+			foreach (var r in registered)
 				if (r.Item2.Matches(intent))
 					targets.Add(Tuple.Create(r.Item2.Priority, r.Item1, r.Item3));
 			foreach (var c in components.Where(c => typeof(BroadcastReceiver).IsAssignableFrom(c.Type))) {
@@ -180,14 +183,16 @@ namespace Android.Host
 		/// <summary>Registers the receiver; connectivity is a sticky broadcast, handed over at once.</summary>
 		internal static Intent RegisterReceiver(Context context, BroadcastReceiver receiver, IntentFilter filter)
 		{
+			Intent sticky = null;
+			if (filter.HasAction(Android.Net.ConnectivityManager.ConnectivityAction))
+				sticky = new Intent(Android.Net.ConnectivityManager.ConnectivityAction).PutExtra(Android.Net.ConnectivityManager.ExtraNoConnectivity, false);
+			if (receiver == null)
+				return sticky;
 			lock (receivers)
 				receivers.Add(Tuple.Create(receiver, filter, context));
-			if (filter.HasAction(Android.Net.ConnectivityManager.ConnectivityAction)) {
-				var sticky = new Intent(Android.Net.ConnectivityManager.ConnectivityAction).PutExtra(Android.Net.ConnectivityManager.ExtraNoConnectivity, false);
+			if (sticky != null)
 				Post(() => Try(() => receiver.OnReceive(context, sticky)));
-				return sticky;
-			}
-			return null;
+			return sticky;
 		}
 
 		internal static void UnregisterReceiver(BroadcastReceiver receiver)
@@ -291,7 +296,27 @@ namespace Android.Host
 				Print("dialog closed: " + dialog.GetType().Name);
 		}
 
-		static Dialog TopDialog { get { return dialogs.LastOrDefault(d => d.IsShowing); } }
+		/// <summary>Dialogs on the screen: those of the current activity, and those not of an activity.</summary>
+		static IEnumerable<Dialog> VisibleDialogs {
+			get {
+				var current = CurrentActivity;
+				return dialogs.Where(d => d.IsShowing && (OwnerOf(d.Context) == null || OwnerOf(d.Context) == current)).ToList();
+			}
+		}
+
+		static Dialog TopDialog { get { return VisibleDialogs.LastOrDefault(); } }
+
+		static Activity OwnerOf(Context context)
+		{
+			for (int guard = 0; context != null && guard < 10; guard++) {
+				var activity = context as Activity;
+				if (activity != null)
+					return activity;
+				var wrapper = context as ContextWrapper;
+				context = wrapper == null ? null : wrapper.BaseContext;
+			}
+			return null;
+		}
 
 		#endregion
 	}
@@ -328,22 +353,6 @@ namespace Android.Host
 						Run(account, authority, extras);
 				}, null, period, period);
 			}
-		}
-
-		public static void RemovePeriodic(Account account, string authority)
-		{
-			lock (syncable) {
-				Timer old;
-				if (periodic.TryGetValue(Key(account, authority), out old)) {
-					old.Dispose();
-					periodic.Remove(Key(account, authority));
-				}
-			}
-		}
-
-		public static void Request(Account account, string authority, Bundle extras)
-		{
-			ThreadPool.QueueUserWorkItem(_ => Run(account, authority, extras));
 		}
 
 		static void Run(Account account, string authority, Bundle extras)

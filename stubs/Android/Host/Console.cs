@@ -24,20 +24,39 @@ namespace Android.Host
 				return;
 			}
 			if (main == null)
-				throw new InvalidOperationException("the app is not running");
+				throw new CommandException("the app is not running");
 			if (verb == "wait") {
 				int ms;
 				if (parts.Length < 2 || !int.TryParse(parts[1], out ms))
-					throw new ArgumentException("usage: wait MS");
+					throw new CommandException("usage: wait MS");
 				Thread.Sleep(ms);
 				WaitIdle();
 				return;
 			}
-			main.RunAndWait(() => OnMain(verb, parts));
+			main.RunAndWait(() => OnMain(verb, parts), BusyTimeout);
 			WaitIdle();
 		}
 
+		/// <summary>A command that cannot be done (bad usage, no such view); the app's own exceptions are crashes.</summary>
+		sealed class CommandException : Exception
+		{
+			public CommandException(string message) : base(message)
+			{
+			}
+		}
+
 		static void OnMain(string verb, string[] parts)
+		{
+			try {
+				Command(verb, parts);
+			} catch (CommandException) {
+				throw;
+			} catch (Exception e) {
+				ReportCrash(e);
+			}
+		}
+
+		static void Command(string verb, string[] parts)
 		{
 			switch (verb) {
 			case "screen":
@@ -45,15 +64,18 @@ namespace Android.Host
 				break;
 			case "tap":
 				Need(parts, 2, "tap ID");
-				Android.Views.ViewDebug.Tap(FindView(parts[1]));
+				if (!Android.Views.ViewDebug.Tap(FindView(parts[1])))
+					throw new CommandException(parts[1] + " does not respond to a tap");
 				break;
 			case "type":
 				Need(parts, 2, "type ID TEXT");
-				Android.Views.ViewDebug.Type(FindView(parts[1]), parts.Length > 2 ? parts[2] : "");
+				if (!Android.Views.ViewDebug.Type(FindView(parts[1]), parts.Length > 2 ? parts[2] : ""))
+					throw new CommandException(parts[1] + " takes no text");
 				break;
 			case "item": {
 					Need(parts, 3, "item ID N");
-					Android.Views.ViewDebug.TapItem(FindView(parts[1]), Number(parts[2]));
+					if (!Android.Views.ViewDebug.TapItem(FindView(parts[1]), Number(parts[2])))
+						throw new CommandException(parts[1] + " has no row " + parts[2]);
 					break;
 				}
 			case "back":
@@ -67,21 +89,21 @@ namespace Android.Host
 				PressDialog(parts);
 				break;
 			default:
-				throw new ArgumentException("unknown command: " + verb);
+				throw new CommandException("unknown command: " + verb);
 			}
 		}
 
 		static void Need(string[] parts, int count, string usage)
 		{
 			if (parts.Length < count)
-				throw new ArgumentException("usage: " + usage);
+				throw new CommandException("usage: " + usage);
 		}
 
 		static int Number(string text)
 		{
 			int n;
 			if (!int.TryParse(text, NumberStyles.Integer, CultureInfo.InvariantCulture, out n))
-				throw new ArgumentException("not a number: " + text);
+				throw new CommandException("not a number: " + text);
 			return n;
 		}
 
@@ -100,7 +122,7 @@ namespace Android.Host
 				if (v != null)
 					return v;
 			}
-			throw new ArgumentException("no view " + id + " on the screen");
+			throw new CommandException("no view " + id + " on the screen");
 		}
 
 		static void Back()
@@ -112,7 +134,7 @@ namespace Android.Host
 			}
 			var activity = CurrentActivity;
 			if (activity == null)
-				throw new InvalidOperationException("no activity");
+				throw new CommandException("no activity");
 			activity.OnBackPressed();
 		}
 
@@ -128,8 +150,8 @@ namespace Android.Host
 		{
 			var activity = CurrentActivity;
 			if (activity == null)
-				throw new InvalidOperationException("no activity");
-			var menu = activity.BuildOptionsMenu();
+				throw new CommandException("no activity");
+			var menu = activity.GetOptionsMenu(true);
 			if (id == null) {
 				Print("menu: " + string.Join(", ", Items(menu).Select(i => Android.Views.ViewDebug.IdName(i.ItemId) + " \"" + i.Title + "\"")));
 				return;
@@ -140,7 +162,7 @@ namespace Android.Host
 			else
 				item = Items(menu).FirstOrDefault(i => Android.Views.ViewDebug.IdName(i.ItemId) == id || i.ItemId.ToString(CultureInfo.InvariantCulture) == id);
 			if (item == null)
-				throw new ArgumentException("no menu item " + id);
+				throw new CommandException("no menu item " + id);
 			if (!activity.SelectOptionsItem(item) && id == "home")
 				activity.OnBackPressed();
 		}
@@ -149,16 +171,20 @@ namespace Android.Host
 		{
 			var dialog = TopDialog;
 			if (dialog == null)
-				throw new InvalidOperationException("no dialog");
+				throw new CommandException("no dialog");
 			if (parts[1] == "item") {
 				Need(parts, 3, "dialog item N");
-				dialog.PressItem(Number(parts[2]) - 1);
+				var items = dialog.ItemTexts;
+				int i = Number(parts[2]);
+				if (items == null || i < 1 || i > items.Count)
+					throw new CommandException("the dialog has " + (items == null ? 0 : items.Count) + " item(s)");
+				dialog.PressItem(i - 1);
 				return;
 			}
 			var buttons = dialog.Buttons;
 			int n = Number(parts[1]);
 			if (n < 1 || n > buttons.Count)
-				throw new ArgumentException("the dialog has " + buttons.Count + " button(s)");
+				throw new CommandException("the dialog has " + buttons.Count + " button(s)");
 			dialog.Press(buttons[n - 1].Item1);
 		}
 
@@ -174,14 +200,14 @@ namespace Android.Host
 				sb.AppendLine("== " + activity.GetType().Name + (string.IsNullOrEmpty(title) ? "" : " \"" + title + "\"") + " ==");
 				sb.Append(Android.Views.ViewDebug.Dump(activity.Window.DecorView).TrimEnd());
 				try {
-					var items = Items(activity.BuildOptionsMenu()).ToList();
+					var items = Items(activity.GetOptionsMenu(false)).ToList();
 					if (items.Count > 0)
 						sb.Append("\nmenu: " + string.Join(", ", items.Select(i => Android.Views.ViewDebug.IdName(i.ItemId) + " \"" + i.Title + "\"")));
 				} catch (Exception e) {
 					sb.Append("\nmenu: (" + e.Message + ")");
 				}
 			}
-			foreach (var dialog in dialogs.Where(d => d.IsShowing)) {
+			foreach (var dialog in VisibleDialogs) {
 				sb.Append("\n-- dialog " + dialog.GetType().Name + (dialog.TitleText == null ? "" : " \"" + dialog.TitleText + "\"") + " --");
 				if (!string.IsNullOrEmpty(dialog.MessageText))
 					sb.Append("\n" + dialog.MessageText);

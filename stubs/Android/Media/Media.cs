@@ -1,7 +1,6 @@
 // Part of the stand-in of Mono.Android (views): Android.Media. There is no sound device: sounds
 // load and play without a sound, volumes are what was set, EXIF tags read as absent.
 using System;
-using System.Collections.Generic;
 using Android.Content;
 
 namespace Android.Media
@@ -33,22 +32,12 @@ namespace Android.Media
 		Rotate270 = 8
 	}
 
-	/// <summary>The host hands one out for Context.AudioService.</summary>
+	/// <summary>The host hands one out for Context.AudioService; every stream is at volume 5 of 15.</summary>
 	public class AudioManager : Java.Lang.Object
 	{
-		readonly Dictionary<Stream, int> _volumes = new Dictionary<Stream, int>();
-
 		public RingerMode RingerMode { get; set; } = RingerMode.Normal;
 
-		public int GetStreamVolume(Stream streamType)
-		{
-			int v;
-			return _volumes.TryGetValue(streamType, out v) ? v : 5;
-		}
-
-		public int GetStreamMaxVolume(Stream streamType) { return 15; }
-
-		public void SetStreamVolume(Stream streamType, int index, int flags) { _volumes[streamType] = index; }
+		public int GetStreamVolume(Stream streamType) { return 5; }
 	}
 
 	public class MediaPlayer : Java.Lang.Object
@@ -57,19 +46,11 @@ namespace Android.Media
 
 		public bool IsPlaying { get; private set; }
 
-		public bool Looping { get; set; }
-
 		public void Start() { IsPlaying = true; }
-
-		public void Pause() { IsPlaying = false; }
 
 		public void Stop() { IsPlaying = false; }
 
-		public void Reset() { IsPlaying = false; }
-
 		public void Release() { IsPlaying = false; }
-
-		public void SetVolume(float leftVolume, float rightVolume) { }
 	}
 
 	public class SoundPool : Java.Lang.Object
@@ -86,12 +67,6 @@ namespace Android.Media
 		{
 			return soundID > 0 && soundID <= _lastSound ? ++_lastStream : 0;
 		}
-
-		public void Stop(int streamID) { }
-
-		public bool Unload(int soundID) { return soundID > 0 && soundID <= _lastSound; }
-
-		public void Release() { }
 	}
 
 	public class ExifInterface : Java.Lang.Object
@@ -106,8 +81,6 @@ namespace Android.Media
 				throw new ArgumentNullException("filename");
 			_filename = filename;
 		}
-
-		public string GetAttribute(string tag) { return null; }
 
 		public int GetAttributeInt(string tag, int defaultValue) { return defaultValue; }
 	}

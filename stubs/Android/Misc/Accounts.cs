@@ -67,12 +67,8 @@ namespace Android.Accounts
 	{
 		public const string KeyAccountName = "authAccount";
 		public const string KeyAccountType = "accountType";
-		public const string KeyAuthtoken = "authtoken";
 		public const string KeyBooleanResult = "booleanResult";
 		public const string KeyIntent = "intent";
-		public const string KeyAccountAuthenticatorResponse = "accountAuthenticatorResponse";
-		public const string KeyErrorCode = "errorCode";
-		public const string KeyErrorMessage = "errorMessage";
 
 		static AccountManager instance;
 		readonly List<Tuple<Account, string>> accounts = new List<Tuple<Account, string>>();
@@ -117,18 +113,6 @@ namespace Android.Accounts
 		{
 			lock (accounts)
 				return accounts.Where(a => a.Item1.Type == type).Select(a => a.Item1).ToArray();
-		}
-
-		public Account[] GetAccounts()
-		{
-			lock (accounts)
-				return accounts.Select(a => a.Item1).ToArray();
-		}
-
-		public string GetPassword(Account account)
-		{
-			lock (accounts)
-				return accounts.Where(a => a.Item1.Equals(account)).Select(a => a.Item2).FirstOrDefault();
 		}
 
 		/// <summary>Removes the account at once; the callback runs on the handler (or the main thread).</summary>

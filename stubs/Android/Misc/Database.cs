@@ -14,10 +14,7 @@ namespace Android.Database
 		int Position { get; }
 		int ColumnCount { get; }
 		bool IsClosed { get; }
-		string[] GetColumnNames();
 		int GetColumnIndex(string columnName);
-		int GetColumnIndexOrThrow(string columnName);
-		string GetColumnName(int columnIndex);
 		bool MoveToFirst();
 		bool MoveToNext();
 		bool MoveToPosition(int position);
@@ -27,7 +24,6 @@ namespace Android.Database
 		long GetLong(int columnIndex);
 		double GetDouble(int columnIndex);
 		float GetFloat(int columnIndex);
-		byte[] GetBlob(int columnIndex);
 		void Close();
 	}
 
@@ -52,17 +48,7 @@ namespace Android.Database
 		public int Position { get { return position; } }
 		public int ColumnCount { get { return columns.Length; } }
 		public bool IsClosed { get { return closed; } }
-		public string[] GetColumnNames() { return (string[])columns.Clone(); }
 		public int GetColumnIndex(string columnName) { return Array.IndexOf(columns, columnName); }
-		public string GetColumnName(int columnIndex) { return columns[columnIndex]; }
-
-		public int GetColumnIndexOrThrow(string columnName)
-		{
-			int i = GetColumnIndex(columnName);
-			if (i < 0)
-				throw new Java.Lang.IllegalArgumentException("column '" + columnName + "' does not exist");
-			return i;
-		}
 
 		public bool MoveToPosition(int p)
 		{
@@ -88,7 +74,6 @@ namespace Android.Database
 		public int GetInt(int columnIndex) { return (int)GetLong(columnIndex); }
 		public double GetDouble(int columnIndex) { var v = Value(columnIndex); return v == null ? 0 : Convert.ToDouble(v, CultureInfo.InvariantCulture); }
 		public float GetFloat(int columnIndex) { return (float)GetDouble(columnIndex); }
-		public byte[] GetBlob(int columnIndex) { return Value(columnIndex) as byte[]; }
 		public void Close() { closed = true; }
 	}
 
@@ -107,8 +92,6 @@ namespace Android.Database
 		{
 			this.handler = handler;
 		}
-
-		public virtual bool DeliverSelfNotifications() { return false; }
 
 		public virtual void OnChange(bool selfChange)
 		{

@@ -85,19 +85,6 @@ namespace Android.Net
 			}
 		}
 
-		public string GetQueryParameter(string key)
-		{
-			var q = Query;
-			if (q == null)
-				return null;
-			foreach (var part in q.Split('&')) {
-				int e = part.IndexOf('=');
-				if ((e < 0 ? part : part.Substring(0, e)) == key)
-					return e < 0 ? "" : part.Substring(e + 1);
-			}
-			return null;
-		}
-
 		static string Unescape(string s)
 		{
 			return System.Uri.UnescapeDataString(s);
@@ -122,11 +109,6 @@ namespace Android.Net
 		public override int GetHashCode()
 		{
 			return text.GetHashCode();
-		}
-
-		public static Uri WithAppendedPath(Uri baseUri, string pathSegment)
-		{
-			return baseUri.BuildUpon().AppendPath(pathSegment).Build();
 		}
 
 		public sealed class Builder : Java.Lang.Object
@@ -208,9 +190,6 @@ namespace Android.Net
 		public string TypeName { get { return "WIFI"; } }
 		public ConnectivityType Subtype { get { return 0; } }
 		public string SubtypeName { get { return ""; } }
-		public bool IsConnected { get { return true; } }
-		public bool IsConnectedOrConnecting { get { return true; } }
-		public bool IsAvailable { get { return true; } }
 
 		public override string ToString()
 		{
@@ -222,7 +201,6 @@ namespace Android.Net
 	{
 		public const string ConnectivityAction = "android.net.conn.CONNECTIVITY_CHANGE";
 		public const string ExtraNoConnectivity = "noConnectivity";
-		public const string ExtraNetworkInfo = "networkInfo";
 
 		internal ConnectivityManager()
 		{
@@ -230,9 +208,5 @@ namespace Android.Net
 
 		public NetworkInfo ActiveNetworkInfo { get { return new NetworkInfo(); } }
 
-		public NetworkInfo GetNetworkInfo(ConnectivityType type)
-		{
-			return type == ConnectivityType.Wifi ? new NetworkInfo() : null;
-		}
 	}
 }

@@ -59,7 +59,6 @@ namespace Android.Content.PM
 	{
 		public const string FeatureCamera = "android.hardware.camera";
 		public const string FeatureCameraFront = "android.hardware.camera.front";
-		public const string FeatureTelephony = "android.hardware.telephony";
 
 		internal static readonly PackageManager Instance = new PackageManager();
 

@@ -9,9 +9,6 @@ namespace Android.Provider
 	public static class ContactsContract
 	{
 		public const string Authority = "com.android.contacts";
-		public const string CallerIsSyncadapter = "caller_is_syncadapter";
-
-		public static readonly Android.Net.Uri AuthorityUri = Android.Net.Uri.Parse("content://" + Authority);
 
 		public static class RawContacts
 		{
@@ -32,7 +29,6 @@ namespace Android.Provider
 		public static class MediaColumns
 		{
 			public const string Data = "_data";
-			public const string DisplayName = "_display_name";
 			public const string MimeType = "mime_type";
 			public const string Size = "_size";
 		}
@@ -40,7 +36,6 @@ namespace Android.Provider
 
 	public static class Settings
 	{
-		public const string ActionSettings = "android.settings.SETTINGS";
 
 		public static class Secure
 		{

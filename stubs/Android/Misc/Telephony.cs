@@ -14,9 +14,7 @@ namespace Android.Telephony
 		}
 
 		public string DisplayOriginatingAddress { get; private set; }
-		public string OriginatingAddress { get { return DisplayOriginatingAddress; } }
 		public string MessageBody { get; private set; }
-		public string DisplayMessageBody { get { return MessageBody; } }
 
 		/// <summary>The host's PDU: UTF-8 "sender\nbody"; anything else is not a message (null).</summary>
 		public static SmsMessage CreateFromPdu(byte[] pdu)
@@ -37,8 +35,5 @@ namespace Android.Telephony
 		}
 
 		public string DeviceId { get { return null; } }
-		public string Line1Number { get { return null; } }
-		public string NetworkCountryIso { get { return ""; } }
-		public string SimCountryIso { get { return ""; } }
 	}
 }

@@ -82,16 +82,9 @@ namespace Android.OS
 		public void PutInt(string key, int value) { Put(key, value); }
 		public void PutLong(string key, long value) { Put(key, value); }
 		public void PutFloat(string key, float value) { Put(key, value); }
-		public void PutDouble(string key, double value) { Put(key, value); }
 		public void PutString(string key, string value) { Put(key, value); }
-		public void PutStringArray(string key, string[] value) { Put(key, value); }
-		public void PutIntArray(string key, int[] value) { Put(key, value); }
-		public void PutByteArray(string key, byte[] value) { Put(key, value); }
 		public void PutParcelable(string key, IParcelable value) { Put(key, value); }
-		public void PutParcelableArray(string key, IParcelable[] value) { Put(key, value); }
-		public void PutBundle(string key, Bundle value) { Put(key, value); }
 		public void PutIntegerArrayList(string key, IList<Java.Lang.Integer> value) { Put(key, value == null ? null : new List<Java.Lang.Integer>(value)); }
-		public void PutStringArrayList(string key, IList<string> value) { Put(key, value == null ? null : new List<string>(value)); }
 
 		public bool GetBoolean(string key) { return Read(key, false); }
 		public bool GetBoolean(string key, bool defaultValue) { return Read(key, defaultValue); }
@@ -109,11 +102,7 @@ namespace Android.OS
 		public string GetString(string key) { return Read<string>(key, null); }
 		public string GetString(string key, string defaultValue) { return Read<string>(key, null) ?? defaultValue; }
 		public string[] GetStringArray(string key) { return Read<string[]>(key, null); }
-		public int[] GetIntArray(string key) { return Read<int[]>(key, null); }
-		public byte[] GetByteArray(string key) { return Read<byte[]>(key, null); }
-		public Bundle GetBundle(string key) { return Read<Bundle>(key, null); }
 		public IList<Java.Lang.Integer> GetIntegerArrayList(string key) { return Read<IList<Java.Lang.Integer>>(key, null); }
-		public IList<string> GetStringArrayList(string key) { return Read<IList<string>>(key, null); }
 
 		public Java.Lang.Object GetParcelable(string key)
 		{
@@ -124,8 +113,6 @@ namespace Android.OS
 		{
 			return Raw(key) as T;
 		}
-
-		public IParcelable[] GetParcelableArray(string key) { return Read<IParcelable[]>(key, null); }
 
 		public override string ToString()
 		{

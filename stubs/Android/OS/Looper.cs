@@ -51,8 +51,6 @@ namespace Android.OS
 			return current;
 		}
 
-		public Thread GetThread() { return Thread; }
-
 		/// <summary>Runs the current thread's queue until Quit.</summary>
 		public static void Loop()
 		{
@@ -98,11 +96,6 @@ namespace Android.OS
 				queue.Clear();
 				Monitor.PulseAll(queue);
 			}
-		}
-
-		public void QuitSafely()
-		{
-			Quit();
 		}
 
 		internal bool IsCurrentThread { get { return Thread == Thread.CurrentThread; } }
@@ -219,14 +212,6 @@ namespace Android.OS
 		public void RemoveCallbacks(Java.Lang.IRunnable runnable)
 		{
 			looper.Remove(this, runnable, null);
-		}
-
-		public void RemoveCallbacksAndMessages(Java.Lang.Object token)
-		{
-			if (token == null)
-				looper.Remove(this, null, null);
-			else
-				looper.Remove(this, null, token);
 		}
 	}
 

@@ -18,9 +18,6 @@ namespace Android.OS
 	public static class Build
 	{
 		public static string Model { get { return "EvmeTia host"; } }
-		public static string Manufacturer { get { return "stand-in"; } }
-		public static string Device { get { return Environment.MachineName; } }
-		public static string Serial { get { return "0"; } }
 
 		public static class VERSION
 		{
@@ -34,10 +31,6 @@ namespace Android.OS
 	{
 		public const string MediaMounted = "mounted";
 		public const string MediaMountedReadOnly = "mounted_ro";
-		public const string DirectoryPictures = "Pictures";
-		public const string DirectoryDownloads = "Download";
-
-		public static string MachineName { get { return System.Environment.MachineName; } }
 
 		/// <summary>The "sd card" is a folder under the host's data folder.</summary>
 		public static Java.IO.File ExternalStorageDirectory {
@@ -66,11 +59,6 @@ namespace Android.OS
 
 	public static class Process
 	{
-		public static int MyPid()
-		{
-			return System.Environment.ProcessId;
-		}
-
 		public static int MyTid()
 		{
 			return System.Threading.Thread.CurrentThread.ManagedThreadId;
@@ -85,10 +73,6 @@ namespace Android.OS
 		{
 		}
 
-		public static void KillProcess(int pid)
-		{
-			Host.AppHost.Quit();
-		}
 	}
 
 	public interface IBinder : Android.Runtime.IJavaObject, IDisposable
@@ -148,14 +132,11 @@ namespace Android.OS
 
 		public int BlockSize { get { return Block; } }
 		public int AvailableBlocks { get { return (int)Math.Min(int.MaxValue, available / Block); } }
-		public long AvailableBlocksLong { get { return available / Block; } }
-		public long BlockSizeLong { get { return Block; } }
 	}
 
 	/// <summary>No motor here: vibrating does nothing.</summary>
 	public class Vibrator : Java.Lang.Object
 	{
-		public bool HasVibrator { get { return false; } }
 
 		public void Vibrate(long milliseconds)
 		{

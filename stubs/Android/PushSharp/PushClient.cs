@@ -87,11 +87,6 @@ namespace PushSharp.Client
 		protected abstract void OnRegistered(Context context, string registrationId);
 		protected abstract void OnUnRegistered(Context context, string registrationId);
 
-		protected virtual bool OnRecoverableError(Context context, string errorId)
-		{
-			return true;
-		}
-
 		protected override void OnHandleIntent(Intent intent)
 		{
 			var context = ApplicationContext;

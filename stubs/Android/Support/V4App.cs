@@ -37,33 +37,24 @@ namespace Android.Support.V4.App
 		public int Id { get { return rec.Id; } }
 		public string Tag { get { return rec.Tag; } }
 		public bool IsAdded { get { return rec.Activity != null && rec.Added; } }
-		public bool IsHidden { get { return rec.Hidden; } }
 		public bool IsVisible { get { return IsAdded && !rec.Hidden && rec.View != null; } }
-		public bool IsResumed { get { return rec.Level == FragmentStore.Resumed; } }
-		public bool IsDetached { get { return false; } }
-		public bool IsRemoving { get { return !rec.Added && rec.Activity != null; } }
-		public bool IsInLayout { get { return rec.InLayout; } }
 		public FragmentManager FragmentManager { get { return rec.Store == null ? null : new FragmentManager(rec.Store); } }
 		public Android.Content.Res.Resources Resources { get { return rec.Activity.Resources; } }
 		public bool HasOptionsMenu { get { return rec.HasMenu; } set { rec.HasMenu = value; } }
-		public bool UserVisibleHint { get; set; }
 
 		/// <summary>Loaders of this fragment; they run while the fragment is started.</summary>
 		public LoaderManager LoaderManager { get { return loaders ?? (loaders = new LoaderManager(() => rec.Activity, rec.Level >= FragmentStore.Started)); } }
 
 		public void SetHasOptionsMenu(bool hasMenu) { rec.HasMenu = hasMenu; }
-		public void SetMenuVisibility(bool visible) { }
 		public string GetString(int resId) { return Resources.GetString(resId); }
 		public string GetString(int resId, params Java.Lang.Object[] formatArgs) { return Resources.GetString(resId, formatArgs); }
 		public void StartActivity(Intent intent) { rec.Activity.StartActivity(intent); }
 		public void StartActivityForResult(Intent intent, int requestCode) { AppHost.StartActivity(rec.Activity, intent, requestCode, rec.Activity, this); }
 		public void RegisterForContextMenu(View view) { rec.Activity.RegisterForContextMenu(view); }
-		public void UnregisterForContextMenu(View view) { }
 
 		public virtual void OnAttach(Android.App.Activity activity) { }
 		public virtual void OnCreate(Bundle savedInstanceState) { }
 		public virtual View OnCreateView(LayoutInflater inflater, ViewGroup container, Bundle savedInstanceState) { return null; }
-		public virtual void OnViewCreated(View view, Bundle savedInstanceState) { }
 		public virtual void OnActivityCreated(Bundle savedInstanceState) { }
 		public virtual void OnStart() { }
 		public virtual void OnResume() { }
@@ -71,8 +62,6 @@ namespace Android.Support.V4.App
 		public virtual void OnStop() { }
 		public virtual void OnDestroyView() { }
 		public virtual void OnDestroy() { }
-		public virtual void OnDetach() { }
-		public virtual void OnHiddenChanged(bool hidden) { }
 		public virtual void OnSaveInstanceState(Bundle outState) { }
 		public virtual void OnCreateOptionsMenu(IMenu menu, MenuInflater inflater) { }
 		public virtual void OnPrepareOptionsMenu(IMenu menu) { }
@@ -84,7 +73,6 @@ namespace Android.Support.V4.App
 		void IFragment.DoAttach(Android.App.Activity activity) { OnAttach(activity); }
 		void IFragment.DoCreate(Bundle state) { OnCreate(state); }
 		View IFragment.DoCreateView(LayoutInflater inflater, ViewGroup container, Bundle state) { return PerformCreateView(inflater, container, state); }
-		void IFragment.DoViewCreated(View view, Bundle state) { OnViewCreated(view, state); }
 		void IFragment.DoActivityCreated(Bundle state) { OnActivityCreated(state); }
 
 		void IFragment.DoStart()
@@ -114,8 +102,7 @@ namespace Android.Support.V4.App
 				loaders.DoDestroy();
 		}
 
-		void IFragment.DoDetach() { OnDetach(); rec.Activity = null; }
-		void IFragment.DoHiddenChanged(bool hidden) { OnHiddenChanged(hidden); }
+		void IFragment.DoDetach() { rec.Activity = null; }
 
 		void IFragment.DoCreateOptionsMenu(IMenu menu, MenuInflater inflater)
 		{
@@ -144,8 +131,6 @@ namespace Android.Support.V4.App
 	/// <summary>A fragment that shows a dialog: the dialog appears when the fragment starts.</summary>
 	public class DialogFragment : Fragment, IDialogInterfaceOnCancelListener, IDialogInterfaceOnDismissListener
 	{
-		public const int StyleNormal = 0;
-		public const int StyleNoTitle = 1;
 
 		Dialog dialog;
 		bool dismissed;
@@ -193,11 +178,6 @@ namespace Android.Support.V4.App
 		}
 
 		public void Dismiss()
-		{
-			DismissInternal();
-		}
-
-		public void DismissAllowingStateLoss()
 		{
 			DismissInternal();
 		}
@@ -258,11 +238,7 @@ namespace Android.Support.V4.App
 			SupportStore = new FragmentStore(this, true);
 		}
 
-		LoaderManager loaders;
-
 		public FragmentManager SupportFragmentManager { get { return new FragmentManager(SupportStore); } }
-
-		public LoaderManager SupportLoaderManager { get { return loaders ?? (loaders = new LoaderManager(() => this, State == Stage.Started || State == Stage.Resumed || State == Stage.Paused)); } }
 
 		public virtual void SupportInvalidateOptionsMenu()
 		{
@@ -276,23 +252,6 @@ namespace Android.Support.V4.App
 			base.OnBackPressed();
 		}
 
-		protected override void OnStart()
-		{
-			base.OnStart();
-			if (loaders != null)
-				loaders.DoStart();
-		}
-
-		protected override void OnStop()
-		{
-			base.OnStop();
-			if (loaders != null)
-				loaders.DoStop();
-		}
-
-		public virtual void OnAttachFragment(Fragment fragment)
-		{
-		}
 	}
 
 	public class FragmentManager : Java.Lang.Object
@@ -368,12 +327,6 @@ namespace Android.Support.V4.App
 		{
 			this.owner = owner;
 			this.started = started;
-		}
-
-		public Android.Support.V4.Content.Loader GetLoader(int id)
-		{
-			Info info;
-			return loaders.TryGetValue(id, out info) ? info.Loader : null;
 		}
 
 		public Android.Support.V4.Content.Loader InitLoader(int id, Bundle args, ILoaderCallbacks callback)
@@ -463,9 +416,6 @@ namespace Android.Support.V4.App
 
 	public class NotificationCompat : Java.Lang.Object
 	{
-		public const int PriorityDefault = 0;
-		public const int PriorityHigh = 1;
-		public const int PriorityMax = 2;
 
 		public abstract class Style : Java.Lang.Object
 		{
@@ -494,7 +444,6 @@ namespace Android.Support.V4.App
 			string summary;
 
 			public BigPictureStyle BigPicture(Bitmap b) { return this; }
-			public BigPictureStyle BigLargeIcon(Bitmap b) { return this; }
 			public BigPictureStyle SetBigContentTitle(string title) { return this; }
 			public BigPictureStyle SetSummaryText(string cs) { summary = cs; return this; }
 
@@ -538,18 +487,11 @@ namespace Android.Support.V4.App
 			public Builder SetContentInfo(string info) { n.ContentInfo = info; return this; }
 			public Builder SetTicker(string tickerText) { n.TickerText = tickerText; return this; }
 			public Builder SetContentIntent(PendingIntent intent) { n.ContentIntent = intent; return this; }
-			public Builder SetDeleteIntent(PendingIntent intent) { n.DeleteIntent = intent; return this; }
 			public Builder SetSmallIcon(int icon) { n.Icon = icon; return this; }
 			public Builder SetLargeIcon(Bitmap icon) { return this; }
 			public Builder SetWhen(long when) { n.When = when; return this; }
 			public Builder SetDefaults(int defaults) { n.Defaults = (NotificationDefaults)defaults; return this; }
 			public Builder SetLights(int argb, int onMs, int offMs) { n.Flags |= NotificationFlags.ShowLights; return this; }
-			public Builder SetVibrate(long[] pattern) { return this; }
-			public Builder SetSound(Android.Net.Uri sound) { return this; }
-			public Builder SetNumber(int number) { return this; }
-			public Builder SetPriority(int pri) { return this; }
-			public Builder SetOngoing(bool ongoing) { Flag(NotificationFlags.OngoingEvent, ongoing); return this; }
-			public Builder SetOnlyAlertOnce(bool onlyAlertOnce) { Flag(NotificationFlags.OnlyAlertOnce, onlyAlertOnce); return this; }
 			public Builder SetAutoCancel(bool autoCancel) { Flag(NotificationFlags.AutoCancel, autoCancel); return this; }
 			public Builder SetStyle(Style style) { this.style = style; return this; }
 
@@ -671,14 +613,6 @@ namespace Android.Support.V4.Content
 			return changed;
 		}
 
-		/// <summary>A started loader reloads at once; a stopped one remembers to reload on start.</summary>
-		public virtual void OnContentChanged()
-		{
-			if (IsStarted)
-				ForceLoad();
-			else
-				contentChanged = true;
-		}
 	}
 
 	/// <summary>LoadInBackground runs on a worker thread; the result is delivered on the main thread.</summary>
@@ -749,6 +683,5 @@ namespace Android.Support.V4.Content
 		{
 		}
 
-		public bool IsLoadInBackgroundCanceled { get { return false; } }
 	}
 }

@@ -20,7 +20,6 @@ namespace Android.Support.V7.App
 
 		/// <summary>Without a title of its own the bar shows the activity's.</summary>
 		public string Title { get { return title ?? activity.Title; } set { title = value; } }
-		public string Subtitle { get; set; }
 		public bool IsShowing { get; private set; }
 		public bool HomeAsUp { get; private set; }
 		public bool ShowTitle { get; private set; } = true;
@@ -30,13 +29,10 @@ namespace Android.Support.V7.App
 		public void SetDisplayHomeAsUpEnabled(bool showHomeAsUp) { HomeAsUp = showHomeAsUp; }
 		public void SetHomeButtonEnabled(bool enabled) { }
 		public void SetDisplayShowTitleEnabled(bool showTitle) { ShowTitle = showTitle; }
-		public void SetDisplayShowHomeEnabled(bool showHome) { }
-		public void SetDisplayShowCustomEnabled(bool showCustom) { }
 		public void SetHomeAsUpIndicator(int resId) { }
 		public void SetHomeAsUpIndicator(Drawable indicator) { }
 		public void SetBackgroundDrawable(Drawable d) { }
 		public void SetIcon(int resId) { }
-		public void SetLogo(int resId) { }
 		public void SetCustomView(View view) { CustomView = view; }
 		public void SetCustomView(int resId) { CustomView = LayoutInflater.From(activity).Inflate(resId, null); }
 		public void Show() { IsShowing = true; }
@@ -59,7 +55,6 @@ namespace Android.Support.V7.App
 
 		public override MenuInflater MenuInflater { get { return new MenuInflater(this); } }
 
-		public void SupportRequestWindowFeature(int featureId) { }
 	}
 
 	[Obsolete("Use AppCompatActivity")]

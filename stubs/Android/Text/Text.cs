@@ -1,4 +1,4 @@
-// Part of the stand-in of Mono.Android (views): Android.Text and its Method, Style and Util
+// Part of the stand-in of Mono.Android (views): Android.Text and its Format, Method, Style and Util
 // namespaces: text-change listeners and their event arguments, editable and spannable text,
 // input types and filters, transformation methods, ellipsizing and linkifying.
 using System;
@@ -89,10 +89,6 @@ namespace Android.Text
 			_spans.Add(Tuple.Create(what, start, end, flags));
 		}
 
-		public void RemoveSpan(Java.Lang.Object what) { _spans.RemoveAll(s => s.Item1 == what); }
-
-		public Java.Lang.Object[] GetSpans() { return _spans.Select(s => s.Item1).ToArray(); }
-
 		public int Length() { return _text.Length; }
 
 		public override string ToString() { return _text; }
@@ -149,8 +145,6 @@ namespace Android.Text
 			TruncateAt() : base(IntPtr.Zero, JniHandleOwnership.DoNotTransfer) { }
 		}
 
-		public static bool IsEmpty(string str) { return string.IsNullOrEmpty(str); }
-
 		/// <summary>The text, cut with "…" where the paint measures it wider than avail.</summary>
 		public static string Ellipsize(string text, TextPaint p, float avail, TruncateAt where)
 		{
@@ -171,6 +165,14 @@ namespace Android.Text
 			}
 			return "";
 		}
+	}
+}
+
+namespace Android.Text.Format
+{
+	/// <summary>Only named by the ACRA binding (001) as a parameter type.</summary>
+	public class Time : Java.Lang.Object
+	{
 	}
 }
 

@@ -1,5 +1,6 @@
 // Part of the stand-in of Mono.Android (views): Android.Util: the attribute set of an inflated
-// view, the log (written to standard error), display metrics, typed values and dimension units.
+// view, the log (written to standard error), display metrics, typed values, dimension units, and
+// SparseArray (a type the ACRA binding names).
 using System;
 
 namespace Android.Util
@@ -80,6 +81,11 @@ namespace Android.Util
 					return value;
 			}
 		}
+	}
+
+	/// <summary>Only named by the ACRA binding (001) as a parameter type.</summary>
+	public class SparseArray : Java.Lang.Object
+	{
 	}
 
 	public class AndroidException : Exception

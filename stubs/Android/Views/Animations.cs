@@ -32,11 +32,6 @@ namespace Android.Views.Animations
 		public override float GetInterpolation(float input) { return input * input; }
 	}
 
-	public class DecelerateInterpolator : BaseInterpolator
-	{
-		public override float GetInterpolation(float input) { return 1f - (1f - input) * (1f - input); }
-	}
-
 	public class OvershootInterpolator : BaseInterpolator
 	{
 		public override float GetInterpolation(float input)
@@ -371,19 +366,18 @@ namespace Android.Animation
 
 	public abstract class Animator : Java.Lang.Object
 	{
-		public interface IAnimatorListener
-		{
-			void OnAnimationCancel(Animator animation);
-			void OnAnimationEnd(Animator animation);
-			void OnAnimationRepeat(Animator animation);
-			void OnAnimationStart(Animator animation);
-		}
-
 		static Handler _main;
 
-		internal static Handler Main { get { return _main ?? (_main = new Handler(Looper.MainLooper)); } }
+		internal static Handler Main
+		{
+			get
+			{
+				if (_main == null || _main.Looper != Looper.MainLooper)
+					_main = new Handler(Looper.MainLooper);
+				return _main;
+			}
+		}
 
-		readonly List<IAnimatorListener> _listeners = new List<IAnimatorListener>();
 		int _run;
 
 		public event EventHandler AnimationStart;
@@ -404,14 +398,9 @@ namespace Android.Animation
 
 		public bool IsStarted { get; private set; }
 
-		public void AddListener(IAnimatorListener listener) { _listeners.Add(listener); }
-
-		public void RemoveListener(IAnimatorListener listener) { _listeners.Remove(listener); }
-
-		/// <summary>Drops the listeners and the event handlers.</summary>
+		/// <summary>Drops the event handlers.</summary>
 		public void RemoveAllListeners()
 		{
-			_listeners.Clear();
 			AnimationStart = null;
 			AnimationEnd = null;
 			AnimationCancel = null;
@@ -428,8 +417,6 @@ namespace Android.Animation
 				if (run != _run)
 					return;
 				IsRunning = true;
-				foreach (var l in _listeners.ToArray())
-					l.OnAnimationStart(this);
 				var start = AnimationStart;
 				if (start != null)
 					start(this, EventArgs.Empty);
@@ -448,8 +435,6 @@ namespace Android.Animation
 			OnFinished();
 			IsRunning = false;
 			IsStarted = false;
-			foreach (var l in _listeners.ToArray())
-				l.OnAnimationEnd(this);
 			var end = AnimationEnd;
 			if (end != null)
 				end(this, EventArgs.Empty);
@@ -465,8 +450,6 @@ namespace Android.Animation
 			if (!IsStarted)
 				return;
 			_run++;
-			foreach (var l in _listeners.ToArray())
-				l.OnAnimationCancel(this);
 			var cancel = AnimationCancel;
 			if (cancel != null)
 				cancel(this, EventArgs.Empty);
@@ -491,20 +474,6 @@ namespace Android.Animation
 
 		readonly List<IAnimatorUpdateListener> _updateListeners = new List<IAnimatorUpdateListener>();
 		float[] _values = new float[0];
-
-		public static ValueAnimator OfFloat(params float[] values)
-		{
-			var a = new ValueAnimator();
-			a.SetFloatValues(values);
-			return a;
-		}
-
-		public static ValueAnimator OfInt(params int[] values)
-		{
-			var a = new ValueAnimator();
-			a.SetFloatValues(values.Select(v => (float)v).ToArray());
-			return a;
-		}
 
 		public virtual void SetFloatValues(params float[] values) { _values = values ?? new float[0]; }
 
@@ -591,8 +560,6 @@ namespace Android.Animation
 		readonly List<Animator> _items = new List<Animator>();
 
 		public void PlayTogether(params Animator[] items) { _items.AddRange(items); }
-
-		public void PlaySequentially(params Animator[] items) { _items.AddRange(items); }
 
 		public override void SetInterpolator(ITimeInterpolator value)
 		{

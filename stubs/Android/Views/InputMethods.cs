@@ -21,17 +21,6 @@ namespace Android.Views.InputMethods
 		Forced = 2
 	}
 
-	public enum ImeAction
-	{
-		Unspecified = 0,
-		None = 1,
-		Go = 2,
-		Search = 3,
-		Send = 4,
-		Next = 5,
-		Done = 6
-	}
-
 	/// <summary>The host hands one out for Context.InputMethodService.</summary>
 	public class InputMethodManager : Java.Lang.Object
 	{
@@ -47,17 +36,6 @@ namespace Android.Views.InputMethods
 		public void ToggleSoftInputFromWindow(IBinder windowToken, ShowSoftInputFlags showFlags, HideSoftInputFlags hideFlags)
 		{
 			IsSoftInputShown = !IsSoftInputShown;
-		}
-
-		public void ToggleSoftInput(ShowSoftInputFlags showFlags, HideSoftInputFlags hideFlags)
-		{
-			IsSoftInputShown = !IsSoftInputShown;
-		}
-
-		public bool ShowSoftInput(View view, ShowSoftInputFlags flags)
-		{
-			IsSoftInputShown = true;
-			return true;
 		}
 	}
 }

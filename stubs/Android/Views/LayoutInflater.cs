@@ -54,9 +54,11 @@ namespace Android.Views
 			}
 			var view = CreateView(top, root);
 			var group = view as ViewGroup;
-			if (group != null)
+			if (group != null && !(view is Android.Widget.AdapterView))
 				InflateChildren(top, group);
 			view.FinishInflate();
+			if (root != null)
+				view.LayoutParameters = root.AdaptLayoutParams(view.LayoutParameters);
 			if (root != null && attachToRoot)
 			{
 				root.AddView(view);
@@ -173,6 +175,9 @@ namespace Android.Views
 			value = attrs.GetAttributeValue(AndroidNs, "clickable");
 			if (value != null)
 				view.Clickable = value == "true";
+			value = attrs.GetAttributeValue(AndroidNs, "focusable");
+			if (value != null)
+				view.Focusable = value == "true";
 			value = attrs.GetAttributeValue(AndroidNs, "tag");
 			if (value != null)
 				view.Tag = new Java.Lang.String(ResolveText(value));
@@ -189,7 +194,18 @@ namespace Android.Views
 				value = attrs.GetAttributeValue(AndroidNs, "hint");
 				if (value != null)
 					text.Hint = ResolveText(value);
+				value = attrs.GetAttributeValue(AndroidNs, "inputType");
+				if (value != null)
+					text.InputType = ParseInputType(value);
+				int max;
+				if (int.TryParse(attrs.GetAttributeValue(AndroidNs, "maxLength"), out max))
+					text.SetFilters(new Android.Text.IInputFilter[] { new Android.Text.InputFilterLengthFilter(max) });
+				if (attrs.GetAttributeValue(AndroidNs, "singleLine") == "true")
+					text.SetSingleLine(true);
 			}
+			var linear = view as Android.Widget.LinearLayout;
+			if (linear != null && attrs.GetAttributeValue(AndroidNs, "orientation") == "vertical")
+				linear.Orientation = Android.Widget.Orientation.Vertical;
 			var compound = view as Android.Widget.CompoundButton;
 			if (compound != null)
 			{
@@ -205,10 +221,15 @@ namespace Android.Views
 					stub.LayoutResource = AppResources.Resolve(value);
 				stub.InflatedId = AppResources.Resolve(attrs.GetAttributeValue(AndroidNs, "inflatedId"));
 			}
+			value = attrs.GetAttributeValue(AndroidNs, "background");
+			if (value != null && AppResources.Resolve(value) != 0)
+				view.Background = AppResources.GetDrawable(_context, AppResources.Resolve(value));
 			var image = view as Android.Widget.ImageView;
 			if (image != null)
 			{
 				value = attrs.GetAttributeValue(AndroidNs, "src");
+				if (value != null && AppResources.Resolve(value) != 0)
+					image.SetImageDrawable(AppResources.GetDrawable(_context, AppResources.Resolve(value)));
 				if (value != null)
 					image.SourceName = value;
 			}
@@ -226,6 +247,25 @@ namespace Android.Views
 			if (value.StartsWith("\\@") || value.StartsWith("\\?"))
 				return value.Substring(1);
 			return value;
+		}
+
+		static Android.Text.InputTypes ParseInputType(string value)
+		{
+			Android.Text.InputTypes type = 0;
+			foreach (var part in value.Split('|'))
+				switch (part.Trim())
+				{
+					case "text": type |= Android.Text.InputTypes.ClassText; break;
+					case "textPassword": type |= Android.Text.InputTypes.ClassText | Android.Text.InputTypes.TextVariationPassword; break;
+					case "textVisiblePassword": type |= Android.Text.InputTypes.ClassText | Android.Text.InputTypes.TextVariationVisiblePassword; break;
+					case "textEmailAddress": type |= Android.Text.InputTypes.ClassText | Android.Text.InputTypes.TextVariationEmailAddress; break;
+					case "textPersonName": type |= Android.Text.InputTypes.ClassText | Android.Text.InputTypes.TextVariationPersonName; break;
+					case "textMultiLine": type |= Android.Text.InputTypes.ClassText | Android.Text.InputTypes.TextFlagMultiLine; break;
+					case "number": type |= Android.Text.InputTypes.ClassNumber; break;
+					case "numberPassword": type |= Android.Text.InputTypes.ClassNumber | Android.Text.InputTypes.NumberVariationPassword; break;
+					case "phone": type |= Android.Text.InputTypes.ClassPhone; break;
+				}
+			return type;
 		}
 
 		internal static ViewStates ParseVisibility(string value)
@@ -475,6 +515,46 @@ namespace Android.Views
 			if (!_kinds.TryGetValue(r.Substring(0, slash), out kind))
 				return 0;
 			return IdOf(kind, r.Substring(slash + 1).Replace('.', '_'), framework);
+		}
+
+		/// <summary>
+		/// The drawable of a resource id: an animation-list file becomes an AnimationDrawable of its
+		/// frames, anything else comes from the host's Resources.GetDrawable; null if it can't be had.
+		/// </summary>
+		public static Android.Graphics.Drawables.Drawable GetDrawable(Context context, int id)
+		{
+			string name = NameOf("Drawable", id);
+			string path = name == null ? null : FindFile("drawable", name);
+			try
+			{
+				if (path != null && path.EndsWith(".xml", StringComparison.OrdinalIgnoreCase))
+				{
+					var doc = new XmlDocument();
+					doc.Load(path);
+					if (doc.DocumentElement.Name == "animation-list")
+					{
+						var anim = new Android.Graphics.Drawables.AnimationDrawable();
+						anim.OneShot = doc.DocumentElement.GetAttribute("oneshot", LayoutInflater.AndroidNs) == "true";
+						foreach (XmlNode node in doc.DocumentElement.ChildNodes)
+						{
+							var e = node as XmlElement;
+							if (e == null || e.Name != "item")
+								continue;
+							int frame = Resolve(e.GetAttribute("drawable", LayoutInflater.AndroidNs));
+							int duration;
+							int.TryParse(e.GetAttribute("duration", LayoutInflater.AndroidNs), out duration);
+							var d = frame != 0 && frame != id ? GetDrawable(context, frame) : null;
+							anim.AddFrame(d ?? new Android.Graphics.Drawables.ColorDrawable(Android.Graphics.Color.Transparent), duration);
+						}
+						return anim;
+					}
+				}
+				return context != null && context.Resources != null ? context.Resources.GetDrawable(id) : null;
+			}
+			catch (Exception)
+			{
+				return null;
+			}
 		}
 
 		/// <summary>The file res/FOLDER/NAME.xml (or with another extension), or null.</summary>

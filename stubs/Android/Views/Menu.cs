@@ -6,7 +6,6 @@ using System.Collections.Generic;
 using System.Linq;
 using System.Xml;
 using Android.Content;
-using Android.Graphics.Drawables;
 
 namespace Android.Views
 {
@@ -24,9 +23,6 @@ namespace Android.Views
 		IMenuItem SetVisible(bool visible);
 		IMenuItem SetEnabled(bool enabled);
 		IMenuItem SetTitle(string title);
-		IMenuItem SetTitle(int title);
-		IMenuItem SetIcon(int iconRes);
-		IMenuItem SetIcon(Drawable icon);
 	}
 
 	public interface IMenu
@@ -49,8 +45,6 @@ namespace Android.Views
 	public interface IContextMenu : IMenu
 	{
 		IContextMenu SetHeaderView(View view);
-		IContextMenu SetHeaderTitle(int titleRes);
-		IContextMenu SetHeaderTitle(Java.Lang.ICharSequence title);
 	}
 
 	public static class IContextMenuExtensions
@@ -94,15 +88,9 @@ namespace Android.Views
 
 		public bool IsEnabled { get; private set; }
 
-		public bool IsCheckable { get; set; }
-
-		public bool IsChecked { get; set; }
-
 		public View ActionView { get; private set; }
 
 		public ShowAsAction ShowAsAction { get; private set; }
-
-		public Drawable Icon { get; private set; }
 
 		public IMenuItem SetActionView(View view)
 		{
@@ -136,15 +124,6 @@ namespace Android.Views
 			return this;
 		}
 
-		public IMenuItem SetTitle(int title) { return SetTitle(_context.Resources.GetString(title)); }
-
-		public IMenuItem SetIcon(int iconRes) { return this; }
-
-		public IMenuItem SetIcon(Drawable icon)
-		{
-			Icon = icon;
-			return this;
-		}
 
 		public override string ToString() { return Title; }
 	}
@@ -189,18 +168,6 @@ namespace Android.Views
 		public IContextMenu SetHeaderView(View view)
 		{
 			HeaderView = view;
-			return this;
-		}
-
-		public IContextMenu SetHeaderTitle(int titleRes)
-		{
-			HeaderTitle = _context.Resources.GetString(titleRes);
-			return this;
-		}
-
-		public IContextMenu SetHeaderTitle(Java.Lang.ICharSequence title)
-		{
-			HeaderTitle = title == null ? null : title.ToString();
 			return this;
 		}
 	}

@@ -42,38 +42,9 @@ namespace Android.Views
 			void OnClick(View v);
 		}
 
-		public interface IOnLongClickListener
-		{
-			bool OnLongClick(View v);
-		}
-
 		public interface IOnTouchListener
 		{
 			bool OnTouch(View v, MotionEvent e);
-		}
-
-		public interface IOnFocusChangeListener
-		{
-			void OnFocusChange(View v, bool hasFocus);
-		}
-
-		public class LongClickEventArgs : EventArgs
-		{
-			public LongClickEventArgs(bool handled) { Handled = handled; }
-			public bool Handled { get; set; }
-		}
-
-		public class TouchEventArgs : EventArgs
-		{
-			public TouchEventArgs(bool handled, MotionEvent e) { Handled = handled; Event = e; }
-			public bool Handled { get; set; }
-			public MotionEvent Event { get; private set; }
-		}
-
-		public class FocusChangeEventArgs : EventArgs
-		{
-			public FocusChangeEventArgs(bool hasFocus) { HasFocus = hasFocus; }
-			public bool HasFocus { get; private set; }
 		}
 
 		public static class MeasureSpec
@@ -96,10 +67,8 @@ namespace Android.Views
 		Java.Lang.Object _tag;
 		Dictionary<int, Java.Lang.Object> _keyedTags;
 		IOnClickListener _clickListener;
-		IOnLongClickListener _longClickListener;
 		IOnTouchListener _touchListener;
-		IOnFocusChangeListener _focusListener;
-		ViewTreeObserver _treeObserver;
+		internal ViewTreeObserver _treeObserver;
 		bool _focused;
 		int _left, _top, _right, _bottom;
 
@@ -147,8 +116,6 @@ namespace Android.Views
 
 		public virtual bool Clickable { get; set; }
 
-		public virtual bool LongClickable { get; set; }
-
 		public virtual bool Focusable { get; set; }
 
 		public virtual bool FocusableInTouchMode { get; set; }
@@ -177,24 +144,6 @@ namespace Android.Views
 		public virtual float TranslationX { get; set; }
 
 		public virtual float TranslationY { get; set; }
-
-		public virtual float ScaleX { get; set; } = 1f;
-
-		public virtual float ScaleY { get; set; } = 1f;
-
-		public virtual float Rotation { get; set; }
-
-		public virtual float PivotX { get; set; }
-
-		public virtual float PivotY { get; set; }
-
-		public virtual float GetX() { return _left + TranslationX; }
-
-		public virtual float GetY() { return _top + TranslationY; }
-
-		public virtual void SetX(float x) { TranslationX = x - _left; }
-
-		public virtual void SetY(float y) { TranslationY = y - _top; }
 
 		#endregion
 
@@ -246,8 +195,39 @@ namespace Android.Views
 			{
 				if (Parent is View)
 					return RootView.ViewTreeObserver;
-				return _treeObserver ?? (_treeObserver = new ViewTreeObserver());
+				return _treeObserver ?? (_treeObserver = new ViewTreeObserver(this));
 			}
+		}
+
+		static readonly HashSet<View> _pendingTraversals = new HashSet<View>();
+
+		/// <summary>
+		/// Lays the tree of this view out on the next turn of the main looper (every view gets its
+		/// parent's size; a root without a size gets the display's) and then tells the tree's global
+		/// layout listeners, as a device does after a view tree changes.
+		/// </summary>
+		internal void ScheduleTraversal()
+		{
+			if (Looper.MainLooper == null)
+				return;
+			var root = RootView;
+			lock (_pendingTraversals)
+				if (!_pendingTraversals.Add(root))
+					return;
+			MainHandler.Post(() =>
+			{
+				var top = root.RootView;
+				lock (_pendingTraversals)
+				{
+					// One pass serves every pending root that is now part of the same tree.
+					if (!_pendingTraversals.Remove(root))
+						return;
+					_pendingTraversals.RemoveWhere(v => v.RootView == top);
+				}
+				var display = WindowManager.MainDisplay;
+				top.Layout(0, 0, top.Width > 0 ? top.Width : display.Width, top.Height > 0 ? top.Height : display.Height);
+				top.ViewTreeObserver.DispatchOnGlobalLayout();
+			});
 		}
 
 		public static View Inflate(Context context, int resource, ViewGroup root)
@@ -282,12 +262,6 @@ namespace Android.Views
 
 		public event EventHandler Click;
 
-		public event EventHandler<LongClickEventArgs> LongClick;
-
-		public event EventHandler<TouchEventArgs> Touch;
-
-		public event EventHandler<FocusChangeEventArgs> FocusChange;
-
 		public void SetOnClickListener(IOnClickListener l)
 		{
 			_clickListener = l;
@@ -295,18 +269,7 @@ namespace Android.Views
 				Clickable = true;
 		}
 
-		public void SetOnLongClickListener(IOnLongClickListener l)
-		{
-			_longClickListener = l;
-			if (l != null)
-				LongClickable = true;
-		}
-
 		public void SetOnTouchListener(IOnTouchListener l) { _touchListener = l; }
-
-		public void SetOnFocusChangeListener(IOnFocusChangeListener l) { _focusListener = l; }
-
-		public IOnFocusChangeListener OnFocusChangeListener { get { return _focusListener; } set { _focusListener = value; } }
 
 		/// <summary>True when a click listener or a Click handler is set.</summary>
 		public bool HasOnClickListeners { get { return _clickListener != null || Click != null; } }
@@ -328,33 +291,10 @@ namespace Android.Views
 			return handled;
 		}
 
-		public virtual bool PerformLongClick()
-		{
-			bool handled = false;
-			if (_longClickListener != null)
-				handled = _longClickListener.OnLongClick(this);
-			var longClick = LongClick;
-			if (longClick != null)
-			{
-				var args = new LongClickEventArgs(true);
-				longClick(this, args);
-				handled |= args.Handled;
-			}
-			return handled;
-		}
-
 		public virtual bool DispatchTouchEvent(MotionEvent e)
 		{
 			if (_touchListener != null && _touchListener.OnTouch(this, e))
 				return true;
-			var touch = Touch;
-			if (touch != null)
-			{
-				var args = new TouchEventArgs(true, e);
-				touch(this, args);
-				if (args.Handled)
-					return true;
-			}
 			return OnTouchEvent(e);
 		}
 
@@ -406,15 +346,7 @@ namespace Android.Views
 			return null;
 		}
 
-		void SetFocus(bool focused)
-		{
-			_focused = focused;
-			if (_focusListener != null)
-				_focusListener.OnFocusChange(this, focused);
-			var handler = FocusChange;
-			if (handler != null)
-				handler(this, new FocusChangeEventArgs(focused));
-		}
+		void SetFocus(bool focused) { _focused = focused; }
 
 		#endregion
 
@@ -422,9 +354,15 @@ namespace Android.Views
 
 		static Handler _mainHandler;
 
+		/// <summary>The handler of the host's main looper (the views' UI thread).</summary>
 		static Handler MainHandler
 		{
-			get { return _mainHandler ?? (_mainHandler = new Handler(Looper.MainLooper)); }
+			get
+			{
+				if (_mainHandler == null || _mainHandler.Looper != Looper.MainLooper)
+					_mainHandler = new Handler(Looper.MainLooper);
+				return _mainHandler;
+			}
 		}
 
 		public bool Post(Action action) { return MainHandler.Post(action); }
@@ -525,11 +463,7 @@ namespace Android.Views
 
 		public virtual void RequestLayout() { }
 
-		public void ForceLayout() { }
-
 		public virtual void Invalidate() { }
-
-		public void PostInvalidate() { }
 
 		public virtual void GetWindowVisibleDisplayFrame(Rect outRect)
 		{
@@ -558,7 +492,7 @@ namespace Android.Views
 
 		public virtual void SetBackgroundResource(int resid)
 		{
-			Background = resid != 0 && Resources != null ? Resources.GetDrawable(resid) : null;
+			Background = resid != 0 ? AppResources.GetDrawable(Context, resid) : null;
 		}
 
 		public void SetBackgroundDrawable(Drawable d) { Background = d; }

@@ -68,8 +68,10 @@ namespace Android.Views
 			if (text != null)
 			{
 				string shown = text.Text ?? "";
-				if (text.TransformationMethod is Android.Text.Method.PasswordTransformationMethod || ((int)text.InputType & 0xff0) == (int)Android.Text.InputTypes.TextVariationPassword)
-					shown = new string('*', shown.Length);
+				if (text.TransformationMethod != null)
+					shown = text.TransformationMethod.Transform(shown);
+				else if (IsPassword(text.InputType))
+					shown = new string('\u2022', shown.Length);
 				sb.Append(" \"").Append(shown).Append('"');
 				if (!string.IsNullOrEmpty(text.Hint) && string.IsNullOrEmpty(text.Text))
 					sb.Append(" (hint: ").Append(text.Hint).Append(')');
@@ -93,6 +95,14 @@ namespace Android.Views
 			if (v.HasOnClickListeners || v is CompoundButton)
 				sb.Append(" (tap)");
 			return sb.ToString();
+		}
+
+		static bool IsPassword(Android.Text.InputTypes type)
+		{
+			int t = (int)type;
+			int cls = t & 0xf, variation = t & 0xff0;
+			return (cls == (int)Android.Text.InputTypes.ClassText && variation == (int)Android.Text.InputTypes.TextVariationPassword)
+				|| (cls == (int)Android.Text.InputTypes.ClassNumber && variation == (int)Android.Text.InputTypes.NumberVariationPassword);
 		}
 
 		/// <summary>The texts of the text views in the tree, in order.</summary>

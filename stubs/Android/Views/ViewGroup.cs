@@ -36,7 +36,12 @@ namespace Android.Views
 		{
 			public MarginLayoutParams(int width, int height) : base(width, height) { }
 
-			public MarginLayoutParams(LayoutParams source) : base(source) { }
+			public MarginLayoutParams(LayoutParams source) : base(source)
+			{
+				var margins = source as MarginLayoutParams;
+				if (margins != null)
+					SetMargins(margins.LeftMargin, margins.TopMargin, margins.RightMargin, margins.BottomMargin);
+			}
 
 			public int LeftMargin { get; set; }
 
@@ -102,8 +107,13 @@ namespace Android.Views
 				throw new ArgumentNullException("child");
 			if (child.Parent != null)
 				throw new InvalidOperationException("The specified child already has a parent. You must call removeView() on the child's parent first.");
-			child.LayoutParameters = lp;
+			child.LayoutParameters = lp = AdaptLayoutParams(lp);
 			child.Parent = this;
+			if (child._treeObserver != null)
+			{
+				ViewTreeObserver.MergeFrom(child._treeObserver);
+				child._treeObserver = null;
+			}
 			lock (_children)
 			{
 				if (index < 0 || index > _children.Count)
@@ -112,11 +122,23 @@ namespace Android.Views
 					_children.Insert(index, child);
 			}
 			RequestLayout();
+			ScheduleTraversal();
 		}
 
 		protected virtual LayoutParams GenerateDefaultLayoutParams()
 		{
 			return new LayoutParams(LayoutParams.WrapContent, LayoutParams.WrapContent);
+		}
+
+		/// <summary>Whether the parameters are of the kind this layout keeps (else AddView converts them).</summary>
+		protected virtual bool CheckLayoutParams(LayoutParams p) { return p != null; }
+
+		protected virtual LayoutParams GenerateLayoutParams(LayoutParams p) { return p; }
+
+		/// <summary>The parameters as the kind this layout keeps.</summary>
+		internal LayoutParams AdaptLayoutParams(LayoutParams p)
+		{
+			return CheckLayoutParams(p) ? p : GenerateLayoutParams(p ?? GenerateDefaultLayoutParams());
 		}
 
 		public virtual void RemoveView(View child)

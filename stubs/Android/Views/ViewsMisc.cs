@@ -162,8 +162,6 @@ namespace Android.Views
 			_listener = listener;
 		}
 
-		public GestureDetector(IOnGestureListener listener) : this(null, listener) { }
-
 		/// <summary>A down then an up is a single tap; a down then moves are scrolls.</summary>
 		public bool OnTouchEvent(MotionEvent e)
 		{
@@ -197,10 +195,6 @@ namespace Android.Views
 
 		public void AddMovement(MotionEvent e) { _moves.Add(MotionEvent.Obtain(e)); }
 
-		public void Clear() { _moves.Clear(); }
-
-		public void Recycle() { _moves.Clear(); }
-
 		/// <summary>Velocity between the first and the last movement, in pixels per units milliseconds.</summary>
 		public void ComputeCurrentVelocity(int units)
 		{
@@ -219,10 +213,6 @@ namespace Android.Views
 		public float XVelocity { get; private set; }
 
 		public float YVelocity { get; private set; }
-
-		public float GetXVelocity() { return XVelocity; }
-
-		public float GetYVelocity() { return YVelocity; }
 	}
 
 	public class ViewConfiguration : Java.Lang.Object
@@ -232,10 +222,6 @@ namespace Android.Views
 		public static ViewConfiguration Get(Context context) { return new ViewConfiguration(); }
 
 		public int ScaledTouchSlop { get { return 8; } }
-
-		public int ScaledMinimumFlingVelocity { get { return 50; } }
-
-		public int ScaledMaximumFlingVelocity { get { return 8000; } }
 	}
 
 	public class Display : Java.Lang.Object
@@ -346,31 +332,8 @@ namespace Android.Views
 
 		public void AddFlags(WindowManagerFlags flags) { Attributes.Flags |= flags; }
 
-		public void ClearFlags(WindowManagerFlags flags) { Attributes.Flags &= ~flags; }
-
-		public void SetFlags(WindowManagerFlags flags, WindowManagerFlags mask) { Attributes.Flags = (Attributes.Flags & ~mask) | (flags & mask); }
-
 		public void SetSoftInputMode(SoftInput mode) { Attributes.SoftInputMode = mode; }
 
-		public void SetGravity(GravityFlags gravity) { Attributes.Gravity = gravity; }
-
-		public void SetLayout(int width, int height)
-		{
-			Attributes.Width = width;
-			Attributes.Height = height;
-		}
-
-		public void RequestFeature(WindowFeatures feature) { }
-
-		public void SetBackgroundDrawable(Android.Graphics.Drawables.Drawable drawable) { DecorView.Background = drawable; }
-
-		public void SetBackgroundDrawableResource(int resid) { DecorView.SetBackgroundResource(resid); }
-	}
-
-	public enum WindowFeatures
-	{
-		NoTitle = 1,
-		ActionBar = 8
 	}
 
 	public sealed class ViewStub : View
@@ -465,8 +428,9 @@ namespace Android.Views
 		}
 
 		readonly List<IOnGlobalLayoutListener> _layoutListeners = new List<IOnGlobalLayoutListener>();
+		readonly View _owner;
 
-		internal ViewTreeObserver() { }
+		internal ViewTreeObserver(View owner) { _owner = owner; }
 
 		public bool IsAlive { get { return true; } }
 
@@ -474,6 +438,20 @@ namespace Android.Views
 		{
 			lock (_layoutListeners)
 				_layoutListeners.Add(listener);
+			_owner.ScheduleTraversal();
+		}
+
+		/// <summary>Takes over the listeners of a tree that became part of this one.</summary>
+		internal void MergeFrom(ViewTreeObserver other)
+		{
+			IOnGlobalLayoutListener[] listeners;
+			lock (other._layoutListeners)
+			{
+				listeners = other._layoutListeners.ToArray();
+				other._layoutListeners.Clear();
+			}
+			lock (_layoutListeners)
+				_layoutListeners.AddRange(listeners);
 		}
 
 		public void RemoveGlobalOnLayoutListener(IOnGlobalLayoutListener listener) { RemoveOnGlobalLayoutListener(listener); }
@@ -526,29 +504,11 @@ namespace Android.Views
 
 		public ViewPropertyAnimator TranslationY(float value) { return Add(() => _view.TranslationY = value); }
 
-		public ViewPropertyAnimator ScaleX(float value) { return Add(() => _view.ScaleX = value); }
-
-		public ViewPropertyAnimator ScaleY(float value) { return Add(() => _view.ScaleY = value); }
-
-		public ViewPropertyAnimator Rotation(float value) { return Add(() => _view.Rotation = value); }
-
 		public ViewPropertyAnimator SetDuration(long duration)
 		{
 			Duration = duration;
 			return this;
 		}
-
-		public ViewPropertyAnimator SetStartDelay(long delay) { return this; }
-
-		public ViewPropertyAnimator SetInterpolator(Android.Animation.ITimeInterpolator interpolator) { return this; }
-
-		public ViewPropertyAnimator SetListener(Android.Animation.Animator.IAnimatorListener listener)
-		{
-			_listener = listener;
-			return this;
-		}
-
-		Android.Animation.Animator.IAnimatorListener _listener;
 
 		public void Start()
 		{
@@ -563,8 +523,6 @@ namespace Android.Views
 				return;
 			foreach (var set in pending)
 				set();
-			if (_listener != null)
-				_listener.OnAnimationEnd(null);
 		}
 
 		public void Cancel()

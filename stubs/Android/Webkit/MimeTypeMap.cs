@@ -2,7 +2,6 @@
 // common file extensions.
 using System;
 using System.Collections.Generic;
-using System.Linq;
 
 namespace Android.Webkit
 {
@@ -30,25 +29,6 @@ namespace Android.Webkit
 		{
 			string type;
 			return extension != null && Types.TryGetValue(extension, out type) ? type : null;
-		}
-
-		public string GetExtensionFromMimeType(string mimeType)
-		{
-			return Types.Where(p => p.Value == mimeType).Select(p => p.Key).FirstOrDefault();
-		}
-
-		public bool HasExtension(string extension) { return extension != null && Types.ContainsKey(extension); }
-
-		public static string GetFileExtensionFromUrl(string url)
-		{
-			if (string.IsNullOrEmpty(url))
-				return "";
-			int cut = url.IndexOfAny(new[] { '?', '#' });
-			if (cut >= 0)
-				url = url.Substring(0, cut);
-			int slash = url.LastIndexOf('/');
-			int dot = url.LastIndexOf('.');
-			return dot > slash ? url.Substring(dot + 1) : "";
 		}
 	}
 }

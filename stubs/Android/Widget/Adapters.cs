@@ -1,7 +1,7 @@
 // Part of the stand-in of Mono.Android (views): adapters (BaseAdapter, ArrayAdapter, filters) and
 // the views that ask them for rows (AdapterView, AbsListView, ListView, AutoCompleteTextView).
-// A list builds a row view for every item (up to MaxRows) whenever its adapter is set or changes;
-// the rows are its children, so the console can read them and tap row N.
+// A list builds a row view for every item (up to MaxRows) on the main looper's next turn after its
+// adapter is set or changes; the rows are its children, so the console can read them and tap row N.
 using System;
 using System.Collections.Generic;
 using System.Linq;
@@ -242,11 +242,6 @@ namespace Android.Widget
 
 	public abstract class AdapterView : ViewGroup
 	{
-		public interface IOnItemClickListener
-		{
-			void OnItemClick(AdapterView parent, View view, int position, long id);
-		}
-
 		public class ItemClickEventArgs : EventArgs
 		{
 			public ItemClickEventArgs(AdapterView parent, View view, int position, long id)
@@ -266,18 +261,10 @@ namespace Android.Widget
 			public long Id { get; private set; }
 		}
 
-		public class ItemLongClickEventArgs : ItemClickEventArgs
-		{
-			public ItemLongClickEventArgs(bool handled, AdapterView parent, View view, int position, long id) : base(parent, view, position, id) { Handled = handled; }
-
-			public bool Handled { get; set; }
-		}
-
 		/// <summary>The most rows a list builds.</summary>
 		public const int MaxRows = 500;
 
 		View _emptyView;
-		IOnItemClickListener _itemClickListener;
 
 		protected AdapterView(Context context) : base(context) { }
 
@@ -294,37 +281,13 @@ namespace Android.Widget
 
 		public event EventHandler<ItemClickEventArgs> ItemClick;
 
-		public event EventHandler<ItemLongClickEventArgs> ItemLongClick;
-
-		public IOnItemClickListener OnItemClickListener { get { return _itemClickListener; } set { _itemClickListener = value; } }
-
-		public void SetOnItemClickListener(IOnItemClickListener listener) { _itemClickListener = listener; }
-
 		public virtual bool PerformItemClick(View view, int position, long id)
 		{
-			bool handled = false;
-			if (_itemClickListener != null)
-			{
-				_itemClickListener.OnItemClick(this, view, position, id);
-				handled = true;
-			}
 			var click = ItemClick;
-			if (click != null)
-			{
-				click(this, new ItemClickEventArgs(this, view, position, id));
-				handled = true;
-			}
-			return handled;
-		}
-
-		public bool PerformItemLongClick(View view, int position, long id)
-		{
-			var handler = ItemLongClick;
-			if (handler == null)
+			if (click == null)
 				return false;
-			var args = new ItemLongClickEventArgs(true, this, view, position, id);
-			handler(this, args);
-			return args.Handled;
+			click(this, new ItemClickEventArgs(this, view, position, id));
+			return true;
 		}
 
 		public View EmptyView
@@ -354,13 +317,6 @@ namespace Android.Widget
 		public virtual int SelectedItemPosition { get; protected set; } = -1;
 
 		public virtual void SetSelection(int position) { SelectedItemPosition = position; }
-
-		public Java.Lang.Object GetItemAtPosition(int position)
-		{
-			var adapter = RawAdapter;
-			int index = position - HeaderCount;
-			return adapter == null || index < 0 || index >= adapter.Count ? null : adapter.GetItem(index);
-		}
 
 		public long GetItemIdAtPosition(int position)
 		{
@@ -396,12 +352,28 @@ namespace Android.Widget
 			OnDataChanged();
 		}
 
-		void OnDataChanged()
+		bool _refreshPending;
+
+		/// <summary>Builds the rows on the next turn of the main looper, as a device does at its next layout.</summary>
+		internal void OnDataChanged()
 		{
-			if (Looper.MyLooper() == Looper.MainLooper || Looper.MainLooper == null)
+			if (Looper.MainLooper == null)
+			{
 				RefreshRows();
-			else
-				Post(RefreshRows);
+				return;
+			}
+			lock (this)
+			{
+				if (_refreshPending)
+					return;
+				_refreshPending = true;
+			}
+			Post(() =>
+			{
+				lock (this)
+					_refreshPending = false;
+				RefreshRows();
+			});
 		}
 
 		/// <summary>Builds the rows again from the adapter (headers, one view per item, footers).</summary>
@@ -513,27 +485,6 @@ namespace Android.Widget
 				_scrollListener.OnScroll(this, FirstVisiblePosition, ChildCount, ChildCount);
 		}
 
-		public virtual void SmoothScrollToPosition(int position) { SetSelection(position); }
-
-		public bool StackFromBottom { get; set; }
-
-		public TranscriptMode TranscriptMode { get; set; }
-
-		public ChoiceMode ChoiceMode { get; set; }
-	}
-
-	public enum TranscriptMode
-	{
-		Disabled = 0,
-		Normal = 1,
-		AlwaysScroll = 2
-	}
-
-	public enum ChoiceMode
-	{
-		None = 0,
-		Single = 1,
-		Multiple = 2
 	}
 
 	public class ListView : AbsListView
@@ -564,34 +515,30 @@ namespace Android.Widget
 		public void AddHeaderView(View v)
 		{
 			_headers.Add(v);
-			RefreshRows();
+			OnDataChanged();
 		}
 
 		public void AddFooterView(View v)
 		{
 			_footers.Add(v);
-			RefreshRows();
+			OnDataChanged();
 		}
 
 		public bool RemoveHeaderView(View v)
 		{
 			bool removed = _headers.Remove(v);
-			RefreshRows();
+			OnDataChanged();
 			return removed;
 		}
 
 		public bool RemoveFooterView(View v)
 		{
 			bool removed = _footers.Remove(v);
-			RefreshRows();
+			OnDataChanged();
 			return removed;
 		}
 
 		public void SetSelectionFromTop(int position, int y) { SetSelection(position); }
-
-		public Android.Graphics.Drawables.Drawable Divider { get; set; }
-
-		public int DividerHeight { get; set; }
 	}
 
 	public class AutoCompleteTextView : EditText

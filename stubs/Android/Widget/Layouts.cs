@@ -68,36 +68,19 @@ namespace Android.Widget
 
 		public virtual void SetImageResource(int resId)
 		{
-			SourceName = resId == 0 ? null : "@drawable/" + AppResources_NameOfDrawable(resId);
-			SetImageDrawable(resId != 0 && Resources != null ? Resources.GetDrawable(resId) : null);
-		}
-
-		static string AppResources_NameOfDrawable(int resId)
-		{
-			return Android.Views.AppResources.NameOf("Drawable", resId) ?? resId.ToString();
-		}
-
-		public virtual void SetImageURI(Android.Net.Uri uri)
-		{
-			SourceName = uri == null ? null : uri.ToString();
-			SetImageDrawable(null);
+			SourceName = resId == 0 ? null : "@drawable/" + (AppResources.NameOf("Drawable", resId) ?? resId.ToString());
+			SetImageDrawable(resId != 0 ? AppResources.GetDrawable(Context, resId) : null);
 		}
 
 		public virtual void SetScaleType(ScaleType scaleType) { _scaleType = scaleType; }
 
 		public ScaleType GetScaleType() { return _scaleType; }
 
-		public Matrix ImageMatrix { get; set; } = new Matrix();
-
 		public ColorFilter ColorFilter { get; private set; }
 
 		public void SetColorFilter(ColorFilter cf) { ColorFilter = cf; }
 
 		public void SetColorFilter(Color color, PorterDuff.Mode mode) { ColorFilter = new PorterDuffColorFilter(color, mode); }
-
-		public void ClearColorFilter() { ColorFilter = null; }
-
-		public void SetAdjustViewBounds(bool adjustViewBounds) { }
 
 		protected override void OnDraw(Canvas canvas)
 		{
@@ -154,13 +137,9 @@ namespace Android.Widget
 		{
 			public LayoutParams(int width, int height) : base(width, height) { }
 
-			public LayoutParams(int width, int height, float weight) : base(width, height) { Weight = weight; }
-
 			public LayoutParams(ViewGroup.LayoutParams source) : base(source) { }
 
 			public GravityFlags Gravity { get; set; }
-
-			public float Weight { get; set; }
 		}
 
 		public LinearLayout(Context context) : base(context) { }
@@ -172,6 +151,12 @@ namespace Android.Widget
 		public LinearLayout(Context context, IAttributeSet attrs, int defStyleAttr, int defStyleRes) : base(context, attrs, defStyleAttr, defStyleRes) { }
 
 		protected LinearLayout(IntPtr javaReference, JniHandleOwnership transfer) : base(javaReference, transfer) { }
+
+		protected override bool CheckLayoutParams(ViewGroup.LayoutParams p) { return p is LayoutParams; }
+
+		protected override ViewGroup.LayoutParams GenerateLayoutParams(ViewGroup.LayoutParams p) { return new LayoutParams(p); }
+
+		protected override ViewGroup.LayoutParams GenerateDefaultLayoutParams() { return new LayoutParams(ViewGroup.LayoutParams.WrapContent, ViewGroup.LayoutParams.WrapContent); }
 
 		public Orientation Orientation { get; set; }
 
@@ -189,19 +174,9 @@ namespace Android.Widget
 	{
 		public new class LayoutParams : MarginLayoutParams
 		{
-			readonly int[] _rules = new int[22];
-
 			public LayoutParams(int width, int height) : base(width, height) { }
 
 			public LayoutParams(ViewGroup.LayoutParams source) : base(source) { }
-
-			public void AddRule(LayoutRules verb) { _rules[(int)verb] = -1; }
-
-			public void AddRule(LayoutRules verb, int anchor) { _rules[(int)verb] = anchor; }
-
-			public void RemoveRule(LayoutRules verb) { _rules[(int)verb] = 0; }
-
-			public int[] GetRules() { return _rules; }
 		}
 
 		public RelativeLayout(Context context) : base(context) { }
@@ -214,27 +189,11 @@ namespace Android.Widget
 
 		protected RelativeLayout(IntPtr javaReference, JniHandleOwnership transfer) : base(javaReference, transfer) { }
 
-		public void SetGravity(GravityFlags gravity) { }
-	}
+		protected override bool CheckLayoutParams(ViewGroup.LayoutParams p) { return p is LayoutParams; }
 
-	public enum LayoutRules
-	{
-		LeftOf = 0,
-		RightOf = 1,
-		Above = 2,
-		Below = 3,
-		AlignBaseline = 4,
-		AlignLeft = 5,
-		AlignTop = 6,
-		AlignRight = 7,
-		AlignBottom = 8,
-		AlignParentLeft = 9,
-		AlignParentTop = 10,
-		AlignParentRight = 11,
-		AlignParentBottom = 12,
-		CenterInParent = 13,
-		CenterHorizontal = 14,
-		CenterVertical = 15
+		protected override ViewGroup.LayoutParams GenerateLayoutParams(ViewGroup.LayoutParams p) { return new LayoutParams(p); }
+
+		protected override ViewGroup.LayoutParams GenerateDefaultLayoutParams() { return new LayoutParams(ViewGroup.LayoutParams.WrapContent, ViewGroup.LayoutParams.WrapContent); }
 	}
 
 	public class FrameLayout : ViewGroup
@@ -242,8 +201,6 @@ namespace Android.Widget
 		public new class LayoutParams : MarginLayoutParams
 		{
 			public LayoutParams(int width, int height) : base(width, height) { }
-
-			public LayoutParams(int width, int height, GravityFlags gravity) : base(width, height) { Gravity = gravity; }
 
 			public LayoutParams(ViewGroup.LayoutParams source) : base(source) { }
 
@@ -259,6 +216,12 @@ namespace Android.Widget
 		public FrameLayout(Context context, IAttributeSet attrs, int defStyleAttr, int defStyleRes) : base(context, attrs, defStyleAttr, defStyleRes) { }
 
 		protected FrameLayout(IntPtr javaReference, JniHandleOwnership transfer) : base(javaReference, transfer) { }
+
+		protected override bool CheckLayoutParams(ViewGroup.LayoutParams p) { return p is LayoutParams; }
+
+		protected override ViewGroup.LayoutParams GenerateLayoutParams(ViewGroup.LayoutParams p) { return new LayoutParams(p); }
+
+		protected override ViewGroup.LayoutParams GenerateDefaultLayoutParams() { return new LayoutParams(ViewGroup.LayoutParams.WrapContent, ViewGroup.LayoutParams.WrapContent); }
 	}
 
 	public class ScrollView : FrameLayout
@@ -270,23 +233,6 @@ namespace Android.Widget
 		public ScrollView(Context context, IAttributeSet attrs, int defStyleAttr) : base(context, attrs, defStyleAttr) { }
 
 		protected ScrollView(IntPtr javaReference, JniHandleOwnership transfer) : base(javaReference, transfer) { }
-
-		public void ScrollTo(int x, int y) { }
-
-		public bool FullScroll(FocusSearchDirection direction) { return true; }
-	}
-
-	public class HorizontalScrollView : FrameLayout
-	{
-		public HorizontalScrollView(Context context) : base(context) { }
-
-		public HorizontalScrollView(Context context, IAttributeSet attrs) : base(context, attrs) { }
-	}
-
-	public enum FocusSearchDirection
-	{
-		Up = 33,
-		Down = 130
 	}
 
 	/// <summary>Shows one child at a time: the others are gone.</summary>
@@ -330,10 +276,6 @@ namespace Android.Widget
 		public virtual void ShowNext() { DisplayedChild = _displayed + 1; }
 
 		public virtual void ShowPrevious() { DisplayedChild = _displayed - 1; }
-
-		public Android.Views.Animations.Animation InAnimation { get; set; }
-
-		public Android.Views.Animations.Animation OutAnimation { get; set; }
 	}
 
 	public class ViewFlipper : ViewAnimator
@@ -343,9 +285,5 @@ namespace Android.Widget
 		public ViewFlipper(Context context, IAttributeSet attrs) : base(context, attrs) { }
 
 		protected ViewFlipper(IntPtr javaReference, JniHandleOwnership transfer) : base(javaReference, transfer) { }
-
-		public void StartFlipping() { }
-
-		public void StopFlipping() { }
 	}
 }

@@ -100,8 +100,6 @@ namespace Android.Widget
 
 		public void SetText(int resid) { Text = Resources.GetString(resid); }
 
-		public void Append(string text) { Text = _text + text; }
-
 		public int Length() { return _text.Length; }
 
 		public virtual string Hint { get; set; }
@@ -129,8 +127,6 @@ namespace Android.Widget
 		public virtual void SetMaxLines(int maxlines) { MaxLines = maxlines; }
 
 		public void SetSingleLine(bool singleLine) { MaxLines = singleLine ? 1 : 0; }
-
-		public void SetLines(int lines) { MaxLines = lines; }
 
 		public string Error { get; set; }
 
@@ -199,8 +195,6 @@ namespace Android.Widget
 			SelectionStart = start;
 			SelectionEnd = stop;
 		}
-
-		public void SelectAll() { SetSelection(0, Length()); }
 	}
 
 	public class Button : TextView
@@ -301,43 +295,11 @@ namespace Android.Widget
 
 		protected RadioButton(IntPtr javaReference, JniHandleOwnership transfer) : base(javaReference, transfer) { }
 
-		/// <summary>A radio button only turns on when clicked; its siblings in a RadioGroup turn off.</summary>
+		/// <summary>A radio button only turns on when clicked.</summary>
 		public override void Toggle()
 		{
-			if (Checked)
-				return;
-			Checked = true;
-			var group = Parent as RadioGroup;
-			if (group != null)
-				group.OnChildChecked(this);
+			if (!Checked)
+				Checked = true;
 		}
-	}
-
-	public class RadioGroup : LinearLayout
-	{
-		public RadioGroup(Context context) : base(context) { }
-
-		public RadioGroup(Context context, IAttributeSet attrs) : base(context, attrs) { }
-
-		internal void OnChildChecked(RadioButton button)
-		{
-			foreach (var child in Children.OfType<RadioButton>())
-				if (child != button)
-					child.Checked = false;
-			CheckedRadioButtonId = button.Id;
-		}
-
-		public int CheckedRadioButtonId { get; private set; } = -1;
-	}
-
-	public class Switch : CompoundButton
-	{
-		public Switch(Context context) : base(context) { }
-
-		public Switch(Context context, IAttributeSet attrs) : base(context, attrs) { }
-
-		public Switch(Context context, IAttributeSet attrs, int defStyleAttr) : base(context, attrs, defStyleAttr) { }
-
-		protected Switch(IntPtr javaReference, JniHandleOwnership transfer) : base(javaReference, transfer) { }
 	}
 }

@@ -15,9 +15,10 @@ using System.Net.Sockets;
 using System.Security.Cryptography;
 using System.Security.Cryptography.X509Certificates;
 using System.Threading;
-using Brunet.Symphony;
+using Brunet;
 using Brunet.Applications;
 using Brunet.Util;
+using BrunetDroid.CryId.Leaf;
 using LordaNix;
 using LordaNix.Cry;
 using LordaNix.Dto;
@@ -62,17 +63,11 @@ namespace EvmeTia.Server.Login
 		private string[] _remoteTAs;
 		private string _brunetNamespace;
 
-		/// <summary>Raised after sign-up has stored a new account.</summary>
-		public event Action<LoginAccount> AccountCreated;
-
 		/// <summary>Clients older than this are told to update; "0.0" accepts every version.</summary>
 		public Version MinClientVersion { get; set; }
 
 		/// <summary>The port listened on (useful when started on port 0).</summary>
 		public int Port { get; private set; }
-
-		/// <summary>The CA certificate (DER) that signs the users' certificates.</summary>
-		public byte[] CACertificate { get { return _ca.RawData; } }
 
 		public LoginServer(TextWriter log = null)
 		{
@@ -269,9 +264,6 @@ namespace EvmeTia.Server.Login
 				_accounts[account.UserId] = account;
 			}
 			Log("signed up {0} ({1}) as user {2}", account.Name, account.Email, account.UserId);
-			var handler = AccountCreated;
-			if (handler != null)
-				handler(account);
 
 			var nodeAddress = NewNodeAddress();
 			return new SignUpResponse
@@ -385,12 +377,16 @@ namespace EvmeTia.Server.Login
 			return id;
 		}
 
+		/// <summary>
+		/// A new address for a mobile node (NodeType.Limited, what the node configurations say):
+		/// random, of the leaf address class.
+		/// </summary>
 		private static string NewNodeAddress()
 		{
-			using (var rng = RandomNumberGenerator.Create())
-			{
-				return new AHAddress(rng).ToString();
-			}
+			var bytes = new byte[Address.MemSize];
+			RandomNumberGenerator.Fill(bytes);
+			bytes[bytes.Length - 1] = (byte)((bytes[bytes.Length - 1] & 0xF0) | LeafAddress.ClassValue);
+			return new LeafAddress(MemBlock.Reference(bytes)).ToString();
 		}
 
 		/// <summary>

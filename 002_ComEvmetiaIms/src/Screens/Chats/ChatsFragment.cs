@@ -19,7 +19,6 @@ using Mono.EvmeTia.Core.BL.Models;
 using LordaNix.Dto.Sync;
 using Com.Evmetia.Ims.Managers;
 using Android.App;
-using Android.OS.Storage;
 using Java.IO;
 using Environment = Android.OS.Environment;
 using Android.Graphics;

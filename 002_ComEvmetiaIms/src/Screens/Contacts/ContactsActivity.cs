@@ -2,7 +2,6 @@ using Android.App;
 using Android.OS;
 using Android.Support.V7.App;
 using Android.Views;
-using Com.Evmetia.Ims.Core.Contacts;
 using Com.Evmetia.Ims.Screen.BaseComponents;
 using Com.Evmetia.Ims.Screens.Contacts.Fragments;
 using Com.Evmetia.Ims.Screens.Profile;

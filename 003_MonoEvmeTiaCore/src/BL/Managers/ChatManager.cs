@@ -127,10 +127,12 @@ namespace Mono.EvmeTia.Core.BL.Managers
                 var now = _core.TimeCore.GetDateTime();
                 chat = new Chat(contact)
                 {
+                    // Message sync names every chat by a guid; for a one-to-one chat it stays local.
+                    // No join time: its whole history may be synced.
+                    ChatGuid = Guid.NewGuid().ToString(),
                     Type = ChatType.Chat,
                     CreationTime = now,
-                    ModifiedTime = now,
-                    JoinToTheChatTime = now
+                    ModifiedTime = now
                 };
                 _dao.Chat.RunInTransaction(() =>
                 {

@@ -85,6 +85,9 @@ namespace Mono.EvmeTia.Core.BL.Managers
             {
                 contact = new Contact();
                 contact.UserId = item.UserId;
+                // Offline until its presence arrives, as after a reconnect, so that the presence
+                // starts the sync of the chats with it.
+                contact.Status = ShowTypes.Unavailable;
             }
             // A nick, when present, takes priority over the account name.
             contact.Name = string.IsNullOrEmpty(item.Nick) ? item.Name : item.Nick;

@@ -254,7 +254,7 @@ namespace Mono.EvmeTia.Core.BL.Transport
                 // changes to chat.Participants before then affect who receives it.
                 sendToAll = (s) =>
                 {
-                    foreach (var participant in chat.Participants)
+                    foreach (var participant in chat.Participants.Where(p => p.ActionType == ChatParticipantActionType.Add))
                     {
                         act(participant, s);
                     }
@@ -281,7 +281,7 @@ namespace Mono.EvmeTia.Core.BL.Transport
                     : chat.Participants.First().Contact.UserId.ToString();
             Action<SendCallback> act = (sc) =>
                 {
-                    foreach (var participant in chat.Participants)
+                    foreach (var participant in chat.Participants.Where(p => p.ActionType == ChatParticipantActionType.Add))
                     {
                         _client.SendFileMessage(participant.Contact.UserId, file.Name, file.Length, msg.MsgHashCode, guid, msg.Time, sc);
                     }

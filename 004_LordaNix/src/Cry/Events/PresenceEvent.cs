@@ -35,7 +35,7 @@ namespace LordaNix.Cry.Events
 	    {
             p.Address = Client.AppNode.Node.Address.ToString();
             Client.SendRpcToServer(MethodName, null, p.ToDictionary());
-            Client.SendRpc(Client._localUser.UserId, "Cryid." + MethodName, p.ToDictionary());
+            Client.SendRpc(Client._localUser.UserId, "Cryid." + MethodName, Client._localUser.UserId, p.ToDictionary());
 	    }
 
         public void SendSubscribedRequestSync(long userId)

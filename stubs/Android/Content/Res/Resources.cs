@@ -47,9 +47,6 @@ namespace Android.Content.Res
 		public Orientation Orientation { get; set; }
 		public ScreenLayout ScreenLayout { get; set; }
 		public float FontScale { get; set; }
-		public int ScreenWidthDp { get; set; }
-		public int ScreenHeightDp { get; set; }
-		public int SmallestScreenWidthDp { get; set; }
 	}
 
 	public class ColorStateList : Java.Lang.Object
@@ -66,15 +63,6 @@ namespace Android.Content.Res
 		public static ColorStateList ValueOf(Color color)
 		{
 			return new ColorStateList(new[] { new int[0] }, new[] { color.ToArgb() });
-		}
-
-		/// <summary>The first entry whose states are all in the given state set.</summary>
-		public int GetColorForState(int[] stateSet, int defaultColor)
-		{
-			for (int i = 0; i < states.Length; i++)
-				if (states[i].All(s => s < 0 ? !(stateSet ?? new int[0]).Contains(-s) : (stateSet ?? new int[0]).Contains(s)))
-					return colors[i];
-			return defaultColor;
 		}
 
 		public int DefaultColor { get { return colors.Length == 0 ? 0 : colors[colors.Length - 1]; } }
@@ -137,9 +125,6 @@ namespace Android.Content.Res
 			metrics.WidthPixels = 480;
 			metrics.HeightPixels = 800;
 			metrics.Xdpi = metrics.Ydpi = 240;
-			Configuration.ScreenWidthDp = 320;
-			Configuration.ScreenHeightDp = 533;
-			Configuration.SmallestScreenWidthDp = 320;
 			AddIds(typeof(Android.Resource));
 			var resource = app == null ? null : app.GetTypes().FirstOrDefault(t => t.Name == "Resource" && !t.IsNested && t.GetNestedType("String") != null);
 			if (resource != null)
@@ -206,15 +191,6 @@ namespace Android.Content.Res
 		public DisplayMetrics DisplayMetrics { get { return metrics; } }
 
 		#region Names
-
-		public string GetResourceName(int resid)
-		{
-			var n = Name(resid);
-			return (resid >> 24 == 1 ? "android" : Host.AppHost.PackageName) + ":" + n.Item1 + "/" + n.Item2;
-		}
-
-		public string GetResourceEntryName(int resid) { return Name(resid).Item2; }
-		public string GetResourceTypeName(int resid) { return Name(resid).Item1; }
 
 		public int GetIdentifier(string name, string defType, string defPackage)
 		{
@@ -354,21 +330,9 @@ namespace Android.Content.Res
 			return new Java.Lang.String(GetString(id));
 		}
 
-		public string GetQuantityString(int id, int quantity, params Java.Lang.Object[] formatArgs)
-		{
-			var e = Value(id, "plurals");
-			var item = e.Elements("item").FirstOrDefault(i => (string)i.Attribute("quantity") == (quantity == 1 ? "one" : "other")) ?? e.Elements("item").Last();
-			return Format(Unescape(Resolve(item.Value)), formatArgs);
-		}
-
 		public string[] GetStringArray(int id)
 		{
 			return Value(id, "array").Elements("item").Select(i => Unescape(Resolve(i.Value))).ToArray();
-		}
-
-		public int[] GetIntArray(int id)
-		{
-			return Value(id, "array").Elements("item").Select(i => int.Parse(Resolve(i.Value.Trim()), CultureInfo.InvariantCulture)).ToArray();
 		}
 
 		public int GetInteger(int id)
@@ -490,6 +454,9 @@ namespace Android.Content.Res
 			if (type == "color")
 				return new ColorDrawable(GetColor(id));
 			var path = GetFilePath(id);
+			XElement value;
+			if (path == null && values.TryGetValue("drawable/" + name, out value))
+				return new ColorDrawable(new Color(ParseColor(Resolve(value.Value))));
 			if (path == null)
 				throw new NotFoundException(type + "/" + name);
 			if (path.EndsWith(".xml", StringComparison.Ordinal))
@@ -500,14 +467,6 @@ namespace Android.Content.Res
 		public Drawable GetDrawable(int id, Theme theme)
 		{
 			return GetDrawable(id);
-		}
-
-		public Stream OpenRawResource(int id)
-		{
-			var path = GetFilePath(id);
-			if (path == null)
-				throw new NotFoundException("Resource ID #0x" + id.ToString("x"));
-			return File.OpenRead(path);
 		}
 
 		#endregion
@@ -577,22 +536,26 @@ namespace Android.Content.Res
 					string type, name;
 					if (!res.TryName(attrs[i], out type, out name))
 						continue;
-					var attrName = attrs[i] >> 24 == 1 ? AndroidAttrName(name) : name;
+					var names = attrs[i] >> 24 == 1 ? AndroidAttrNames(name) : new[] { name };
 					if (set != null)
 						for (int j = 0; j < set.AttributeCount; j++) {
 							var an = set.GetAttributeName(j);
-							if (an == attrName || an.EndsWith(":" + attrName, StringComparison.Ordinal))
-								vals[i] = res.EnumValue(attrName, res.Resolve(set.GetAttributeValue(j)));
+							an = an.Substring(an.IndexOf(':') + 1);
+							if (names.Contains(an))
+								vals[i] = res.EnumValue(an, res.Resolve(set.GetAttributeValue(j)));
 						}
-					if (vals[i] == null)
-						vals[i] = Lookup(attrName);
+					foreach (var n in names)
+						vals[i] = vals[i] ?? Lookup(n);
 				}
 				return new TypedArray(res, vals);
 			}
 
-			static string AndroidAttrName(string field)
+			/// <summary>Framework attribute fields are PascalCase: "TextColor" is textColor, "StatePressed" state_pressed.</summary>
+			static string[] AndroidAttrNames(string field)
 			{
-				return char.ToLowerInvariant(field[0]) + Regex.Replace(field.Substring(1), "([A-Z])", m => "_" + m.Value.ToLowerInvariant());
+				var camel = char.ToLowerInvariant(field[0]) + field.Substring(1);
+				var snake = char.ToLowerInvariant(field[0]) + Regex.Replace(field.Substring(1), "([A-Z])", m => "_" + m.Value.ToLowerInvariant());
+				return new[] { camel, snake };
 			}
 		}
 
@@ -612,7 +575,6 @@ namespace Android.Content.Res
 		}
 
 		public int Length() { return values.Length; }
-		public int IndexCount { get { return values.Count(v => v != null); } }
 		public bool HasValue(int index) { return index < values.Length && values[index] != null; }
 		public Resources Resources { get { return res; } }
 

@@ -170,6 +170,53 @@ namespace Java.Lang
 			return value == null ? null : new String (value);
 		}
 
+		public static implicit operator Object (int value)
+		{
+			return new Integer (value);
+		}
+
+		public static implicit operator Object (long value)
+		{
+			return new Long (value);
+		}
+
+		public static implicit operator Object (bool value)
+		{
+			return new Boolean (value);
+		}
+
+		/// <summary>
+		/// The value of a boxed Java number; anything else is not an int.
+		/// </summary>
+		public static explicit operator int (Object value)
+		{
+			var number = value as Number;
+			if (number == null)
+				throw value == null ? (System.Exception) new NullReferenceException () : new InvalidCastException ("Unable to convert " + value.GetType ().FullName + " to int.");
+			return number.IntValue ();
+		}
+
+		public static explicit operator long (Object value)
+		{
+			var number = value as Number;
+			if (number == null)
+				throw value == null ? (System.Exception) new NullReferenceException () : new InvalidCastException ("Unable to convert " + value.GetType ().FullName + " to long.");
+			return number.LongValue ();
+		}
+
+		public static explicit operator bool (Object value)
+		{
+			var box = value as Boolean;
+			if (box == null)
+				throw value == null ? (System.Exception) new NullReferenceException () : new InvalidCastException ("Unable to convert " + value.GetType ().FullName + " to bool.");
+			return box.BooleanValue ();
+		}
+
+		public static explicit operator string (Object value)
+		{
+			return value == null ? null : value.ToString ();
+		}
+
 		public static explicit operator byte[] (Object value)
 		{
 			return value == null ? null : value.ToArray<byte> ();

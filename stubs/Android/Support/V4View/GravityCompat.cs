@@ -1,4 +1,4 @@
-// Part of the stand-in of the Android support library v4 (views): Android.Support.V4.View.GravityCompat.
+// Part of the stand-in of Mono.Android (views), its Android support library v4 part: Android.Support.V4.View.GravityCompat.
 namespace Android.Support.V4.View
 {
 	public class GravityCompat : Java.Lang.Object

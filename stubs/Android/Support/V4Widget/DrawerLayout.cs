@@ -1,4 +1,4 @@
-// Part of the stand-in of the Android support library v4 (views): Android.Support.V4.Widget.DrawerLayout,
+// Part of the stand-in of Mono.Android (views), its Android support library v4 part: Android.Support.V4.Widget.DrawerLayout,
 // a layout whose first child is the content and whose other children are drawers (by their
 // layout_gravity, start or end) that open and close. A closed drawer is hidden.
 using System;

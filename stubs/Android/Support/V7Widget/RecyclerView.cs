@@ -1,4 +1,4 @@
-// Part of the stand-in of the Android support libraries v7 (views): Android.Support.V7.Widget:
+// Part of the stand-in of Mono.Android (views), its Android support library v7 part: Android.Support.V7.Widget:
 // RecyclerView, which asks its adapter for a view holder per item and binds it (the item views
 // are its children, so the console can read and tap them), LinearLayoutManager and SwitchCompat.
 using System;
@@ -138,12 +138,28 @@ namespace Android.Support.V7.Widget
 			return holder == null ? -1 : holder.Position;
 		}
 
+		bool _rebindPending;
+
+		/// <summary>Binds the items on the next turn of the main looper, as a device does at its next layout.</summary>
 		void OnDataChanged()
 		{
-			if (Looper.MyLooper() == Looper.MainLooper || Looper.MainLooper == null)
+			if (Looper.MainLooper == null)
+			{
 				Rebind();
-			else
-				Post(Rebind);
+				return;
+			}
+			lock (_holders)
+			{
+				if (_rebindPending)
+					return;
+				_rebindPending = true;
+			}
+			Post(() =>
+			{
+				lock (_holders)
+					_rebindPending = false;
+				Rebind();
+			});
 		}
 
 		/// <summary>Binds every item again, reusing a holder of the same view type at the same place.</summary>
