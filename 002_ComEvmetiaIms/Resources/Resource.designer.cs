@@ -343,6 +343,9 @@ namespace Com.Evmetia.Ims
 			// aapt resource value: 0x7f020032
 			public const int statusbar_unavailable = 2130837554;
 			
+			// aapt resource value: 0x7f020033
+			public const int typing_animation = 2130837555;
+			
 			private Drawable()
 			{
 			}
@@ -354,17 +357,20 @@ namespace Com.Evmetia.Ims
 			// aapt resource value: 0x7f0b0026
 			public const int about_btn = 2131427366;
 			
-			// aapt resource value: 0x7f0b00b3
-			public const int act_done_item = 2131427507;
+			// aapt resource value: 0x7f0b00da
+			public const int act_done_item = 2131427546;
 			
-			// aapt resource value: 0x7f0b006b
-			public const int adb_setting_name = 2131427435;
+			// aapt resource value: 0x7f0b0057
+			public const int actionContent = 2131427415;
 			
-			// aapt resource value: 0x7f0b006c
-			public const int adb_setting_value = 2131427436;
+			// aapt resource value: 0x7f0b0090
+			public const int adb_setting_name = 2131427472;
 			
-			// aapt resource value: 0x7f0b0060
-			public const int add_participant = 2131427424;
+			// aapt resource value: 0x7f0b0091
+			public const int adb_setting_value = 2131427473;
+			
+			// aapt resource value: 0x7f0b0085
+			public const int add_participant = 2131427461;
 			
 			// aapt resource value: 0x7f0b0011
 			public const int alertTitle = 2131427345;
@@ -384,23 +390,23 @@ namespace Com.Evmetia.Ims
 			// aapt resource value: 0x7f0b0000
 			public const int BaseList_Adapter_Item_Tag_Id = 2131427328;
 			
-			// aapt resource value: 0x7f0b009c
-			public const int btn_accept = 2131427484;
+			// aapt resource value: 0x7f0b00c1
+			public const int btn_accept = 2131427521;
 			
 			// aapt resource value: 0x7f0b0019
 			public const int btn_cancel = 2131427353;
 			
-			// aapt resource value: 0x7f0b009d
-			public const int btn_decline = 2131427485;
+			// aapt resource value: 0x7f0b00c2
+			public const int btn_decline = 2131427522;
 			
 			// aapt resource value: 0x7f0b001a
 			public const int btn_ok = 2131427354;
 			
-			// aapt resource value: 0x7f0b007b
-			public const int btnContinue = 2131427451;
+			// aapt resource value: 0x7f0b00a0
+			public const int btnContinue = 2131427488;
 			
-			// aapt resource value: 0x7f0b0077
-			public const int btnResume = 2131427447;
+			// aapt resource value: 0x7f0b009c
+			public const int btnResume = 2131427484;
 			
 			// aapt resource value: 0x7f0b0018
 			public const int buttonsContent = 2131427352;
@@ -408,17 +414,50 @@ namespace Com.Evmetia.Ims
 			// aapt resource value: 0x7f0b0017
 			public const int buttonsDivider = 2131427351;
 			
+			// aapt resource value: 0x7f0b006d
+			public const int chat_fragment = 2131427437;
+			
+			// aapt resource value: 0x7f0b0071
+			public const int chat_header_textview = 2131427441;
+			
+			// aapt resource value: 0x7f0b00d9
+			public const int chat_message_delete = 2131427545;
+			
+			// aapt resource value: 0x7f0b00d8
+			public const int chat_message_edit = 2131427544;
+			
 			// aapt resource value: 0x7f0b0056
-			public const int chat_fragment = 2131427414;
+			public const int chat_messages_list = 2131427414;
 			
 			// aapt resource value: 0x7f0b0055
-			public const int chats_fragment = 2131427413;
+			public const int chat_root = 2131427413;
 			
-			// aapt resource value: 0x7f0b0058
-			public const int chats_loading_progress = 2131427416;
+			// aapt resource value: 0x7f0b006c
+			public const int chats_fragment = 2131427436;
 			
-			// aapt resource value: 0x7f0b0086
-			public const int checkbox = 2131427462;
+			// aapt resource value: 0x7f0b0072
+			public const int chats_item_content = 2131427442;
+			
+			// aapt resource value: 0x7f0b0075
+			public const int chats_item_message = 2131427445;
+			
+			// aapt resource value: 0x7f0b0074
+			public const int chats_item_name = 2131427444;
+			
+			// aapt resource value: 0x7f0b0073
+			public const int chats_item_photo = 2131427443;
+			
+			// aapt resource value: 0x7f0b0076
+			public const int chats_item_time = 2131427446;
+			
+			// aapt resource value: 0x7f0b0077
+			public const int chats_item_unread = 2131427447;
+			
+			// aapt resource value: 0x7f0b006f
+			public const int chats_loading_progress = 2131427439;
+			
+			// aapt resource value: 0x7f0b00ab
+			public const int checkbox = 2131427499;
 			
 			// aapt resource value: 0x7f0b000a
 			public const int circle = 2131427338;
@@ -426,20 +465,26 @@ namespace Com.Evmetia.Ims
 			// aapt resource value: 0x7f0b0006
 			public const int collapseActionView = 2131427334;
 			
-			// aapt resource value: 0x7f0b0072
-			public const int common_back = 2131427442;
+			// aapt resource value: 0x7f0b0097
+			public const int common_back = 2131427479;
 			
-			// aapt resource value: 0x7f0b0071
-			public const int common_header = 2131427441;
+			// aapt resource value: 0x7f0b0096
+			public const int common_header = 2131427478;
 			
-			// aapt resource value: 0x7f0b0073
-			public const int common_header_title = 2131427443;
+			// aapt resource value: 0x7f0b0098
+			public const int common_header_title = 2131427480;
 			
-			// aapt resource value: 0x7f0b0074
-			public const int common_server = 2131427444;
+			// aapt resource value: 0x7f0b0099
+			public const int common_server = 2131427481;
 			
 			// aapt resource value: 0x7f0b000d
 			public const int compose_activity_fragment = 2131427341;
+			
+			// aapt resource value: 0x7f0b005e
+			public const int composerContent = 2131427422;
+			
+			// aapt resource value: 0x7f0b0060
+			public const int composerField = 2131427424;
 			
 			// aapt resource value: 0x7f0b0037
 			public const int confirm_button = 2131427383;
@@ -450,20 +495,41 @@ namespace Com.Evmetia.Ims
 			// aapt resource value: 0x7f0b0039
 			public const int confirm_password_text = 2131427385;
 			
+			// aapt resource value: 0x7f0b00a3
+			public const int confirm_pin_value_registered = 2131427491;
+			
+			// aapt resource value: 0x7f0b007d
+			public const int contact_item_accept = 2131427453;
+			
 			// aapt resource value: 0x7f0b007e
-			public const int confirm_pin_value_registered = 2131427454;
+			public const int contact_item_decline = 2131427454;
 			
-			// aapt resource value: 0x7f0b009e
-			public const int contact_name = 2131427486;
+			// aapt resource value: 0x7f0b007b
+			public const int contact_item_id = 2131427451;
 			
-			// aapt resource value: 0x7f0b0096
-			public const int contact_photo = 2131427478;
+			// aapt resource value: 0x7f0b007a
+			public const int contact_item_name = 2131427450;
 			
-			// aapt resource value: 0x7f0b0082
-			public const int content = 2131427458;
+			// aapt resource value: 0x7f0b0079
+			public const int contact_item_photo = 2131427449;
 			
-			// aapt resource value: 0x7f0b008d
-			public const int content_layout = 2131427469;
+			// aapt resource value: 0x7f0b007c
+			public const int contact_item_request_actions = 2131427452;
+			
+			// aapt resource value: 0x7f0b00c3
+			public const int contact_name = 2131427523;
+			
+			// aapt resource value: 0x7f0b00bb
+			public const int contact_photo = 2131427515;
+			
+			// aapt resource value: 0x7f0b0078
+			public const int contacts_list_view = 2131427448;
+			
+			// aapt resource value: 0x7f0b00a7
+			public const int content = 2131427495;
+			
+			// aapt resource value: 0x7f0b00b2
+			public const int content_layout = 2131427506;
 			
 			// aapt resource value: 0x7f0b001f
 			public const int content_wrapper = 2131427359;
@@ -471,20 +537,20 @@ namespace Com.Evmetia.Ims
 			// aapt resource value: 0x7f0b0016
 			public const int contentDivider = 2131427350;
 			
-			// aapt resource value: 0x7f0b00a2
-			public const int context_menu_content = 2131427490;
+			// aapt resource value: 0x7f0b00c7
+			public const int context_menu_content = 2131427527;
 			
-			// aapt resource value: 0x7f0b00a1
-			public const int context_menu_header = 2131427489;
+			// aapt resource value: 0x7f0b00c6
+			public const int context_menu_header = 2131427526;
 			
-			// aapt resource value: 0x7f0b00a0
-			public const int contextMenuRoot = 2131427488;
+			// aapt resource value: 0x7f0b00c5
+			public const int contextMenuRoot = 2131427525;
 			
-			// aapt resource value: 0x7f0b0069
-			public const int custom_toast_text = 2131427433;
+			// aapt resource value: 0x7f0b008e
+			public const int custom_toast_text = 2131427470;
 			
-			// aapt resource value: 0x7f0b0068
-			public const int custom_toast_title = 2131427432;
+			// aapt resource value: 0x7f0b008d
+			public const int custom_toast_title = 2131427469;
 			
 			// aapt resource value: 0x7f0b0015
 			public const int customPanel = 2131427349;
@@ -495,50 +561,74 @@ namespace Com.Evmetia.Ims
 			// aapt resource value: 0x7f0b0004
 			public const int dnd_status = 2131427332;
 			
-			// aapt resource value: 0x7f0b0081
-			public const int edit = 2131427457;
+			// aapt resource value: 0x7f0b005d
+			public const int dpAddBtn = 2131427421;
+			
+			// aapt resource value: 0x7f0b005b
+			public const int dpCallBtn = 2131427419;
+			
+			// aapt resource value: 0x7f0b0058
+			public const int dpFileBtn = 2131427416;
+			
+			// aapt resource value: 0x7f0b0059
+			public const int dpPhotoBtn = 2131427417;
+			
+			// aapt resource value: 0x7f0b005a
+			public const int dpSeparateBtn = 2131427418;
+			
+			// aapt resource value: 0x7f0b005c
+			public const int dpVoiceBtn = 2131427420;
+			
+			// aapt resource value: 0x7f0b00a6
+			public const int edit = 2131427494;
 			
 			// aapt resource value: 0x7f0b0031
 			public const int email_field = 2131427377;
 			
-			// aapt resource value: 0x7f0b007d
-			public const int email_field_registered = 2131427453;
+			// aapt resource value: 0x7f0b00a2
+			public const int email_field_registered = 2131427490;
 			
 			// aapt resource value: 0x7f0b0030
 			public const int email_label = 2131427376;
 			
-			// aapt resource value: 0x7f0b007a
-			public const int etEmail = 2131427450;
+			// aapt resource value: 0x7f0b009f
+			public const int etEmail = 2131427487;
 			
-			// aapt resource value: 0x7f0b0080
-			public const int finish = 2131427456;
+			// aapt resource value: 0x7f0b00a5
+			public const int finish = 2131427493;
+			
+			// aapt resource value: 0x7f0b0062
+			public const int fl_header = 2131427426;
 			
 			// aapt resource value: 0x7f0b003e
 			public const int fmContactsList = 2131427390;
 			
-			// aapt resource value: 0x7f0b005a
-			public const int generic_tablet_header = 2131427418;
+			// aapt resource value: 0x7f0b007f
+			public const int generic_tablet_header = 2131427455;
 			
-			// aapt resource value: 0x7f0b005d
-			public const int group_settings_edit_field_button = 2131427421;
+			// aapt resource value: 0x7f0b0082
+			public const int group_settings_edit_field_button = 2131427458;
 			
-			// aapt resource value: 0x7f0b005c
-			public const int group_settings_name_field = 2131427420;
+			// aapt resource value: 0x7f0b0081
+			public const int group_settings_name_field = 2131427457;
 			
-			// aapt resource value: 0x7f0b005b
-			public const int group_settings_name_field_container = 2131427419;
+			// aapt resource value: 0x7f0b0080
+			public const int group_settings_name_field_container = 2131427456;
 			
-			// aapt resource value: 0x7f0b0061
-			public const int group_settings_participants_list = 2131427425;
+			// aapt resource value: 0x7f0b0086
+			public const int group_settings_participants_list = 2131427462;
 			
-			// aapt resource value: 0x7f0b008e
-			public const int header_tv = 2131427470;
+			// aapt resource value: 0x7f0b0063
+			public const int header_text = 2131427427;
 			
-			// aapt resource value: 0x7f0b00ba
-			public const int hide_chat = 2131427514;
+			// aapt resource value: 0x7f0b00b3
+			public const int header_tv = 2131427507;
 			
-			// aapt resource value: 0x7f0b00b8
-			public const int hide_group_chat = 2131427512;
+			// aapt resource value: 0x7f0b00e1
+			public const int hide_chat = 2131427553;
+			
+			// aapt resource value: 0x7f0b00df
+			public const int hide_group_chat = 2131427551;
 			
 			// aapt resource value: 0x7f0b0032
 			public const int hint_field = 2131427378;
@@ -555,17 +645,17 @@ namespace Com.Evmetia.Ims
 			// aapt resource value: 0x7f0b003c
 			public const int label_text = 2131427388;
 			
-			// aapt resource value: 0x7f0b006d
-			public const int layoutEmail = 2131427437;
+			// aapt resource value: 0x7f0b0092
+			public const int layoutEmail = 2131427474;
 			
-			// aapt resource value: 0x7f0b0070
-			public const int layoutId = 2131427440;
+			// aapt resource value: 0x7f0b0095
+			public const int layoutId = 2131427477;
 			
-			// aapt resource value: 0x7f0b006a
-			public const int layoutName = 2131427434;
+			// aapt resource value: 0x7f0b008f
+			public const int layoutName = 2131427471;
 			
-			// aapt resource value: 0x7f0b006e
-			public const int layoutPhone = 2131427438;
+			// aapt resource value: 0x7f0b0093
+			public const int layoutPhone = 2131427475;
 			
 			// aapt resource value: 0x7f0b0021
 			public const int login_field = 2131427361;
@@ -573,8 +663,8 @@ namespace Com.Evmetia.Ims
 			// aapt resource value: 0x7f0b001e
 			public const int logo = 2131427358;
 			
-			// aapt resource value: 0x7f0b00b7
-			public const int mark_as_read = 2131427511;
+			// aapt resource value: 0x7f0b00de
+			public const int mark_as_read = 2131427550;
 			
 			// aapt resource value: 0x7f0b0014
 			public const int message = 2131427348;
@@ -582,20 +672,20 @@ namespace Com.Evmetia.Ims
 			// aapt resource value: 0x7f0b0013
 			public const int messagePanel = 2131427347;
 			
-			// aapt resource value: 0x7f0b0090
-			public const int nav_contacts_holder = 2131427472;
+			// aapt resource value: 0x7f0b00b5
+			public const int nav_contacts_holder = 2131427509;
 			
-			// aapt resource value: 0x7f0b0095
-			public const int nav_exit_holder = 2131427477;
+			// aapt resource value: 0x7f0b00ba
+			public const int nav_exit_holder = 2131427514;
 			
-			// aapt resource value: 0x7f0b0091
-			public const int nav_messages_holder = 2131427473;
+			// aapt resource value: 0x7f0b00b6
+			public const int nav_messages_holder = 2131427510;
 			
-			// aapt resource value: 0x7f0b0094
-			public const int nav_settings_holder = 2131427476;
+			// aapt resource value: 0x7f0b00b9
+			public const int nav_settings_holder = 2131427513;
 			
-			// aapt resource value: 0x7f0b008f
-			public const int nav_status_holder = 2131427471;
+			// aapt resource value: 0x7f0b00b4
+			public const int nav_status_holder = 2131427508;
 			
 			// aapt resource value: 0x7f0b0008
 			public const int never = 2131427336;
@@ -609,14 +699,14 @@ namespace Com.Evmetia.Ims
 			// aapt resource value: 0x7f0b003d
 			public const int new_value_text = 2131427389;
 			
-			// aapt resource value: 0x7f0b009a
-			public const int notif_action_holder = 2131427482;
+			// aapt resource value: 0x7f0b00bf
+			public const int notif_action_holder = 2131427519;
 			
-			// aapt resource value: 0x7f0b0098
-			public const int notif_field = 2131427480;
+			// aapt resource value: 0x7f0b00bd
+			public const int notif_field = 2131427517;
 			
-			// aapt resource value: 0x7f0b0097
-			public const int notif_info_holder = 2131427479;
+			// aapt resource value: 0x7f0b00bc
+			public const int notif_info_holder = 2131427516;
 			
 			// aapt resource value: 0x7f0b003b
 			public const int old_password_text = 2131427387;
@@ -624,26 +714,26 @@ namespace Com.Evmetia.Ims
 			// aapt resource value: 0x7f0b0003
 			public const int online_status = 2131427331;
 			
-			// aapt resource value: 0x7f0b009b
-			public const int open_profile_btn = 2131427483;
+			// aapt resource value: 0x7f0b00c0
+			public const int open_profile_btn = 2131427520;
 			
-			// aapt resource value: 0x7f0b0067
-			public const int participantAdd_addButtonImage = 2131427431;
+			// aapt resource value: 0x7f0b008c
+			public const int participantAdd_addButtonImage = 2131427468;
 			
-			// aapt resource value: 0x7f0b0062
-			public const int participantAdd_avatarImage = 2131427426;
+			// aapt resource value: 0x7f0b0087
+			public const int participantAdd_avatarImage = 2131427463;
 			
-			// aapt resource value: 0x7f0b0065
-			public const int participantAdd_controlsLayout = 2131427429;
+			// aapt resource value: 0x7f0b008a
+			public const int participantAdd_controlsLayout = 2131427466;
 			
-			// aapt resource value: 0x7f0b0064
-			public const int participantAdd_idField = 2131427428;
+			// aapt resource value: 0x7f0b0089
+			public const int participantAdd_idField = 2131427465;
 			
-			// aapt resource value: 0x7f0b0063
-			public const int participantAdd_nameLabel = 2131427427;
+			// aapt resource value: 0x7f0b0088
+			public const int participantAdd_nameLabel = 2131427464;
 			
-			// aapt resource value: 0x7f0b0066
-			public const int participantAdd_recipientCheck = 2131427430;
+			// aapt resource value: 0x7f0b008b
+			public const int participantAdd_recipientCheck = 2131427467;
 			
 			// aapt resource value: 0x7f0b002e
 			public const int password_confirm_label = 2131427374;
@@ -651,14 +741,14 @@ namespace Com.Evmetia.Ims
 			// aapt resource value: 0x7f0b0022
 			public const int password_field = 2131427362;
 			
-			// aapt resource value: 0x7f0b007f
-			public const int password_hint_value_registered = 2131427455;
+			// aapt resource value: 0x7f0b00a4
+			public const int password_hint_value_registered = 2131427492;
 			
 			// aapt resource value: 0x7f0b0023
 			public const int passwordQst = 2131427363;
 			
-			// aapt resource value: 0x7f0b006f
-			public const int phoneStatus = 2131427439;
+			// aapt resource value: 0x7f0b0094
+			public const int phoneStatus = 2131427476;
 			
 			// aapt resource value: 0x7f0b0001
 			public const int photo_request_token = 2131427329;
@@ -699,8 +789,8 @@ namespace Com.Evmetia.Ims
 			// aapt resource value: 0x7f0b0051
 			public const int profile_action_voice = 2131427409;
 			
-			// aapt resource value: 0x7f0b00b4
-			public const int profile_settings_menu_done = 2131427508;
+			// aapt resource value: 0x7f0b00db
+			public const int profile_settings_menu_done = 2131427547;
 			
 			// aapt resource value: 0x7f0b0054
 			public const int profile_sliding_pane_content = 2131427412;
@@ -723,11 +813,11 @@ namespace Com.Evmetia.Ims
 			// aapt resource value: 0x7f0b004b
 			public const int profile_view_contact_status = 2131427403;
 			
-			// aapt resource value: 0x7f0b00b6
-			public const int profile_view_menu_contact_settings = 2131427510;
+			// aapt resource value: 0x7f0b00dd
+			public const int profile_view_menu_contact_settings = 2131427549;
 			
-			// aapt resource value: 0x7f0b00b5
-			public const int profile_view_menu_setting = 2131427509;
+			// aapt resource value: 0x7f0b00dc
+			public const int profile_view_menu_setting = 2131427548;
 			
 			// aapt resource value: 0x7f0b0046
 			public const int profile_view_root = 2131427398;
@@ -738,32 +828,32 @@ namespace Com.Evmetia.Ims
 			// aapt resource value: 0x7f0b003f
 			public const int profileFragment = 2131427391;
 			
-			// aapt resource value: 0x7f0b0059
-			public const int recent_chats_actiion_button = 2131427417;
+			// aapt resource value: 0x7f0b0070
+			public const int recent_chats_actiion_button = 2131427440;
 			
-			// aapt resource value: 0x7f0b0057
-			public const int recent_chats_list_view = 2131427415;
+			// aapt resource value: 0x7f0b006e
+			public const int recent_chats_list_view = 2131427438;
 			
 			// aapt resource value: 0x7f0b0043
 			public const int recycler = 2131427395;
 			
-			// aapt resource value: 0x7f0b007c
-			public const int recycler_view = 2131427452;
+			// aapt resource value: 0x7f0b00a1
+			public const int recycler_view = 2131427489;
 			
 			// aapt resource value: 0x7f0b0033
 			public const int register_btn = 2131427379;
 			
-			// aapt resource value: 0x7f0b0075
-			public const int resumeEmailField = 2131427445;
+			// aapt resource value: 0x7f0b009a
+			public const int resumeEmailField = 2131427482;
 			
-			// aapt resource value: 0x7f0b0076
-			public const int resumePinField = 2131427446;
+			// aapt resource value: 0x7f0b009b
+			public const int resumePinField = 2131427483;
 			
-			// aapt resource value: 0x7f0b0079
-			public const int resumeStep2Form = 2131427449;
+			// aapt resource value: 0x7f0b009e
+			public const int resumeStep2Form = 2131427486;
 			
-			// aapt resource value: 0x7f0b0078
-			public const int resumeStep2Header = 2131427448;
+			// aapt resource value: 0x7f0b009d
+			public const int resumeStep2Header = 2131427485;
 			
 			// aapt resource value: 0x7f0b000e
 			public const int root_container = 2131427342;
@@ -780,8 +870,11 @@ namespace Com.Evmetia.Ims
 			// aapt resource value: 0x7f0b000c
 			public const int selected_participants = 2131427340;
 			
-			// aapt resource value: 0x7f0b0085
-			public const int separator = 2131427461;
+			// aapt resource value: 0x7f0b0061
+			public const int sendMessage = 2131427425;
+			
+			// aapt resource value: 0x7f0b00aa
+			public const int separator = 2131427498;
 			
 			// aapt resource value: 0x7f0b0044
 			public const int setttings_create_group = 2131427396;
@@ -789,47 +882,50 @@ namespace Com.Evmetia.Ims
 			// aapt resource value: 0x7f0b002d
 			public const int show_password_btn = 2131427373;
 			
+			// aapt resource value: 0x7f0b005f
+			public const int showMenu = 2131427423;
+			
 			// aapt resource value: 0x7f0b0024
 			public const int sign_in_btn = 2131427364;
 			
-			// aapt resource value: 0x7f0b008b
-			public const int sliding_connection_spinner = 2131427467;
+			// aapt resource value: 0x7f0b00b0
+			public const int sliding_connection_spinner = 2131427504;
 			
-			// aapt resource value: 0x7f0b008a
-			public const int sliding_content = 2131427466;
+			// aapt resource value: 0x7f0b00af
+			public const int sliding_content = 2131427503;
 			
-			// aapt resource value: 0x7f0b0089
-			public const int sliding_drawer = 2131427465;
+			// aapt resource value: 0x7f0b00ae
+			public const int sliding_drawer = 2131427502;
 			
-			// aapt resource value: 0x7f0b008c
-			public const int sliding_menu_list = 2131427468;
+			// aapt resource value: 0x7f0b00b1
+			public const int sliding_menu_list = 2131427505;
 			
-			// aapt resource value: 0x7f0b0088
-			public const int status_dnd_row = 2131427464;
+			// aapt resource value: 0x7f0b00ad
+			public const int status_dnd_row = 2131427501;
 			
-			// aapt resource value: 0x7f0b0087
-			public const int status_online_row = 2131427463;
+			// aapt resource value: 0x7f0b00ac
+			public const int status_online_row = 2131427500;
 			
 			// aapt resource value: 0x7f0b0002
 			public const int statuses_content = 2131427330;
 			
+			// aapt resource value: 0x7f0b00a9
+			public const int summary = 2131427497;
+			
+			// aapt resource value: 0x7f0b0083
+			public const int tablet_horiz_separator = 2131427459;
+			
 			// aapt resource value: 0x7f0b0084
-			public const int summary = 2131427460;
-			
-			// aapt resource value: 0x7f0b005e
-			public const int tablet_horiz_separator = 2131427422;
-			
-			// aapt resource value: 0x7f0b005f
-			public const int tablet_settings_participant_list_container = 2131427423;
+			public const int tablet_settings_participant_list_container = 2131427460;
 			
 			// aapt resource value: 0x7f0b0042
 			public const int tabletListContentSeparator = 2131427394;
 			
-			// aapt resource value: 0x7f0b0099
-			public const int time_field = 2131427481;
+			// aapt resource value: 0x7f0b00be
+			public const int time_field = 2131427518;
 			
-			// aapt resource value: 0x7f0b0083
-			public const int title = 2131427459;
+			// aapt resource value: 0x7f0b00a8
+			public const int title = 2131427496;
 			
 			// aapt resource value: 0x7f0b0012
 			public const int titleDivider = 2131427346;
@@ -843,14 +939,14 @@ namespace Com.Evmetia.Ims
 			// aapt resource value: 0x7f0b000f
 			public const int topPanel = 2131427343;
 			
-			// aapt resource value: 0x7f0b0092
-			public const int tv_navtext = 2131427474;
+			// aapt resource value: 0x7f0b00b7
+			public const int tv_navtext = 2131427511;
 			
-			// aapt resource value: 0x7f0b0093
-			public const int unread_messages_text = 2131427475;
+			// aapt resource value: 0x7f0b00b8
+			public const int unread_messages_text = 2131427512;
 			
-			// aapt resource value: 0x7f0b009f
-			public const int user_id = 2131427487;
+			// aapt resource value: 0x7f0b00c4
+			public const int user_id = 2131427524;
 			
 			// aapt resource value: 0x7f0b002c
 			public const int username_field = 2131427372;
@@ -858,56 +954,80 @@ namespace Com.Evmetia.Ims
 			// aapt resource value: 0x7f0b0020
 			public const int username_label = 2131427360;
 			
-			// aapt resource value: 0x7f0b00b9
-			public const int view_contact = 2131427513;
+			// aapt resource value: 0x7f0b0066
+			public const int view_chat_balloon_content = 2131427430;
 			
-			// aapt resource value: 0x7f0b00b1
-			public const int window_first_launch_check_contacts = 2131427505;
+			// aapt resource value: 0x7f0b0069
+			public const int view_chat_balloon_preview_stub = 2131427433;
 			
-			// aapt resource value: 0x7f0b00a4
-			public const int window_first_launch_check_profile = 2131427492;
+			// aapt resource value: 0x7f0b0064
+			public const int view_chat_balloon_row = 2131427428;
 			
-			// aapt resource value: 0x7f0b00b2
-			public const int window_first_launch_navigation_next = 2131427506;
+			// aapt resource value: 0x7f0b0065
+			public const int view_chat_photo = 2131427429;
 			
-			// aapt resource value: 0x7f0b00a5
-			public const int window_first_launch_profile = 2131427493;
+			// aapt resource value: 0x7f0b0067
+			public const int view_chat_sender_name = 2131427431;
 			
-			// aapt resource value: 0x7f0b00a7
-			public const int window_first_launch_sms = 2131427495;
+			// aapt resource value: 0x7f0b006a
+			public const int view_chat_status = 2131427434;
 			
-			// aapt resource value: 0x7f0b00af
-			public const int window_first_launch_sms_activate_btn = 2131427503;
+			// aapt resource value: 0x7f0b0068
+			public const int view_chat_text_message = 2131427432;
 			
-			// aapt resource value: 0x7f0b00ae
-			public const int window_first_launch_sms_activation_code = 2131427502;
+			// aapt resource value: 0x7f0b006b
+			public const int view_chat_typing = 2131427435;
 			
-			// aapt resource value: 0x7f0b00a8
-			public const int window_first_launch_sms_code = 2131427496;
+			// aapt resource value: 0x7f0b00e0
+			public const int view_contact = 2131427552;
 			
-			// aapt resource value: 0x7f0b00ad
-			public const int window_first_launch_sms_code_timeout = 2131427501;
+			// aapt resource value: 0x7f0b00d6
+			public const int window_first_launch_check_contacts = 2131427542;
 			
-			// aapt resource value: 0x7f0b00a6
-			public const int window_first_launch_sms_next = 2131427494;
+			// aapt resource value: 0x7f0b00c9
+			public const int window_first_launch_check_profile = 2131427529;
 			
-			// aapt resource value: 0x7f0b00aa
-			public const int window_first_launch_sms_phone_icon = 2131427498;
+			// aapt resource value: 0x7f0b00d7
+			public const int window_first_launch_navigation_next = 2131427543;
 			
-			// aapt resource value: 0x7f0b00a9
-			public const int window_first_launch_sms_phone_number = 2131427497;
+			// aapt resource value: 0x7f0b00ca
+			public const int window_first_launch_profile = 2131427530;
 			
-			// aapt resource value: 0x7f0b00ab
-			public const int window_first_launch_sms_progress = 2131427499;
+			// aapt resource value: 0x7f0b00cc
+			public const int window_first_launch_sms = 2131427532;
 			
-			// aapt resource value: 0x7f0b00ac
-			public const int window_first_launch_sms_send_btn = 2131427500;
+			// aapt resource value: 0x7f0b00d4
+			public const int window_first_launch_sms_activate_btn = 2131427540;
 			
-			// aapt resource value: 0x7f0b00b0
-			public const int window_first_launch_sms_skip_btn = 2131427504;
+			// aapt resource value: 0x7f0b00d3
+			public const int window_first_launch_sms_activation_code = 2131427539;
 			
-			// aapt resource value: 0x7f0b00a3
-			public const int window_first_launch_view_flipper = 2131427491;
+			// aapt resource value: 0x7f0b00cd
+			public const int window_first_launch_sms_code = 2131427533;
+			
+			// aapt resource value: 0x7f0b00d2
+			public const int window_first_launch_sms_code_timeout = 2131427538;
+			
+			// aapt resource value: 0x7f0b00cb
+			public const int window_first_launch_sms_next = 2131427531;
+			
+			// aapt resource value: 0x7f0b00cf
+			public const int window_first_launch_sms_phone_icon = 2131427535;
+			
+			// aapt resource value: 0x7f0b00ce
+			public const int window_first_launch_sms_phone_number = 2131427534;
+			
+			// aapt resource value: 0x7f0b00d0
+			public const int window_first_launch_sms_progress = 2131427536;
+			
+			// aapt resource value: 0x7f0b00d1
+			public const int window_first_launch_sms_send_btn = 2131427537;
+			
+			// aapt resource value: 0x7f0b00d5
+			public const int window_first_launch_sms_skip_btn = 2131427541;
+			
+			// aapt resource value: 0x7f0b00c8
+			public const int window_first_launch_view_flipper = 2131427528;
 			
 			// aapt resource value: 0x7f0b0009
 			public const int withText = 2131427337;
@@ -975,88 +1095,109 @@ namespace Com.Evmetia.Ims
 			public const int fragment_profile_view = 2130903057;
 			
 			// aapt resource value: 0x7f030012
-			public const int layout_chats = 2130903058;
+			public const int layout_chat = 2130903058;
 			
 			// aapt resource value: 0x7f030013
-			public const int layout_chats_list = 2130903059;
+			public const int layout_chat_balloon_preview = 2130903059;
 			
 			// aapt resource value: 0x7f030014
-			public const int layout_group_chat_settings = 2130903060;
+			public const int layout_chat_message_item = 2130903060;
 			
 			// aapt resource value: 0x7f030015
-			public const int layout_participant_item_add = 2130903061;
+			public const int layout_chat_typing_item = 2130903061;
 			
 			// aapt resource value: 0x7f030016
-			public const int layout_show_toast = 2130903062;
+			public const int layout_chats = 2130903062;
 			
 			// aapt resource value: 0x7f030017
-			public const int my_profile_settings = 2130903063;
+			public const int layout_chats_list = 2130903063;
 			
 			// aapt resource value: 0x7f030018
-			public const int pass_restore_form = 2130903064;
+			public const int layout_chats_list_item = 2130903064;
 			
 			// aapt resource value: 0x7f030019
-			public const int phone_dial_spinner = 2130903065;
+			public const int layout_contacts_list = 2130903065;
 			
 			// aapt resource value: 0x7f03001a
-			public const int PreferenceContent = 2130903066;
+			public const int layout_contacts_list_item = 2130903066;
 			
 			// aapt resource value: 0x7f03001b
-			public const int profile_activity = 2130903067;
+			public const int layout_group_chat_settings = 2130903067;
 			
 			// aapt resource value: 0x7f03001c
-			public const int registration_edit = 2130903068;
+			public const int layout_participant_item_add = 2130903068;
 			
 			// aapt resource value: 0x7f03001d
-			public const int Settings = 2130903069;
+			public const int layout_show_toast = 2130903069;
 			
 			// aapt resource value: 0x7f03001e
-			public const int SettingsCategoryItem = 2130903070;
+			public const int my_profile_settings = 2130903070;
 			
 			// aapt resource value: 0x7f03001f
-			public const int SettingsContentItem = 2130903071;
+			public const int pass_restore_form = 2130903071;
 			
 			// aapt resource value: 0x7f030020
-			public const int SettingsContentItemTitle = 2130903072;
+			public const int phone_dial_spinner = 2130903072;
 			
 			// aapt resource value: 0x7f030021
-			public const int SettingsContentItemWithCheckbox = 2130903073;
+			public const int PreferenceContent = 2130903073;
 			
 			// aapt resource value: 0x7f030022
-			public const int SettingsContentSeparator = 2130903074;
+			public const int profile_activity = 2130903074;
 			
 			// aapt resource value: 0x7f030023
-			public const int slide_menu_set_status = 2130903075;
+			public const int registration_edit = 2130903075;
 			
 			// aapt resource value: 0x7f030024
-			public const int sliding_menu_container = 2130903076;
+			public const int Settings = 2130903076;
 			
 			// aapt resource value: 0x7f030025
-			public const int sliding_menu_header = 2130903077;
+			public const int SettingsCategoryItem = 2130903077;
 			
 			// aapt resource value: 0x7f030026
-			public const int sliding_menu_navigation = 2130903078;
+			public const int SettingsContentItem = 2130903078;
 			
 			// aapt resource value: 0x7f030027
-			public const int sliding_menu_notification = 2130903079;
+			public const int SettingsContentItemTitle = 2130903079;
 			
 			// aapt resource value: 0x7f030028
-			public const int sliding_menu_profile = 2130903080;
+			public const int SettingsContentItemWithCheckbox = 2130903080;
 			
 			// aapt resource value: 0x7f030029
-			public const int stats_context_menu = 2130903081;
+			public const int SettingsContentSeparator = 2130903081;
 			
 			// aapt resource value: 0x7f03002a
-			public const int window_first_container = 2130903082;
+			public const int slide_menu_set_status = 2130903082;
 			
 			// aapt resource value: 0x7f03002b
-			public const int window_first_launch = 2130903083;
+			public const int sliding_menu_container = 2130903083;
 			
 			// aapt resource value: 0x7f03002c
-			public const int window_first_launch_contacts = 2130903084;
+			public const int sliding_menu_header = 2130903084;
 			
 			// aapt resource value: 0x7f03002d
-			public const int window_first_launch_navigation = 2130903085;
+			public const int sliding_menu_navigation = 2130903085;
+			
+			// aapt resource value: 0x7f03002e
+			public const int sliding_menu_notification = 2130903086;
+			
+			// aapt resource value: 0x7f03002f
+			public const int sliding_menu_profile = 2130903087;
+			
+			// aapt resource value: 0x7f030030
+			public const int stats_context_menu = 2130903088;
+			
+			// aapt resource value: 0x7f030031
+			public const int window_first_container = 2130903089;
+			
+			// aapt resource value: 0x7f030032
+			public const int window_first_launch = 2130903090;
+			
+			// aapt resource value: 0x7f030033
+			public const int window_first_launch_contacts = 2130903091;
+			
+			// aapt resource value: 0x7f030034
+			public const int window_first_launch_navigation = 2130903092;
 			
 			private Layout()
 			{
@@ -1067,19 +1208,22 @@ namespace Com.Evmetia.Ims
 		{
 			
 			// aapt resource value: 0x7f0d0000
-			public const int done_menu = 2131558400;
+			public const int chat_message_context_menu = 2131558400;
 			
 			// aapt resource value: 0x7f0d0001
-			public const int profile_settings_menu = 2131558401;
+			public const int done_menu = 2131558401;
 			
 			// aapt resource value: 0x7f0d0002
-			public const int profile_view_menu = 2131558402;
+			public const int profile_settings_menu = 2131558402;
 			
 			// aapt resource value: 0x7f0d0003
-			public const int recent_chats_group_context_menu = 2131558403;
+			public const int profile_view_menu = 2131558403;
 			
 			// aapt resource value: 0x7f0d0004
-			public const int recent_chats_single_context_menu = 2131558404;
+			public const int recent_chats_group_context_menu = 2131558404;
+			
+			// aapt resource value: 0x7f0d0005
+			public const int recent_chats_single_context_menu = 2131558405;
 			
 			private Menu()
 			{
@@ -1112,11 +1256,11 @@ namespace Com.Evmetia.Ims
 			// aapt resource value: 0x7f0c0003
 			public const int activity_recent_chats_label = 2131492867;
 			
-			// aapt resource value: 0x7f0c008f
-			public const int add_file = 2131493007;
+			// aapt resource value: 0x7f0c0091
+			public const int add_file = 2131493009;
 			
-			// aapt resource value: 0x7f0c009b
-			public const int add_participant = 2131493019;
+			// aapt resource value: 0x7f0c009e
+			public const int add_participant = 2131493022;
 			
 			// aapt resource value: 0x7f0c007b
 			public const int all_open_app = 2131492987;
@@ -1136,14 +1280,14 @@ namespace Com.Evmetia.Ims
 			// aapt resource value: 0x7f0c0071
 			public const int billing_go_premium_now = 2131492977;
 			
-			// aapt resource value: 0x7f0c00f6
-			public const int billing_text = 2131493110;
+			// aapt resource value: 0x7f0c00f9
+			public const int billing_text = 2131493113;
 			
-			// aapt resource value: 0x7f0c0083
-			public const int canceled_receiving_status = 2131492995;
+			// aapt resource value: 0x7f0c0085
+			public const int canceled_receiving_status = 2131492997;
 			
-			// aapt resource value: 0x7f0c0084
-			public const int canceled_sending_status = 2131492996;
+			// aapt resource value: 0x7f0c0086
+			public const int canceled_sending_status = 2131492998;
 			
 			// aapt resource value: 0x7f0c0041
 			public const int change_button_text = 2131492929;
@@ -1202,8 +1346,14 @@ namespace Com.Evmetia.Ims
 			// aapt resource value: 0x7f0c005a
 			public const int changing_password_text = 2131492954;
 			
+			// aapt resource value: 0x7f0c0080
+			public const int chat_message_delete = 2131492992;
+			
 			// aapt resource value: 0x7f0c007e
 			public const int chat_message_deleted = 2131492990;
+			
+			// aapt resource value: 0x7f0c007f
+			public const int chat_message_edit = 2131492991;
 			
 			// aapt resource value: 0x7f0c0072
 			public const int chats_empty = 2131492978;
@@ -1241,17 +1391,20 @@ namespace Com.Evmetia.Ims
 			// aapt resource value: 0x7f0c007c
 			public const int composer_hint = 2131492988;
 			
+			// aapt resource value: 0x7f0c0098
+			public const int contacts_empty = 2131493016;
+			
 			// aapt resource value: 0x7f0c0005
 			public const int contacts_label = 2131492869;
 			
-			// aapt resource value: 0x7f0c0098
-			public const int create_group = 2131493016;
+			// aapt resource value: 0x7f0c009b
+			public const int create_group = 2131493019;
 			
 			// aapt resource value: 0x7f0c0046
 			public const int current_password_hint = 2131492934;
 			
-			// aapt resource value: 0x7f0c0086
-			public const int delivered_status = 2131492998;
+			// aapt resource value: 0x7f0c0088
+			public const int delivered_status = 2131493000;
 			
 			// aapt resource value: 0x7f0c000d
 			public const int dialog_button_ok = 2131492877;
@@ -1283,8 +1436,8 @@ namespace Com.Evmetia.Ims
 			// aapt resource value: 0x7f0c0022
 			public const int enable_enter_username = 2131492898;
 			
-			// aapt resource value: 0x7f0c00f1
-			public const int enter_your_password = 2131493105;
+			// aapt resource value: 0x7f0c00f4
+			public const int enter_your_password = 2131493108;
 			
 			// aapt resource value: 0x7f0c0023
 			public const int error_account_not_found = 2131492899;
@@ -1298,8 +1451,8 @@ namespace Com.Evmetia.Ims
 			// aapt resource value: 0x7f0c0026
 			public const int error_incorrect_pin = 2131492902;
 			
-			// aapt resource value: 0x7f0c0087
-			public const int error_message_delivering_status = 2131492999;
+			// aapt resource value: 0x7f0c0089
+			public const int error_message_delivering_status = 2131493001;
 			
 			// aapt resource value: 0x7f0c0027
 			public const int error_network = 2131492903;
@@ -1307,32 +1460,32 @@ namespace Com.Evmetia.Ims
 			// aapt resource value: 0x7f0c0014
 			public const int error_occurred = 2131492884;
 			
-			// aapt resource value: 0x7f0c0092
-			public const int error_saving_file = 2131493010;
+			// aapt resource value: 0x7f0c0094
+			public const int error_saving_file = 2131493012;
 			
-			// aapt resource value: 0x7f0c0091
-			public const int file_explorer_not_found = 2131493009;
-			
-			// aapt resource value: 0x7f0c008c
-			public const int filetransfer_canceled = 2131493004;
+			// aapt resource value: 0x7f0c0093
+			public const int file_explorer_not_found = 2131493011;
 			
 			// aapt resource value: 0x7f0c008e
-			public const int filetransfer_error = 2131493006;
+			public const int filetransfer_canceled = 2131493006;
 			
-			// aapt resource value: 0x7f0c008d
-			public const int filetransfer_paused = 2131493005;
+			// aapt resource value: 0x7f0c0090
+			public const int filetransfer_error = 2131493008;
 			
-			// aapt resource value: 0x7f0c0089
-			public const int filetransfer_received = 2131493001;
-			
-			// aapt resource value: 0x7f0c008a
-			public const int filetransfer_sent = 2131493002;
+			// aapt resource value: 0x7f0c008f
+			public const int filetransfer_paused = 2131493007;
 			
 			// aapt resource value: 0x7f0c008b
-			public const int filetransfer_stopped = 2131493003;
+			public const int filetransfer_received = 2131493003;
 			
-			// aapt resource value: 0x7f0c0088
-			public const int filetransfer_waiting = 2131493000;
+			// aapt resource value: 0x7f0c008c
+			public const int filetransfer_sent = 2131493004;
+			
+			// aapt resource value: 0x7f0c008d
+			public const int filetransfer_stopped = 2131493005;
+			
+			// aapt resource value: 0x7f0c008a
+			public const int filetransfer_waiting = 2131493002;
 			
 			// aapt resource value: 0x7f0c0067
 			public const int first_launch_activate = 2131492967;
@@ -1391,11 +1544,11 @@ namespace Com.Evmetia.Ims
 			// aapt resource value: 0x7f0c0068
 			public const int first_launch_waiting_sms_short = 2131492968;
 			
-			// aapt resource value: 0x7f0c009a
-			public const int group_name_hint = 2131493018;
+			// aapt resource value: 0x7f0c009d
+			public const int group_name_hint = 2131493021;
 			
-			// aapt resource value: 0x7f0c0099
-			public const int group_settings_screen_title = 2131493017;
+			// aapt resource value: 0x7f0c009c
+			public const int group_settings_screen_title = 2131493020;
 			
 			// aapt resource value: 0x7f0c002b
 			public const int hint_field_hint = 2131492907;
@@ -1409,35 +1562,35 @@ namespace Com.Evmetia.Ims
 			// aapt resource value: 0x7f0c001a
 			public const int login_hint = 2131492890;
 			
-			// aapt resource value: 0x7f0c00b7
-			public const int menu_contacts = 2131493047;
-			
 			// aapt resource value: 0x7f0c00ba
-			public const int menu_exit = 2131493050;
+			public const int menu_contacts = 2131493050;
 			
-			// aapt resource value: 0x7f0c00b8
-			public const int menu_messages = 2131493048;
+			// aapt resource value: 0x7f0c00bd
+			public const int menu_exit = 2131493053;
+			
+			// aapt resource value: 0x7f0c00bb
+			public const int menu_messages = 2131493051;
+			
+			// aapt resource value: 0x7f0c00bc
+			public const int menu_settings = 2131493052;
 			
 			// aapt resource value: 0x7f0c00b9
-			public const int menu_settings = 2131493049;
+			public const int menu_status = 2131493049;
 			
-			// aapt resource value: 0x7f0c00b6
-			public const int menu_status = 2131493046;
+			// aapt resource value: 0x7f0c00f6
+			public const int msg_no_hint_1 = 2131493110;
 			
-			// aapt resource value: 0x7f0c00f3
-			public const int msg_no_hint_1 = 2131493107;
+			// aapt resource value: 0x7f0c00ca
+			public const int msg_send_message = 2131493066;
 			
-			// aapt resource value: 0x7f0c00c7
-			public const int msg_send_message = 2131493063;
+			// aapt resource value: 0x7f0c00cb
+			public const int msg_view_profile = 2131493067;
 			
-			// aapt resource value: 0x7f0c00c8
-			public const int msg_view_profile = 2131493064;
+			// aapt resource value: 0x7f0c00f7
+			public const int msg_your_hint = 2131493111;
 			
-			// aapt resource value: 0x7f0c00f4
-			public const int msg_your_hint = 2131493108;
-			
-			// aapt resource value: 0x7f0c00f5
-			public const int msg_your_pin = 2131493109;
+			// aapt resource value: 0x7f0c00f8
+			public const int msg_your_pin = 2131493112;
 			
 			// aapt resource value: 0x7f0c006d
 			public const int must_upgrade = 2131492973;
@@ -1448,8 +1601,8 @@ namespace Com.Evmetia.Ims
 			// aapt resource value: 0x7f0c006e
 			public const int must_upgrade_ok = 2131492974;
 			
-			// aapt resource value: 0x7f0c009e
-			public const int my_profile_default_name = 2131493022;
+			// aapt resource value: 0x7f0c00a1
+			public const int my_profile_default_name = 2131493025;
 			
 			// aapt resource value: 0x7f0c0049
 			public const int new_email_hint = 2131492937;
@@ -1463,44 +1616,44 @@ namespace Com.Evmetia.Ims
 			// aapt resource value: 0x7f0c0010
 			public const int no = 2131492880;
 			
-			// aapt resource value: 0x7f0c0095
-			public const int no_contacts = 2131493013;
+			// aapt resource value: 0x7f0c0097
+			public const int no_contacts = 2131493015;
 			
-			// aapt resource value: 0x7f0c0094
-			public const int no_search_results = 2131493012;
-			
-			// aapt resource value: 0x7f0c00bd
-			public const int notification_connected = 2131493053;
-			
-			// aapt resource value: 0x7f0c00c4
-			public const int notification_contact_appears_text = 2131493060;
-			
-			// aapt resource value: 0x7f0c00bf
-			public const int notification_file = 2131493055;
-			
-			// aapt resource value: 0x7f0c00c1
-			public const int notification_file_recive_ = 2131493057;
-			
-			// aapt resource value: 0x7f0c00c3
-			public const int notification_file_recive_error = 2131493059;
+			// aapt resource value: 0x7f0c0096
+			public const int no_search_results = 2131493014;
 			
 			// aapt resource value: 0x7f0c00c0
-			public const int notification_file_send_ = 2131493056;
+			public const int notification_connected = 2131493056;
+			
+			// aapt resource value: 0x7f0c00c7
+			public const int notification_contact_appears_text = 2131493063;
 			
 			// aapt resource value: 0x7f0c00c2
-			public const int notification_file_send_error = 2131493058;
+			public const int notification_file = 2131493058;
 			
-			// aapt resource value: 0x7f0c00be
-			public const int notification_not_connected = 2131493054;
-			
-			// aapt resource value: 0x7f0c00bc
-			public const int notification_service = 2131493052;
-			
-			// aapt resource value: 0x7f0c00c5
-			public const int notification_start_chat_action = 2131493061;
+			// aapt resource value: 0x7f0c00c4
+			public const int notification_file_recive_ = 2131493060;
 			
 			// aapt resource value: 0x7f0c00c6
-			public const int notofication_contact_inited_you_as_contact = 2131493062;
+			public const int notification_file_recive_error = 2131493062;
+			
+			// aapt resource value: 0x7f0c00c3
+			public const int notification_file_send_ = 2131493059;
+			
+			// aapt resource value: 0x7f0c00c5
+			public const int notification_file_send_error = 2131493061;
+			
+			// aapt resource value: 0x7f0c00c1
+			public const int notification_not_connected = 2131493057;
+			
+			// aapt resource value: 0x7f0c00bf
+			public const int notification_service = 2131493055;
+			
+			// aapt resource value: 0x7f0c00c8
+			public const int notification_start_chat_action = 2131493064;
+			
+			// aapt resource value: 0x7f0c00c9
+			public const int notofication_contact_inited_you_as_contact = 2131493065;
 			
 			// aapt resource value: 0x7f0c000a
 			public const int ok = 2131492874;
@@ -1556,95 +1709,95 @@ namespace Com.Evmetia.Ims
 			// aapt resource value: 0x7f0c004c
 			public const int pin_hint_label = 2131492940;
 			
-			// aapt resource value: 0x7f0c00f8
-			public const int pref_clear_cache_btn = 2131493112;
-			
-			// aapt resource value: 0x7f0c00f7
-			public const int pref_first_launch_key = 2131493111;
-			
-			// aapt resource value: 0x7f0c00fd
-			public const int pref_hide_keyboard_key = 2131493117;
-			
-			// aapt resource value: 0x7f0c00f9
-			public const int pref_history_period_list_key = 2131493113;
-			
-			// aapt resource value: 0x7f0c00ff
-			public const int pref_key_notify_about_contact_appear = 2131493119;
-			
-			// aapt resource value: 0x7f0c0101
-			public const int pref_key_notify_about_new_message = 2131493121;
-			
-			// aapt resource value: 0x7f0c0103
-			public const int pref_key_play_sound = 2131493123;
-			
 			// aapt resource value: 0x7f0c00fb
-			public const int pref_message_font_size_key = 2131493115;
+			public const int pref_clear_cache_btn = 2131493115;
+			
+			// aapt resource value: 0x7f0c00fa
+			public const int pref_first_launch_key = 2131493114;
 			
 			// aapt resource value: 0x7f0c0100
-			public const int pref_notification_key = 2131493120;
+			public const int pref_hide_keyboard_key = 2131493120;
 			
-			// aapt resource value: 0x7f0c00fe
-			public const int pref_notify_user_appear_key = 2131493118;
+			// aapt resource value: 0x7f0c00fc
+			public const int pref_history_period_list_key = 2131493116;
 			
 			// aapt resource value: 0x7f0c0102
-			public const int pref_sound_alert_key = 2131493122;
+			public const int pref_key_notify_about_contact_appear = 2131493122;
 			
-			// aapt resource value: 0x7f0c00cb
-			public const int preferences_category_label_more = 2131493067;
+			// aapt resource value: 0x7f0c0104
+			public const int pref_key_notify_about_new_message = 2131493124;
 			
-			// aapt resource value: 0x7f0c00cc
-			public const int preferences_category_summary_more = 2131493068;
+			// aapt resource value: 0x7f0c0106
+			public const int pref_key_play_sound = 2131493126;
 			
-			// aapt resource value: 0x7f0c00cd
-			public const int preferences_category_summary_security = 2131493069;
+			// aapt resource value: 0x7f0c00fe
+			public const int pref_message_font_size_key = 2131493118;
 			
-			// aapt resource value: 0x7f0c00a9
-			public const int profile_action_accept = 2131493033;
+			// aapt resource value: 0x7f0c0103
+			public const int pref_notification_key = 2131493123;
 			
-			// aapt resource value: 0x7f0c00a5
-			public const int profile_action_call = 2131493029;
+			// aapt resource value: 0x7f0c0101
+			public const int pref_notify_user_appear_key = 2131493121;
 			
-			// aapt resource value: 0x7f0c00aa
-			public const int profile_action_decline = 2131493034;
+			// aapt resource value: 0x7f0c0105
+			public const int pref_sound_alert_key = 2131493125;
 			
-			// aapt resource value: 0x7f0c00a6
-			public const int profile_action_file = 2131493030;
+			// aapt resource value: 0x7f0c00ce
+			public const int preferences_category_label_more = 2131493070;
 			
-			// aapt resource value: 0x7f0c00a4
-			public const int profile_action_message = 2131493028;
+			// aapt resource value: 0x7f0c00cf
+			public const int preferences_category_summary_more = 2131493071;
 			
-			// aapt resource value: 0x7f0c00a7
-			public const int profile_action_photo = 2131493031;
+			// aapt resource value: 0x7f0c00d0
+			public const int preferences_category_summary_security = 2131493072;
+			
+			// aapt resource value: 0x7f0c00ac
+			public const int profile_action_accept = 2131493036;
 			
 			// aapt resource value: 0x7f0c00a8
-			public const int profile_action_voice = 2131493032;
+			public const int profile_action_call = 2131493032;
+			
+			// aapt resource value: 0x7f0c00ad
+			public const int profile_action_decline = 2131493037;
+			
+			// aapt resource value: 0x7f0c00a9
+			public const int profile_action_file = 2131493033;
+			
+			// aapt resource value: 0x7f0c00a7
+			public const int profile_action_message = 2131493031;
+			
+			// aapt resource value: 0x7f0c00aa
+			public const int profile_action_photo = 2131493034;
+			
+			// aapt resource value: 0x7f0c00ab
+			public const int profile_action_voice = 2131493035;
 			
 			// aapt resource value: 0x7f0c0004
 			public const int profile_activity_label = 2131492868;
 			
-			// aapt resource value: 0x7f0c009c
-			public const int profile_contact_profile_title = 2131493020;
-			
-			// aapt resource value: 0x7f0c009d
-			public const int profile_my_profile_title = 2131493021;
+			// aapt resource value: 0x7f0c009f
+			public const int profile_contact_profile_title = 2131493023;
 			
 			// aapt resource value: 0x7f0c00a0
-			public const int profile_setting_email = 2131493024;
-			
-			// aapt resource value: 0x7f0c00a2
-			public const int profile_setting_evmetia = 2131493026;
-			
-			// aapt resource value: 0x7f0c009f
-			public const int profile_setting_name = 2131493023;
-			
-			// aapt resource value: 0x7f0c00a1
-			public const int profile_setting_phone = 2131493025;
+			public const int profile_my_profile_title = 2131493024;
 			
 			// aapt resource value: 0x7f0c00a3
-			public const int profile_view_menu_setting = 2131493027;
+			public const int profile_setting_email = 2131493027;
 			
-			// aapt resource value: 0x7f0c0082
-			public const int receiving_status = 2131492994;
+			// aapt resource value: 0x7f0c00a5
+			public const int profile_setting_evmetia = 2131493029;
+			
+			// aapt resource value: 0x7f0c00a2
+			public const int profile_setting_name = 2131493026;
+			
+			// aapt resource value: 0x7f0c00a4
+			public const int profile_setting_phone = 2131493028;
+			
+			// aapt resource value: 0x7f0c00a6
+			public const int profile_view_menu_setting = 2131493030;
+			
+			// aapt resource value: 0x7f0c0084
+			public const int receiving_status = 2131492996;
 			
 			// aapt resource value: 0x7f0c0002
 			public const int recent_chats_activity_label = 2131492866;
@@ -1670,176 +1823,176 @@ namespace Com.Evmetia.Ims
 			// aapt resource value: 0x7f0c0048
 			public const int repeat_password_hint = 2131492936;
 			
-			// aapt resource value: 0x7f0c0097
-			public const int search = 2131493015;
+			// aapt resource value: 0x7f0c009a
+			public const int search = 2131493018;
 			
-			// aapt resource value: 0x7f0c0096
-			public const int search_uid_hint = 2131493014;
+			// aapt resource value: 0x7f0c0099
+			public const int search_uid_hint = 2131493017;
 			
-			// aapt resource value: 0x7f0c00ca
-			public const int security = 2131493066;
+			// aapt resource value: 0x7f0c00cd
+			public const int security = 2131493069;
 			
-			// aapt resource value: 0x7f0c0093
-			public const int selected_members_count = 2131493011;
+			// aapt resource value: 0x7f0c0095
+			public const int selected_members_count = 2131493013;
 			
-			// aapt resource value: 0x7f0c0090
-			public const int send_photo = 2131493008;
+			// aapt resource value: 0x7f0c0092
+			public const int send_photo = 2131493010;
 			
-			// aapt resource value: 0x7f0c0081
-			public const int sending_status = 2131492993;
+			// aapt resource value: 0x7f0c0083
+			public const int sending_status = 2131492995;
 			
-			// aapt resource value: 0x7f0c0085
-			public const int sent_status = 2131492997;
+			// aapt resource value: 0x7f0c0087
+			public const int sent_status = 2131492999;
 			
 			// aapt resource value: 0x7f0c0006
 			public const int settings_activity_name = 2131492870;
 			
-			// aapt resource value: 0x7f0c00eb
-			public const int settings_change_password_hint_summary = 2131493099;
-			
-			// aapt resource value: 0x7f0c00ea
-			public const int settings_change_password_hint_title = 2131493098;
-			
-			// aapt resource value: 0x7f0c010a
-			public const int settings_change_password_key = 2131493130;
-			
-			// aapt resource value: 0x7f0c00e6
-			public const int settings_change_password_summary = 2131493094;
-			
-			// aapt resource value: 0x7f0c00e5
-			public const int settings_change_password_title = 2131493093;
-			
-			// aapt resource value: 0x7f0c010e
-			public const int settings_change_pin_key = 2131493134;
-			
-			// aapt resource value: 0x7f0c00f0
-			public const int settings_change_pin_summary = 2131493104;
-			
-			// aapt resource value: 0x7f0c00ef
-			public const int settings_change_pin_title = 2131493103;
-			
-			// aapt resource value: 0x7f0c00fc
-			public const int settings_chat_text_size_key = 2131493116;
-			
-			// aapt resource value: 0x7f0c00e4
-			public const int settings_delete_history_content = 2131493092;
-			
-			// aapt resource value: 0x7f0c00e3
-			public const int settings_delete_history_dialog_title = 2131493091;
-			
-			// aapt resource value: 0x7f0c0109
-			public const int settings_delete_history_key = 2131493129;
-			
-			// aapt resource value: 0x7f0c00e2
-			public const int settings_delete_history_summary = 2131493090;
-			
-			// aapt resource value: 0x7f0c00e1
-			public const int settings_delete_history_title = 2131493089;
-			
-			// aapt resource value: 0x7f0c0108
-			public const int settings_delivery_reports_key = 2131493128;
-			
-			// aapt resource value: 0x7f0c00dd
-			public const int settings_delivery_reports_summary = 2131493085;
-			
-			// aapt resource value: 0x7f0c00dc
-			public const int settings_delivery_reports_title = 2131493084;
-			
-			// aapt resource value: 0x7f0c00d4
-			public const int settings_font_size_dialog_title = 2131493076;
-			
-			// aapt resource value: 0x7f0c00d3
-			public const int settings_font_size_summary = 2131493075;
-			
-			// aapt resource value: 0x7f0c00d2
-			public const int settings_font_size_title = 2131493074;
-			
-			// aapt resource value: 0x7f0c0107
-			public const int settings_hide_password_key = 2131493127;
-			
-			// aapt resource value: 0x7f0c00d6
-			public const int settings_hide_password_summary = 2131493078;
-			
-			// aapt resource value: 0x7f0c00d5
-			public const int settings_hide_password_title = 2131493077;
-			
-			// aapt resource value: 0x7f0c00e0
-			public const int settings_history_period_dialog_title = 2131493088;
-			
-			// aapt resource value: 0x7f0c00fa
-			public const int settings_history_period_key = 2131493114;
-			
-			// aapt resource value: 0x7f0c00df
-			public const int settings_history_period_summary = 2131493087;
-			
-			// aapt resource value: 0x7f0c00de
-			public const int settings_history_period_title = 2131493086;
-			
-			// aapt resource value: 0x7f0c0106
-			public const int settings_incoming_call_key = 2131493126;
-			
-			// aapt resource value: 0x7f0c00db
-			public const int settings_incoming_call_summary = 2131493083;
-			
-			// aapt resource value: 0x7f0c00da
-			public const int settings_incoming_call_title = 2131493082;
-			
-			// aapt resource value: 0x7f0c0105
-			public const int settings_invite_sound_key = 2131493125;
-			
-			// aapt resource value: 0x7f0c00d9
-			public const int settings_invite_sound_summary = 2131493081;
-			
-			// aapt resource value: 0x7f0c00d8
-			public const int settings_invite_sound_title = 2131493080;
-			
-			// aapt resource value: 0x7f0c00c9
-			public const int settings_label = 2131493065;
-			
-			// aapt resource value: 0x7f0c0104
-			public const int settings_message_sound_key = 2131493124;
-			
-			// aapt resource value: 0x7f0c00d7
-			public const int settings_message_tone_title = 2131493079;
-			
-			// aapt resource value: 0x7f0c00d0
-			public const int settings_more_category = 2131493072;
-			
-			// aapt resource value: 0x7f0c00cf
-			public const int settings_notifications_category = 2131493071;
-			
-			// aapt resource value: 0x7f0c010c
-			public const int settings_password_hint_key = 2131493132;
-			
-			// aapt resource value: 0x7f0c00e7
-			public const int settings_password_tips_title = 2131493095;
-			
-			// aapt resource value: 0x7f0c00ec
-			public const int settings_pin_tips_title = 2131493100;
-			
-			// aapt resource value: 0x7f0c010b
-			public const int settings_request_password_hint_key = 2131493131;
-			
-			// aapt resource value: 0x7f0c00e9
-			public const int settings_request_password_hint_summary = 2131493097;
-			
-			// aapt resource value: 0x7f0c00e8
-			public const int settings_request_password_hint_title = 2131493096;
-			
-			// aapt resource value: 0x7f0c010d
-			public const int settings_request_pin_key = 2131493133;
-			
 			// aapt resource value: 0x7f0c00ee
-			public const int settings_request_pin_summary = 2131493102;
+			public const int settings_change_password_hint_summary = 2131493102;
 			
 			// aapt resource value: 0x7f0c00ed
-			public const int settings_request_pin_title = 2131493101;
+			public const int settings_change_password_hint_title = 2131493101;
+			
+			// aapt resource value: 0x7f0c010d
+			public const int settings_change_password_key = 2131493133;
+			
+			// aapt resource value: 0x7f0c00e9
+			public const int settings_change_password_summary = 2131493097;
+			
+			// aapt resource value: 0x7f0c00e8
+			public const int settings_change_password_title = 2131493096;
+			
+			// aapt resource value: 0x7f0c0111
+			public const int settings_change_pin_key = 2131493137;
+			
+			// aapt resource value: 0x7f0c00f3
+			public const int settings_change_pin_summary = 2131493107;
+			
+			// aapt resource value: 0x7f0c00f2
+			public const int settings_change_pin_title = 2131493106;
+			
+			// aapt resource value: 0x7f0c00ff
+			public const int settings_chat_text_size_key = 2131493119;
+			
+			// aapt resource value: 0x7f0c00e7
+			public const int settings_delete_history_content = 2131493095;
+			
+			// aapt resource value: 0x7f0c00e6
+			public const int settings_delete_history_dialog_title = 2131493094;
+			
+			// aapt resource value: 0x7f0c010c
+			public const int settings_delete_history_key = 2131493132;
+			
+			// aapt resource value: 0x7f0c00e5
+			public const int settings_delete_history_summary = 2131493093;
+			
+			// aapt resource value: 0x7f0c00e4
+			public const int settings_delete_history_title = 2131493092;
+			
+			// aapt resource value: 0x7f0c010b
+			public const int settings_delivery_reports_key = 2131493131;
+			
+			// aapt resource value: 0x7f0c00e0
+			public const int settings_delivery_reports_summary = 2131493088;
+			
+			// aapt resource value: 0x7f0c00df
+			public const int settings_delivery_reports_title = 2131493087;
+			
+			// aapt resource value: 0x7f0c00d7
+			public const int settings_font_size_dialog_title = 2131493079;
+			
+			// aapt resource value: 0x7f0c00d6
+			public const int settings_font_size_summary = 2131493078;
+			
+			// aapt resource value: 0x7f0c00d5
+			public const int settings_font_size_title = 2131493077;
+			
+			// aapt resource value: 0x7f0c010a
+			public const int settings_hide_password_key = 2131493130;
+			
+			// aapt resource value: 0x7f0c00d9
+			public const int settings_hide_password_summary = 2131493081;
+			
+			// aapt resource value: 0x7f0c00d8
+			public const int settings_hide_password_title = 2131493080;
+			
+			// aapt resource value: 0x7f0c00e3
+			public const int settings_history_period_dialog_title = 2131493091;
+			
+			// aapt resource value: 0x7f0c00fd
+			public const int settings_history_period_key = 2131493117;
+			
+			// aapt resource value: 0x7f0c00e2
+			public const int settings_history_period_summary = 2131493090;
+			
+			// aapt resource value: 0x7f0c00e1
+			public const int settings_history_period_title = 2131493089;
+			
+			// aapt resource value: 0x7f0c0109
+			public const int settings_incoming_call_key = 2131493129;
+			
+			// aapt resource value: 0x7f0c00de
+			public const int settings_incoming_call_summary = 2131493086;
+			
+			// aapt resource value: 0x7f0c00dd
+			public const int settings_incoming_call_title = 2131493085;
+			
+			// aapt resource value: 0x7f0c0108
+			public const int settings_invite_sound_key = 2131493128;
+			
+			// aapt resource value: 0x7f0c00dc
+			public const int settings_invite_sound_summary = 2131493084;
+			
+			// aapt resource value: 0x7f0c00db
+			public const int settings_invite_sound_title = 2131493083;
+			
+			// aapt resource value: 0x7f0c00cc
+			public const int settings_label = 2131493068;
+			
+			// aapt resource value: 0x7f0c0107
+			public const int settings_message_sound_key = 2131493127;
+			
+			// aapt resource value: 0x7f0c00da
+			public const int settings_message_tone_title = 2131493082;
+			
+			// aapt resource value: 0x7f0c00d3
+			public const int settings_more_category = 2131493075;
+			
+			// aapt resource value: 0x7f0c00d2
+			public const int settings_notifications_category = 2131493074;
+			
+			// aapt resource value: 0x7f0c010f
+			public const int settings_password_hint_key = 2131493135;
+			
+			// aapt resource value: 0x7f0c00ea
+			public const int settings_password_tips_title = 2131493098;
+			
+			// aapt resource value: 0x7f0c00ef
+			public const int settings_pin_tips_title = 2131493103;
+			
+			// aapt resource value: 0x7f0c010e
+			public const int settings_request_password_hint_key = 2131493134;
+			
+			// aapt resource value: 0x7f0c00ec
+			public const int settings_request_password_hint_summary = 2131493100;
+			
+			// aapt resource value: 0x7f0c00eb
+			public const int settings_request_password_hint_title = 2131493099;
+			
+			// aapt resource value: 0x7f0c0110
+			public const int settings_request_pin_key = 2131493136;
+			
+			// aapt resource value: 0x7f0c00f1
+			public const int settings_request_pin_summary = 2131493105;
+			
+			// aapt resource value: 0x7f0c00f0
+			public const int settings_request_pin_title = 2131493104;
+			
+			// aapt resource value: 0x7f0c00d4
+			public const int settings_security_category = 2131493076;
 			
 			// aapt resource value: 0x7f0c00d1
-			public const int settings_security_category = 2131493073;
-			
-			// aapt resource value: 0x7f0c00ce
-			public const int settings_ui_category = 2131493070;
+			public const int settings_ui_category = 2131493073;
 			
 			// aapt resource value: 0x7f0c002d
 			public const int show_password = 2131492909;
@@ -1847,14 +2000,14 @@ namespace Com.Evmetia.Ims
 			// aapt resource value: 0x7f0c001d
 			public const int sign_in = 2131492893;
 			
-			// aapt resource value: 0x7f0c0080
-			public const int signal_receive_status = 2131492992;
+			// aapt resource value: 0x7f0c0082
+			public const int signal_receive_status = 2131492994;
 			
-			// aapt resource value: 0x7f0c007f
-			public const int signal_send_status = 2131492991;
+			// aapt resource value: 0x7f0c0081
+			public const int signal_send_status = 2131492993;
 			
-			// aapt resource value: 0x7f0c00bb
-			public const int sliding_menu_requests_header = 2131493051;
+			// aapt resource value: 0x7f0c00be
+			public const int sliding_menu_requests_header = 2131493054;
 			
 			// aapt resource value: 0x7f0c0016
 			public const int smth_went_wrong = 2131492886;
@@ -1862,38 +2015,38 @@ namespace Com.Evmetia.Ims
 			// aapt resource value: 0x7f0c0015
 			public const int something_wrong = 2131492885;
 			
-			// aapt resource value: 0x7f0c00af
-			public const int string_fragment_profile_photo_delete_message = 2131493039;
-			
-			// aapt resource value: 0x7f0c00ad
-			public const int string_fragment_profile_photo_options_choose = 2131493037;
-			
-			// aapt resource value: 0x7f0c00ae
-			public const int string_fragment_profile_photo_options_delete = 2131493038;
-			
-			// aapt resource value: 0x7f0c00ac
-			public const int string_fragment_profile_photo_options_take = 2131493036;
-			
-			// aapt resource value: 0x7f0c00ab
-			public const int string_fragment_profile_photo_options_title = 2131493035;
-			
-			// aapt resource value: 0x7f0c00b3
-			public const int string_status_away = 2131493043;
-			
 			// aapt resource value: 0x7f0c00b2
-			public const int string_status_busy = 2131493042;
-			
-			// aapt resource value: 0x7f0c00b4
-			public const int string_status_dnd = 2131493044;
-			
-			// aapt resource value: 0x7f0c00b1
-			public const int string_status_inactive = 2131493041;
-			
-			// aapt resource value: 0x7f0c00b5
-			public const int string_status_offline = 2131493045;
+			public const int string_fragment_profile_photo_delete_message = 2131493042;
 			
 			// aapt resource value: 0x7f0c00b0
-			public const int string_status_online = 2131493040;
+			public const int string_fragment_profile_photo_options_choose = 2131493040;
+			
+			// aapt resource value: 0x7f0c00b1
+			public const int string_fragment_profile_photo_options_delete = 2131493041;
+			
+			// aapt resource value: 0x7f0c00af
+			public const int string_fragment_profile_photo_options_take = 2131493039;
+			
+			// aapt resource value: 0x7f0c00ae
+			public const int string_fragment_profile_photo_options_title = 2131493038;
+			
+			// aapt resource value: 0x7f0c00b6
+			public const int string_status_away = 2131493046;
+			
+			// aapt resource value: 0x7f0c00b5
+			public const int string_status_busy = 2131493045;
+			
+			// aapt resource value: 0x7f0c00b7
+			public const int string_status_dnd = 2131493047;
+			
+			// aapt resource value: 0x7f0c00b4
+			public const int string_status_inactive = 2131493044;
+			
+			// aapt resource value: 0x7f0c00b8
+			public const int string_status_offline = 2131493048;
+			
+			// aapt resource value: 0x7f0c00b3
+			public const int string_status_online = 2131493043;
 			
 			// aapt resource value: 0x7f0c0017
 			public const int today = 2131492887;
@@ -1907,8 +2060,8 @@ namespace Com.Evmetia.Ims
 			// aapt resource value: 0x7f0c001c
 			public const int username_label = 2131492892;
 			
-			// aapt resource value: 0x7f0c00f2
-			public const int wrong_password_msg = 2131493106;
+			// aapt resource value: 0x7f0c00f5
+			public const int wrong_password_msg = 2131493109;
 			
 			// aapt resource value: 0x7f0c000f
 			public const int yes = 2131492879;

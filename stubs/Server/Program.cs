@@ -1,6 +1,6 @@
-// Stand-in of EvmeTia's servers, run as one console program: for now the EvmeTia server node
-// (ServerNode) on a loopback port; it prints its console lines (start, SMS codes, pushes) and
-// runs until standard input closes or Ctrl+C.
+// Stand-in of EvmeTia's servers, run as one console program: the EvmeTia server node (ServerNode)
+// and the login server (LoginServer) on loopback ports; it prints their console lines (start,
+// SMS codes, mails, pushes) and runs until standard input closes or Ctrl+C.
 using System;
 using System.Threading;
 
@@ -8,12 +8,13 @@ namespace EvmeTia.Server
 {
 	public static class Program
 	{
-		private const string Usage = "usage: EvmeTiaServer [--node-port PORT] [--node-address brunet:node:...] [--namespace NAME] [--latest-version VERSION]";
+		private const string Usage = "usage: EvmeTiaServer [--node-port PORT] [--login-port PORT] [--node-address brunet:node:...] [--namespace NAME] [--latest-version VERSION]";
 
 		public static int Main(string[] args)
 		{
 			var server = new ServerNode();
 			int port = 9002;
+			int loginPort = 9001;
 			string address = null;
 			try
 			{
@@ -23,6 +24,7 @@ namespace EvmeTia.Server
 					switch (args[i])
 					{
 						case "--node-port": port = int.Parse(value); i++; break;
+						case "--login-port": loginPort = int.Parse(value); i++; break;
 						case "--node-address": address = value; i++; break;
 						case "--namespace": server.Namespace = value; i++; break;
 						case "--latest-version": server.LatestVersion = value; i++; break;
@@ -37,11 +39,15 @@ namespace EvmeTia.Server
 				return 2;
 			}
 			server.Output += Console.WriteLine;
+			var login = new Login.LoginServer();
+			server.Login = login;
 			server.Start(port, address);
+			login.Start(loginPort, server.Address, new[] { "brunet.tcp://127.0.0.1:" + server.Port }, server.Namespace);
 			var done = new ManualResetEvent(false);
 			Console.CancelKeyPress += (s, e) => { e.Cancel = true; done.Set(); };
 			new Thread(() => { while (Console.In.ReadLine() != null) { } done.Set(); }) { IsBackground = true }.Start();
 			done.WaitOne();
+			login.Stop();
 			server.Stop();
 			return 0;
 		}

@@ -3,7 +3,8 @@
 // Brunet stand-in listening on 127.0.0.1 that answers the "CryDht.*" calls and pushes "Cryid.*"
 // messages (presence, roster, phone confirmation) to the clients concerned. Users, their devices
 // (node address, push mode), presence, rosters and subscriptions, profiles, photos, phone books
-// and push registrations live in memory. Any user id that calls is accepted (no login check yet).
+// and push registrations live in memory. With a login server joined (Login), only the user ids
+// of its accounts are accepted.
 using System;
 using System.Collections;
 using System.Collections.Generic;
@@ -58,6 +59,9 @@ namespace EvmeTia.Server
 
 		/// <summary>The loopback port the node listens on.</summary>
 		public int Port { get; private set; }
+
+		/// <summary>The login server whose accounts may use the node; null accepts any user id.</summary>
+		public Login.LoginServer Login { get; set; }
 
 		public ServerNode()
 		{
@@ -141,7 +145,7 @@ namespace EvmeTia.Server
 					Push(caller, "Roster", roster);
 					return null;
 				case "RPresences":
-					foreach (var contact in user.Roster.Where(c => (c.Value & SubscriptionType.To) != 0).Select(c => GetUser(c.Key)))
+					foreach (var contact in user.Roster.Where(c => c.Value == SubscriptionType.Both).Select(c => GetUser(c.Key)))
 						foreach (var device in contact.Devices)
 							Push(caller, "Presence", contact.Id, Available(contact, device.Key, device.Value).ToDictionary());
 					return null;
@@ -184,6 +188,8 @@ namespace EvmeTia.Server
 					return null;
 				case "Pin":
 					user.Pin = (int)args[1];
+					if (Login != null)
+						Login.FindUser(user.Id).Pin = user.Pin;
 					Write("User {0} pin changed", user.Id);
 					return null;
 				case "Hint":
@@ -191,6 +197,8 @@ namespace EvmeTia.Server
 					hint.FromDictionary((IDictionary)args[1]);
 					user.Pin2 = hint.Pin2;
 					user.Hint = hint.Hint;
+					if (Login != null)
+						Login.FindUser(user.Id).Hint = user.Hint;
 					return true;
 				case "PushAddRegId":
 					var registration = (IList)args[1];
@@ -217,7 +225,17 @@ namespace EvmeTia.Server
 		{
 			User user;
 			if (!_users.TryGetValue(id, out user))
+			{
+				var account = Login == null ? null : Login.FindUser(id);
+				if (Login != null && account == null)
+					throw new AdrException(LordaNix.Cry.ServiceException.ErrorCodes.AccountNotFound, "Unknown user " + id);
 				_users[id] = user = new User { Id = id };
+				if (account != null)
+				{
+					user.Name = account.Name;
+					user.Email = account.Email;
+				}
+			}
 			return user;
 		}
 
@@ -245,27 +263,32 @@ namespace EvmeTia.Server
 				SendPresence(user, p, address);
 				return;
 			}
+			// A subscription links two users both ways: a request (the asker's roster says To,
+			// the other's Invite) becomes Both when accepted; either side's Unsubscribe, or
+			// Unsubscribed (a refusal), ends the link for both.
 			var contact = GetUser(p.To);
+			SubscriptionType was;
+			user.Roster.TryGetValue(contact.Id, out was);
 			switch (p.Type)
 			{
 				case Presence.Types.Subscribe:
 					if (string.IsNullOrWhiteSpace(p.Username))
 						p.Username = user.Name;
+					if (was == SubscriptionType.Both)
+						break;
 					contact.PendingIn[user.Id] = p;
-					if (!user.Roster.ContainsKey(contact.Id))
-						user.Roster[contact.Id] = SubscriptionType.None;
+					user.Roster[contact.Id] = SubscriptionType.To;
+					contact.Roster[user.Id] = SubscriptionType.Invite;
 					break;
 				case Presence.Types.Subscribed:
 					user.PendingIn.Remove(contact.Id);
-					Subscribe(contact, user, true);
+					user.Roster[contact.Id] = contact.Roster[user.Id] = SubscriptionType.Both;
 					break;
 				case Presence.Types.Unsubscribe:
-					contact.PendingIn.Remove(user.Id);
-					Subscribe(user, contact, false);
-					break;
 				case Presence.Types.Unsubscribed:
 					user.PendingIn.Remove(contact.Id);
-					Subscribe(contact, user, false);
+					contact.PendingIn.Remove(user.Id);
+					user.Roster[contact.Id] = contact.Roster[user.Id] = SubscriptionType.None;
 					break;
 				default:
 					return;
@@ -273,24 +296,29 @@ namespace EvmeTia.Server
 			ChangeRosters(new[] { user, contact });
 			foreach (var device in contact.Devices.Keys)
 				Push(device, "Presence", user.Id, p.ToDictionary());
-			// The contact now sees the user's presence (or sees the user go).
-			foreach (var device in user.Devices)
+			// Linked users see each other's devices come; unlinked ones see them go.
+			if (p.Type == Presence.Types.Subscribed)
 			{
-				if (p.Type == Presence.Types.Subscribed)
-					SendTo(contact, "Presence", user.Id, Available(user, device.Key, device.Value).ToDictionary());
-				else if (p.Type == Presence.Types.Unsubscribed)
-					SendTo(contact, "Presence", user.Id, new Presence(user.Id) { Type = Presence.Types.Unavailable, Address = device.Key, Show = ShowTypes.Unavailable }.ToDictionary());
+				ShowDevices(user, contact);
+				ShowDevices(contact, user);
+			}
+			else if (was == SubscriptionType.Both && p.Type != Presence.Types.Subscribe)
+			{
+				HideDevices(user, contact);
+				HideDevices(contact, user);
 			}
 		}
 
-		/// <summary>watcher sees (or no longer sees) the presence of watched.</summary>
-		private void Subscribe(User watcher, User watched, bool on)
+		private void ShowDevices(User user, User to)
 		{
-			SubscriptionType to, from;
-			watcher.Roster.TryGetValue(watched.Id, out to);
-			watched.Roster.TryGetValue(watcher.Id, out from);
-			watcher.Roster[watched.Id] = on ? to | SubscriptionType.To : to & ~SubscriptionType.To;
-			watched.Roster[watcher.Id] = on ? from | SubscriptionType.From : from & ~SubscriptionType.From;
+			foreach (var device in user.Devices)
+				SendTo(to, "Presence", user.Id, Available(user, device.Key, device.Value).ToDictionary());
+		}
+
+		private void HideDevices(User user, User to)
+		{
+			foreach (var device in user.Devices.Keys)
+				SendTo(to, "Presence", user.Id, new Presence(user.Id) { Type = Presence.Types.Unavailable, Address = device, Show = ShowTypes.Unavailable }.ToDictionary());
 		}
 
 		/// <summary>Sends a presence of user to the contacts who see it and to the user's other devices.</summary>
@@ -299,7 +327,7 @@ namespace EvmeTia.Server
 			var dictionary = p.ToDictionary();
 			foreach (var device in user.Devices.Keys.Where(a => a != from))
 				Push(device, "Presence", user.Id, dictionary);
-			foreach (var contact in user.Roster.Where(c => (c.Value & SubscriptionType.From) != 0))
+			foreach (var contact in user.Roster.Where(c => c.Value == SubscriptionType.Both))
 				SendTo(GetUser(contact.Key), "Presence", user.Id, dictionary);
 		}
 

@@ -1,4 +1,3 @@
-using Com.Evmetia.Ims.Screens.Chat.Fragments;
 using Mono.EvmeTia.Core.BL.Events;
 
 

@@ -1,4 +1,5 @@
 using Android.App;
+using ReportData = Org.Acra.Collector.CrashReportData;
 
 
 namespace Com.Evmetia.Ims.Acra.Data.Submit

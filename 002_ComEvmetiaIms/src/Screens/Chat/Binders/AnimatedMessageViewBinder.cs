@@ -6,7 +6,6 @@ using Android.Widget;
 using Com.Evmetia.Ims.Screens.Chat.Binders.Element;
 using Com.Evmetia.Ims.Screens.Chat.Binders.Settings;
 using Com.Evmetia.Ims.Screens.Chat.Adapters;
-using Com.Evmetia.Ims.Screens.Chat.Binders.ViewTypes;
 using Com.Evmetia.Ims.Screens.Widget.ListViewBinders;
 
 namespace Com.Evmetia.Ims.Screens.Chat.Binders
