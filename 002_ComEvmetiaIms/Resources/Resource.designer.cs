@@ -354,683 +354,689 @@ namespace Com.Evmetia.Ims
 		public partial class Id
 		{
 			
-			// aapt resource value: 0x7f0b0026
-			public const int about_btn = 2131427366;
+			// aapt resource value: 0x7f0b0028
+			public const int about_btn = 2131427368;
 			
-			// aapt resource value: 0x7f0b00da
-			public const int act_done_item = 2131427546;
+			// aapt resource value: 0x7f0b00dc
+			public const int act_done_item = 2131427548;
 			
-			// aapt resource value: 0x7f0b0057
-			public const int actionContent = 2131427415;
+			// aapt resource value: 0x7f0b0059
+			public const int actionContent = 2131427417;
 			
-			// aapt resource value: 0x7f0b0090
-			public const int adb_setting_name = 2131427472;
+			// aapt resource value: 0x7f0b0092
+			public const int adb_setting_name = 2131427474;
 			
-			// aapt resource value: 0x7f0b0091
-			public const int adb_setting_value = 2131427473;
+			// aapt resource value: 0x7f0b0093
+			public const int adb_setting_value = 2131427475;
 			
-			// aapt resource value: 0x7f0b0085
-			public const int add_participant = 2131427461;
+			// aapt resource value: 0x7f0b0087
+			public const int add_participant = 2131427463;
 			
-			// aapt resource value: 0x7f0b0011
-			public const int alertTitle = 2131427345;
+			// aapt resource value: 0x7f0b0013
+			public const int alertTitle = 2131427347;
 			
-			// aapt resource value: 0x7f0b0005
-			public const int always = 2131427333;
+			// aapt resource value: 0x7f0b0007
+			public const int always = 2131427335;
+			
+			// aapt resource value: 0x7f0b001f
+			public const int auth_block_view = 2131427359;
 			
 			// aapt resource value: 0x7f0b001d
-			public const int auth_block_view = 2131427357;
+			public const int auth_fragment_container = 2131427357;
 			
-			// aapt resource value: 0x7f0b001b
-			public const int auth_fragment_container = 2131427355;
-			
-			// aapt resource value: 0x7f0b001c
-			public const int auth_support_container = 2131427356;
+			// aapt resource value: 0x7f0b001e
+			public const int auth_support_container = 2131427358;
 			
 			// aapt resource value: 0x7f0b0000
 			public const int BaseList_Adapter_Item_Tag_Id = 2131427328;
 			
-			// aapt resource value: 0x7f0b00c1
-			public const int btn_accept = 2131427521;
+			// aapt resource value: 0x7f0b00c3
+			public const int btn_accept = 2131427523;
 			
-			// aapt resource value: 0x7f0b0019
-			public const int btn_cancel = 2131427353;
+			// aapt resource value: 0x7f0b001b
+			public const int btn_cancel = 2131427355;
 			
-			// aapt resource value: 0x7f0b00c2
-			public const int btn_decline = 2131427522;
+			// aapt resource value: 0x7f0b00c4
+			public const int btn_decline = 2131427524;
+			
+			// aapt resource value: 0x7f0b001c
+			public const int btn_ok = 2131427356;
+			
+			// aapt resource value: 0x7f0b00a2
+			public const int btnContinue = 2131427490;
+			
+			// aapt resource value: 0x7f0b009e
+			public const int btnResume = 2131427486;
 			
 			// aapt resource value: 0x7f0b001a
-			public const int btn_ok = 2131427354;
+			public const int buttonsContent = 2131427354;
 			
-			// aapt resource value: 0x7f0b00a0
-			public const int btnContinue = 2131427488;
-			
-			// aapt resource value: 0x7f0b009c
-			public const int btnResume = 2131427484;
-			
-			// aapt resource value: 0x7f0b0018
-			public const int buttonsContent = 2131427352;
-			
-			// aapt resource value: 0x7f0b0017
-			public const int buttonsDivider = 2131427351;
-			
-			// aapt resource value: 0x7f0b006d
-			public const int chat_fragment = 2131427437;
-			
-			// aapt resource value: 0x7f0b0071
-			public const int chat_header_textview = 2131427441;
-			
-			// aapt resource value: 0x7f0b00d9
-			public const int chat_message_delete = 2131427545;
-			
-			// aapt resource value: 0x7f0b00d8
-			public const int chat_message_edit = 2131427544;
-			
-			// aapt resource value: 0x7f0b0056
-			public const int chat_messages_list = 2131427414;
-			
-			// aapt resource value: 0x7f0b0055
-			public const int chat_root = 2131427413;
-			
-			// aapt resource value: 0x7f0b006c
-			public const int chats_fragment = 2131427436;
-			
-			// aapt resource value: 0x7f0b0072
-			public const int chats_item_content = 2131427442;
-			
-			// aapt resource value: 0x7f0b0075
-			public const int chats_item_message = 2131427445;
-			
-			// aapt resource value: 0x7f0b0074
-			public const int chats_item_name = 2131427444;
-			
-			// aapt resource value: 0x7f0b0073
-			public const int chats_item_photo = 2131427443;
-			
-			// aapt resource value: 0x7f0b0076
-			public const int chats_item_time = 2131427446;
-			
-			// aapt resource value: 0x7f0b0077
-			public const int chats_item_unread = 2131427447;
+			// aapt resource value: 0x7f0b0019
+			public const int buttonsDivider = 2131427353;
 			
 			// aapt resource value: 0x7f0b006f
-			public const int chats_loading_progress = 2131427439;
+			public const int chat_fragment = 2131427439;
 			
-			// aapt resource value: 0x7f0b00ab
-			public const int checkbox = 2131427499;
+			// aapt resource value: 0x7f0b0073
+			public const int chat_header_textview = 2131427443;
 			
-			// aapt resource value: 0x7f0b000a
-			public const int circle = 2131427338;
+			// aapt resource value: 0x7f0b00db
+			public const int chat_message_delete = 2131427547;
 			
-			// aapt resource value: 0x7f0b0006
-			public const int collapseActionView = 2131427334;
+			// aapt resource value: 0x7f0b00da
+			public const int chat_message_edit = 2131427546;
 			
-			// aapt resource value: 0x7f0b0097
-			public const int common_back = 2131427479;
+			// aapt resource value: 0x7f0b0058
+			public const int chat_messages_list = 2131427416;
 			
-			// aapt resource value: 0x7f0b0096
-			public const int common_header = 2131427478;
+			// aapt resource value: 0x7f0b0057
+			public const int chat_root = 2131427415;
 			
-			// aapt resource value: 0x7f0b0098
-			public const int common_header_title = 2131427480;
+			// aapt resource value: 0x7f0b006e
+			public const int chats_fragment = 2131427438;
 			
-			// aapt resource value: 0x7f0b0099
-			public const int common_server = 2131427481;
+			// aapt resource value: 0x7f0b0074
+			public const int chats_item_content = 2131427444;
 			
-			// aapt resource value: 0x7f0b000d
-			public const int compose_activity_fragment = 2131427341;
+			// aapt resource value: 0x7f0b0077
+			public const int chats_item_message = 2131427447;
 			
-			// aapt resource value: 0x7f0b005e
-			public const int composerContent = 2131427422;
+			// aapt resource value: 0x7f0b0076
+			public const int chats_item_name = 2131427446;
 			
-			// aapt resource value: 0x7f0b0060
-			public const int composerField = 2131427424;
-			
-			// aapt resource value: 0x7f0b0037
-			public const int confirm_button = 2131427383;
-			
-			// aapt resource value: 0x7f0b002f
-			public const int confirm_password_field = 2131427375;
-			
-			// aapt resource value: 0x7f0b0039
-			public const int confirm_password_text = 2131427385;
-			
-			// aapt resource value: 0x7f0b00a3
-			public const int confirm_pin_value_registered = 2131427491;
-			
-			// aapt resource value: 0x7f0b007d
-			public const int contact_item_accept = 2131427453;
-			
-			// aapt resource value: 0x7f0b007e
-			public const int contact_item_decline = 2131427454;
-			
-			// aapt resource value: 0x7f0b007b
-			public const int contact_item_id = 2131427451;
-			
-			// aapt resource value: 0x7f0b007a
-			public const int contact_item_name = 2131427450;
-			
-			// aapt resource value: 0x7f0b0079
-			public const int contact_item_photo = 2131427449;
-			
-			// aapt resource value: 0x7f0b007c
-			public const int contact_item_request_actions = 2131427452;
-			
-			// aapt resource value: 0x7f0b00c3
-			public const int contact_name = 2131427523;
-			
-			// aapt resource value: 0x7f0b00bb
-			public const int contact_photo = 2131427515;
+			// aapt resource value: 0x7f0b0075
+			public const int chats_item_photo = 2131427445;
 			
 			// aapt resource value: 0x7f0b0078
-			public const int contacts_list_view = 2131427448;
+			public const int chats_item_time = 2131427448;
 			
-			// aapt resource value: 0x7f0b00a7
-			public const int content = 2131427495;
+			// aapt resource value: 0x7f0b0079
+			public const int chats_item_unread = 2131427449;
 			
-			// aapt resource value: 0x7f0b00b2
-			public const int content_layout = 2131427506;
+			// aapt resource value: 0x7f0b0071
+			public const int chats_loading_progress = 2131427441;
 			
-			// aapt resource value: 0x7f0b001f
-			public const int content_wrapper = 2131427359;
+			// aapt resource value: 0x7f0b00ad
+			public const int checkbox = 2131427501;
 			
-			// aapt resource value: 0x7f0b0016
-			public const int contentDivider = 2131427350;
+			// aapt resource value: 0x7f0b000c
+			public const int circle = 2131427340;
 			
-			// aapt resource value: 0x7f0b00c7
-			public const int context_menu_content = 2131427527;
+			// aapt resource value: 0x7f0b0008
+			public const int collapseActionView = 2131427336;
 			
-			// aapt resource value: 0x7f0b00c6
-			public const int context_menu_header = 2131427526;
+			// aapt resource value: 0x7f0b0099
+			public const int common_back = 2131427481;
+			
+			// aapt resource value: 0x7f0b0098
+			public const int common_header = 2131427480;
+			
+			// aapt resource value: 0x7f0b009a
+			public const int common_header_title = 2131427482;
+			
+			// aapt resource value: 0x7f0b009b
+			public const int common_server = 2131427483;
+			
+			// aapt resource value: 0x7f0b000f
+			public const int compose_activity_fragment = 2131427343;
+			
+			// aapt resource value: 0x7f0b0060
+			public const int composerContent = 2131427424;
+			
+			// aapt resource value: 0x7f0b0062
+			public const int composerField = 2131427426;
+			
+			// aapt resource value: 0x7f0b0039
+			public const int confirm_button = 2131427385;
+			
+			// aapt resource value: 0x7f0b0031
+			public const int confirm_password_field = 2131427377;
+			
+			// aapt resource value: 0x7f0b003b
+			public const int confirm_password_text = 2131427387;
+			
+			// aapt resource value: 0x7f0b00a5
+			public const int confirm_pin_value_registered = 2131427493;
+			
+			// aapt resource value: 0x7f0b007f
+			public const int contact_item_accept = 2131427455;
+			
+			// aapt resource value: 0x7f0b0080
+			public const int contact_item_decline = 2131427456;
+			
+			// aapt resource value: 0x7f0b007d
+			public const int contact_item_id = 2131427453;
+			
+			// aapt resource value: 0x7f0b007c
+			public const int contact_item_name = 2131427452;
+			
+			// aapt resource value: 0x7f0b007b
+			public const int contact_item_photo = 2131427451;
+			
+			// aapt resource value: 0x7f0b007e
+			public const int contact_item_request_actions = 2131427454;
 			
 			// aapt resource value: 0x7f0b00c5
-			public const int contextMenuRoot = 2131427525;
+			public const int contact_name = 2131427525;
 			
-			// aapt resource value: 0x7f0b008e
-			public const int custom_toast_text = 2131427470;
+			// aapt resource value: 0x7f0b00bd
+			public const int contact_photo = 2131427517;
 			
-			// aapt resource value: 0x7f0b008d
-			public const int custom_toast_title = 2131427469;
+			// aapt resource value: 0x7f0b007a
+			public const int contacts_list_view = 2131427450;
 			
-			// aapt resource value: 0x7f0b0015
-			public const int customPanel = 2131427349;
+			// aapt resource value: 0x7f0b00a9
+			public const int content = 2131427497;
 			
-			// aapt resource value: 0x7f0b0036
-			public const int data_container_layout = 2131427382;
+			// aapt resource value: 0x7f0b00b4
+			public const int content_layout = 2131427508;
+			
+			// aapt resource value: 0x7f0b0021
+			public const int content_wrapper = 2131427361;
+			
+			// aapt resource value: 0x7f0b0018
+			public const int contentDivider = 2131427352;
+			
+			// aapt resource value: 0x7f0b0005
+			public const int contentView = 2131427333;
+			
+			// aapt resource value: 0x7f0b00c9
+			public const int context_menu_content = 2131427529;
+			
+			// aapt resource value: 0x7f0b00c8
+			public const int context_menu_header = 2131427528;
+			
+			// aapt resource value: 0x7f0b00c7
+			public const int contextMenuRoot = 2131427527;
+			
+			// aapt resource value: 0x7f0b0006
+			public const int control = 2131427334;
+			
+			// aapt resource value: 0x7f0b0090
+			public const int custom_toast_text = 2131427472;
+			
+			// aapt resource value: 0x7f0b008f
+			public const int custom_toast_title = 2131427471;
+			
+			// aapt resource value: 0x7f0b0017
+			public const int customPanel = 2131427351;
+			
+			// aapt resource value: 0x7f0b0038
+			public const int data_container_layout = 2131427384;
 			
 			// aapt resource value: 0x7f0b0004
 			public const int dnd_status = 2131427332;
 			
+			// aapt resource value: 0x7f0b005f
+			public const int dpAddBtn = 2131427423;
+			
 			// aapt resource value: 0x7f0b005d
-			public const int dpAddBtn = 2131427421;
-			
-			// aapt resource value: 0x7f0b005b
-			public const int dpCallBtn = 2131427419;
-			
-			// aapt resource value: 0x7f0b0058
-			public const int dpFileBtn = 2131427416;
-			
-			// aapt resource value: 0x7f0b0059
-			public const int dpPhotoBtn = 2131427417;
+			public const int dpCallBtn = 2131427421;
 			
 			// aapt resource value: 0x7f0b005a
-			public const int dpSeparateBtn = 2131427418;
+			public const int dpFileBtn = 2131427418;
+			
+			// aapt resource value: 0x7f0b005b
+			public const int dpPhotoBtn = 2131427419;
 			
 			// aapt resource value: 0x7f0b005c
-			public const int dpVoiceBtn = 2131427420;
+			public const int dpSeparateBtn = 2131427420;
 			
-			// aapt resource value: 0x7f0b00a6
-			public const int edit = 2131427494;
+			// aapt resource value: 0x7f0b005e
+			public const int dpVoiceBtn = 2131427422;
 			
-			// aapt resource value: 0x7f0b0031
-			public const int email_field = 2131427377;
+			// aapt resource value: 0x7f0b00a8
+			public const int edit = 2131427496;
 			
-			// aapt resource value: 0x7f0b00a2
-			public const int email_field_registered = 2131427490;
+			// aapt resource value: 0x7f0b0033
+			public const int email_field = 2131427379;
 			
-			// aapt resource value: 0x7f0b0030
-			public const int email_label = 2131427376;
-			
-			// aapt resource value: 0x7f0b009f
-			public const int etEmail = 2131427487;
-			
-			// aapt resource value: 0x7f0b00a5
-			public const int finish = 2131427493;
-			
-			// aapt resource value: 0x7f0b0062
-			public const int fl_header = 2131427426;
-			
-			// aapt resource value: 0x7f0b003e
-			public const int fmContactsList = 2131427390;
-			
-			// aapt resource value: 0x7f0b007f
-			public const int generic_tablet_header = 2131427455;
-			
-			// aapt resource value: 0x7f0b0082
-			public const int group_settings_edit_field_button = 2131427458;
-			
-			// aapt resource value: 0x7f0b0081
-			public const int group_settings_name_field = 2131427457;
-			
-			// aapt resource value: 0x7f0b0080
-			public const int group_settings_name_field_container = 2131427456;
-			
-			// aapt resource value: 0x7f0b0086
-			public const int group_settings_participants_list = 2131427462;
-			
-			// aapt resource value: 0x7f0b0063
-			public const int header_text = 2131427427;
-			
-			// aapt resource value: 0x7f0b00b3
-			public const int header_tv = 2131427507;
-			
-			// aapt resource value: 0x7f0b00e1
-			public const int hide_chat = 2131427553;
-			
-			// aapt resource value: 0x7f0b00df
-			public const int hide_group_chat = 2131427551;
+			// aapt resource value: 0x7f0b00a4
+			public const int email_field_registered = 2131427492;
 			
 			// aapt resource value: 0x7f0b0032
-			public const int hint_field = 2131427378;
+			public const int email_label = 2131427378;
 			
-			// aapt resource value: 0x7f0b0010
-			public const int icon = 2131427344;
+			// aapt resource value: 0x7f0b00a1
+			public const int etEmail = 2131427489;
 			
-			// aapt resource value: 0x7f0b0007
-			public const int ifRoom = 2131427335;
+			// aapt resource value: 0x7f0b00a7
+			public const int finish = 2131427495;
 			
-			// aapt resource value: 0x7f0b0025
-			public const int join_btn = 2131427365;
+			// aapt resource value: 0x7f0b0064
+			public const int fl_header = 2131427428;
 			
-			// aapt resource value: 0x7f0b003c
-			public const int label_text = 2131427388;
+			// aapt resource value: 0x7f0b0040
+			public const int fmContactsList = 2131427392;
 			
-			// aapt resource value: 0x7f0b0092
-			public const int layoutEmail = 2131427474;
+			// aapt resource value: 0x7f0b0081
+			public const int generic_tablet_header = 2131427457;
 			
-			// aapt resource value: 0x7f0b0095
-			public const int layoutId = 2131427477;
+			// aapt resource value: 0x7f0b0084
+			public const int group_settings_edit_field_button = 2131427460;
 			
-			// aapt resource value: 0x7f0b008f
-			public const int layoutName = 2131427471;
+			// aapt resource value: 0x7f0b0083
+			public const int group_settings_name_field = 2131427459;
 			
-			// aapt resource value: 0x7f0b0093
-			public const int layoutPhone = 2131427475;
+			// aapt resource value: 0x7f0b0082
+			public const int group_settings_name_field_container = 2131427458;
 			
-			// aapt resource value: 0x7f0b0021
-			public const int login_field = 2131427361;
+			// aapt resource value: 0x7f0b0088
+			public const int group_settings_participants_list = 2131427464;
 			
-			// aapt resource value: 0x7f0b001e
-			public const int logo = 2131427358;
-			
-			// aapt resource value: 0x7f0b00de
-			public const int mark_as_read = 2131427550;
-			
-			// aapt resource value: 0x7f0b0014
-			public const int message = 2131427348;
-			
-			// aapt resource value: 0x7f0b0013
-			public const int messagePanel = 2131427347;
+			// aapt resource value: 0x7f0b0065
+			public const int header_text = 2131427429;
 			
 			// aapt resource value: 0x7f0b00b5
-			public const int nav_contacts_holder = 2131427509;
+			public const int header_tv = 2131427509;
 			
-			// aapt resource value: 0x7f0b00ba
-			public const int nav_exit_holder = 2131427514;
+			// aapt resource value: 0x7f0b00e3
+			public const int hide_chat = 2131427555;
 			
-			// aapt resource value: 0x7f0b00b6
-			public const int nav_messages_holder = 2131427510;
+			// aapt resource value: 0x7f0b00e1
+			public const int hide_group_chat = 2131427553;
 			
-			// aapt resource value: 0x7f0b00b9
-			public const int nav_settings_holder = 2131427513;
+			// aapt resource value: 0x7f0b0034
+			public const int hint_field = 2131427380;
 			
-			// aapt resource value: 0x7f0b00b4
-			public const int nav_status_holder = 2131427508;
+			// aapt resource value: 0x7f0b0012
+			public const int icon = 2131427346;
 			
-			// aapt resource value: 0x7f0b0008
-			public const int never = 2131427336;
+			// aapt resource value: 0x7f0b0009
+			public const int ifRoom = 2131427337;
 			
-			// aapt resource value: 0x7f0b0038
-			public const int new_email_text = 2131427384;
+			// aapt resource value: 0x7f0b0027
+			public const int join_btn = 2131427367;
 			
-			// aapt resource value: 0x7f0b003a
-			public const int new_password_text = 2131427386;
+			// aapt resource value: 0x7f0b003e
+			public const int label_text = 2131427390;
 			
-			// aapt resource value: 0x7f0b003d
-			public const int new_value_text = 2131427389;
+			// aapt resource value: 0x7f0b0094
+			public const int layoutEmail = 2131427476;
 			
-			// aapt resource value: 0x7f0b00bf
-			public const int notif_action_holder = 2131427519;
+			// aapt resource value: 0x7f0b0097
+			public const int layoutId = 2131427479;
 			
-			// aapt resource value: 0x7f0b00bd
-			public const int notif_field = 2131427517;
+			// aapt resource value: 0x7f0b0091
+			public const int layoutName = 2131427473;
+			
+			// aapt resource value: 0x7f0b0095
+			public const int layoutPhone = 2131427477;
+			
+			// aapt resource value: 0x7f0b0023
+			public const int login_field = 2131427363;
+			
+			// aapt resource value: 0x7f0b0020
+			public const int logo = 2131427360;
+			
+			// aapt resource value: 0x7f0b00e0
+			public const int mark_as_read = 2131427552;
+			
+			// aapt resource value: 0x7f0b0016
+			public const int message = 2131427350;
+			
+			// aapt resource value: 0x7f0b0015
+			public const int messagePanel = 2131427349;
+			
+			// aapt resource value: 0x7f0b00b7
+			public const int nav_contacts_holder = 2131427511;
 			
 			// aapt resource value: 0x7f0b00bc
-			public const int notif_info_holder = 2131427516;
+			public const int nav_exit_holder = 2131427516;
 			
-			// aapt resource value: 0x7f0b003b
-			public const int old_password_text = 2131427387;
+			// aapt resource value: 0x7f0b00b8
+			public const int nav_messages_holder = 2131427512;
+			
+			// aapt resource value: 0x7f0b00bb
+			public const int nav_settings_holder = 2131427515;
+			
+			// aapt resource value: 0x7f0b00b6
+			public const int nav_status_holder = 2131427510;
+			
+			// aapt resource value: 0x7f0b000a
+			public const int never = 2131427338;
+			
+			// aapt resource value: 0x7f0b003a
+			public const int new_email_text = 2131427386;
+			
+			// aapt resource value: 0x7f0b003c
+			public const int new_password_text = 2131427388;
+			
+			// aapt resource value: 0x7f0b003f
+			public const int new_value_text = 2131427391;
+			
+			// aapt resource value: 0x7f0b00c1
+			public const int notif_action_holder = 2131427521;
+			
+			// aapt resource value: 0x7f0b00bf
+			public const int notif_field = 2131427519;
+			
+			// aapt resource value: 0x7f0b00be
+			public const int notif_info_holder = 2131427518;
+			
+			// aapt resource value: 0x7f0b003d
+			public const int old_password_text = 2131427389;
 			
 			// aapt resource value: 0x7f0b0003
 			public const int online_status = 2131427331;
 			
-			// aapt resource value: 0x7f0b00c0
-			public const int open_profile_btn = 2131427520;
+			// aapt resource value: 0x7f0b00c2
+			public const int open_profile_btn = 2131427522;
 			
-			// aapt resource value: 0x7f0b008c
-			public const int participantAdd_addButtonImage = 2131427468;
-			
-			// aapt resource value: 0x7f0b0087
-			public const int participantAdd_avatarImage = 2131427463;
-			
-			// aapt resource value: 0x7f0b008a
-			public const int participantAdd_controlsLayout = 2131427466;
+			// aapt resource value: 0x7f0b008e
+			public const int participantAdd_addButtonImage = 2131427470;
 			
 			// aapt resource value: 0x7f0b0089
-			public const int participantAdd_idField = 2131427465;
+			public const int participantAdd_avatarImage = 2131427465;
 			
-			// aapt resource value: 0x7f0b0088
-			public const int participantAdd_nameLabel = 2131427464;
+			// aapt resource value: 0x7f0b008c
+			public const int participantAdd_controlsLayout = 2131427468;
 			
 			// aapt resource value: 0x7f0b008b
-			public const int participantAdd_recipientCheck = 2131427467;
+			public const int participantAdd_idField = 2131427467;
 			
-			// aapt resource value: 0x7f0b002e
-			public const int password_confirm_label = 2131427374;
+			// aapt resource value: 0x7f0b008a
+			public const int participantAdd_nameLabel = 2131427466;
 			
-			// aapt resource value: 0x7f0b0022
-			public const int password_field = 2131427362;
+			// aapt resource value: 0x7f0b008d
+			public const int participantAdd_recipientCheck = 2131427469;
 			
-			// aapt resource value: 0x7f0b00a4
-			public const int password_hint_value_registered = 2131427492;
+			// aapt resource value: 0x7f0b0030
+			public const int password_confirm_label = 2131427376;
 			
-			// aapt resource value: 0x7f0b0023
-			public const int passwordQst = 2131427363;
+			// aapt resource value: 0x7f0b0024
+			public const int password_field = 2131427364;
 			
-			// aapt resource value: 0x7f0b0094
-			public const int phoneStatus = 2131427476;
+			// aapt resource value: 0x7f0b00a6
+			public const int password_hint_value_registered = 2131427494;
+			
+			// aapt resource value: 0x7f0b0025
+			public const int passwordQst = 2131427365;
+			
+			// aapt resource value: 0x7f0b0096
+			public const int phoneStatus = 2131427478;
 			
 			// aapt resource value: 0x7f0b0001
 			public const int photo_request_token = 2131427329;
 			
-			// aapt resource value: 0x7f0b0028
-			public const int pin1_editText = 2131427368;
-			
-			// aapt resource value: 0x7f0b0029
-			public const int pin2_editText = 2131427369;
-			
 			// aapt resource value: 0x7f0b002a
-			public const int pin3_editText = 2131427370;
+			public const int pin1_editText = 2131427370;
 			
 			// aapt resource value: 0x7f0b002b
-			public const int pin4_editText = 2131427371;
+			public const int pin2_editText = 2131427371;
 			
-			// aapt resource value: 0x7f0b0027
-			public const int pinRequest = 2131427367;
-			
-			// aapt resource value: 0x7f0b0052
-			public const int profile_action_accept = 2131427410;
-			
-			// aapt resource value: 0x7f0b004e
-			public const int profile_action_call = 2131427406;
-			
-			// aapt resource value: 0x7f0b0053
-			public const int profile_action_decline = 2131427411;
-			
-			// aapt resource value: 0x7f0b004f
-			public const int profile_action_file = 2131427407;
-			
-			// aapt resource value: 0x7f0b004d
-			public const int profile_action_message = 2131427405;
-			
-			// aapt resource value: 0x7f0b0050
-			public const int profile_action_photo = 2131427408;
-			
-			// aapt resource value: 0x7f0b0051
-			public const int profile_action_voice = 2131427409;
-			
-			// aapt resource value: 0x7f0b00db
-			public const int profile_settings_menu_done = 2131427547;
-			
-			// aapt resource value: 0x7f0b0054
-			public const int profile_sliding_pane_content = 2131427412;
-			
-			// aapt resource value: 0x7f0b0047
-			public const int profile_view_background_imageview = 2131427399;
-			
-			// aapt resource value: 0x7f0b004a
-			public const int profile_view_contact_id = 2131427402;
-			
-			// aapt resource value: 0x7f0b004c
-			public const int profile_view_contact_menu = 2131427404;
-			
-			// aapt resource value: 0x7f0b0049
-			public const int profile_view_contact_name = 2131427401;
-			
-			// aapt resource value: 0x7f0b0048
-			public const int profile_view_contact_photo = 2131427400;
-			
-			// aapt resource value: 0x7f0b004b
-			public const int profile_view_contact_status = 2131427403;
-			
-			// aapt resource value: 0x7f0b00dd
-			public const int profile_view_menu_contact_settings = 2131427549;
-			
-			// aapt resource value: 0x7f0b00dc
-			public const int profile_view_menu_setting = 2131427548;
-			
-			// aapt resource value: 0x7f0b0046
-			public const int profile_view_root = 2131427398;
-			
-			// aapt resource value: 0x7f0b0045
-			public const int profile_view_sliding_pane = 2131427397;
-			
-			// aapt resource value: 0x7f0b003f
-			public const int profileFragment = 2131427391;
-			
-			// aapt resource value: 0x7f0b0070
-			public const int recent_chats_actiion_button = 2131427440;
-			
-			// aapt resource value: 0x7f0b006e
-			public const int recent_chats_list_view = 2131427438;
-			
-			// aapt resource value: 0x7f0b0043
-			public const int recycler = 2131427395;
-			
-			// aapt resource value: 0x7f0b00a1
-			public const int recycler_view = 2131427489;
-			
-			// aapt resource value: 0x7f0b0033
-			public const int register_btn = 2131427379;
-			
-			// aapt resource value: 0x7f0b009a
-			public const int resumeEmailField = 2131427482;
-			
-			// aapt resource value: 0x7f0b009b
-			public const int resumePinField = 2131427483;
-			
-			// aapt resource value: 0x7f0b009e
-			public const int resumeStep2Form = 2131427486;
-			
-			// aapt resource value: 0x7f0b009d
-			public const int resumeStep2Header = 2131427485;
-			
-			// aapt resource value: 0x7f0b000e
-			public const int root_container = 2131427342;
-			
-			// aapt resource value: 0x7f0b000b
-			public const int roundedRectangle = 2131427339;
-			
-			// aapt resource value: 0x7f0b0041
-			public const int search_button = 2131427393;
-			
-			// aapt resource value: 0x7f0b0040
-			public const int search_uid = 2131427392;
-			
-			// aapt resource value: 0x7f0b000c
-			public const int selected_participants = 2131427340;
-			
-			// aapt resource value: 0x7f0b0061
-			public const int sendMessage = 2131427425;
-			
-			// aapt resource value: 0x7f0b00aa
-			public const int separator = 2131427498;
-			
-			// aapt resource value: 0x7f0b0044
-			public const int setttings_create_group = 2131427396;
+			// aapt resource value: 0x7f0b002c
+			public const int pin3_editText = 2131427372;
 			
 			// aapt resource value: 0x7f0b002d
-			public const int show_password_btn = 2131427373;
+			public const int pin4_editText = 2131427373;
 			
-			// aapt resource value: 0x7f0b005f
-			public const int showMenu = 2131427423;
+			// aapt resource value: 0x7f0b0029
+			public const int pinRequest = 2131427369;
 			
-			// aapt resource value: 0x7f0b0024
-			public const int sign_in_btn = 2131427364;
+			// aapt resource value: 0x7f0b0054
+			public const int profile_action_accept = 2131427412;
 			
-			// aapt resource value: 0x7f0b00b0
-			public const int sliding_connection_spinner = 2131427504;
+			// aapt resource value: 0x7f0b0050
+			public const int profile_action_call = 2131427408;
 			
-			// aapt resource value: 0x7f0b00af
-			public const int sliding_content = 2131427503;
+			// aapt resource value: 0x7f0b0055
+			public const int profile_action_decline = 2131427413;
 			
-			// aapt resource value: 0x7f0b00ae
-			public const int sliding_drawer = 2131427502;
+			// aapt resource value: 0x7f0b0051
+			public const int profile_action_file = 2131427409;
 			
-			// aapt resource value: 0x7f0b00b1
-			public const int sliding_menu_list = 2131427505;
+			// aapt resource value: 0x7f0b004f
+			public const int profile_action_message = 2131427407;
 			
-			// aapt resource value: 0x7f0b00ad
-			public const int status_dnd_row = 2131427501;
+			// aapt resource value: 0x7f0b0052
+			public const int profile_action_photo = 2131427410;
+			
+			// aapt resource value: 0x7f0b0053
+			public const int profile_action_voice = 2131427411;
+			
+			// aapt resource value: 0x7f0b00dd
+			public const int profile_settings_menu_done = 2131427549;
+			
+			// aapt resource value: 0x7f0b0056
+			public const int profile_sliding_pane_content = 2131427414;
+			
+			// aapt resource value: 0x7f0b0049
+			public const int profile_view_background_imageview = 2131427401;
+			
+			// aapt resource value: 0x7f0b004c
+			public const int profile_view_contact_id = 2131427404;
+			
+			// aapt resource value: 0x7f0b004e
+			public const int profile_view_contact_menu = 2131427406;
+			
+			// aapt resource value: 0x7f0b004b
+			public const int profile_view_contact_name = 2131427403;
+			
+			// aapt resource value: 0x7f0b004a
+			public const int profile_view_contact_photo = 2131427402;
+			
+			// aapt resource value: 0x7f0b004d
+			public const int profile_view_contact_status = 2131427405;
+			
+			// aapt resource value: 0x7f0b00df
+			public const int profile_view_menu_contact_settings = 2131427551;
+			
+			// aapt resource value: 0x7f0b00de
+			public const int profile_view_menu_setting = 2131427550;
+			
+			// aapt resource value: 0x7f0b0048
+			public const int profile_view_root = 2131427400;
+			
+			// aapt resource value: 0x7f0b0047
+			public const int profile_view_sliding_pane = 2131427399;
+			
+			// aapt resource value: 0x7f0b0041
+			public const int profileFragment = 2131427393;
+			
+			// aapt resource value: 0x7f0b0072
+			public const int recent_chats_actiion_button = 2131427442;
+			
+			// aapt resource value: 0x7f0b0070
+			public const int recent_chats_list_view = 2131427440;
+			
+			// aapt resource value: 0x7f0b0045
+			public const int recycler = 2131427397;
+			
+			// aapt resource value: 0x7f0b00a3
+			public const int recycler_view = 2131427491;
+			
+			// aapt resource value: 0x7f0b0035
+			public const int register_btn = 2131427381;
+			
+			// aapt resource value: 0x7f0b009c
+			public const int resumeEmailField = 2131427484;
+			
+			// aapt resource value: 0x7f0b009d
+			public const int resumePinField = 2131427485;
+			
+			// aapt resource value: 0x7f0b00a0
+			public const int resumeStep2Form = 2131427488;
+			
+			// aapt resource value: 0x7f0b009f
+			public const int resumeStep2Header = 2131427487;
+			
+			// aapt resource value: 0x7f0b0010
+			public const int root_container = 2131427344;
+			
+			// aapt resource value: 0x7f0b000d
+			public const int roundedRectangle = 2131427341;
+			
+			// aapt resource value: 0x7f0b0043
+			public const int search_button = 2131427395;
+			
+			// aapt resource value: 0x7f0b0042
+			public const int search_uid = 2131427394;
+			
+			// aapt resource value: 0x7f0b000e
+			public const int selected_participants = 2131427342;
+			
+			// aapt resource value: 0x7f0b0063
+			public const int sendMessage = 2131427427;
 			
 			// aapt resource value: 0x7f0b00ac
-			public const int status_online_row = 2131427500;
+			public const int separator = 2131427500;
+			
+			// aapt resource value: 0x7f0b0046
+			public const int setttings_create_group = 2131427398;
+			
+			// aapt resource value: 0x7f0b002f
+			public const int show_password_btn = 2131427375;
+			
+			// aapt resource value: 0x7f0b0061
+			public const int showMenu = 2131427425;
+			
+			// aapt resource value: 0x7f0b0026
+			public const int sign_in_btn = 2131427366;
+			
+			// aapt resource value: 0x7f0b00b2
+			public const int sliding_connection_spinner = 2131427506;
+			
+			// aapt resource value: 0x7f0b00b1
+			public const int sliding_content = 2131427505;
+			
+			// aapt resource value: 0x7f0b00b0
+			public const int sliding_drawer = 2131427504;
+			
+			// aapt resource value: 0x7f0b00b3
+			public const int sliding_menu_list = 2131427507;
+			
+			// aapt resource value: 0x7f0b00af
+			public const int status_dnd_row = 2131427503;
+			
+			// aapt resource value: 0x7f0b00ae
+			public const int status_online_row = 2131427502;
 			
 			// aapt resource value: 0x7f0b0002
 			public const int statuses_content = 2131427330;
 			
-			// aapt resource value: 0x7f0b00a9
-			public const int summary = 2131427497;
+			// aapt resource value: 0x7f0b00ab
+			public const int summary = 2131427499;
 			
-			// aapt resource value: 0x7f0b0083
-			public const int tablet_horiz_separator = 2131427459;
+			// aapt resource value: 0x7f0b0085
+			public const int tablet_horiz_separator = 2131427461;
 			
-			// aapt resource value: 0x7f0b0084
-			public const int tablet_settings_participant_list_container = 2131427460;
+			// aapt resource value: 0x7f0b0086
+			public const int tablet_settings_participant_list_container = 2131427462;
 			
-			// aapt resource value: 0x7f0b0042
-			public const int tabletListContentSeparator = 2131427394;
+			// aapt resource value: 0x7f0b0044
+			public const int tabletListContentSeparator = 2131427396;
 			
-			// aapt resource value: 0x7f0b00be
-			public const int time_field = 2131427518;
+			// aapt resource value: 0x7f0b00c0
+			public const int time_field = 2131427520;
 			
-			// aapt resource value: 0x7f0b00a8
-			public const int title = 2131427496;
+			// aapt resource value: 0x7f0b00aa
+			public const int title = 2131427498;
 			
-			// aapt resource value: 0x7f0b0012
-			public const int titleDivider = 2131427346;
+			// aapt resource value: 0x7f0b0014
+			public const int titleDivider = 2131427348;
 			
-			// aapt resource value: 0x7f0b0034
-			public const int toolbar_container = 2131427380;
+			// aapt resource value: 0x7f0b0036
+			public const int toolbar_container = 2131427382;
 			
-			// aapt resource value: 0x7f0b0035
-			public const int toolbar_title = 2131427381;
+			// aapt resource value: 0x7f0b0037
+			public const int toolbar_title = 2131427383;
 			
-			// aapt resource value: 0x7f0b000f
-			public const int topPanel = 2131427343;
+			// aapt resource value: 0x7f0b0011
+			public const int topPanel = 2131427345;
 			
-			// aapt resource value: 0x7f0b00b7
-			public const int tv_navtext = 2131427511;
+			// aapt resource value: 0x7f0b00b9
+			public const int tv_navtext = 2131427513;
 			
-			// aapt resource value: 0x7f0b00b8
-			public const int unread_messages_text = 2131427512;
+			// aapt resource value: 0x7f0b00ba
+			public const int unread_messages_text = 2131427514;
 			
-			// aapt resource value: 0x7f0b00c4
-			public const int user_id = 2131427524;
+			// aapt resource value: 0x7f0b00c6
+			public const int user_id = 2131427526;
 			
-			// aapt resource value: 0x7f0b002c
-			public const int username_field = 2131427372;
+			// aapt resource value: 0x7f0b002e
+			public const int username_field = 2131427374;
 			
-			// aapt resource value: 0x7f0b0020
-			public const int username_label = 2131427360;
-			
-			// aapt resource value: 0x7f0b0066
-			public const int view_chat_balloon_content = 2131427430;
-			
-			// aapt resource value: 0x7f0b0069
-			public const int view_chat_balloon_preview_stub = 2131427433;
-			
-			// aapt resource value: 0x7f0b0064
-			public const int view_chat_balloon_row = 2131427428;
-			
-			// aapt resource value: 0x7f0b0065
-			public const int view_chat_photo = 2131427429;
-			
-			// aapt resource value: 0x7f0b0067
-			public const int view_chat_sender_name = 2131427431;
-			
-			// aapt resource value: 0x7f0b006a
-			public const int view_chat_status = 2131427434;
+			// aapt resource value: 0x7f0b0022
+			public const int username_label = 2131427362;
 			
 			// aapt resource value: 0x7f0b0068
-			public const int view_chat_text_message = 2131427432;
+			public const int view_chat_balloon_content = 2131427432;
 			
 			// aapt resource value: 0x7f0b006b
-			public const int view_chat_typing = 2131427435;
+			public const int view_chat_balloon_preview_stub = 2131427435;
 			
-			// aapt resource value: 0x7f0b00e0
-			public const int view_contact = 2131427552;
+			// aapt resource value: 0x7f0b0066
+			public const int view_chat_balloon_row = 2131427430;
 			
-			// aapt resource value: 0x7f0b00d6
-			public const int window_first_launch_check_contacts = 2131427542;
+			// aapt resource value: 0x7f0b0067
+			public const int view_chat_photo = 2131427431;
 			
-			// aapt resource value: 0x7f0b00c9
-			public const int window_first_launch_check_profile = 2131427529;
+			// aapt resource value: 0x7f0b0069
+			public const int view_chat_sender_name = 2131427433;
 			
-			// aapt resource value: 0x7f0b00d7
-			public const int window_first_launch_navigation_next = 2131427543;
+			// aapt resource value: 0x7f0b006c
+			public const int view_chat_status = 2131427436;
 			
-			// aapt resource value: 0x7f0b00ca
-			public const int window_first_launch_profile = 2131427530;
+			// aapt resource value: 0x7f0b006a
+			public const int view_chat_text_message = 2131427434;
 			
-			// aapt resource value: 0x7f0b00cc
-			public const int window_first_launch_sms = 2131427532;
+			// aapt resource value: 0x7f0b006d
+			public const int view_chat_typing = 2131427437;
 			
-			// aapt resource value: 0x7f0b00d4
-			public const int window_first_launch_sms_activate_btn = 2131427540;
+			// aapt resource value: 0x7f0b00e2
+			public const int view_contact = 2131427554;
 			
-			// aapt resource value: 0x7f0b00d3
-			public const int window_first_launch_sms_activation_code = 2131427539;
-			
-			// aapt resource value: 0x7f0b00cd
-			public const int window_first_launch_sms_code = 2131427533;
-			
-			// aapt resource value: 0x7f0b00d2
-			public const int window_first_launch_sms_code_timeout = 2131427538;
+			// aapt resource value: 0x7f0b00d8
+			public const int window_first_launch_check_contacts = 2131427544;
 			
 			// aapt resource value: 0x7f0b00cb
-			public const int window_first_launch_sms_next = 2131427531;
+			public const int window_first_launch_check_profile = 2131427531;
 			
-			// aapt resource value: 0x7f0b00cf
-			public const int window_first_launch_sms_phone_icon = 2131427535;
+			// aapt resource value: 0x7f0b00d9
+			public const int window_first_launch_navigation_next = 2131427545;
+			
+			// aapt resource value: 0x7f0b00cc
+			public const int window_first_launch_profile = 2131427532;
 			
 			// aapt resource value: 0x7f0b00ce
-			public const int window_first_launch_sms_phone_number = 2131427534;
+			public const int window_first_launch_sms = 2131427534;
 			
-			// aapt resource value: 0x7f0b00d0
-			public const int window_first_launch_sms_progress = 2131427536;
-			
-			// aapt resource value: 0x7f0b00d1
-			public const int window_first_launch_sms_send_btn = 2131427537;
+			// aapt resource value: 0x7f0b00d6
+			public const int window_first_launch_sms_activate_btn = 2131427542;
 			
 			// aapt resource value: 0x7f0b00d5
-			public const int window_first_launch_sms_skip_btn = 2131427541;
+			public const int window_first_launch_sms_activation_code = 2131427541;
 			
-			// aapt resource value: 0x7f0b00c8
-			public const int window_first_launch_view_flipper = 2131427528;
+			// aapt resource value: 0x7f0b00cf
+			public const int window_first_launch_sms_code = 2131427535;
 			
-			// aapt resource value: 0x7f0b0009
-			public const int withText = 2131427337;
+			// aapt resource value: 0x7f0b00d4
+			public const int window_first_launch_sms_code_timeout = 2131427540;
+			
+			// aapt resource value: 0x7f0b00cd
+			public const int window_first_launch_sms_next = 2131427533;
+			
+			// aapt resource value: 0x7f0b00d1
+			public const int window_first_launch_sms_phone_icon = 2131427537;
+			
+			// aapt resource value: 0x7f0b00d0
+			public const int window_first_launch_sms_phone_number = 2131427536;
+			
+			// aapt resource value: 0x7f0b00d2
+			public const int window_first_launch_sms_progress = 2131427538;
+			
+			// aapt resource value: 0x7f0b00d3
+			public const int window_first_launch_sms_send_btn = 2131427539;
+			
+			// aapt resource value: 0x7f0b00d7
+			public const int window_first_launch_sms_skip_btn = 2131427543;
+			
+			// aapt resource value: 0x7f0b00ca
+			public const int window_first_launch_view_flipper = 2131427530;
+			
+			// aapt resource value: 0x7f0b000b
+			public const int withText = 2131427339;
 			
 			private Id()
 			{

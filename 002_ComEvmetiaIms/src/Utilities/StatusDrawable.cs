@@ -5,7 +5,6 @@ using Android.Graphics.Drawables;
 using Mono.EvmeTia.Core.BL.Models;
 using LordaNix.Communication;
 using Com.Evmetia.Ims.Managers;
-using Android.Graphics.Drawables.Shapes;
 
 namespace Com.Evmetia.Ims.Utilities
 {

@@ -10,9 +10,7 @@ using Com.Evmetia.Ims.Utilities;
 using Android.Runtime;
 using Java.Lang;
 using Com.Evmetia.Ims.Screens.Util;
-using Com.Evmetia.Ims.Utilities.CropComponent;
 using Com.Evmetia.Ims.Actions.Navigation;
-using Com.Evmetia.Ims.Screens.ImageComponents;
 using Mono.EvmeTia.Core.BL.Models;
 
 namespace Com.Evmetia.Ims.Screen.BaseComponents

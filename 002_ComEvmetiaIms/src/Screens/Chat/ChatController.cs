@@ -6,7 +6,6 @@ using Com.Evmetia.Ims.Utilities.FileUtilities;
 using Com.Evmetia.Ims.Utilities.LoggerUtils;
 using LordaNix.Cry;
 using LordaNix.Cry.Events;
-using LordaNix.Cry.Services;
 using LordaNix.Dto;
 using Java.Lang;
 using Mono.EvmeTia.Core.BL.Events;

@@ -3,7 +3,6 @@ using Android.Content;
 using Com.Evmetia.Ims.Screens.Util;
 using Mono.EvmeTia.Core.BL.Models;
 using Mono.EvmeTia.Core.BL.Events;
-using Mono.EvmeTia.Core.Wrapper;
 
 namespace Com.Evmetia.Ims.Screens.Chat
 {

@@ -10,7 +10,6 @@ using Com.Evmetia.Ims.Screens.Widget.SoftInput;
 using Com.Evmetia.Ims.Utilities;
 using Com.Evmetia.Ims.Utilities.LoggerUtils;
 using LordaNix.Dto;
-using EvmeTia;
 
 namespace Com.Evmetia.Ims.Screens.Chat
 {

@@ -11,8 +11,8 @@ namespace Com.Evmetia.Ims.Chats.Adapters
 {
     /// <summary>
     /// Recent chats list: one row per chat of the loader, in the loader's order, with a day
-    /// header above the first chat of each day. Rows are clicked and long-pressed through their
-    /// content view, which carries the ChatsListItemWrapper.
+    /// header above the first chat of each day. Each row view carries its ChatsListItemWrapper
+    /// and takes the clicks and long presses.
     /// </summary>
     public class ChatsAdapter : BaseAdapter
     {
@@ -66,9 +66,8 @@ namespace Com.Evmetia.Ims.Chats.Adapters
                 convertView = _activity.LayoutInflater.Inflate(Resource.Layout.layout_chats_list_item, parent, false);
                 wrapper = new ChatsListItemWrapper(convertView);
                 convertView.Tag = wrapper;
-                wrapper.Content.Tag = wrapper;
-                wrapper.Content.Click += _onItemClick;
-                _registerForContextMenu(wrapper.Content);
+                convertView.Click += _onItemClick;
+                _registerForContextMenu(convertView);
             }
             else
             {
@@ -83,9 +82,9 @@ namespace Com.Evmetia.Ims.Chats.Adapters
             wrapper.MessageField.Text = chat.IsLastMessageFile
                 ? string.Format(_activity.GetString(Resource.String.notification_file), chat.LastMessageText)
                 : chat.LastMessageText;
-            wrapper.TimeField.Text = TimeUtils.IsToday(chat.LastMessageTime.ToLocalTime())
-                ? chat.LastMessageTime.ToLocalTime().ToString("HH:mm")
-                : chat.LastMessageTime.ToLocalTime().ToString("d");
+            // A chat without messages has no time.
+            var time = chat.LastMessageTime.ToLocalTime();
+            wrapper.TimeField.Text = chat.LastMessageTime == default(DateTime) ? "" : TimeUtils.IsToday(time) ? time.ToString("HH:mm") : time.ToString("d");
             wrapper.UnreadField.Text = chat.UnreadMessagesCount.ToString();
             wrapper.UnreadField.Visibility = chat.UnreadMessagesCount > 0 ? ViewStates.Visible : ViewStates.Gone;
             // Marks the chat shown in the tablet's chat pane; on phones the current id is -1.

@@ -6,8 +6,8 @@ using Com.Evmetia.Ims.Utilities.PhotoUtils;
 namespace Com.Evmetia.Ims.Screens.Chats.Wrappers
 {
     /// <summary>
-    /// Holds the views of one recent chats row, found once in the base view. Position is the
-    /// row's index in the loaded chats; the clickable content view carries the wrapper in its Tag.
+    /// Holds the views of one recent chats row, found once in the base view, which carries the
+    /// wrapper in its Tag. Position is the row's index in the loaded chats.
     /// </summary>
     public class ChatsListItemWrapper : BaseViewWrapper
     {

@@ -4,7 +4,6 @@ using Com.Evmetia.Ims.Screens.Chat.Binders.Settings;
 using Android.Util;
 using Com.Evmetia.Ims.Screens.Util;
 using Mono.EvmeTia.Core.BL.Models;
-using Mono.EvmeTia.Core.Log;
 
 namespace Com.Evmetia.Ims.Screens.Chat.Binders.Element
 {

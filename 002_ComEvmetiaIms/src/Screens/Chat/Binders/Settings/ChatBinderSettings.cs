@@ -1,7 +1,6 @@
 using System;
 using Android.Content;
 using Android.Graphics;
-using Com.Evmetia.TestApp.Utilities.Security;
 using Com.Evmetia.Ims.Screens.Widget.ListViewBinders;
 using Com.Evmetia.Ims.Screens.Util;
 using Mono.EvmeTia.Core.BL.Models;
