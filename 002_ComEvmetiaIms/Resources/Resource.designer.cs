@@ -93,74 +93,71 @@ namespace Com.Evmetia.Ims
 			// aapt resource value: 0x7f090003
 			public const int black = 2131296259;
 			
-			// aapt resource value: 0x7f090010
-			public const int chat_bubble_contact_primary_text = 2131296272;
-			
-			// aapt resource value: 0x7f090012
-			public const int chat_file_backgound = 2131296274;
-			
-			// aapt resource value: 0x7f09000e
-			public const int chat_my_name = 2131296270;
-			
 			// aapt resource value: 0x7f09000f
-			public const int chat_opponent_name = 2131296271;
+			public const int chat_bubble_contact_primary_text = 2131296271;
 			
 			// aapt resource value: 0x7f090011
-			public const int chat_pending_group_member_text = 2131296273;
+			public const int chat_file_backgound = 2131296273;
 			
-			// aapt resource value: 0x7f09000b
-			public const int dialog_background = 2131296267;
+			// aapt resource value: 0x7f09000d
+			public const int chat_my_name = 2131296269;
 			
-			// aapt resource value: 0x7f09000c
-			public const int dialog_divider_background = 2131296268;
+			// aapt resource value: 0x7f09000e
+			public const int chat_opponent_name = 2131296270;
 			
-			// aapt resource value: 0x7f090007
-			public const int header_tex_color = 2131296263;
+			// aapt resource value: 0x7f090010
+			public const int chat_pending_group_member_text = 2131296272;
 			
 			// aapt resource value: 0x7f09000a
-			public const int information_light_purple = 2131296266;
+			public const int dialog_background = 2131296266;
+			
+			// aapt resource value: 0x7f09000b
+			public const int dialog_divider_background = 2131296267;
 			
 			// aapt resource value: 0x7f090006
-			public const int light_black_text = 2131296262;
+			public const int header_tex_color = 2131296262;
 			
 			// aapt resource value: 0x7f090009
-			public const int lightblue = 2131296265;
+			public const int information_light_purple = 2131296265;
+			
+			// aapt resource value: 0x7f090005
+			public const int light_black_text = 2131296261;
 			
 			// aapt resource value: 0x7f090008
-			public const int link = 2131296264;
+			public const int lightblue = 2131296264;
+			
+			// aapt resource value: 0x7f090007
+			public const int link = 2131296263;
 			
 			// aapt resource value: 0x7f090000
 			public const int MainOrange = 2131296256;
 			
-			// aapt resource value: 0x7f09000d
-			public const int notifications_background = 2131296269;
-			
-			// aapt resource value: 0x7f090016
-			public const int pad_light_gray = 2131296278;
-			
-			// aapt resource value: 0x7f090014
-			public const int pad_light_green = 2131296276;
+			// aapt resource value: 0x7f09000c
+			public const int notifications_background = 2131296268;
 			
 			// aapt resource value: 0x7f090015
-			public const int pad_light_orange = 2131296277;
+			public const int pad_light_gray = 2131296277;
 			
-			// aapt resource value: 0x7f090017
-			public const int pad_light_red = 2131296279;
+			// aapt resource value: 0x7f090013
+			public const int pad_light_green = 2131296275;
+			
+			// aapt resource value: 0x7f090014
+			public const int pad_light_orange = 2131296276;
+			
+			// aapt resource value: 0x7f090016
+			public const int pad_light_red = 2131296278;
 			
 			// aapt resource value: 0x7f090001
 			public const int pressed_orange = 2131296257;
 			
-			// aapt resource value: 0x7f090018
-			public const int separator = 2131296280;
-			
-			// aapt resource value: 0x7f090005
-			public const int text_color = 2131296261;
-			
-			// aapt resource value: 0x7f090013
-			public const int typer_line = 2131296275;
+			// aapt resource value: 0x7f090017
+			public const int separator = 2131296279;
 			
 			// aapt resource value: 0x7f090004
-			public const int white = 2131296260;
+			public const int text_color = 2131296260;
+			
+			// aapt resource value: 0x7f090012
+			public const int typer_line = 2131296274;
 			
 			private Color()
 			{
@@ -1286,9 +1283,6 @@ namespace Com.Evmetia.Ims
 			// aapt resource value: 0x7f0c0071
 			public const int billing_go_premium_now = 2131492977;
 			
-			// aapt resource value: 0x7f0c00f9
-			public const int billing_text = 2131493113;
-			
 			// aapt resource value: 0x7f0c0085
 			public const int canceled_receiving_status = 2131492997;
 			
@@ -1715,38 +1709,38 @@ namespace Com.Evmetia.Ims
 			// aapt resource value: 0x7f0c004c
 			public const int pin_hint_label = 2131492940;
 			
-			// aapt resource value: 0x7f0c00fb
-			public const int pref_clear_cache_btn = 2131493115;
-			
 			// aapt resource value: 0x7f0c00fa
-			public const int pref_first_launch_key = 2131493114;
+			public const int pref_clear_cache_btn = 2131493114;
 			
-			// aapt resource value: 0x7f0c0100
-			public const int pref_hide_keyboard_key = 2131493120;
+			// aapt resource value: 0x7f0c00f9
+			public const int pref_first_launch_key = 2131493113;
 			
-			// aapt resource value: 0x7f0c00fc
-			public const int pref_history_period_list_key = 2131493116;
+			// aapt resource value: 0x7f0c00ff
+			public const int pref_hide_keyboard_key = 2131493119;
 			
-			// aapt resource value: 0x7f0c0102
-			public const int pref_key_notify_about_contact_appear = 2131493122;
-			
-			// aapt resource value: 0x7f0c0104
-			public const int pref_key_notify_about_new_message = 2131493124;
-			
-			// aapt resource value: 0x7f0c0106
-			public const int pref_key_play_sound = 2131493126;
-			
-			// aapt resource value: 0x7f0c00fe
-			public const int pref_message_font_size_key = 2131493118;
-			
-			// aapt resource value: 0x7f0c0103
-			public const int pref_notification_key = 2131493123;
+			// aapt resource value: 0x7f0c00fb
+			public const int pref_history_period_list_key = 2131493115;
 			
 			// aapt resource value: 0x7f0c0101
-			public const int pref_notify_user_appear_key = 2131493121;
+			public const int pref_key_notify_about_contact_appear = 2131493121;
+			
+			// aapt resource value: 0x7f0c0103
+			public const int pref_key_notify_about_new_message = 2131493123;
 			
 			// aapt resource value: 0x7f0c0105
-			public const int pref_sound_alert_key = 2131493125;
+			public const int pref_key_play_sound = 2131493125;
+			
+			// aapt resource value: 0x7f0c00fd
+			public const int pref_message_font_size_key = 2131493117;
+			
+			// aapt resource value: 0x7f0c0102
+			public const int pref_notification_key = 2131493122;
+			
+			// aapt resource value: 0x7f0c0100
+			public const int pref_notify_user_appear_key = 2131493120;
+			
+			// aapt resource value: 0x7f0c0104
+			public const int pref_sound_alert_key = 2131493124;
 			
 			// aapt resource value: 0x7f0c00ce
 			public const int preferences_category_label_more = 2131493070;
@@ -1859,8 +1853,8 @@ namespace Com.Evmetia.Ims
 			// aapt resource value: 0x7f0c00ed
 			public const int settings_change_password_hint_title = 2131493101;
 			
-			// aapt resource value: 0x7f0c010d
-			public const int settings_change_password_key = 2131493133;
+			// aapt resource value: 0x7f0c010c
+			public const int settings_change_password_key = 2131493132;
 			
 			// aapt resource value: 0x7f0c00e9
 			public const int settings_change_password_summary = 2131493097;
@@ -1868,8 +1862,8 @@ namespace Com.Evmetia.Ims
 			// aapt resource value: 0x7f0c00e8
 			public const int settings_change_password_title = 2131493096;
 			
-			// aapt resource value: 0x7f0c0111
-			public const int settings_change_pin_key = 2131493137;
+			// aapt resource value: 0x7f0c0110
+			public const int settings_change_pin_key = 2131493136;
 			
 			// aapt resource value: 0x7f0c00f3
 			public const int settings_change_pin_summary = 2131493107;
@@ -1877,8 +1871,8 @@ namespace Com.Evmetia.Ims
 			// aapt resource value: 0x7f0c00f2
 			public const int settings_change_pin_title = 2131493106;
 			
-			// aapt resource value: 0x7f0c00ff
-			public const int settings_chat_text_size_key = 2131493119;
+			// aapt resource value: 0x7f0c00fe
+			public const int settings_chat_text_size_key = 2131493118;
 			
 			// aapt resource value: 0x7f0c00e7
 			public const int settings_delete_history_content = 2131493095;
@@ -1886,8 +1880,8 @@ namespace Com.Evmetia.Ims
 			// aapt resource value: 0x7f0c00e6
 			public const int settings_delete_history_dialog_title = 2131493094;
 			
-			// aapt resource value: 0x7f0c010c
-			public const int settings_delete_history_key = 2131493132;
+			// aapt resource value: 0x7f0c010b
+			public const int settings_delete_history_key = 2131493131;
 			
 			// aapt resource value: 0x7f0c00e5
 			public const int settings_delete_history_summary = 2131493093;
@@ -1895,8 +1889,8 @@ namespace Com.Evmetia.Ims
 			// aapt resource value: 0x7f0c00e4
 			public const int settings_delete_history_title = 2131493092;
 			
-			// aapt resource value: 0x7f0c010b
-			public const int settings_delivery_reports_key = 2131493131;
+			// aapt resource value: 0x7f0c010a
+			public const int settings_delivery_reports_key = 2131493130;
 			
 			// aapt resource value: 0x7f0c00e0
 			public const int settings_delivery_reports_summary = 2131493088;
@@ -1913,8 +1907,8 @@ namespace Com.Evmetia.Ims
 			// aapt resource value: 0x7f0c00d5
 			public const int settings_font_size_title = 2131493077;
 			
-			// aapt resource value: 0x7f0c010a
-			public const int settings_hide_password_key = 2131493130;
+			// aapt resource value: 0x7f0c0109
+			public const int settings_hide_password_key = 2131493129;
 			
 			// aapt resource value: 0x7f0c00d9
 			public const int settings_hide_password_summary = 2131493081;
@@ -1925,8 +1919,8 @@ namespace Com.Evmetia.Ims
 			// aapt resource value: 0x7f0c00e3
 			public const int settings_history_period_dialog_title = 2131493091;
 			
-			// aapt resource value: 0x7f0c00fd
-			public const int settings_history_period_key = 2131493117;
+			// aapt resource value: 0x7f0c00fc
+			public const int settings_history_period_key = 2131493116;
 			
 			// aapt resource value: 0x7f0c00e2
 			public const int settings_history_period_summary = 2131493090;
@@ -1934,8 +1928,8 @@ namespace Com.Evmetia.Ims
 			// aapt resource value: 0x7f0c00e1
 			public const int settings_history_period_title = 2131493089;
 			
-			// aapt resource value: 0x7f0c0109
-			public const int settings_incoming_call_key = 2131493129;
+			// aapt resource value: 0x7f0c0108
+			public const int settings_incoming_call_key = 2131493128;
 			
 			// aapt resource value: 0x7f0c00de
 			public const int settings_incoming_call_summary = 2131493086;
@@ -1943,8 +1937,8 @@ namespace Com.Evmetia.Ims
 			// aapt resource value: 0x7f0c00dd
 			public const int settings_incoming_call_title = 2131493085;
 			
-			// aapt resource value: 0x7f0c0108
-			public const int settings_invite_sound_key = 2131493128;
+			// aapt resource value: 0x7f0c0107
+			public const int settings_invite_sound_key = 2131493127;
 			
 			// aapt resource value: 0x7f0c00dc
 			public const int settings_invite_sound_summary = 2131493084;
@@ -1955,8 +1949,8 @@ namespace Com.Evmetia.Ims
 			// aapt resource value: 0x7f0c00cc
 			public const int settings_label = 2131493068;
 			
-			// aapt resource value: 0x7f0c0107
-			public const int settings_message_sound_key = 2131493127;
+			// aapt resource value: 0x7f0c0106
+			public const int settings_message_sound_key = 2131493126;
 			
 			// aapt resource value: 0x7f0c00da
 			public const int settings_message_tone_title = 2131493082;
@@ -1967,8 +1961,8 @@ namespace Com.Evmetia.Ims
 			// aapt resource value: 0x7f0c00d2
 			public const int settings_notifications_category = 2131493074;
 			
-			// aapt resource value: 0x7f0c010f
-			public const int settings_password_hint_key = 2131493135;
+			// aapt resource value: 0x7f0c010e
+			public const int settings_password_hint_key = 2131493134;
 			
 			// aapt resource value: 0x7f0c00ea
 			public const int settings_password_tips_title = 2131493098;
@@ -1976,8 +1970,8 @@ namespace Com.Evmetia.Ims
 			// aapt resource value: 0x7f0c00ef
 			public const int settings_pin_tips_title = 2131493103;
 			
-			// aapt resource value: 0x7f0c010e
-			public const int settings_request_password_hint_key = 2131493134;
+			// aapt resource value: 0x7f0c010d
+			public const int settings_request_password_hint_key = 2131493133;
 			
 			// aapt resource value: 0x7f0c00ec
 			public const int settings_request_password_hint_summary = 2131493100;
@@ -1985,8 +1979,8 @@ namespace Com.Evmetia.Ims
 			// aapt resource value: 0x7f0c00eb
 			public const int settings_request_password_hint_title = 2131493099;
 			
-			// aapt resource value: 0x7f0c0110
-			public const int settings_request_pin_key = 2131493136;
+			// aapt resource value: 0x7f0c010f
+			public const int settings_request_pin_key = 2131493135;
 			
 			// aapt resource value: 0x7f0c00f1
 			public const int settings_request_pin_summary = 2131493105;

@@ -19,6 +19,8 @@ namespace Android.Host
 				return;
 			var parts = command.Split(new[] { ' ' }, 3, StringSplitOptions.RemoveEmptyEntries);
 			var verb = parts[0].ToLowerInvariant();
+			if (verb == "menu" && parts.Length > 2)
+				parts = new[] { parts[0], parts[1] + " " + parts[2] };
 			if (verb == "quit" || verb == "exit") {
 				Stop();
 				return;
@@ -144,8 +146,8 @@ namespace Android.Host
 			return m == null ? Enumerable.Empty<IMenuItem>() : m.Items.Cast<IMenuItem>().Where(i => i.IsVisible);
 		}
 
-		/// <summary>Without an id: the options menu is listed. With one: that item is selected
-		/// ("home" is the action bar's home/up button).</summary>
+		/// <summary>Without an id: the options menu is listed. With one (id name, number, or a title
+		/// word): that item is selected ("home" is the action bar's home/up button).</summary>
 		static void Menu(string id)
 		{
 			var activity = CurrentActivity;
@@ -153,18 +155,25 @@ namespace Android.Host
 				throw new CommandException("no activity");
 			var menu = activity.GetOptionsMenu(true);
 			if (id == null) {
-				Print("menu: " + string.Join(", ", Items(menu).Select(i => Android.Views.ViewDebug.IdName(i.ItemId) + " \"" + i.Title + "\"")));
+				Print("menu: " + string.Join(", ", Items(menu).Select(MenuLabel)));
 				return;
 			}
 			IMenuItem item;
 			if (id == "home")
 				item = new MenuItem(activity, 0, Android.Resource.Id.Home, 0, "home");
 			else
-				item = Items(menu).FirstOrDefault(i => Android.Views.ViewDebug.IdName(i.ItemId) == id || i.ItemId.ToString(CultureInfo.InvariantCulture) == id);
+				item = Items(menu).FirstOrDefault(i => Android.Views.ViewDebug.IdName(i.ItemId) == id || i.ItemId.ToString(CultureInfo.InvariantCulture) == id)
+					?? Items(menu).FirstOrDefault(i => string.Equals(i.Title, id, StringComparison.OrdinalIgnoreCase));
 			if (item == null)
 				throw new CommandException("no menu item " + id);
 			if (!activity.SelectOptionsItem(item) && id == "home")
 				activity.OnBackPressed();
+		}
+
+		static string MenuLabel(IMenuItem item)
+		{
+			var name = Android.Views.ViewDebug.IdName(item.ItemId);
+			return (string.IsNullOrEmpty(name) ? "" : name + " ") + "\"" + item.Title + "\"";
 		}
 
 		static void PressDialog(string[] parts)
@@ -202,7 +211,7 @@ namespace Android.Host
 				try {
 					var items = Items(activity.GetOptionsMenu(false)).ToList();
 					if (items.Count > 0)
-						sb.Append("\nmenu: " + string.Join(", ", items.Select(i => Android.Views.ViewDebug.IdName(i.ItemId) + " \"" + i.Title + "\"")));
+						sb.Append("\nmenu: " + string.Join(", ", items.Select(MenuLabel)));
 				} catch (Exception e) {
 					sb.Append("\nmenu: (" + e.Message + ")");
 				}

@@ -51,11 +51,6 @@ namespace Com.Evmetia.Ims.Screens.Util
             _uiHandler = HandlerPool.Instance.GetHandler(HandlerPool.Type.UI);
             _workerHandler = HandlerPool.Instance.GetHandler(HandlerPool.Type.ImageLoader);
 
-            // Limits the whole process thread pool to one worker, so queued SD-card loads run one
-            // at a time in queue order.
-            ThreadPool.SetMaxThreads(1, 1);
-            ThreadPool.SetMinThreads(1, 1);
-
             // Computed before InitCaches because the preview cache is sized from it; the field is
             // readonly, so it can only be set here.
             PhotosPreviewMemoryLimit = CalculatePreviewCacheSize();

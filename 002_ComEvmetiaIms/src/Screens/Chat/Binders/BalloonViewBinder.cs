@@ -6,6 +6,7 @@ using Com.Evmetia.Ims.Screens.Chat.Binders.Element;
 using Com.Evmetia.Ims.Screens.Chat.Binders.Settings;
 using Com.Evmetia.Ims.Screens.Widget.ListViewBinders;
 using Com.Evmetia.Ims.Utilities.PhotoUtils;
+using LordaNix.Cry.Events;
 
 namespace Com.Evmetia.Ims.Screens.Chat.Binders
 {
@@ -93,16 +94,19 @@ namespace Com.Evmetia.Ims.Screens.Chat.Binders
 
 		private static string GetDeliveryState(ChatBinderElement binderElement, ChatBinderSettings settings)
 		{
-			var message = binderElement.CurrentMessage;
-			if (message.IsNotDelivered)
+			switch (binderElement.CurrentMessage.MessageStatus)
 			{
-				return settings.ErrorPrefix;
+				case MessageStatusType.NotDelivered:
+				case MessageStatusType.DeliveredFailed:
+					return settings.ErrorPrefix;
+				case MessageStatusType.Delivered:
+				case MessageStatusType.Received:
+				case MessageStatusType.Read:
+					return settings.DeliveredPrefix;
+				default:
+					// Sent has the value of Default: handed to the transport, not yet confirmed.
+					return settings.SentPrefix;
 			}
-			if (message.IsDelivered)
-			{
-				return settings.DeliveredPrefix;
-			}
-			return message.IsDefault ? settings.SendingPrefix : settings.SentPrefix;
 		}
 	}
 }

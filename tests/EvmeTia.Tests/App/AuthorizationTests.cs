@@ -1,0 +1,222 @@
+using System;
+using System.Diagnostics;
+using System.IO;
+using System.Text;
+using System.Threading;
+using System.Xml.Linq;
+using EvmeTia.Server;
+using EvmeTia.Server.Login;
+using Xunit;
+
+namespace EvmeTia.Tests.App
+{
+	/// <summary>
+	/// Sign-up and sign-in as a person does them: the app started by examples/Start (the Android
+	/// stand-in host) in its own process and driven through its console, against the server
+	/// stand-in on free loopback ports.
+	/// </summary>
+	[Collection("App")]
+	public sealed class AuthorizationTests
+	{
+		private const string Password = "Secret-1";
+
+		private readonly AppStand _stand;
+
+		public AuthorizationTests(AppStand stand)
+		{
+			_stand = stand;
+		}
+
+		[Fact]
+		public void SignUpThroughTheRegistrationFormLandsOnFirstLaunch()
+		{
+			using (var app = new AppProcess(_stand.NewDataFolder(), _stand.AppFolder))
+			{
+				SignUp(app);
+				app.WaitFor("activity: FirstLaunchActivity");
+			}
+		}
+
+		[Fact]
+		public void SignInAfterARestartChecksThePassword()
+		{
+			string data = _stand.NewDataFolder();
+			string name;
+			using (var app = new AppProcess(data, _stand.AppFolder))
+			{
+				name = SignUp(app);
+				app.WaitFor("activity: FirstLaunchActivity");
+				app.Quit();
+			}
+
+			using (var app = new AppProcess(data, _stand.AppFolder))
+			{
+				app.Run("type login_field ");
+				app.Run("tap sign_in_btn");
+				app.WaitForScreen("Please enter your login and password.");
+				app.Run("tap btn_ok");
+				app.Run("type login_field " + name);
+				app.Run("type password_field wrong-password");
+				app.Run("tap sign_in_btn");
+				app.WaitForScreen("Wrong password.");
+				app.Run("tap btn_ok");
+				app.Run("type password_field " + Password);
+				app.Run("tap sign_in_btn");
+				app.WaitFor("activity: ChatsActivity");
+			}
+		}
+
+		private static string SignUp(AppProcess app)
+		{
+			string name = "user" + Guid.NewGuid().ToString("N").Substring(0, 8);
+			app.Run("tap join_btn");
+			app.Run("type username_field " + name);
+			app.Run("type password_field " + Password);
+			app.Run("type confirm_password_field " + Password);
+			app.Run("type email_field " + name + "@example.com");
+			app.Run("type hint_field a hint");
+			app.Run("tap register_btn");
+			app.WaitForScreen("[finish]");
+			app.Run("tap finish");
+			return name;
+		}
+	}
+
+	/// <summary>One run of the app: examples/Start in a child process, its console on our pipes.</summary>
+	internal sealed class AppProcess : IDisposable
+	{
+		private readonly Process _process;
+		private readonly StringBuilder _output = new StringBuilder();
+
+		public AppProcess(string dataFolder, string appFolder)
+		{
+			var start = new ProcessStartInfo("dotnet")
+			{
+				RedirectStandardInput = true,
+				RedirectStandardOutput = true,
+				RedirectStandardError = true,
+				UseShellExecute = false
+			};
+			start.ArgumentList.Add(Path.Combine(AppContext.BaseDirectory, "EvmeTiaStart.dll"));
+			start.ArgumentList.Add(dataFolder);
+			start.ArgumentList.Add(appFolder);
+			_process = Process.Start(start);
+			_process.OutputDataReceived += (sender, e) => { lock (_output) _output.AppendLine(e.Data); };
+			_process.ErrorDataReceived += (sender, e) => { };
+			_process.BeginOutputReadLine();
+			_process.BeginErrorReadLine();
+			WaitFor("activity: AuthorizationActivity");
+		}
+
+		public void Run(string command)
+		{
+			_process.StandardInput.WriteLine(command);
+		}
+
+		/// <summary>Waits until the app has printed text since it started.</summary>
+		public void WaitFor(string text)
+		{
+			for (int i = 0; i < 300 && !Output.Contains(text); i++)
+				Thread.Sleep(100);
+			Assert.True(Output.Contains(text), "the app did not print \"" + text + "\":\n" + Output);
+		}
+
+		/// <summary>Waits until the screen shows text.</summary>
+		public void WaitForScreen(string text)
+		{
+			for (int i = 0; i < 100; i++)
+			{
+				int mark = Output.Length;
+				Run("screen");
+				Run("wait 200");
+				Thread.Sleep(300);
+				if (Output.Substring(mark).Contains(text))
+					return;
+			}
+			Assert.Fail("the screen did not show \"" + text + "\":\n" + Output);
+		}
+
+		public void Quit()
+		{
+			Run("quit");
+			Assert.True(_process.WaitForExit(30000), "the app did not quit");
+		}
+
+		public void Dispose()
+		{
+			if (!_process.HasExited)
+				_process.Kill(true);
+			_process.Dispose();
+		}
+
+		private string Output
+		{
+			get { lock (_output) return _output.ToString(); }
+		}
+	}
+
+	/// <summary>The server stand-in on free loopback ports and the app's folder pointing at it,
+	/// for the App tests; each run of the app has its own data folder.</summary>
+	public sealed class AppStand : IDisposable
+	{
+		private readonly ServerNode _node = new ServerNode { Namespace = "evmetia" };
+		private readonly LoginServer _login = new LoginServer(TextWriter.Null);
+		private readonly string _root = Path.Combine(Path.GetTempPath(), "evmetia-app-" + Guid.NewGuid().ToString("N"));
+
+		public string AppFolder { get; }
+
+		public AppStand()
+		{
+			_node.Login = _login;
+			_node.Start(0);
+			_login.Start(0, _node.Address, new[] { "brunet.tcp://127.0.0.1:" + _node.Port }, _node.Namespace);
+			AppFolder = MakeAppFolder();
+		}
+
+		public string NewDataFolder()
+		{
+			return Path.Combine(_root, "data" + Guid.NewGuid().ToString("N"));
+		}
+
+		public void Dispose()
+		{
+			_login.Stop();
+			_node.Stop();
+		}
+
+		/// <summary>The app's folder as shipped (Resources, Properties), with its settings file pointing
+		/// at this test's servers.</summary>
+		private string MakeAppFolder()
+		{
+			var repository = new DirectoryInfo(AppContext.BaseDirectory);
+			while (!Directory.Exists(Path.Combine(repository.FullName, "002_ComEvmetiaIms")))
+				repository = repository.Parent;
+			string shipped = Path.Combine(repository.FullName, "002_ComEvmetiaIms");
+			string folder = Path.Combine(_root, "app");
+			Directory.CreateDirectory(Path.Combine(folder, "Assets"));
+			Directory.CreateSymbolicLink(Path.Combine(folder, "Resources"), Path.Combine(shipped, "Resources"));
+			Directory.CreateSymbolicLink(Path.Combine(folder, "Properties"), Path.Combine(shipped, "Properties"));
+			var settings = XDocument.Load(Path.Combine(shipped, "Assets", "settings.xml"));
+			foreach (var setting in settings.Root.Elements("setting"))
+			{
+				switch ((string)setting.Attribute("key"))
+				{
+					case "Config.SignInPort":
+					case "Config.SignUpPort":
+						setting.SetAttributeValue("value", _login.Port);
+						break;
+					case "Config.RemoteTAs":
+						setting.SetAttributeValue("value", "brunet.tcp://127.0.0.1:" + _node.Port);
+						break;
+				}
+			}
+			settings.Save(Path.Combine(folder, "Assets", "settings.xml"));
+			return folder;
+		}
+	}
+
+	[CollectionDefinition("App")]
+	public class AppCollection : ICollectionFixture<AppStand>
+	{
+	}
+}
