@@ -186,13 +186,14 @@ namespace Java.Lang
 		}
 
 		/// <summary>
-		/// The value of a boxed Java number; anything else is not an int.
+		/// The value of a boxed Java number (a null object is 0 or false, as the app expects); anything
+		/// else is not a number.
 		/// </summary>
 		public static explicit operator int (Object value)
 		{
 			var number = value as Number;
 			if (number == null)
-				throw value == null ? (System.Exception) new NullReferenceException () : new InvalidCastException ("Unable to convert " + value.GetType ().FullName + " to int.");
+				return value == null ? default (int) : throw new InvalidCastException ("Unable to convert " + value.GetType ().FullName + " to int.");
 			return number.IntValue ();
 		}
 
@@ -200,7 +201,7 @@ namespace Java.Lang
 		{
 			var number = value as Number;
 			if (number == null)
-				throw value == null ? (System.Exception) new NullReferenceException () : new InvalidCastException ("Unable to convert " + value.GetType ().FullName + " to long.");
+				return value == null ? default (long) : throw new InvalidCastException ("Unable to convert " + value.GetType ().FullName + " to long.");
 			return number.LongValue ();
 		}
 
@@ -208,7 +209,7 @@ namespace Java.Lang
 		{
 			var box = value as Boolean;
 			if (box == null)
-				throw value == null ? (System.Exception) new NullReferenceException () : new InvalidCastException ("Unable to convert " + value.GetType ().FullName + " to bool.");
+				return value == null ? default (bool) : throw new InvalidCastException ("Unable to convert " + value.GetType ().FullName + " to bool.");
 			return box.BooleanValue ();
 		}
 
