@@ -49,21 +49,10 @@ using System.Text;
 namespace LordaNix.Dto.Login
 {
     /// <summary>
-    /// Message types of the login calls and the password form they share.
+    /// The device info key and the password form the login calls share.
     /// </summary>
     public static class LoginProtocol
     {
-        public const BaseTO.Types SIGN_IN_REQUEST = BaseTO.Types.SIGN_IN_REQUEST;
-        public const BaseTO.Types SIGN_IN_RESPONSE = BaseTO.Types.SIGN_IN_RESPONSE;
-        public const BaseTO.Types SIGN_UP_REQUEST = BaseTO.Types.SIGN_UP_REQUEST;
-        public const BaseTO.Types SIGN_UP_RESPONSE = BaseTO.Types.SIGN_UP_RESPONSE;
-        public const BaseTO.Types HINT_REQUEST = BaseTO.Types.HINT_REQUEST;
-        public const BaseTO.Types HINT_RESPONSE = BaseTO.Types.HINT_RESPONSE;
-        public const BaseTO.Types PIN_ON_EMAIL_REQUEST = BaseTO.Types.PIN_ON_EMAIL_REQUEST;
-        public const BaseTO.Types PIN_ON_EMAIL_RESPONSE = BaseTO.Types.PIN_ON_EMAIL_RESPONSE;
-        public const BaseTO.Types CHANGE_PASSWORD_REQUEST = BaseTO.Types.CHANGE_PASSWORD_REQUEST;
-        public const BaseTO.Types CHANGE_PASSWORD_RESPONSE = BaseTO.Types.CHANGE_PASSWORD_RESPONSE;
-
         /// <summary>
         /// The device info entry that names the device.
         /// </summary>
@@ -127,7 +116,7 @@ namespace LordaNix.Dto.Login
         #endregion Public properties.
 
         public SignUpRequest()
-            : base(LoginProtocol.SIGN_UP_REQUEST)
+            : base(BaseTO.Types.SIGN_UP_REQUEST)
         {
         }
 
@@ -169,7 +158,7 @@ namespace LordaNix.Dto.Login
         #endregion Public properties.
 
         public SignUpResponse()
-            : base(LoginProtocol.SIGN_UP_RESPONSE)
+            : base(BaseTO.Types.SIGN_UP_RESPONSE)
         {
         }
 
@@ -208,7 +197,7 @@ namespace LordaNix.Dto.Login
         #endregion Public properties.
 
         public SignInRequest()
-            : base(LoginProtocol.SIGN_IN_REQUEST)
+            : base(BaseTO.Types.SIGN_IN_REQUEST)
         {
         }
 
@@ -250,7 +239,7 @@ namespace LordaNix.Dto.Login
         #endregion Public properties.
 
         public SignInResponse()
-            : base(LoginProtocol.SIGN_IN_RESPONSE)
+            : base(BaseTO.Types.SIGN_IN_RESPONSE)
         {
         }
 
@@ -291,7 +280,7 @@ namespace LordaNix.Dto.Login
         #endregion Public properties.
 
         public GetHintRequest()
-            : base(LoginProtocol.HINT_REQUEST)
+            : base(BaseTO.Types.HINT_REQUEST)
         {
         }
 
@@ -321,7 +310,7 @@ namespace LordaNix.Dto.Login
         #endregion Public properties.
 
         public GetHintResponse()
-            : base(LoginProtocol.HINT_RESPONSE)
+            : base(BaseTO.Types.HINT_RESPONSE)
         {
         }
 
@@ -349,7 +338,7 @@ namespace LordaNix.Dto.Login
         #endregion Public properties.
 
         public SendPinRequest()
-            : base(LoginProtocol.PIN_ON_EMAIL_REQUEST)
+            : base(BaseTO.Types.PIN_ON_EMAIL_REQUEST)
         {
         }
 
@@ -377,7 +366,7 @@ namespace LordaNix.Dto.Login
         #endregion Public properties.
 
         public SendPinResponse()
-            : base(LoginProtocol.PIN_ON_EMAIL_RESPONSE)
+            : base(BaseTO.Types.PIN_ON_EMAIL_RESPONSE)
         {
         }
 
@@ -407,7 +396,7 @@ namespace LordaNix.Dto.Login
         #endregion Public properties.
 
         public ChangePasswordRequest()
-            : base(LoginProtocol.CHANGE_PASSWORD_REQUEST)
+            : base(BaseTO.Types.CHANGE_PASSWORD_REQUEST)
         {
         }
 
@@ -439,7 +428,7 @@ namespace LordaNix.Dto.Login
         #endregion Public properties.
 
         public ChangePasswordResponse()
-            : base(LoginProtocol.CHANGE_PASSWORD_RESPONSE)
+            : base(BaseTO.Types.CHANGE_PASSWORD_RESPONSE)
         {
         }
 
