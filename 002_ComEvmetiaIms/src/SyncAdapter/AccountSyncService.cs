@@ -11,7 +11,7 @@ namespace Com.Evmetia.Ims.SyncAdapter
     /// </summary>
     [Service(Exported = true)]
     [IntentFilter(new[] { "android.content.SyncAdapter" })]
-    [MetaData("android.content.SyncAdapter", Resource = "@layout/syncadapter")]
+    [MetaData("android.content.SyncAdapter", Resource = "@xml/syncadapter")]
     public class AccountSyncService : Service
     {
         #region Object members
