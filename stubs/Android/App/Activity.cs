@@ -31,15 +31,6 @@ namespace Android.Views
 		internal string ThemeName { get; set; }
 
 		public override Resources.Theme Theme { get { return theme ?? (theme = Resources.NewTheme(ThemeName ?? AppHost.ApplicationTheme)); } }
-
-		public override void SetTheme(int resid)
-		{
-			string type, name;
-			if (Resources.TryName(resid, out type, out name)) {
-				ThemeName = name;
-				theme = null;
-			}
-		}
 	}
 }
 

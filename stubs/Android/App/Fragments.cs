@@ -462,9 +462,7 @@ namespace Android.App
 		public FragmentTransaction BeginTransaction() { return new FragmentTransaction(store); }
 		public Fragment FindFragmentById(int id) { return store.FindById(id) as Fragment; }
 		public Fragment FindFragmentByTag(string tag) { return store.FindByTag(tag) as Fragment; }
-		public bool ExecutePendingTransactions() { return store.ExecPending(); }
 		public void PopBackStack() { new Handler(Looper.MainLooper).Post(() => store.PopBackStack()); }
-		public bool PopBackStackImmediate() { return store.PopBackStack(); }
 	}
 
 	public class FragmentTransaction : Java.Lang.Object
@@ -485,10 +483,6 @@ namespace Android.App
 		public FragmentTransaction Hide(Fragment fragment) { t.Do(FragmentStore.Op.Hide, fragment); return this; }
 		public FragmentTransaction Show(Fragment fragment) { t.Do(FragmentStore.Op.Show, fragment); return this; }
 		public FragmentTransaction AddToBackStack(string name) { t.AddToBackStack(name); return this; }
-		public FragmentTransaction SetTransition(FragmentTransit transit) { return this; }
-		public FragmentTransaction SetCustomAnimations(int enter, int exit) { return this; }
-		public FragmentTransaction SetCustomAnimations(int enter, int exit, int popEnter, int popExit) { return this; }
 		public int Commit() { return t.Commit(); }
-		public int CommitAllowingStateLoss() { return t.Commit(); }
 	}
 }

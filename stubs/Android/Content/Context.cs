@@ -85,10 +85,6 @@ namespace Android.Content
 
 		public virtual Resources.Theme Theme { get { return Resources.NewTheme(); } }
 
-		public virtual void SetTheme(int resid)
-		{
-		}
-
 		public virtual string PackageName { get { return AppHost.PackageName; } }
 
 		public virtual PackageManager PackageManager { get { return PackageManager.Instance; } }
@@ -146,11 +142,6 @@ namespace Android.Content
 		public virtual Java.IO.File GetExternalFilesDir(string type)
 		{
 			return new Java.IO.File(AppHost.Folder(Path.Combine("sdcard", "Android", "data", AppHost.PackageName, "files", type ?? "")));
-		}
-
-		public virtual Java.IO.File GetDatabasePath(string name)
-		{
-			return new Java.IO.File(Path.Combine(AppHost.Folder("databases"), name));
 		}
 
 		#endregion

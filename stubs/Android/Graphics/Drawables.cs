@@ -34,8 +34,6 @@ namespace Android.Graphics.Drawables
 
 		public void SetColorFilter(Color color, PorterDuff.Mode mode) { SetColorFilter(new PorterDuffColorFilter(color, mode)); }
 
-		public void ClearColorFilter() { SetColorFilter(null); }
-
 		/// <summary>A copy of the bounds; setting them calls OnBoundsChange when they change.</summary>
 		public Rect Bounds
 		{
@@ -79,8 +77,6 @@ namespace Android.Graphics.Drawables
 			return OnStateChange(stateSet);
 		}
 
-		public virtual int[] GetState() { return _state; }
-
 		protected virtual bool OnStateChange(int[] state) { return false; }
 
 		public int Level { get; private set; }
@@ -94,8 +90,6 @@ namespace Android.Graphics.Drawables
 		}
 
 		protected virtual bool OnLevelChange(int level) { return false; }
-
-		public virtual Drawable Mutate() { return this; }
 
 		public virtual Drawable Current { get { return this; } }
 
@@ -203,10 +197,6 @@ namespace Android.Graphics.Drawables
 		public void AddFrame(Drawable frame, int duration) { _frames.Add(Tuple.Create(frame, duration)); }
 
 		public int NumberOfFrames { get { return _frames.Count; } }
-
-		public Drawable GetFrame(int index) { return _frames[index].Item1; }
-
-		public int GetDuration(int index) { return _frames[index].Item2; }
 
 		public bool OneShot { get; set; }
 

@@ -110,13 +110,9 @@ namespace Android.Graphics
 
 		public void Set(Rect src) { Set(src.Left, src.Top, src.Right, src.Bottom); }
 
-		public void SetEmpty() { Set(0, 0, 0, 0); }
-
 		public bool Contains(int x, int y) { return Left < Right && Top < Bottom && x >= Left && x < Right && y >= Top && y < Bottom; }
 
 		public void Offset(int dx, int dy) { Set(Left + dx, Top + dy, Right + dx, Bottom + dy); }
-
-		public void Inset(int dx, int dy) { Set(Left + dx, Top + dy, Right - dx, Bottom - dy); }
 
 		public override string ToString() { return "Rect(" + Left + ", " + Top + " - " + Right + ", " + Bottom + ")"; }
 	}
@@ -225,8 +221,6 @@ namespace Android.Graphics
 		public bool PreTranslate(float dx, float dy) { Pre(1, 0, dx, 0, 1, dy); return true; }
 
 		public bool PostTranslate(float dx, float dy) { Post(1, 0, dx, 0, 1, dy); return true; }
-
-		public bool PreScale(float sx, float sy) { Pre(sx, 0, 0, 0, sy, 0); return true; }
 
 		public bool PostScale(float sx, float sy) { Post(sx, 0, 0, 0, sy, 0); return true; }
 

@@ -143,12 +143,6 @@ namespace Android.Net
 				return this;
 			}
 
-			public Builder AppendPath(string segment)
-			{
-				head = head.TrimEnd('/') + "/" + System.Uri.EscapeDataString(segment);
-				return this;
-			}
-
 			public Builder AppendEncodedPath(string segment)
 			{
 				head = head.TrimEnd('/') + "/" + segment.TrimStart('/');

@@ -29,9 +29,5 @@ namespace Android.Preferences
 
 	public static class PreferenceManager
 	{
-		public static ISharedPreferences GetDefaultSharedPreferences(Context context)
-		{
-			return context.GetSharedPreferences(context.PackageName + "_preferences", FileCreationMode.Private);
-		}
 	}
 }

@@ -268,9 +268,7 @@ namespace Android.Support.V4.App
 		public FragmentTransaction BeginTransaction() { return new FragmentTransaction(store); }
 		public Fragment FindFragmentById(int id) { return store.FindById(id) as Fragment; }
 		public Fragment FindFragmentByTag(string tag) { return store.FindByTag(tag) as Fragment; }
-		public bool ExecutePendingTransactions() { return store.ExecPending(); }
 		public void PopBackStack() { new Handler(Looper.MainLooper).Post(() => store.PopBackStack()); }
-		public bool PopBackStackImmediate() { return store.PopBackStack(); }
 	}
 
 	public class FragmentTransaction : Java.Lang.Object
@@ -291,11 +289,7 @@ namespace Android.Support.V4.App
 		public FragmentTransaction Hide(Fragment fragment) { t.Do(FragmentStore.Op.Hide, fragment); return this; }
 		public FragmentTransaction Show(Fragment fragment) { t.Do(FragmentStore.Op.Show, fragment); return this; }
 		public FragmentTransaction AddToBackStack(string name) { t.AddToBackStack(name); return this; }
-		public FragmentTransaction SetTransition(int transit) { return this; }
-		public FragmentTransaction SetCustomAnimations(int enter, int exit) { return this; }
-		public FragmentTransaction SetCustomAnimations(int enter, int exit, int popEnter, int popExit) { return this; }
 		public int Commit() { return t.Commit(); }
-		public int CommitAllowingStateLoss() { return t.Commit(); }
 	}
 
 	/// <summary>
@@ -428,7 +422,6 @@ namespace Android.Support.V4.App
 			string summary;
 
 			public BigTextStyle BigText(string cs) { text = cs; return this; }
-			public BigTextStyle SetBigContentTitle(string title) { return this; }
 			public BigTextStyle SetSummaryText(string cs) { summary = cs; return this; }
 
 			internal override void Apply(Notification n)
@@ -444,7 +437,6 @@ namespace Android.Support.V4.App
 			string summary;
 
 			public BigPictureStyle BigPicture(Bitmap b) { return this; }
-			public BigPictureStyle SetBigContentTitle(string title) { return this; }
 			public BigPictureStyle SetSummaryText(string cs) { summary = cs; return this; }
 
 			internal override void Apply(Notification n)
@@ -460,7 +452,6 @@ namespace Android.Support.V4.App
 			string summary;
 
 			public InboxStyle AddLine(string cs) { lines.Add(cs); return this; }
-			public InboxStyle SetBigContentTitle(string title) { return this; }
 			public InboxStyle SetSummaryText(string cs) { summary = cs; return this; }
 
 			internal override void Apply(Notification n)

@@ -134,7 +134,5 @@ namespace Android.Util
 		public static int Error(string tag, string msg) { return Println(LogPriority.Error, tag, msg); }
 
 		public static int Error(string tag, string msg, Exception e) { return Println(LogPriority.Error, tag, msg + "\n" + e); }
-
-		public static int Wtf(string tag, string msg) { return Println(LogPriority.Assert, tag, msg); }
 	}
 }

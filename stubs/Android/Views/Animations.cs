@@ -352,8 +352,6 @@ namespace Android.Views.Animations
 				Interpolator = new AccelerateInterpolator()
 			};
 		}
-
-		public static long CurrentAnimationTimeMillis() { return SystemClock.UptimeMillis(); }
 	}
 }
 
@@ -486,10 +484,6 @@ namespace Android.Animation
 			Duration = duration;
 			return this;
 		}
-
-		public void AddUpdateListener(IAnimatorUpdateListener listener) { _updateListeners.Add(listener); }
-
-		public void RemoveAllUpdateListeners() { _updateListeners.Clear(); }
 
 		internal override void OnFinished()
 		{

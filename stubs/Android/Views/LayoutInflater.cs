@@ -358,24 +358,6 @@ namespace Android.Views
 			return null;
 		}
 
-		public int GetAttributeResourceValue(string namespaceUri, string attribute, int defaultValue)
-		{
-			int id = AppResources.Resolve(GetAttributeValue(namespaceUri, attribute));
-			return id != 0 ? id : defaultValue;
-		}
-
-		public int GetAttributeIntValue(string namespaceUri, string attribute, int defaultValue)
-		{
-			int n;
-			return int.TryParse(GetAttributeValue(namespaceUri, attribute), out n) ? n : defaultValue;
-		}
-
-		public bool GetAttributeBooleanValue(string namespaceUri, string attribute, bool defaultValue)
-		{
-			var v = GetAttributeValue(namespaceUri, attribute);
-			return v == null ? defaultValue : v == "true";
-		}
-
 		public string IdAttribute { get { return GetAttributeValue(LayoutInflater.AndroidNs, "id"); } }
 
 		public int GetIdAttribute() { return AppResources.Resolve(IdAttribute); }

@@ -57,8 +57,6 @@ namespace Android.Views
 			}
 
 			public static int GetSize(int measureSpec) { return measureSpec & ~ModeMask; }
-
-			public static MeasureSpecMode GetMode(int measureSpec) { return (MeasureSpecMode)(measureSpec & ModeMask); }
 		}
 
 		Context _context;
@@ -269,8 +267,6 @@ namespace Android.Views
 				Clickable = true;
 		}
 
-		public void SetOnTouchListener(IOnTouchListener l) { _touchListener = l; }
-
 		/// <summary>True when a click listener or a Click handler is set.</summary>
 		public bool HasOnClickListeners { get { return _clickListener != null || Click != null; } }
 
@@ -289,13 +285,6 @@ namespace Android.Views
 				handled = true;
 			}
 			return handled;
-		}
-
-		public virtual bool DispatchTouchEvent(MotionEvent e)
-		{
-			if (_touchListener != null && _touchListener.OnTouch(this, e))
-				return true;
-			return OnTouchEvent(e);
 		}
 
 		public virtual bool OnTouchEvent(MotionEvent e)
@@ -322,12 +311,6 @@ namespace Android.Views
 		}
 
 		public bool RequestFocusFromTouch() { return RequestFocus(); }
-
-		public virtual void ClearFocus()
-		{
-			if (_focused)
-				SetFocus(false);
-		}
 
 		public View FindFocus() { return FindFocused(this); }
 
@@ -419,11 +402,6 @@ namespace Android.Views
 			PaddingTop = top;
 			PaddingRight = right;
 			PaddingBottom = bottom;
-		}
-
-		public void Measure(int widthMeasureSpec, int heightMeasureSpec)
-		{
-			OnMeasure(widthMeasureSpec, heightMeasureSpec);
 		}
 
 		protected virtual void OnMeasure(int widthMeasureSpec, int heightMeasureSpec)

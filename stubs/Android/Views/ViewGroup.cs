@@ -150,13 +150,6 @@ namespace Android.Views
 				Detach(child);
 		}
 
-		public virtual void RemoveViewAt(int index)
-		{
-			var child = GetChildAt(index);
-			if (child != null)
-				RemoveView(child);
-		}
-
 		public virtual void RemoveAllViews()
 		{
 			View[] old;
@@ -209,8 +202,6 @@ namespace Android.Views
 		}
 
 		public virtual void RequestDisallowInterceptTouchEvent(bool disallowIntercept) { }
-
-		public virtual bool OnInterceptTouchEvent(MotionEvent ev) { return false; }
 
 		protected override void OnLayout(bool changed, int l, int t, int r, int b)
 		{

@@ -127,12 +127,6 @@ namespace Android.Views
 
 		public float GetY(int pointerIndex) { return _y; }
 
-		public void SetLocation(float x, float y)
-		{
-			_x = x;
-			_y = y;
-		}
-
 		public void Recycle() { }
 	}
 

@@ -78,8 +78,6 @@ namespace Android.Widget
 			if (changed != null)
 				changed();
 		}
-
-		public virtual void NotifyDataSetInvalidated() { NotifyDataSetChanged(); }
 	}
 
 	public abstract class BaseAdapter<T> : BaseAdapter
@@ -169,17 +167,9 @@ namespace Android.Widget
 
 		public new T GetItem(int position) { return _items[position]; }
 
-		public int GetPosition(T item) { return _items.IndexOf(item); }
-
 		public void Add(T item)
 		{
 			_items.Add(item);
-			NotifyDataSetChanged();
-		}
-
-		public void AddAll(ICollection<T> items)
-		{
-			_items.AddRange(items);
 			NotifyDataSetChanged();
 		}
 
@@ -484,7 +474,6 @@ namespace Android.Widget
 			if (_scrollListener != null)
 				_scrollListener.OnScroll(this, FirstVisiblePosition, ChildCount, ChildCount);
 		}
-
 	}
 
 	public class ListView : AbsListView
@@ -511,32 +500,6 @@ namespace Android.Widget
 		public int HeaderViewsCount { get { return _headers.Count; } }
 
 		public int FooterViewsCount { get { return _footers.Count; } }
-
-		public void AddHeaderView(View v)
-		{
-			_headers.Add(v);
-			OnDataChanged();
-		}
-
-		public void AddFooterView(View v)
-		{
-			_footers.Add(v);
-			OnDataChanged();
-		}
-
-		public bool RemoveHeaderView(View v)
-		{
-			bool removed = _headers.Remove(v);
-			OnDataChanged();
-			return removed;
-		}
-
-		public bool RemoveFooterView(View v)
-		{
-			bool removed = _footers.Remove(v);
-			OnDataChanged();
-			return removed;
-		}
 
 		public void SetSelectionFromTop(int position, int y) { SetSelection(position); }
 	}

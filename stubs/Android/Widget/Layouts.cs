@@ -74,8 +74,6 @@ namespace Android.Widget
 
 		public virtual void SetScaleType(ScaleType scaleType) { _scaleType = scaleType; }
 
-		public ScaleType GetScaleType() { return _scaleType; }
-
 		public ColorFilter ColorFilter { get; private set; }
 
 		public void SetColorFilter(ColorFilter cf) { ColorFilter = cf; }

@@ -104,15 +104,9 @@ namespace Android.Widget
 
 		public virtual string Hint { get; set; }
 
-		public void SetHint(int resid) { Hint = Resources.GetString(resid); }
-
 		public void AddTextChangedListener(ITextWatcher watcher) { _watchers.Add(watcher); }
 
-		public void RemoveTextChangedListener(ITextWatcher watcher) { _watchers.Remove(watcher); }
-
 		public void SetFilters(IInputFilter[] filters) { _filters = filters ?? new IInputFilter[0]; }
-
-		public IInputFilter[] GetFilters() { return _filters; }
 
 		public virtual InputTypes InputType { get; set; }
 

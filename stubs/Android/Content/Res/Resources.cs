@@ -420,11 +420,6 @@ namespace Android.Content.Res
 			return px != 0 || f == 0 ? px : (f > 0 ? 1 : -1);
 		}
 
-		public int GetDimensionPixelOffset(int id)
-		{
-			return (int)GetDimension(id);
-		}
-
 		/// <summary>Fills the value: floats and dimensions as Float, numbers and colours as Data.</summary>
 		public void GetValue(int id, TypedValue outValue, bool resolveRefs)
 		{
@@ -594,7 +589,6 @@ namespace Android.Content.Res
 
 		public float GetDimension(int index, float defValue) { var v = V(index); return v == null ? defValue : res.ParseDimension(v); }
 		public int GetDimensionPixelSize(int index, int defValue) { var v = V(index); return v == null ? defValue : (int)(res.ParseDimension(v) + 0.5f); }
-		public int GetDimensionPixelOffset(int index, int defValue) { var v = V(index); return v == null ? defValue : (int)res.ParseDimension(v); }
 
 		public int GetResourceId(int index, int defValue)
 		{

@@ -55,8 +55,6 @@ namespace Android.Support.V4.Widget
 
 		public void SetDrawerListener(IDrawerListener listener) { _listener = listener; }
 
-		public void AddDrawerListener(IDrawerListener listener) { _listener = listener; }
-
 		public override void AddView(View child, int index, ViewGroup.LayoutParams lp)
 		{
 			base.AddView(child, index, lp);
@@ -88,8 +86,6 @@ namespace Android.Support.V4.Widget
 
 		public bool IsDrawerOpen(int drawerGravity) { return IsDrawerOpen(DrawerAt(drawerGravity)); }
 
-		public bool IsDrawerVisible(View drawer) { return IsDrawerOpen(drawer); }
-
 		public void OpenDrawer(int gravity) { Open(DrawerAt(gravity)); }
 
 		public void OpenDrawer(View drawer) { Open(drawer); }
@@ -97,12 +93,6 @@ namespace Android.Support.V4.Widget
 		public void CloseDrawer(int gravity) { Close(DrawerAt(gravity)); }
 
 		public void CloseDrawer(View drawer) { Close(drawer); }
-
-		public void CloseDrawers()
-		{
-			foreach (var d in Drawers)
-				Close(d);
-		}
 
 		void Open(View drawer)
 		{

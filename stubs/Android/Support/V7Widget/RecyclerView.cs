@@ -34,18 +34,6 @@ namespace Android.Support.V7.Widget
 			public bool HasStableIds { get; set; }
 
 			public void NotifyDataSetChanged() { Changed?.Invoke(); }
-
-			public void NotifyItemChanged(int position) { NotifyDataSetChanged(); }
-
-			public void NotifyItemInserted(int position) { NotifyDataSetChanged(); }
-
-			public void NotifyItemRemoved(int position) { NotifyDataSetChanged(); }
-
-			public void NotifyItemRangeChanged(int positionStart, int itemCount) { NotifyDataSetChanged(); }
-
-			public void NotifyItemRangeInserted(int positionStart, int itemCount) { NotifyDataSetChanged(); }
-
-			public void NotifyItemRangeRemoved(int positionStart, int itemCount) { NotifyDataSetChanged(); }
 		}
 
 		public abstract class ViewHolder : Java.Lang.Object
@@ -94,8 +82,6 @@ namespace Android.Support.V7.Widget
 
 		protected RecyclerView(IntPtr javaReference, JniHandleOwnership transfer) : base(javaReference, transfer) { }
 
-		public LayoutManager GetLayoutManager() { return _layoutManager; }
-
 		LayoutManager _layoutManager;
 
 		public void SetLayoutManager(LayoutManager layout) { _layoutManager = layout; }
@@ -114,28 +100,10 @@ namespace Android.Support.V7.Widget
 
 		public bool HasFixedSize { get; private set; }
 
-		public void SetHasFixedSize(bool hasFixedSize) { HasFixedSize = hasFixedSize; }
-
-		public void ScrollToPosition(int position) { }
-
-		public void SmoothScrollToPosition(int position) { }
-
-		/// <summary>The holder of the item at the position, or null.</summary>
-		public ViewHolder FindViewHolderForAdapterPosition(int position)
-		{
-			return position >= 0 && position < _holders.Count ? _holders[position] : null;
-		}
-
 		public ViewHolder GetChildViewHolder(View child)
 		{
 			int index = IndexOfChild(child);
 			return index >= 0 && index < _holders.Count ? _holders[index] : null;
-		}
-
-		public int GetChildAdapterPosition(View child)
-		{
-			var holder = GetChildViewHolder(child);
-			return holder == null ? -1 : holder.Position;
 		}
 
 		bool _rebindPending;
