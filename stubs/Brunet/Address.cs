@@ -39,11 +39,6 @@ namespace Brunet
 			get { return _bytes[MemSize - 1] & 0x0F; }
 		}
 
-		public MemBlock ToMemBlock()
-		{
-			return MemBlock.Reference((byte[])_bytes.Clone());
-		}
-
 		public override bool Equals(object obj)
 		{
 			var other = obj as Address;

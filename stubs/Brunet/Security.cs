@@ -172,12 +172,6 @@ namespace Brunet.Security.Dtls
 	public class OpenSslCertificateHandler : CertificateHandler
 	{
 		public OpenSslCertificateHandler(string cert_dir, string local_id) : base(cert_dir, local_id) { }
-
-		/// <summary>The same certificate as the platform's TLS library takes it.</summary>
-		public static System.Security.Cryptography.X509Certificates.X509Certificate2 MonoX509ToOpenSsl(X509Certificate cert)
-		{
-			return new System.Security.Cryptography.X509Certificates.X509Certificate2(cert.RawData);
-		}
 	}
 
 	/// <summary>The DTLS security layer; packets pass through unchanged here.</summary>
