@@ -26,6 +26,7 @@ namespace Android.App
 		public View View;
 		public int Level;
 		public Bundle Arguments;
+		public Dictionary<int, object> ViewState;
 	}
 
 	/// <summary>The calls the store makes on a fragment of either kind.</summary>
@@ -130,7 +131,7 @@ namespace Android.App
 				case Op.Add:
 					if (op.Item4 == "replace") {
 						foreach (var old in added.Where(g => g.Rec.ContainerId == op.Item3 && g != f).ToList()) {
-							RemoveFragment(old);
+							RemoveFragment(old, record.AddToBackStack);
 							done.Ops.Add(Tuple.Create(Op.Remove, old, old.Rec.ContainerId, (string)null));
 						}
 					}
@@ -140,7 +141,7 @@ namespace Android.App
 				case Op.Remove:
 					if (!added.Contains(f))
 						break;
-					RemoveFragment(f);
+					RemoveFragment(f, record.AddToBackStack);
 					done.Ops.Add(op);
 					break;
 				case Op.Hide:
@@ -169,11 +170,12 @@ namespace Android.App
 			Move(f, Math.Max(level, Initializing));
 		}
 
-		void RemoveFragment(IFragment f)
+		/// <summary>A fragment removed by a back-stack transaction only loses its view, as on Android.</summary>
+		void RemoveFragment(IFragment f, bool keep = false)
 		{
 			added.Remove(f);
 			f.Rec.Added = false;
-			Move(f, Initializing);
+			Move(f, keep ? Created : Initializing);
 		}
 
 		void SetHidden(IFragment f, bool hidden)
@@ -246,6 +248,9 @@ namespace Android.App
 					if (!r.InLayout)
 						CreateView(f, r.ContainerId == 0 ? null : owner.FindViewById(r.ContainerId) as ViewGroup);
 					f.DoActivityCreated(null);
+					if (r.View != null && r.ViewState != null)
+						RestoreViews(r.View, r.ViewState);
+					r.ViewState = null;
 					r.Level = ActivityCreated;
 					break;
 				case ActivityCreated:
@@ -269,6 +274,8 @@ namespace Android.App
 					r.Level = ActivityCreated;
 					break;
 				case ActivityCreated:
+					if (r.View != null)
+						SaveViews(r.View, r.ViewState = new Dictionary<int, object>());
 					f.DoDestroyView();
 					if (r.View != null && !r.InLayout) {
 						var parent = r.View.Parent as ViewGroup;
@@ -281,10 +288,40 @@ namespace Android.App
 				default:
 					f.DoDestroy();
 					f.DoDetach();
+					r.ViewState = null;
 					r.Level = Initializing;
 					break;
 				}
 			}
+		}
+
+		/// <summary>The views' state kept by id while the fragment has no view: an EditText's text,
+		/// a CompoundButton's check.</summary>
+		static void SaveViews(View view, Dictionary<int, object> states)
+		{
+			if (view is Widget.EditText && view.Id != -1)
+				states[view.Id] = ((Widget.EditText)view).Text;
+			else if (view is Widget.CompoundButton && view.Id != -1)
+				states[view.Id] = ((Widget.CompoundButton)view).Checked;
+			var group = view as ViewGroup;
+			if (group != null)
+				foreach (var child in group.Children)
+					SaveViews(child, states);
+		}
+
+		static void RestoreViews(View view, Dictionary<int, object> states)
+		{
+			object state;
+			if (states.TryGetValue(view.Id, out state)) {
+				if (view is Widget.EditText)
+					((Widget.EditText)view).Text = (string)state;
+				else if (view is Widget.CompoundButton)
+					((Widget.CompoundButton)view).Checked = (bool)state;
+			}
+			var group = view as ViewGroup;
+			if (group != null)
+				foreach (var child in group.Children)
+					RestoreViews(child, states);
 		}
 
 		void CreateView(IFragment f, ViewGroup container)

@@ -38,6 +38,16 @@ namespace EvmeTia.Tests.App
 		}
 
 		[Fact]
+		public void SignUpFormKeepsItsFieldsAfterEdit()
+		{
+			using (var app = new AppProcess(_stand.NewDataFolder(), _stand.AppFolder))
+			{
+				SignUp(app, true);
+				app.WaitFor("activity: FirstLaunchActivity");
+			}
+		}
+
+		[Fact]
 		public void SignInAfterARestartChecksThePassword()
 		{
 			string data = _stand.NewDataFolder();
@@ -66,7 +76,10 @@ namespace EvmeTia.Tests.App
 			}
 		}
 
-		private static string SignUp(AppProcess app)
+		/// <summary>Fills the sign-up form and finishes on its review; with edit, goes back to the
+		/// form from the review first, where the fields must still hold what was typed (the register
+		/// button takes taps only while the password and e-mail are valid).</summary>
+		private static string SignUp(AppProcess app, bool edit = false)
 		{
 			string name = "user" + Guid.NewGuid().ToString("N").Substring(0, 8);
 			app.Run("tap join_btn");
@@ -77,6 +90,13 @@ namespace EvmeTia.Tests.App
 			app.Run("type hint_field a hint");
 			app.Run("tap register_btn");
 			app.WaitForScreen("[finish]");
+			if (edit)
+			{
+				app.Run("tap edit");
+				app.WaitForScreen("[email_field] EditText \"" + name + "@example.com\"");
+				app.Run("tap register_btn");
+				app.WaitForScreen("[username_field] TextView \"" + name + "\"");
+			}
 			app.Run("tap finish");
 			return name;
 		}
