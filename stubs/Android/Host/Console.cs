@@ -90,6 +90,15 @@ namespace Android.Host
 				Need(parts, 2, "dialog N");
 				PressDialog(parts);
 				break;
+			case "start":
+				StartFromOutside(parts);
+				break;
+			case "broadcast":
+				Broadcast(parts);
+				break;
+			case "contact":
+				Contact(parts);
+				break;
 			default:
 				throw new CommandException("unknown command: " + verb);
 			}
