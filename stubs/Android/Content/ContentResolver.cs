@@ -1,6 +1,7 @@
 // Part of the stand-in of Mono.Android (host): Android.Content.ContentResolver and the provider
-// operations. Files are reached by file:// uris; the phone's address book is a small in-memory
-// contacts provider (tables raw_contacts and data) answering equality selections ("a=? AND b=1").
+// operations. Files are reached by file:// uris, their streams locking nothing (as on Android); the
+// phone's address book is a small in-memory contacts provider (tables raw_contacts and data)
+// answering equality selections ("a=? AND b=1").
 using System;
 using System.Collections.Generic;
 using System.Globalization;
@@ -141,12 +142,12 @@ namespace Android.Content
 			var path = LocalPath(uri);
 			if (!File.Exists(path))
 				throw new Java.IO.FileNotFoundException(path);
-			return File.OpenRead(path);
+			return new FileStream(path, FileMode.Open, FileAccess.Read, FileShare.ReadWrite | FileShare.Delete);
 		}
 
 		public Stream OpenOutputStream(Android.Net.Uri uri)
 		{
-			return File.Create(LocalPath(uri));
+			return new FileStream(LocalPath(uri), FileMode.Create, FileAccess.Write, FileShare.ReadWrite | FileShare.Delete);
 		}
 
 		public ParcelFileDescriptor OpenFileDescriptor(Android.Net.Uri uri, string mode)
