@@ -203,11 +203,13 @@ namespace EvmeTia.Server
 				case "PushAddRegId":
 					var registration = (IList)args[1];
 					user.PushRegIds[(string)registration[0]] = (int)registration[1];
+					Write("User {0} push registration {1}", user.Id, registration[0]);
 					return true;
 				case "PushToSleep":
 					var sleep = new PushToSleepRequest();
 					sleep.FromDictionary((IDictionary)args[1]);
 					user.PushRegIds[sleep.RegId] = sleep.DeviceType;
+					Write("User {0} asleep, woken by a push to {1}", user.Id, sleep.RegId);
 					return true;
 				case "PushAwake":
 					var target = GetUser((long)args[1]);

@@ -1,6 +1,8 @@
 // Part of the stand-in of PushSharp.Client (host): the GCM client for Mono for Android. There is no
-// Google push service here: registration calls succeed and do nothing, so no registration id is
-// ever handed out and no push message arrives; the registered-on-server flag is kept in preferences.
+// Google push service here: Register does nothing, and registration ids and push messages come only
+// as broadcasts (the host's console `broadcast` command); the client keeps the registration id it is
+// handed, and UnRegister answers with the "unregistered" callback, as Google's service does. The id
+// and the registered-on-server flag are kept in preferences.
 using System;
 using Android.App;
 using Android.Content;
@@ -11,6 +13,7 @@ namespace PushSharp.Client
 	{
 		const string Prefs = "com.google.android.gcm";
 		const string OnServerKey = "onServer";
+		const string RegIdKey = "regId";
 
 		static ISharedPreferences Preferences(Context context)
 		{
@@ -32,11 +35,18 @@ namespace PushSharp.Client
 		public static void UnRegister(Context context)
 		{
 			SetRegisteredOnServer(context, false);
+			var answer = new Intent(PushHandlerServiceBase.IntentFromGcmRegistrationCallback);
+			context.SendBroadcast(answer.PutExtra(PushHandlerServiceBase.ExtraUnregistered, context.PackageName));
 		}
 
 		public static string GetRegistrationId(Context context)
 		{
-			return "";
+			return Preferences(context).GetString(RegIdKey, "");
+		}
+
+		internal static void SetRegistrationId(Context context, string registrationId)
+		{
+			Preferences(context).Edit().PutString(RegIdKey, registrationId).Commit();
 		}
 
 		public static bool IsRegistered(Context context)
@@ -100,10 +110,13 @@ namespace PushSharp.Client
 			var unregistered = intent.GetStringExtra(ExtraUnregistered);
 			if (error != null)
 				OnError(context, error);
-			else if (unregistered != null)
+			else if (unregistered != null) {
+				PushClient.SetRegistrationId(context, "");
 				OnUnRegistered(context, unregistered);
-			else
+			} else {
+				PushClient.SetRegistrationId(context, intent.GetStringExtra(ExtraRegistrationId));
 				OnRegistered(context, intent.GetStringExtra(ExtraRegistrationId));
+			}
 		}
 	}
 }
