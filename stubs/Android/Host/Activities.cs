@@ -33,15 +33,23 @@ namespace Android.Host
 			var target = ResolveActivity(intent);
 			if (target == null && IsSystemAction(intent)) {
 				// A phone's own apps (browser, mail, gallery, camera, settings) take these; here they
-				// do nothing and a caller waiting for a result gets "canceled".
+				// do nothing and a caller waiting for a result gets "canceled", but for a picker's
+				// answer, which the console's `pick` (a file) or `back` (canceled) gives.
 				Print("outside activity: " + intent);
 				if (requestCode >= 0 && caller != null)
 					Post(() => {
-						caller.PendingResults.Add(() => caller.PerformActivityResult(requestCode, Result.Canceled, null, resultFragment));
-						if (caller == CurrentActivity && caller.State == Activity.Stage.Resumed) {
-							Try(() => Pause(caller));
-							ResumeTop();
-						}
+						Action<Result, Intent> answer = (code, data) => {
+							caller.PendingResults.Add(() => caller.PerformActivityResult(requestCode, code, data, resultFragment));
+							if (caller == CurrentActivity && caller.State == Activity.Stage.Resumed) {
+								Try(() => Pause(caller));
+								ResumeTop();
+							}
+						};
+						pendingPick = null;
+						if (intent.Action == Intent.ActionGetContent || intent.Action == Intent.ActionPick)
+							pendingPick = answer;
+						else
+							answer(Result.Canceled, null);
 					});
 				return;
 			}
@@ -52,6 +60,9 @@ namespace Android.Host
 			var copy = new Intent(intent);
 			Post(() => LaunchActivity(target, copy, requestCode, requestCode >= 0 ? caller : null, resultFragment));
 		}
+
+		/// <summary>The answer to the picker the app waits on, if any (a result code and its data).</summary>
+		static Action<Result, Intent> pendingPick;
 
 		static bool IsSystemAction(Intent intent)
 		{

@@ -99,6 +99,9 @@ namespace Android.Host
 			case "contact":
 				Contact(parts);
 				break;
+			case "pick":
+				Pick(parts);
+				break;
 			default:
 				throw new CommandException("unknown command: " + verb);
 			}
@@ -138,6 +141,12 @@ namespace Android.Host
 
 		static void Back()
 		{
+			var pick = pendingPick;
+			if (pick != null) {
+				pendingPick = null;
+				pick(Result.Canceled, null);
+				return;
+			}
 			var dialog = TopDialog;
 			if (dialog != null) {
 				dialog.OnBackPressed();

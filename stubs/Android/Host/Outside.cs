@@ -1,6 +1,6 @@
 // Part of the stand-in of Mono.Android (host): the console commands that stand for the system and
 // the phone's other apps: intents sent to the app (start, broadcast), the address book (contact)
-// and the answer of a file or image picker (pick).
+// and the answer of a file or image picker (pick; `back` cancels it).
 using System;
 using System.IO;
 using System.Linq;
@@ -95,6 +95,22 @@ namespace Android.Host
 			phone.Put("data2", 2);
 			resolver.Insert(ContactsContract.Data.ContentUri, phone);
 			Print("contact: raw contact " + id + " " + name.Values["data1"] + " " + words.Last());
+		}
+
+		/// <summary>Answers the picker the app waits on with a file of this machine, as the system picker
+		/// would: the file:// uri of PATH (relative to the current folder), its type from its name.</summary>
+		static void Pick(string[] parts)
+		{
+			Need(parts, 2, "pick PATH");
+			var path = Path.GetFullPath(string.Join(" ", parts.Skip(1)));
+			if (!File.Exists(path))
+				throw new CommandException("no file " + path);
+			var answer = pendingPick;
+			if (answer == null)
+				throw new CommandException("no picker is waiting");
+			pendingPick = null;
+			var uri = Android.Net.Uri.FromFile(new Java.IO.File(path));
+			answer(Result.Ok, new Intent().SetDataAndType(uri, Application.ContentResolver.GetType(uri)));
 		}
 
 		static string Column(Android.Database.ICursor rows, string name)
