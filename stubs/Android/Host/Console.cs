@@ -18,6 +18,15 @@ namespace Android.Host
 			if (command.Length == 0)
 				return;
 			var parts = command.Split(new[] { ' ' }, 3, StringSplitOptions.RemoveEmptyEntries);
+			if (parts.Length > 1 && parts[1].StartsWith("\"")) {
+				// A quoted name may hold spaces: verb "NAME" REST.
+				var rest = command.Substring(command.IndexOf('"') + 1);
+				int end = rest.IndexOf('"');
+				if (end < 0)
+					throw new CommandException("no closing quote");
+				var tail = rest.Substring(end + 1).Trim();
+				parts = tail.Length > 0 ? new[] { parts[0], rest.Substring(0, end), tail } : new[] { parts[0], rest.Substring(0, end) };
+			}
 			var verb = parts[0].ToLowerInvariant();
 			if (verb == "menu" && parts.Length > 2)
 				parts = new[] { parts[0], parts[1] + " " + parts[2] };
@@ -121,7 +130,7 @@ namespace Android.Host
 			return n;
 		}
 
-		/// <summary>A view of the front dialog, else of the current activity, by id name (or number).</summary>
+		/// <summary>A view of the front dialog, else of the current activity, by name (ViewDebug.Find).</summary>
 		static View FindView(string id)
 		{
 			var roots = new List<View>();

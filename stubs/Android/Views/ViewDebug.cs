@@ -128,28 +128,48 @@ namespace Android.Views
 					Walk(child, action);
 		}
 
-		/// <summary>The first visible view with this id name (or "android:name", or "#hex"), else the first view whose text is the name; null if none.</summary>
-		public static View Find(View root, string idName)
+		/// <summary>
+		/// The view named: an id name (or "android:name", or "#hex"), else a view whose text or hint is
+		/// the name. "NAME:N" is the Nth such view (1 is the first, visible views before hidden ones),
+		/// "A/B" a view B inside view A, and a number inside a list its row; null if none.
+		/// </summary>
+		public static View Find(View root, string name)
 		{
-			int id = 0;
-			if (idName.StartsWith("#"))
-				int.TryParse(idName.Substring(1), System.Globalization.NumberStyles.HexNumber, null, out id);
-			else if (idName.StartsWith("android:"))
-				id = AppResources.IdOf("Id", idName.Substring(8), true);
+			foreach (var part in name.Split('/'))
+				if ((root = FindIn(root, part)) == null)
+					return null;
+			return root;
+		}
+
+		static View FindIn(View root, string name)
+		{
+			int n;
+			var rows = Rows(root);
+			if (rows.Count > 0 && int.TryParse(name, out n))
+				return n >= 0 && n < rows.Count ? rows[n] : null;
+			int colon = name.LastIndexOf(':');
+			if (colon > 0 && int.TryParse(name.Substring(colon + 1), out n))
+				name = name.Substring(0, colon);
 			else
-				id = AppResources.IdOf("Id", idName);
-			View found = null, hidden = null;
+				n = 1;
+			int id = 0;
+			if (name.StartsWith("#"))
+				int.TryParse(name.Substring(1), System.Globalization.NumberStyles.HexNumber, null, out id);
+			else if (name.StartsWith("android:"))
+				id = AppResources.IdOf("Id", name.Substring(8), true);
+			else
+				id = AppResources.IdOf("Id", name);
+			var found = new List<View>();
+			var hidden = new List<View>();
 			Walk(root, v =>
 			{
-				bool match = (id != 0 && v.Id == id) || (id == 0 && v is TextView && ((TextView)v).Text == idName);
-				if (!match)
-					return;
-				if (v.IsShown)
-					found = found ?? v;
-				else
-					hidden = hidden ?? v;
+				var t = v as TextView;
+				bool match = id != 0 ? v.Id == id : t != null && (t.Text == name || t.Hint == name);
+				if (match && v != root)
+					(v.IsShown ? found : hidden).Add(v);
 			});
-			return found ?? hidden;
+			found.AddRange(hidden);
+			return n >= 1 && n <= found.Count ? found[n - 1] : null;
 		}
 
 		/// <summary>
