@@ -1,12 +1,12 @@
-// Part of the stand-in of Mono.Android (views): Android.Graphics. Bitmaps keep their size but no
-// pixels; a canvas accepts every drawing call and draws nothing; paints, paths, matrices, shaders
-// and filters keep what they are given. BitmapFactory reads only the size from a PNG or JPEG
-// header (1x1 when there is none); Bitmap.Compress writes a blank PNG of the bitmap's size.
+// Part of the stand-in of Mono.Android (views): Android.Graphics. Bitmaps hold real pixels, handed
+// on to SkiaSharp: BitmapFactory decodes, Bitmap crops, scales and compresses, and a canvas on a
+// bitmap draws bitmaps, circles and rounded rectangles on it; other drawing calls draw nothing.
+// Paints, paths, matrices, shaders and filters keep what they are given.
 using System;
 using System.IO;
-using System.IO.Compression;
 using Android.Content.Res;
 using Android.Runtime;
+using SkiaSharp;
 
 namespace Android.Graphics
 {
@@ -172,6 +172,8 @@ namespace Android.Graphics
 		}
 
 		public void Reset() { _a = 1; _b = 0; _c = 0; _d = 0; _e = 1; _f = 0; }
+
+		internal SKMatrix ToSkia() { return new SKMatrix(_a, _b, _c, _d, _e, _f, 0, 0, 1); }
 
 		public bool IsIdentity { get { return _a == 1 && _b == 0 && _c == 0 && _d == 0 && _e == 1 && _f == 0; } }
 
@@ -487,13 +489,11 @@ namespace Android.Graphics
 		}
 	}
 
+	/// <summary>A picture in memory: SkiaSharp holds its pixels.</summary>
 	public sealed class Bitmap : Java.Lang.Object
 	{
 		public sealed class Config : Java.Lang.Enum
 		{
-			public static readonly Config Alpha8 = new Config();
-			public static readonly Config Rgb565 = new Config();
-			public static readonly Config Argb4444 = new Config();
 			public static readonly Config Argb8888 = new Config();
 
 			Config() : base(IntPtr.Zero, JniHandleOwnership.DoNotTransfer) { }
@@ -501,35 +501,32 @@ namespace Android.Graphics
 
 		public sealed class CompressFormat : Java.Lang.Enum
 		{
-			public static readonly CompressFormat Jpeg = new CompressFormat();
-			public static readonly CompressFormat Png = new CompressFormat();
-			public static readonly CompressFormat Webp = new CompressFormat();
+			public static readonly CompressFormat Jpeg = new CompressFormat(SKEncodedImageFormat.Jpeg);
+			public static readonly CompressFormat Png = new CompressFormat(SKEncodedImageFormat.Png);
 
-			CompressFormat() : base(IntPtr.Zero, JniHandleOwnership.DoNotTransfer) { }
+			internal readonly SKEncodedImageFormat Format;
+
+			CompressFormat(SKEncodedImageFormat format) : base(IntPtr.Zero, JniHandleOwnership.DoNotTransfer) { Format = format; }
 		}
 
-		Bitmap(int width, int height, Config config)
+		internal readonly SKBitmap Pixels;
+		readonly bool _mutable;
+
+		internal Bitmap(SKBitmap pixels, bool mutable)
 		{
-			Width = Math.Max(1, width);
-			Height = Math.Max(1, height);
-			GetConfig = config ?? Config.Argb8888;
+			Pixels = pixels;
+			_mutable = mutable;
 		}
 
-		public int Width { get; private set; }
+		public int Width { get { return Pixels.Width; } }
 
-		public int Height { get; private set; }
-
-		public Config GetConfig { get; private set; }
+		public int Height { get { return Pixels.Height; } }
 
 		public int Density { get; set; } = 160;
 
 		public bool IsRecycled { get; private set; }
 
-		public bool HasAlpha { get { return true; } }
-
-		public int ByteCount { get { return Width * Height * 4; } }
-
-		public int RowBytes { get { return Width * 4; } }
+		public int ByteCount { get { return Pixels.ByteCount; } }
 
 		public void Recycle() { IsRecycled = true; }
 
@@ -537,90 +534,46 @@ namespace Android.Graphics
 
 		public int GetScaledHeight(int targetDensity) { return Density == 0 ? Height : (Height * targetDensity + Density / 2) / Density; }
 
-		public int GetScaledWidth(Canvas canvas) { return Width; }
+		/// <summary>A new transparent bitmap that a canvas can draw on.</summary>
+		public static Bitmap CreateBitmap(int width, int height, Config config)
+		{
+			var pixels = new SKBitmap(Math.Max(1, width), Math.Max(1, height));
+			pixels.Erase(SKColors.Transparent);
+			return new Bitmap(pixels, true);
+		}
 
-		public int GetScaledHeight(Canvas canvas) { return Height; }
-
-		public static Bitmap CreateBitmap(int width, int height, Config config) { return new Bitmap(width, height, config); }
-
-		/// <summary>The part of the source, transformed by the matrix: its size is the bounds of the mapped part.</summary>
+		/// <summary>The part of the source drawn through the matrix: its size is the bounds of the mapped part.
+		/// The whole of an immutable source with no matrix is the source itself.</summary>
 		public static Bitmap CreateBitmap(Bitmap source, int x, int y, int width, int height, Matrix m, bool filter)
 		{
 			if (x < 0 || y < 0 || x + width > source.Width || y + height > source.Height)
 				throw new Java.Lang.IllegalArgumentException("x + width must be <= bitmap.width() and y + height must be <= bitmap.height()");
-			if (m == null || m.IsIdentity)
-				return new Bitmap(width, height, source.GetConfig);
-			var r = new RectF(0, 0, width, height);
-			m.MapRect(r);
-			return new Bitmap((int)Math.Round(r.Width()), (int)Math.Round(r.Height()), source.GetConfig);
+			bool identity = m == null || m.IsIdentity;
+			if (identity && !source._mutable && x == 0 && y == 0 && width == source.Width && height == source.Height)
+				return source;
+			var bounds = new RectF(0, 0, width, height);
+			if (!identity)
+				m.MapRect(bounds);
+			var bitmap = CreateBitmap((int)Math.Round(bounds.Width()), (int)Math.Round(bounds.Height()), Config.Argb8888);
+			using (var canvas = new SKCanvas(bitmap.Pixels))
+			{
+				canvas.Translate(-bounds.Left, -bounds.Top);
+				if (!identity)
+					canvas.Concat(m.ToSkia());
+				canvas.DrawBitmap(source.Pixels, SKRect.Create(x, y, width, height), SKRect.Create(width, height),
+					new SKSamplingOptions(filter ? SKFilterMode.Linear : SKFilterMode.Nearest), null);
+			}
+			return bitmap;
 		}
 
-		/// <summary>Writes a PNG of this size with blank (transparent) pixels, whatever the format asked.</summary>
+		/// <summary>Encodes the pixels into the stream in the format asked and flushes it.</summary>
 		public bool Compress(CompressFormat format, int quality, Stream stream)
 		{
 			if (IsRecycled)
 				throw new InvalidOperationException("Can't compress a recycled bitmap");
-			WriteBlankPng(stream, Width, Height);
-			return true;
-		}
-
-		internal static void WriteBlankPng(Stream stream, int width, int height)
-		{
-			var w = new BinaryWriter(stream);
-			w.Write(new byte[] { 137, 80, 78, 71, 13, 10, 26, 10 });
-			var ihdr = new MemoryStream();
-			WriteBE(ihdr, width);
-			WriteBE(ihdr, height);
-			ihdr.Write(new byte[] { 8, 6, 0, 0, 0 }, 0, 5);
-			WriteChunk(stream, "IHDR", ihdr.ToArray());
-			var data = new MemoryStream();
-			using (var z = new ZLibStream(data, CompressionLevel.Fastest, true))
-			{
-				var row = new byte[1 + width * 4];
-				for (int y = 0; y < height; y++)
-					z.Write(row, 0, row.Length);
-			}
-			WriteChunk(stream, "IDAT", data.ToArray());
-			WriteChunk(stream, "IEND", new byte[0]);
-		}
-
-		static void WriteBE(Stream s, int v)
-		{
-			s.WriteByte((byte)(v >> 24));
-			s.WriteByte((byte)(v >> 16));
-			s.WriteByte((byte)(v >> 8));
-			s.WriteByte((byte)v);
-		}
-
-		static void WriteChunk(Stream s, string type, byte[] data)
-		{
-			WriteBE(s, data.Length);
-			var typeBytes = System.Text.Encoding.ASCII.GetBytes(type);
-			s.Write(typeBytes, 0, 4);
-			s.Write(data, 0, data.Length);
-			uint crc = Crc(Crc(0xffffffff, typeBytes), data) ^ 0xffffffff;
-			WriteBE(s, unchecked((int)crc));
-		}
-
-		static uint[] _crcTable;
-
-		static uint Crc(uint crc, byte[] bytes)
-		{
-			if (_crcTable == null)
-			{
-				var table = new uint[256];
-				for (uint n = 0; n < 256; n++)
-				{
-					uint c = n;
-					for (int k = 0; k < 8; k++)
-						c = (c & 1) != 0 ? 0xedb88320 ^ (c >> 1) : c >> 1;
-					table[n] = c;
-				}
-				_crcTable = table;
-			}
-			foreach (var b in bytes)
-				crc = _crcTable[(crc ^ b) & 0xff] ^ (crc >> 8);
-			return crc;
+			bool done = Pixels.Encode(stream, format.Format, quality);
+			stream.Flush();
+			return done;
 		}
 	}
 
@@ -638,109 +591,44 @@ namespace Android.Graphics
 
 			public bool InInputShareable { get; set; }
 
-			public bool InMutable { get; set; }
-
 			public Bitmap.Config InPreferredConfig { get; set; }
 
 			public int OutWidth { get; set; }
 
 			public int OutHeight { get; set; }
-
-			public string OutMimeType { get; set; }
 		}
 
-		/// <summary>The size in a PNG, JPEG or GIF header; false when the data is none of these.</summary>
-		internal static bool ReadSize(Stream stream, out int width, out int height, out string mime)
+		/// <summary>Decodes a whole PNG, JPEG, GIF, WebP or BMP; null when the data is none of these.</summary>
+		internal static SKBitmap DecodeAll(Stream stream)
 		{
-			width = height = 0;
-			mime = null;
-			var head = new byte[26];
-			int n = ReadFully(stream, head, 0, head.Length);
-			if (n >= 24 && head[0] == 137 && head[1] == 80 && head[2] == 78 && head[3] == 71)
-			{
-				width = (head[16] << 24) | (head[17] << 16) | (head[18] << 8) | head[19];
-				height = (head[20] << 24) | (head[21] << 16) | (head[22] << 8) | head[23];
-				mime = "image/png";
-				return true;
-			}
-			if (n >= 10 && head[0] == 'G' && head[1] == 'I' && head[2] == 'F')
-			{
-				width = head[6] | (head[7] << 8);
-				height = head[8] | (head[9] << 8);
-				mime = "image/gif";
-				return true;
-			}
-			if (n >= 4 && head[0] == 0xff && head[1] == 0xd8)
-			{
-				// Walk the JPEG segments up to a start-of-frame marker.
-				var rest = new MemoryStream();
-				rest.Write(head, 2, n - 2);
-				stream.CopyTo(rest);
-				var b = rest.ToArray();
-				int i = 0;
-				while (i + 9 < b.Length)
-				{
-					if (b[i] != 0xff)
-					{
-						i++;
-						continue;
-					}
-					int marker = b[i + 1];
-					if (marker == 0xff)
-					{
-						i++;
-						continue;
-					}
-					int len = (b[i + 2] << 8) | b[i + 3];
-					if (marker >= 0xc0 && marker <= 0xcf && marker != 0xc4 && marker != 0xc8 && marker != 0xcc)
-					{
-						height = (b[i + 5] << 8) | b[i + 6];
-						width = (b[i + 7] << 8) | b[i + 8];
-						mime = "image/jpeg";
-						return true;
-					}
-					i += 2 + len;
-				}
-			}
-			return false;
+			var data = new MemoryStream();
+			stream.CopyTo(data);
+			return SKBitmap.Decode(data.ToArray());
 		}
 
-		static int ReadFully(Stream s, byte[] buffer, int offset, int count)
+		/// <summary>Sampling keeps every InSampleSize-th pixel of each side, as Android's decoders do.</summary>
+		internal static Bitmap Sample(SKBitmap pixels, Options opts)
 		{
-			int total = 0;
-			while (total < count)
-			{
-				int r = s.Read(buffer, offset + total, count - total);
-				if (r <= 0)
-					break;
-				total += r;
-			}
-			return total;
-		}
-
-		static Bitmap Decode(Stream stream, Options opts)
-		{
-			if (stream == null)
-				return null;
-			int w, h;
-			string mime;
-			if (!ReadSize(stream, out w, out h, out mime))
-				w = h = 1;
 			int sample = opts != null && opts.InSampleSize > 1 ? opts.InSampleSize : 1;
-			w = Math.Max(1, w / sample);
-			h = Math.Max(1, h / sample);
+			if (pixels == null)
+			{
+				if (opts != null)
+					opts.OutWidth = opts.OutHeight = -1;
+				return null;
+			}
+			if (sample > 1)
+				pixels = pixels.Resize(new SKSizeI(Math.Max(1, pixels.Width / sample), Math.Max(1, pixels.Height / sample)), new SKSamplingOptions(SKFilterMode.Linear));
 			if (opts != null)
 			{
-				opts.OutWidth = w;
-				opts.OutHeight = h;
-				opts.OutMimeType = mime;
+				opts.OutWidth = pixels.Width;
+				opts.OutHeight = pixels.Height;
 				if (opts.InJustDecodeBounds)
 					return null;
 			}
-			return Bitmap.CreateBitmap(w, h, opts != null ? opts.InPreferredConfig : null);
+			return new Bitmap(pixels, false);
 		}
 
-		public static Bitmap DecodeStream(Stream stream, Rect outPadding, Options opts) { return Decode(stream, opts); }
+		public static Bitmap DecodeStream(Stream stream, Rect outPadding, Options opts) { return stream == null ? null : Sample(DecodeAll(stream), opts); }
 
 		public static Bitmap DecodeFile(string pathName) { return DecodeFile(pathName, null); }
 
@@ -748,8 +636,8 @@ namespace Android.Graphics
 		{
 			if (!File.Exists(pathName))
 				return null;
-			using (var s = File.OpenRead(pathName))
-				return Decode(s, opts);
+			using (var s = new FileStream(pathName, FileMode.Open, FileAccess.Read, FileShare.ReadWrite | FileShare.Delete))
+				return DecodeStream(s, null, opts);
 		}
 
 		public static Bitmap DecodeFileDescriptor(Java.IO.FileDescriptor fd, Rect outPadding, Options opts)
@@ -757,75 +645,82 @@ namespace Android.Graphics
 			return fd == null ? null : DecodeFile(fd.Path, opts);
 		}
 
-		/// <summary>The drawable's file (res/drawable*/NAME.png) when there is one, else a 1x1 bitmap.</summary>
-		public static Bitmap DecodeResource(Resources res, int id) { return DecodeResource(res, id, null); }
-
-		public static Bitmap DecodeResource(Resources res, int id, Options opts)
+		/// <summary>The drawable's file (res/drawable*/NAME.png); null for an XML drawable, as on Android.</summary>
+		public static Bitmap DecodeResource(Resources res, int id)
 		{
 			string name = Android.Views.AppResources.NameOf("Drawable", id);
 			string path = name == null ? null : Android.Views.AppResources.FindFile("drawable", name);
-			if (path != null && !path.EndsWith(".xml"))
-				return DecodeFile(path, opts);
-			return Decode(new MemoryStream(new byte[0]), opts);
+			return path != null && !path.EndsWith(".xml") ? DecodeFile(path) : null;
 		}
 	}
 
 	public sealed class BitmapRegionDecoder : Java.Lang.Object
 	{
-		BitmapRegionDecoder(int width, int height)
+		readonly SKBitmap _pixels;
+
+		BitmapRegionDecoder(SKBitmap pixels)
 		{
-			Width = width;
-			Height = height;
+			_pixels = pixels;
 		}
-
-		public int Width { get; private set; }
-
-		public int Height { get; private set; }
 
 		public static BitmapRegionDecoder NewInstance(Java.IO.FileDescriptor fd, bool isShareable)
 		{
-			return NewInstance(File.OpenRead(fd.Path), isShareable);
-		}
-
-		public static BitmapRegionDecoder NewInstance(Stream stream, bool isShareable)
-		{
-			using (stream)
+			using (var stream = new FileStream(fd.Path, FileMode.Open, FileAccess.Read, FileShare.ReadWrite | FileShare.Delete))
 			{
-				int w, h;
-				string mime;
-				if (!BitmapFactory.ReadSize(stream, out w, out h, out mime))
+				var pixels = BitmapFactory.DecodeAll(stream);
+				if (pixels == null)
 					throw new Java.IO.IOException("Image format not supported");
-				return new BitmapRegionDecoder(w, h);
+				return new BitmapRegionDecoder(pixels);
 			}
 		}
 
+		/// <summary>The rectangle of the picture, sampled; what lies outside the picture stays transparent.</summary>
 		public Bitmap DecodeRegion(Rect rect, BitmapFactory.Options options)
 		{
-			int sample = options != null && options.InSampleSize > 1 ? options.InSampleSize : 1;
-			var bitmap = Bitmap.CreateBitmap(rect.Width() / sample, rect.Height() / sample, options != null ? options.InPreferredConfig : null);
-			if (options != null)
-			{
-				options.OutWidth = bitmap.Width;
-				options.OutHeight = bitmap.Height;
-			}
-			return bitmap;
+			if (rect.Right <= 0 || rect.Bottom <= 0 || rect.Left >= _pixels.Width || rect.Top >= _pixels.Height)
+				throw new Java.Lang.IllegalArgumentException("rectangle is outside the image");
+			var region = Bitmap.CreateBitmap(rect.Width(), rect.Height(), Bitmap.Config.Argb8888);
+			using (var canvas = new SKCanvas(region.Pixels))
+				canvas.DrawBitmap(_pixels, -rect.Left, -rect.Top);
+			return BitmapFactory.Sample(region.Pixels, options);
 		}
-
-		public void Recycle() { }
 	}
 
-	/// <summary>Draws on a bitmap; nothing is kept but the save stack.</summary>
+	/// <summary>Draws on a bitmap (through SkiaSharp) bitmaps, circles and rounded rectangles; the save stack is kept.</summary>
 	public class Canvas : Java.Lang.Object
 	{
 		int _saveCount = 1;
+		SKCanvas _pixels;
 
 		public Canvas() { }
 
-		public Canvas(Bitmap bitmap) { Bitmap = bitmap; }
+		public Canvas(Bitmap bitmap) { SetBitmap(bitmap); }
 
 		public Bitmap Bitmap { get; private set; }
 
-		public void SetBitmap(Bitmap bitmap) { Bitmap = bitmap; }
+		public void SetBitmap(Bitmap bitmap)
+		{
+			Bitmap = bitmap;
+			_pixels = bitmap == null ? null : new SKCanvas(bitmap.Pixels);
+		}
+
+		/// <summary>The paint's colour, antialiasing, style and PorterDuff transfer mode.</summary>
+		static SKPaint Skia(Paint paint)
+		{
+			if (paint == null)
+				return null;
+			var p = new SKPaint { Color = new SKColor((uint)paint.Color.ToArgb()), IsAntialias = paint.AntiAlias, StrokeWidth = paint.StrokeWidth,
+				Style = paint.PaintStyle == Paint.Style.Stroke ? SKPaintStyle.Stroke : paint.PaintStyle == Paint.Style.FillAndStroke ? SKPaintStyle.StrokeAndFill : SKPaintStyle.Fill };
+			var mode = paint.Xfermode as PorterDuffXfermode;
+			if (mode != null)
+				p.BlendMode = (SKBlendMode)Enum.Parse(typeof(SKBlendMode), mode.Mode.ToString().Replace("_", ""), true);
+			return p;
+		}
+
+		static SKSamplingOptions Sampling(Paint paint)
+		{
+			return new SKSamplingOptions(paint != null && paint.FilterBitmap ? SKFilterMode.Linear : SKFilterMode.Nearest);
+		}
 
 		public int Width { get { return Bitmap == null ? 0 : Bitmap.Width; } }
 
@@ -854,17 +749,43 @@ namespace Android.Graphics
 
 		public void Scale(float sx, float sy) { }
 
-		public void DrawARGB(int a, int r, int g, int b) { }
+		public void DrawARGB(int a, int r, int g, int b)
+		{
+			if (_pixels != null)
+				_pixels.DrawColor(new SKColor((byte)r, (byte)g, (byte)b, (byte)a));
+		}
 
 		public void DrawPaint(Paint paint) { }
 
-		public void DrawBitmap(Bitmap bitmap, float left, float top, Paint paint) { }
+		public void DrawBitmap(Bitmap bitmap, float left, float top, Paint paint)
+		{
+			if (_pixels != null)
+				_pixels.DrawBitmap(bitmap.Pixels, left, top, Sampling(paint), Skia(paint));
+		}
 
-		public void DrawBitmap(Bitmap bitmap, Matrix matrix, Paint paint) { }
+		public void DrawBitmap(Bitmap bitmap, Matrix matrix, Paint paint)
+		{
+			if (_pixels == null)
+				return;
+			_pixels.Save();
+			_pixels.Concat(matrix.ToSkia());
+			_pixels.DrawBitmap(bitmap.Pixels, 0, 0, Sampling(paint), Skia(paint));
+			_pixels.Restore();
+		}
 
-		public void DrawBitmap(Bitmap bitmap, Rect src, Rect dst, Paint paint) { }
+		/// <summary>The source rectangle (the whole bitmap when null) scaled into the destination.</summary>
+		public void DrawBitmap(Bitmap bitmap, Rect src, Rect dst, Paint paint)
+		{
+			if (_pixels != null)
+				_pixels.DrawBitmap(bitmap.Pixels, src == null ? SKRect.Create(bitmap.Width, bitmap.Height) : new SKRect(src.Left, src.Top, src.Right, src.Bottom),
+					new SKRect(dst.Left, dst.Top, dst.Right, dst.Bottom), Sampling(paint), Skia(paint));
+		}
 
-		public void DrawCircle(float cx, float cy, float radius, Paint paint) { }
+		public void DrawCircle(float cx, float cy, float radius, Paint paint)
+		{
+			if (_pixels != null)
+				_pixels.DrawCircle(cx, cy, radius, Skia(paint));
+		}
 
 		public void DrawLine(float startX, float startY, float stopX, float stopY, Paint paint) { }
 
@@ -872,7 +793,11 @@ namespace Android.Graphics
 
 		public void DrawRect(float left, float top, float right, float bottom, Paint paint) { }
 
-		public void DrawRoundRect(RectF rect, float rx, float ry, Paint paint) { }
+		public void DrawRoundRect(RectF rect, float rx, float ry, Paint paint)
+		{
+			if (_pixels != null)
+				_pixels.DrawRoundRect(new SKRect(rect.Left, rect.Top, rect.Right, rect.Bottom), rx, ry, Skia(paint));
+		}
 
 		public void DrawText(string text, float x, float y, Paint paint) { }
 	}
