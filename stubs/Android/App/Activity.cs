@@ -248,6 +248,13 @@ namespace Android.App
 
 		public virtual void RegisterForContextMenu(View view)
 		{
+			view.ContextMenuListener = (menu, v) => OnCreateContextMenu(menu, v, null);
+		}
+
+		/// <summary>A context menu item chosen: the activity, then its fragments, until one takes it.</summary>
+		internal bool SelectContextItem(IMenuItem item)
+		{
+			return OnContextItemSelected(item) || Fragments.ContextItemSelected(item) || SupportStore != null && SupportStore.ContextItemSelected(item);
 		}
 
 		/// <summary>The options menu as the app builds it (activity, then fragments with menus): made

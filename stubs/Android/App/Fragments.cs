@@ -46,6 +46,7 @@ namespace Android.App
 		void DoDetach();
 		void DoCreateOptionsMenu(IMenu menu, MenuInflater inflater);
 		bool DoOptionsItemSelected(IMenuItem item);
+		bool DoContextItemSelected(IMenuItem item);
 		void DoActivityResult(int requestCode, int resultCode, Intent data);
 	}
 
@@ -372,6 +373,11 @@ namespace Android.App
 			return false;
 		}
 
+		public bool ContextItemSelected(IMenuItem item)
+		{
+			return added.ToList().Any(f => !f.Rec.Hidden && f.DoContextItemSelected(item));
+		}
+
 		#endregion
 	}
 
@@ -483,6 +489,7 @@ namespace Android.App
 		void IFragment.DoDetach() { rec.Activity = null; }
 		void IFragment.DoCreateOptionsMenu(IMenu menu, MenuInflater inflater) { OnCreateOptionsMenu(menu, inflater); }
 		bool IFragment.DoOptionsItemSelected(IMenuItem item) { return OnOptionsItemSelected(item); }
+		bool IFragment.DoContextItemSelected(IMenuItem item) { return false; }
 		void IFragment.DoActivityResult(int requestCode, int resultCode, Intent data) { OnActivityResult(requestCode, (Result)resultCode, data); }
 	}
 

@@ -89,6 +89,16 @@ namespace Android.Host
 						throw new CommandException(parts[1] + " has no row " + parts[2]);
 					break;
 				}
+			case "press": {
+					Need(parts, 2, "press ID [N]");
+					var menu = Android.Views.ViewDebug.LongPress(FindView(parts.Length > 2 ? parts[1] + "/" + parts[2] : parts[1]));
+					if (menu == null || !Items(menu).Any())
+						throw new CommandException(parts[1] + " has no context menu");
+					contextMenu = menu;
+					contextActivity = CurrentActivity;
+					Print(MenuLine(menu));
+					break;
+				}
 			case "back":
 				Back();
 				break;
@@ -148,8 +158,20 @@ namespace Android.Host
 			throw new CommandException("no view " + id + " on the screen");
 		}
 
+		/// <summary>The context menu a long press opened, in front until an item is chosen or back.</summary>
+		static Android.Views.Menu contextMenu;
+		static Activity contextActivity;
+
+		static Android.Views.Menu OpenContextMenu {
+			get { return contextActivity == CurrentActivity ? contextMenu : null; }
+		}
+
 		static void Back()
 		{
+			if (OpenContextMenu != null) {
+				contextMenu = null;
+				return;
+			}
 			var pick = pendingPick;
 			if (pick != null) {
 				pendingPick = null;
@@ -173,28 +195,38 @@ namespace Android.Host
 			return m == null ? Enumerable.Empty<IMenuItem>() : m.Items.Cast<IMenuItem>().Where(i => i.IsVisible);
 		}
 
-		/// <summary>Without an id: the options menu is listed. With one (id name, number, or a title
-		/// word): that item is selected ("home" is the action bar's home/up button).</summary>
+		/// <summary>Without an id: the open context menu, else the options menu is listed. With one (id
+		/// name, number, or a title): that item is selected ("home" is the action bar's home/up button).</summary>
 		static void Menu(string id)
 		{
 			var activity = CurrentActivity;
 			if (activity == null)
 				throw new CommandException("no activity");
-			var menu = activity.GetOptionsMenu(true);
+			var context = OpenContextMenu;
+			var menu = context ?? activity.GetOptionsMenu(true);
 			if (id == null) {
-				Print("menu: " + string.Join(", ", Items(menu).Select(MenuLabel)));
+				Print(context != null ? MenuLine(context) : "menu: " + string.Join(", ", Items(menu).Select(MenuLabel)));
 				return;
 			}
 			IMenuItem item;
-			if (id == "home")
+			if (id == "home" && context == null)
 				item = new MenuItem(activity, 0, Android.Resource.Id.Home, 0, "home");
 			else
 				item = Items(menu).FirstOrDefault(i => Android.Views.ViewDebug.IdName(i.ItemId) == id || i.ItemId.ToString(CultureInfo.InvariantCulture) == id)
 					?? Items(menu).FirstOrDefault(i => string.Equals(i.Title, id, StringComparison.OrdinalIgnoreCase));
 			if (item == null)
 				throw new CommandException("no menu item " + id);
-			if (!activity.SelectOptionsItem(item) && id == "home")
+			if (context != null) {
+				contextMenu = null;
+				activity.SelectContextItem(item);
+			} else if (!activity.SelectOptionsItem(item) && id == "home")
 				activity.OnBackPressed();
+		}
+
+		static string MenuLine(Android.Views.Menu menu)
+		{
+			var header = menu.HeaderTitle ?? (menu.HeaderView is Android.Widget.TextView ? ((Android.Widget.TextView)menu.HeaderView).Text : null);
+			return "context menu" + (header == null ? "" : " \"" + header + "\"") + ": " + string.Join(", ", Items(menu).Select(MenuLabel));
 		}
 
 		static string MenuLabel(IMenuItem item)
@@ -257,6 +289,8 @@ namespace Android.Host
 				if (buttons.Count > 0)
 					sb.Append("\nbuttons: " + string.Join("  ", buttons.Select((b, i) => "[" + (i + 1) + "] " + b.Item2)));
 			}
+			if (OpenContextMenu != null)
+				sb.Append("\n" + MenuLine(contextMenu));
 			List<string> notes;
 			lock (output)
 				notes = notifications.Select(n => n.Item2.ToString()).ToList();

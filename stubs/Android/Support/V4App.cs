@@ -50,7 +50,7 @@ namespace Android.Support.V4.App
 		public string GetString(int resId, params Java.Lang.Object[] formatArgs) { return Resources.GetString(resId, formatArgs); }
 		public void StartActivity(Intent intent) { rec.Activity.StartActivity(intent); }
 		public void StartActivityForResult(Intent intent, int requestCode) { AppHost.StartActivity(rec.Activity, intent, requestCode, rec.Activity, this); }
-		public void RegisterForContextMenu(View view) { rec.Activity.RegisterForContextMenu(view); }
+		public void RegisterForContextMenu(View view) { view.ContextMenuListener = (menu, v) => OnCreateContextMenu(menu, v, null); }
 
 		public virtual void OnAttach(Android.App.Activity activity) { }
 		public virtual void OnCreate(Bundle savedInstanceState) { }
@@ -111,6 +111,7 @@ namespace Android.Support.V4.App
 		}
 
 		bool IFragment.DoOptionsItemSelected(IMenuItem item) { return OnOptionsItemSelected(item); }
+		bool IFragment.DoContextItemSelected(IMenuItem item) { return OnContextItemSelected(item); }
 		void IFragment.DoActivityResult(int requestCode, int resultCode, Intent data) { OnActivityResult(requestCode, resultCode, data); }
 
 		internal virtual View PerformCreateView(LayoutInflater inflater, ViewGroup container, Bundle state)

@@ -267,6 +267,9 @@ namespace Android.Views
 				Clickable = true;
 		}
 
+		/// <summary>Set by RegisterForContextMenu: adds the view's context menu items (a long press makes the menu).</summary>
+		internal Action<IContextMenu, View> ContextMenuListener;
+
 		/// <summary>True when a click listener or a Click handler is set.</summary>
 		public bool HasOnClickListeners { get { return _clickListener != null || Click != null; } }
 

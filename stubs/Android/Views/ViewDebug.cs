@@ -94,6 +94,8 @@ namespace Android.Views
 				sb.Append(" (focused)");
 			if (v.HasOnClickListeners || v is CompoundButton)
 				sb.Append(" (tap)");
+			if (v.ContextMenuListener != null)
+				sb.Append(" (press)");
 			return sb.ToString();
 		}
 
@@ -191,6 +193,19 @@ namespace Android.Views
 					return v.PerformClick();
 			}
 			return view.PerformClick();
+		}
+
+		/// <summary>
+		/// Long-presses a view: the context menu of the nearest view registered for one (it or an
+		/// ancestor), with the items that it and its registered ancestors add; null if none is registered.
+		/// </summary>
+		public static Menu LongPress(View view)
+		{
+			Menu menu = null;
+			for (View v = view; v != null; v = v.Parent as View)
+				if (v.ContextMenuListener != null)
+					v.ContextMenuListener(menu = menu ?? new Menu(v.Context), v);
+			return menu;
 		}
 
 		/// <summary>Types into a text field: it takes the focus and its text is replaced (raising the text events).</summary>
