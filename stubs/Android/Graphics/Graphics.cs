@@ -555,13 +555,14 @@ namespace Android.Graphics
 			if (!identity)
 				m.MapRect(bounds);
 			var bitmap = CreateBitmap((int)Math.Round(bounds.Width()), (int)Math.Round(bounds.Height()), Config.Argb8888);
+			var part = new SKBitmap();
+			source.Pixels.ExtractSubset(part, SKRectI.Create(x, y, width, height));
 			using (var canvas = new SKCanvas(bitmap.Pixels))
 			{
 				canvas.Translate(-bounds.Left, -bounds.Top);
 				if (!identity)
 					canvas.Concat(m.ToSkia());
-				canvas.DrawBitmap(source.Pixels, SKRect.Create(x, y, width, height), SKRect.Create(width, height),
-					new SKSamplingOptions(filter ? SKFilterMode.Linear : SKFilterMode.Nearest), null);
+				canvas.DrawBitmap(part, SKRect.Create(width, height), new SKSamplingOptions(filter ? SKFilterMode.Linear : SKFilterMode.Nearest), null);
 			}
 			return bitmap;
 		}

@@ -79,7 +79,7 @@ namespace EvmeTia.Tests.App
 		/// <summary>Fills the sign-up form and finishes on its review; with edit, goes back to the
 		/// form from the review first, where the fields must still hold what was typed (the register
 		/// button takes taps only while the password and e-mail are valid).</summary>
-		private static string SignUp(AppProcess app, bool edit = false)
+		internal static string SignUp(AppProcess app, bool edit = false)
 		{
 			string name = "user" + Guid.NewGuid().ToString("N").Substring(0, 8);
 			app.Run("tap join_btn");

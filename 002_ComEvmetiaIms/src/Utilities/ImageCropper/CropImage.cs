@@ -78,7 +78,8 @@ namespace Com.Evmetia.Ims.Utilities.ImageCropper
 				}
 
 				Bitmap result = Bitmap.CreateBitmap(source, (source.Width - width) / 2, (source.Height - height) / 2, width, height, matrix, true);
-				using (var stream = System.IO.File.Create(savePath))
+				// Shared, as Android's streams: the caller's stream that wrote the source may still be open.
+				using (var stream = new System.IO.FileStream(savePath, System.IO.FileMode.Create, System.IO.FileAccess.Write, System.IO.FileShare.ReadWrite))
 				{
 					result.Compress(Bitmap.CompressFormat.Jpeg, 90, stream);
 				}
