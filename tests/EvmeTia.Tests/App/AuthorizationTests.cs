@@ -141,8 +141,8 @@ namespace EvmeTia.Tests.App
 			Assert.True(Output.Contains(text), "the app did not print \"" + text + "\":\n" + Output);
 		}
 
-		/// <summary>Waits until the screen shows text.</summary>
-		public void WaitForScreen(string text)
+		/// <summary>Waits until the screen shows text; returns that screen.</summary>
+		public string WaitForScreen(string text)
 		{
 			for (int i = 0; i < 100; i++)
 			{
@@ -151,9 +151,10 @@ namespace EvmeTia.Tests.App
 				Run("wait 200");
 				Thread.Sleep(300);
 				if (Output.Substring(mark).Contains(text))
-					return;
+					return Output.Substring(mark);
 			}
 			Assert.Fail("the screen did not show \"" + text + "\":\n" + Output);
+			return null;
 		}
 
 		public void Quit()

@@ -231,10 +231,10 @@ namespace Mono.EvmeTia.Core.BL.Transport
                 var guid = chat.Type == ChatType.Group
                     ? new Guid(chat.ChatGuid)
                     : (Guid?)null;
-                // A message is sent as a modification when flagged Modified or when its version is
-                // non-zero, so an edit with version 0 and another status goes out as a new chat
-                // message.
+                // A message is sent as a modification when flagged Modified or Deleted or when its
+                // version is non-zero (an edit).
                 if (msg.MessageStatus == MessageStatusType.Modified ||
+                    msg.MessageStatus == MessageStatusType.Deleted ||
                     msg.MessageVersion != 0)
                 {
                     act = (participant, sc) =>
