@@ -695,15 +695,7 @@ namespace Android.Graphics
 
 		public Canvas() { }
 
-		public Canvas(Bitmap bitmap) { SetBitmap(bitmap); }
-
-		public Bitmap Bitmap { get; private set; }
-
-		public void SetBitmap(Bitmap bitmap)
-		{
-			Bitmap = bitmap;
-			_pixels = bitmap == null ? null : new SKCanvas(bitmap.Pixels);
-		}
+		public Canvas(Bitmap bitmap) { _pixels = new SKCanvas(bitmap.Pixels); }
 
 		/// <summary>The paint's colour, antialiasing, style and PorterDuff transfer mode.</summary>
 		static SKPaint Skia(Paint paint)
@@ -722,10 +714,6 @@ namespace Android.Graphics
 		{
 			return new SKSamplingOptions(paint != null && paint.FilterBitmap ? SKFilterMode.Linear : SKFilterMode.Nearest);
 		}
-
-		public int Width { get { return Bitmap == null ? 0 : Bitmap.Width; } }
-
-		public int Height { get { return Bitmap == null ? 0 : Bitmap.Height; } }
 
 		public int SaveCount { get { return _saveCount; } }
 
