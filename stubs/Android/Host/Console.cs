@@ -99,6 +99,10 @@ namespace Android.Host
 					Print(MenuLine(menu));
 					break;
 				}
+			case "notification":
+				Need(parts, 2, "notification N [ACTION]");
+				TapNotification(Number(parts[1]), parts.Length > 2 ? parts[2] : null);
+				break;
 			case "back":
 				Back();
 				break;
@@ -223,6 +227,27 @@ namespace Android.Host
 				activity.OnBackPressed();
 		}
 
+		/// <summary>Taps notification N (as listed, from 1): its content intent is sent, and the
+		/// notification cancelled if it cancels itself; with an action title, that action's intent.</summary>
+		static void TapNotification(int n, string action)
+		{
+			Tuple<string, Notification> note;
+			lock (output)
+				note = n >= 1 && n <= notifications.Count ? notifications[n - 1] : null;
+			if (note == null)
+				throw new CommandException("no notification " + n);
+			var intent = action == null ? note.Item2.ContentIntent
+				: (note.Item2.Actions ?? new List<Tuple<int, string, PendingIntent>>()).Where(a => string.Equals(a.Item2, action, StringComparison.OrdinalIgnoreCase)).Select(a => a.Item3).FirstOrDefault();
+			if (intent == null)
+				throw new CommandException("notification " + n + " has no " + (action == null ? "intent" : "action " + action));
+			if (action == null && (note.Item2.Flags & NotificationFlags.AutoCancel) != 0) {
+				lock (output)
+					notifications.Remove(note);
+				Print("notification cancelled: " + note.Item1);
+			}
+			intent.Send();
+		}
+
 		static string MenuLine(Android.Views.Menu menu)
 		{
 			var header = menu.HeaderTitle ?? (menu.HeaderView is Android.Widget.TextView ? ((Android.Widget.TextView)menu.HeaderView).Text : null);
@@ -293,7 +318,7 @@ namespace Android.Host
 				sb.Append("\n" + MenuLine(contextMenu));
 			List<string> notes;
 			lock (output)
-				notes = notifications.Select(n => n.Item2.ToString()).ToList();
+				notes = notifications.Select((n, i) => "(" + (i + 1) + ") " + n.Item2 + (n.Item2.Actions == null ? "" : string.Concat(n.Item2.Actions.Select(a => " <" + a.Item2 + ">")))).ToList();
 			if (notes.Count > 0)
 				sb.Append("\nnotifications: " + string.Join(" | ", notes));
 			return sb.ToString();
