@@ -2,6 +2,7 @@ using System;
 using System.Diagnostics;
 using System.IO;
 using System.Text;
+using System.Text.RegularExpressions;
 using System.Threading;
 using System.Xml.Linq;
 using EvmeTia.Server;
@@ -183,12 +184,14 @@ namespace EvmeTia.Tests.App
 		private readonly ServerNode _node = new ServerNode { Namespace = "evmetia" };
 		private readonly LoginServer _login = new LoginServer(TextWriter.Null);
 		private readonly string _root = Path.Combine(Path.GetTempPath(), "evmetia-app-" + Guid.NewGuid().ToString("N"));
+		private readonly StringBuilder _serverOutput = new StringBuilder();
 
 		public string AppFolder { get; }
 
 		public AppStand()
 		{
 			_node.Login = _login;
+			_node.Output += line => { lock (_serverOutput) _serverOutput.AppendLine(line); };
 			_node.Start(0);
 			_login.Start(0, _node.Address, new[] { "brunet.tcp://127.0.0.1:" + _node.Port }, _node.Namespace);
 			AppFolder = MakeAppFolder();
@@ -197,6 +200,25 @@ namespace EvmeTia.Tests.App
 		public string NewDataFolder()
 		{
 			return Path.Combine(_root, "data" + Guid.NewGuid().ToString("N"));
+		}
+
+		/// <summary>Waits (up to three minutes) until the server node prints a line matching the pattern
+		/// after position from of its output; returns the match, whose end is the next search's from.</summary>
+		public Match WaitForServer(string pattern, int from = 0)
+		{
+			for (int i = 0; i < 1800; i++)
+			{
+				string output;
+				lock (_serverOutput)
+					output = _serverOutput.ToString();
+				var match = new Regex(pattern, RegexOptions.Multiline).Match(output, from);
+				if (match.Success)
+					return match;
+				Thread.Sleep(100);
+			}
+			lock (_serverOutput)
+				Assert.Fail("the server did not print /" + pattern + "/:\n" + _serverOutput);
+			return null;
 		}
 
 		public void Dispose()
