@@ -2145,6 +2145,12 @@ namespace Com.Evmetia.Ims
 		public partial class Xml
 		{
 			
+			// aapt resource value: 0x7f050001
+			public const int authenticator = 2131034113;
+			
+			// aapt resource value: 0x7f050002
+			public const int contacts = 2131034114;
+			
 			// aapt resource value: 0x7f050000
 			public const int syncadapter = 2131034112;
 			

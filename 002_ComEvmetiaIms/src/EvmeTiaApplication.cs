@@ -18,10 +18,13 @@ using Com.Evmetia.Ims.Push;
 using Com.Evmetia.Ims.Screens.Util;
 using Com.Evmetia.Ims.Services;
 using Com.Evmetia.Ims.Sounds;
+using Com.Evmetia.Ims.SyncAdapter.Contact;
 using Com.Evmetia.Ims.UserSettings;
 using Com.Evmetia.Ims.Utilities.FileUtilities;
 using Com.Evmetia.Ims.Utilities.LoggerUtils;
+using LordaNix.Dto;
 using Mono.EvmeTia.Core;
+using Mono.EvmeTia.Core.BL.Events;
 using Org.Acra;
 using Org.Acra.Annotation;
 
@@ -53,6 +56,7 @@ namespace Com.Evmetia.Ims
 		private EvmeTiaLogger _logger;
 		private UpgradeManager _upgradeManager;
 		private int _startedActivitiesCount;
+		private bool _contactSyncStarted;
 
 		public EvmeTiaApplication(IntPtr javaReference, JniHandleOwnership transfer) : base(javaReference, transfer)
 		{
@@ -142,6 +146,9 @@ namespace Com.Evmetia.Ims
 			PushManager = new PushManager(this);
 			_upgradeManager = new UpgradeManager(this, IsAppUpgraded());
 			EvmeTiaServiceDiscoveryAsync = new EvmeTiaServiceDiscoveryAsync(this);
+
+			Core.Subscribe<ContactChangeEvent, ContactChangeEventArgs>(OnContactChange);
+			ServiceStatusChanged += OnServiceConnected;
 
 			RegisterActivityLifecycleCallbacks(this);
 			_logger.I("Application created, version " + VersionName);
@@ -283,6 +290,50 @@ namespace Com.Evmetia.Ims
 		public void OnWakeupAlarm()
 		{
 			WakeupAlarm();
+		}
+
+		#endregion
+
+		#region Contact sync
+
+		/// <summary>
+		/// Accepted contacts of the roster stand as raw contacts in the device's address book, with
+		/// their name and photo kept up to date.
+		/// </summary>
+		private void OnContactChange(ContactChangeEventArgs args)
+		{
+			var contact = args.Obj;
+			if (args.Action == ContactChangeEventArgs.ChangeAction.Delete || contact.Subscription != (int)SubscriptionType.Both)
+			{
+				return;
+			}
+
+			ContactSyncManager.Instance.AddContact(contact);
+			ContactSyncManager.Instance.UpdateContact(contact);
+			if (!string.IsNullOrEmpty(contact.IconNameID))
+			{
+				ContactSyncManager.Instance.AddAvatar(contact.UserId, contact.IconNameID);
+			}
+		}
+
+		/// <summary>
+		/// The first connection after sign-in finds the user's settings, the database and the sync
+		/// account ready: from then on the contact sync follows the contact-book setting, and with
+		/// the setting on the phone book is sent now.
+		/// </summary>
+		private void OnServiceConnected(bool connected)
+		{
+			if (!connected || _contactSyncStarted)
+			{
+				return;
+			}
+
+			_contactSyncStarted = true;
+			var contactSync = ContactSyncManager.Instance;
+			if (AccountSettings.EnableContactBookSync)
+			{
+				contactSync.SyncContactsManually(false);
+			}
 		}
 
 		#endregion

@@ -12,6 +12,7 @@ namespace Com.Evmetia.Ims.SyncAdapter
     [Service(Exported = true)]
     [IntentFilter(new[] { "android.content.SyncAdapter" })]
     [MetaData("android.content.SyncAdapter", Resource = "@xml/syncadapter")]
+    [MetaData("android.provider.CONTACTS_STRUCTURE", Resource = "@xml/contacts")]
     public class AccountSyncService : Service
     {
         #region Object members

@@ -1,4 +1,5 @@
 using System;
+using Android.App;
 using Android.Database;
 using Android.Net;
 using Android.OS;
@@ -15,6 +16,9 @@ namespace Com.Evmetia.Ims.SyncAdapter
     /// kicks off your app by routing the user to the appropriate screen based on the data URI passed by a evmetia app.
     /// The activity stub needs to exist only long enough to pull the intent's content into an external activity.
     /// </summary>
+    [Activity(Exported = true)]
+    [IntentFilter(new[] { "android.intent.action.VIEW" }, Categories = new[] { "android.intent.category.DEFAULT" }, DataMimeType = "vnd.android.cursor.item/vnd.cryidsyncadapter.message")]
+    [IntentFilter(new[] { "android.intent.action.VIEW" }, Categories = new[] { "android.intent.category.DEFAULT" }, DataMimeType = "vnd.android.cursor.item/vnd.cryidsyncadapter.profile")]
     public class SyncAccountActionStubActivity : CloseableFragmentActivity
     {
         #region Members
@@ -100,6 +104,11 @@ namespace Com.Evmetia.Ims.SyncAdapter
 
         private void HandleOpenContactProfile(Mono.EvmeTia.Core.BL.Models.Contact contact) {
             Logger("HandleOpenContactProfile contact is null=" + (contact == null));
+
+            if (contact == null)
+                return;
+
+            StartActivity(IntentFactory.Instance.OpenProfile(this, contact.ID));
         }
 
         #endregion

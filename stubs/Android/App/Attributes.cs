@@ -52,6 +52,7 @@ namespace Android.App
 
 		public string[] Actions { get; private set; }
 		public string[] Categories { get; set; }
+		public string DataMimeType { get; set; }
 		public string Label { get; set; }
 		public string Icon { get; set; }
 		public int Priority { get; set; }

@@ -304,6 +304,9 @@ namespace Android.Content
 		{
 			lock (this) {
 				var rows = Table(TableOf(uri)).Where(Filter(uri, selection, selectionArgs)).ToList();
+				// The data view shows each row's contact name (its name row's data1) as display_name.
+				if (TableOf(uri) == "data")
+					rows = rows.Select(r => new Dictionary<string, object>(r) { ["display_name"] = Table("data").Where(n => Text(n["raw_contact_id"]) == Text(r["raw_contact_id"]) && Text(n["mimetype"]) == "vnd.android.cursor.item/name").Select(n => n["data1"]).FirstOrDefault() }).ToList();
 				var columns = projection ?? rows.SelectMany(r => r.Keys).Distinct().ToArray();
 				var cursor = new MatrixCursor(columns);
 				foreach (var r in rows)

@@ -19,7 +19,7 @@ namespace Android.Host
 				return components.FirstOrDefault(c => c.Type == intent.Component && typeof(Activity).IsAssignableFrom(c.Type));
 			if (intent.Action == null)
 				return null;
-			return components.FirstOrDefault(c => typeof(Activity).IsAssignableFrom(c.Type) && c.Filters.Any(f => f.Actions != null && f.Actions.Contains(intent.Action)));
+			return components.FirstOrDefault(c => typeof(Activity).IsAssignableFrom(c.Type) && c.Filters.Any(f => f.Actions != null && f.Actions.Contains(intent.Action) && f.DataMimeType == intent.Type));
 		}
 
 		/// <summary>

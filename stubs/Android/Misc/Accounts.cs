@@ -1,10 +1,12 @@
 // Part of the stand-in of Mono.Android (host): Android.Accounts. The device's accounts are kept in
-// <data folder>/accounts.xml; authenticators are the app's own classes.
+// <data folder>/accounts.xml; authenticators are the app's own classes, declared as services with
+// the authenticator action and an xml resource naming their account type.
 using System;
 using System.Collections.Generic;
 using System.IO;
 using System.Linq;
 using System.Xml.Linq;
+using Android.App;
 using Android.Content;
 using Android.OS;
 using Android.Runtime;
@@ -100,6 +102,8 @@ namespace Android.Accounts
 
 		public bool AddAccountExplicitly(Account account, string password, Bundle userdata)
 		{
+			if (!Declared(account.Type))
+				throw new Java.Lang.SecurityException("caller cannot explicitly add accounts of type: " + account.Type);
 			lock (accounts) {
 				if (accounts.Any(a => a.Item1.Equals(account)))
 					return false;
@@ -107,6 +111,18 @@ namespace Android.Accounts
 				Save();
 				return true;
 			}
+		}
+
+		/// <summary>Whether a service of the app declares an authenticator (its action and its xml
+		/// metadata) for the account type.</summary>
+		static bool Declared(string type)
+		{
+			const string action = "android.accounts.AccountAuthenticator";
+			XNamespace android = Views.LayoutInflater.AndroidNs;
+			return Views.LayoutInflater.AppAssembly.GetTypes()
+				.Where(t => t.IsDefined(typeof(ServiceAttribute), false) && t.GetCustomAttributes(typeof(IntentFilterAttribute), false).OfType<IntentFilterAttribute>().Any(f => f.Actions.Contains(action)))
+				.SelectMany(t => t.GetCustomAttributes(typeof(MetaDataAttribute), false).OfType<MetaDataAttribute>()).Where(m => m.Name == action && m.Resource != null)
+				.Any(m => Host.AppHost.Label((string)XDocument.Load(Path.Combine(Views.LayoutInflater.ResourcesDir, m.Resource.Substring(1) + ".xml")).Root.Attribute(android + "accountType")) == type);
 		}
 
 		public Account[] GetAccountsByType(string type)

@@ -9,6 +9,9 @@ namespace Com.Evmetia.Ims.SyncAdapter.Authenticator
     /// This service exposes the authenticator to the system's account framework. Only binds with
     /// the authenticator action receive its binder.
     /// </summary>
+    [Service(Exported = true)]
+    [IntentFilter(new[] { "android.accounts.AccountAuthenticator" })]
+    [MetaData("android.accounts.AccountAuthenticator", Resource = "@xml/authenticator")]
     public class AccountAuthenticatorService : Service
     {
         private const string TAG = "AccountAuthenticatorService";

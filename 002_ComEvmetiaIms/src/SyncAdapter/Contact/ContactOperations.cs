@@ -1,8 +1,11 @@
 using System;
+using System.IO;
 using System.Text;
 using Android.Content;
+using Android.Graphics;
 using Android.Provider;
 using Android.Util;
+using Com.Evmetia.Ims.Screens.Util;
 using Mono.EvmeTia.Core.BL.Models;
 using Org.Json;
 
@@ -130,6 +133,42 @@ namespace Com.Evmetia.Ims.SyncAdapter.Contact
 			AddInsertOp ();
 			return this;
 		}
+
+        /// <summary>
+        /// The photo row carries the user id, so AddAvatar finds it again for a new photo.
+        /// </summary>
+        public ContactOperations AddAvatar(long userId, string imageId) {
+            Logger("AddAvatar userId=" + userId + " imageId=" + imageId);
+
+            _values.Clear();
+            _values.Put("mimetype", "vnd.android.cursor.item/photo");
+            _values.Put(EvmetiaContactsContract.ContactUserIdData, userId);
+            _values.Put("data15", LoadAvatar(userId, imageId));
+            AddInsertOp();
+            return this;
+        }
+
+        public ContactOperations UpdateAvatar(Android.Net.Uri uri, long userId, string imageId) {
+            Logger("UpdateAvatar uri=" + uri + " imageId=" + imageId);
+
+            _values.Clear();
+            _values.Put("data15", LoadAvatar(userId, imageId));
+            AddUpdateOp(uri);
+            return this;
+        }
+
+        /// <summary>
+        /// The user's photo as a thumbnail in PNG, loaded (or downloaded) by the image loader; null
+        /// when it can't be had.
+        /// </summary>
+        private static byte[] LoadAvatar(long userId, string imageId) {
+            var bitmap = EvmeTiaApplication.App.ImageLoader.LoadImage(ImageRequestBuilder.BigThumbnailRequest(userId, imageId).Build(), null, true);
+            if (bitmap == null)
+                return null;
+            var stream = new MemoryStream();
+            bitmap.Compress(Bitmap.CompressFormat.Png, 100, stream);
+            return stream.ToArray();
+        }
 
         public ContactOperations UpdateName(Android.Net.Uri uri, string previousContactName, string newContactName) {
             Logger("UpdateName uri=" + uri + " newContactName" + newContactName + " previousContactName=" + previousContactName);

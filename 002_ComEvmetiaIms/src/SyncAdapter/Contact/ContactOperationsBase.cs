@@ -71,8 +71,7 @@ namespace Com.Evmetia.Ims.SyncAdapter.Contact
         }
 
         /// <summary>
-        /// Update with no selection; the uri must identify the exact row. _values is not applied to
-        /// the builder.
+        /// Update with no selection; the uri must identify the exact row.
         /// </summary>
         public void AddUpdateOp(Android.Net.Uri uri) {
             if (!EnsureOperationsExists()) {
@@ -84,6 +83,7 @@ namespace Com.Evmetia.Ims.SyncAdapter.Contact
             ContentProviderOperation.Builder builder =  _isSyncOperation ?
                 NewUpdateCpo(uri, _isYieldAllowed) : 
                 NewUpdate(uri, _isYieldAllowed);
+            builder.WithValues(_values);
 
             _isYieldAllowed = false;
             _batchOperation.Add(builder.Build());

@@ -399,7 +399,9 @@ namespace Com.Evmetia.Ims.SyncAdapter.Contact
                 ContactOperations contactOp = new ContactOperations(batch, _account.Name, true, true, true);
                 contactOp.AddName(contact.Name)
                          .AddEmail(contact.Email)
-                         .AddPhone(contact.Phone);
+                         .AddPhone(contact.Phone)
+                         .AddEvmetiaSendMessageData(userId)
+                         .AddEvmetiaViewProfileData(userId);
                 batch.Execute();
             });
         }
@@ -425,7 +427,8 @@ namespace Com.Evmetia.Ims.SyncAdapter.Contact
                         _logger.D("AddAvatar: contact id=" + userId + " exist - update photo");
                         long photoId = c.GetLong(c.GetColumnIndex("_id"));
                         var photoUri = global::Android.Content.ContentUris.WithAppendedId(DataContentUri, photoId);
-                        ContactOperations contactOp = new ContactOperations(batch, _account.Name, true, true, true);
+                        ContactOperations contactOp = new ContactOperations(batch, true, true, c.GetLong(c.GetColumnIndex("raw_contact_id")));
+                        contactOp.UpdateAvatar(photoUri, userId, imageId);
                     }
                     else
                     {
@@ -435,6 +438,7 @@ namespace Com.Evmetia.Ims.SyncAdapter.Contact
                         if (rawContactId != -1)
                         {
                             ContactOperations contactOp = new ContactOperations(batch, true, true, rawContactId);
+                            contactOp.AddAvatar(userId, imageId);
                             _delayedPhotos.Remove(userId);
                         }
                         else

@@ -37,6 +37,12 @@ namespace Java.Lang
 		public IllegalArgumentException (IntPtr javaReference, JniHandleOwnership transfer) : base (javaReference, transfer) {}
 	}
 
+	[Register ("java/lang/SecurityException", DoNotGenerateAcw = true)]
+	public class SecurityException : RuntimeException
+	{
+		public SecurityException (string message) : base (message) {}
+	}
+
 	[Register ("java/lang/IndexOutOfBoundsException", DoNotGenerateAcw = true)]
 	public class IndexOutOfBoundsException : RuntimeException
 	{
