@@ -1,7 +1,7 @@
 // Part of the stand-in of Mono.Android (host): Android.Content.ContentResolver and the provider
 // operations. Files are reached by file:// uris, their streams locking nothing (as on Android); the
-// phone's address book is a small in-memory contacts provider (tables raw_contacts and data)
-// answering equality selections ("a=? AND b=1").
+// phone's address book is a small in-memory contacts provider (tables raw_contacts and data, column
+// names in any case as in SQLite) answering equality selections ("a=? AND b=1").
 using System;
 using System.Collections.Generic;
 using System.Globalization;
@@ -306,7 +306,7 @@ namespace Android.Content
 				var rows = Table(TableOf(uri)).Where(Filter(uri, selection, selectionArgs)).ToList();
 				// The data view shows each row's contact name (its name row's data1) as display_name.
 				if (TableOf(uri) == "data")
-					rows = rows.Select(r => new Dictionary<string, object>(r) { ["display_name"] = Table("data").Where(n => Text(n["raw_contact_id"]) == Text(r["raw_contact_id"]) && Text(n["mimetype"]) == "vnd.android.cursor.item/name").Select(n => n["data1"]).FirstOrDefault() }).ToList();
+					rows = rows.Select(r => new Dictionary<string, object>(r, StringComparer.OrdinalIgnoreCase) { ["display_name"] = Table("data").Where(n => Text(n["raw_contact_id"]) == Text(r["raw_contact_id"]) && Text(n["mimetype"]) == "vnd.android.cursor.item/name").Select(n => n["data1"]).FirstOrDefault() }).ToList();
 				var columns = projection ?? rows.SelectMany(r => r.Keys).Distinct().ToArray();
 				var cursor = new MatrixCursor(columns);
 				foreach (var r in rows)
@@ -321,7 +321,7 @@ namespace Android.Content
 				var name = TableOf(uri);
 				var t = Table(name);
 				long id = nextId[name]++;
-				var row = new Dictionary<string, object>(values.Values);
+				var row = new Dictionary<string, object>(values.Values, StringComparer.OrdinalIgnoreCase);
 				row["_id"] = id;
 				if (!row.ContainsKey("dirty"))
 					row["dirty"] = 0L;
