@@ -717,13 +717,18 @@ namespace Android.Graphics
 
 		public int SaveCount { get { return _saveCount; } }
 
-		public int Save() { return _saveCount++; }
+		public int Save()
+		{
+			_origins.Add((float[])_origins[_origins.Count - 1].Clone());
+			return _saveCount++;
+		}
 
 		public void Restore()
 		{
 			if (_saveCount <= 1)
 				throw new InvalidOperationException("Underflow in restore");
 			_saveCount--;
+			_origins.RemoveAt(_saveCount);
 		}
 
 		public void RestoreToCount(int saveCount)
@@ -731,10 +736,14 @@ namespace Android.Graphics
 			if (saveCount < 1)
 				throw new ArgumentException("Underflow in restoreToCount");
 			if (saveCount < _saveCount)
-				_saveCount = saveCount;
+				_origins.RemoveRange(_saveCount = saveCount, _origins.Count - saveCount);
 		}
 
-		public void Translate(float dx, float dy) { }
+		public void Translate(float dx, float dy)
+		{
+			_origins[_origins.Count - 1][0] += dx;
+			_origins[_origins.Count - 1][1] += dy;
+		}
 
 		public void Scale(float sx, float sy) { }
 
@@ -748,6 +757,7 @@ namespace Android.Graphics
 
 		public void DrawBitmap(Bitmap bitmap, float left, float top, Paint paint)
 		{
+			Record("image", left, top, bitmap.Width, bitmap.Height);
 			if (_pixels != null)
 				_pixels.DrawBitmap(bitmap.Pixels, left, top, Sampling(paint), Skia(paint));
 		}
@@ -788,6 +798,17 @@ namespace Android.Graphics
 				_pixels.DrawRoundRect(new SKRect(rect.Left, rect.Top, rect.Right, rect.Bottom), rx, ry, Skia(paint));
 		}
 
-		public void DrawText(string text, float x, float y, Paint paint) { }
+		public void DrawText(string text, float x, float y, Paint paint) { Record(text, x, y - paint.TextSize, paint.MeasureText(text), paint.TextSize); }
+
+		// The host's record of what is drawn, for its console: texts, and "image" for a bitmap, each
+		// with its area (translations kept per saved level).
+		internal readonly System.Collections.Generic.List<Tuple<string, RectF>> Drawn = new System.Collections.Generic.List<Tuple<string, RectF>>();
+		readonly System.Collections.Generic.List<float[]> _origins = new System.Collections.Generic.List<float[]> { new float[2] };
+
+		void Record(string what, float left, float top, float width, float height)
+		{
+			var o = _origins[_origins.Count - 1];
+			Drawn.Add(Tuple.Create(what, new RectF(o[0] + left, o[1] + top, o[0] + left + width, o[1] + top + height)));
+		}
 	}
 }

@@ -144,7 +144,7 @@ namespace Android.Host
 					writer.WriteLine(earlier);
 				echo = writer;
 			}
-			Print("commands: screen, tap ID, type ID TEXT, item ID N, press ID [N], back, menu [ID], dialog N, dialog item N, notification N [ACTION], start, broadcast, contact, pick PATH, wait MS, quit");
+			Print("commands: screen, tap ID, type ID TEXT, item ID N, press ID [N], touch ID X Y, touch ID N, back, menu [ID], dialog N, dialog item N, notification N [ACTION], start, broadcast, contact, pick PATH, wait MS, quit");
 			string line;
 			while (main != null && (line = input.ReadLine()) != null) {
 				if (line.Trim().Length == 0)

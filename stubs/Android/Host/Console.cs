@@ -89,6 +89,26 @@ namespace Android.Host
 						throw new CommandException(parts[1] + " has no row " + parts[2]);
 					break;
 				}
+			case "touch": {
+					Need(parts, 3, "touch ID X Y, or touch ID N (drawn item N)");
+					var view = FindView(parts[1]);
+					var at = parts[2].Split(new[] { ' ' }, StringSplitOptions.RemoveEmptyEntries);
+					float x, y;
+					if (at.Length > 1) {
+						x = Number(at[0]);
+						y = Number(at[1]);
+					} else {
+						var drawn = Android.Views.ViewDebug.Drawn(view);
+						int n = Number(at[0]);
+						if (n < 1 || n > drawn.Count)
+							throw new CommandException(parts[1] + " draws " + drawn.Count + " item(s)");
+						x = (drawn[n - 1].Item2.Left + drawn[n - 1].Item2.Right) / 2;
+						y = (drawn[n - 1].Item2.Top + drawn[n - 1].Item2.Bottom) / 2;
+					}
+					if (!Android.Views.ViewDebug.Touch(view, x, y))
+						throw new CommandException(parts[1] + " takes no touch");
+					break;
+				}
 			case "press": {
 					Need(parts, 2, "press ID [N]");
 					var menu = Android.Views.ViewDebug.LongPress(FindView(parts.Length > 2 ? parts[1] + "/" + parts[2] : parts[1]));

@@ -407,6 +407,11 @@ namespace Android.Views
 			PaddingBottom = bottom;
 		}
 
+		public void Measure(int widthMeasureSpec, int heightMeasureSpec)
+		{
+			OnMeasure(widthMeasureSpec, heightMeasureSpec);
+		}
+
 		protected virtual void OnMeasure(int widthMeasureSpec, int heightMeasureSpec)
 		{
 			SetMeasuredDimension(MeasureSpec.GetSize(widthMeasureSpec), MeasureSpec.GetSize(heightMeasureSpec));

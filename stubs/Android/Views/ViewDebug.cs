@@ -96,6 +96,11 @@ namespace Android.Views
 				sb.Append(" (tap)");
 			if (v.ContextMenuListener != null)
 				sb.Append(" (press)");
+			var drawn = Drawn(v);
+			if (drawn.Count > 0)
+				sb.Append(' ').Append(v.Width).Append('x').Append(v.Height).Append(" drawn:");
+			for (int i = 0; i < drawn.Count; i++)
+				sb.Append(" (").Append(i + 1).Append(") ").Append(drawn[i].Item1 == "image" ? "image at " + drawn[i].Item2.Left + "," + drawn[i].Item2.Top : "\"" + drawn[i].Item1 + "\"");
 			return sb.ToString();
 		}
 
@@ -131,8 +136,8 @@ namespace Android.Views
 		}
 
 		/// <summary>
-		/// The view named: an id name (or "android:name", or "#hex"), else a view whose text or hint is
-		/// the name. "NAME:N" is the Nth such view (1 is the first, visible views before hidden ones),
+		/// The view named: an id name (or "android:name", or "#hex"), else a view whose text or hint or
+		/// type is the name. "NAME:N" is the Nth such view (1 is the first, visible views before hidden ones),
 		/// "A/B" a view B inside view A, and a number inside a list its row; null if none.
 		/// </summary>
 		public static View Find(View root, string name)
@@ -166,7 +171,7 @@ namespace Android.Views
 			Walk(root, v =>
 			{
 				var t = v as TextView;
-				bool match = id != 0 ? v.Id == id : t != null && (t.Text == name || t.Hint == name);
+				bool match = id != 0 ? v.Id == id : t != null && (t.Text == name || t.Hint == name) || v.GetType().Name == name;
 				if (match && v != root)
 					(v.IsShown ? found : hidden).Add(v);
 			});
@@ -206,6 +211,32 @@ namespace Android.Views
 				if (v.ContextMenuListener != null)
 					v.ContextMenuListener(menu = menu ?? new Menu(v.Context), v);
 			return menu;
+		}
+
+		/// <summary>What a shown view of the app's own drawing draws (texts, and "image" for a bitmap), with
+		/// the areas, in its own coordinates.</summary>
+		public static IList<Tuple<string, Android.Graphics.RectF>> Drawn(View v)
+		{
+			var draw = v.GetType().GetMethod("OnDraw", System.Reflection.BindingFlags.Instance | System.Reflection.BindingFlags.NonPublic);
+			if (v is ViewGroup || !v.IsShown || draw.DeclaringType.Assembly == typeof(View).Assembly)
+				return new Tuple<string, Android.Graphics.RectF>[0];
+			var canvas = new Android.Graphics.Canvas();
+			v.Draw(canvas);
+			return canvas.Drawn;
+		}
+
+		/// <summary>Touches a view at a point of its own: a down and an up, to the view and, while it
+		/// takes no down, to its ancestors (as a finger does); false if none takes it.</summary>
+		public static bool Touch(View view, float x, float y)
+		{
+			long now = Android.OS.SystemClock.UptimeMillis();
+			for (View v = view; v != null; x += v.Left, y += v.Top, v = v.Parent as View)
+				if (v.OnTouchEvent(MotionEvent.Obtain(now, now, MotionEventActions.Down, x, y, 0)))
+				{
+					v.OnTouchEvent(MotionEvent.Obtain(now, now, MotionEventActions.Up, x, y, 0));
+					return true;
+				}
+			return false;
 		}
 
 		/// <summary>Types into a text field: it takes the focus and its text is replaced (raising the text events).</summary>

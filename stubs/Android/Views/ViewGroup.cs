@@ -203,10 +203,14 @@ namespace Android.Views
 
 		public virtual void RequestDisallowInterceptTouchEvent(bool disallowIntercept) { }
 
+		/// <summary>Each child at the top left, measured within this group's size.</summary>
 		protected override void OnLayout(bool changed, int l, int t, int r, int b)
 		{
 			foreach (var child in Children)
-				child.Layout(0, 0, r - l, b - t);
+			{
+				child.Measure(MeasureSpec.MakeMeasureSpec(r - l, MeasureSpecMode.AtMost), MeasureSpec.MakeMeasureSpec(b - t, MeasureSpecMode.AtMost));
+				child.Layout(0, 0, child.MeasuredWidth, child.MeasuredHeight);
+			}
 		}
 
 		public override void Draw(Android.Graphics.Canvas canvas)

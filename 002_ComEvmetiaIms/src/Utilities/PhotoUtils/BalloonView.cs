@@ -472,7 +472,7 @@ namespace Com.Evmetia.Ims.Utilities.PhotoUtils
 		/// </summary>
 		public class ControlImageRequest : ICacheable {
 			private File _file;
-			private int _drawableId;
+			private int _drawableId = 2130837589;
 
 			public void SetFile(File file) {
 				_file = file;
@@ -481,7 +481,8 @@ namespace Com.Evmetia.Ims.Utilities.PhotoUtils
 					_drawableId = 2130837591;
 					return;
 				}
-				// A type not listed here keeps the ID chosen for the previous file.
+				// A type not listed here keeps the ID chosen for the previous file (at first the
+				// default icon).
 				if( _file.MimeType == File.InternalMimeType.Xls || _file.MimeType == File.InternalMimeType.Doc) {
 					_drawableId = 2130837588;
 				} else if( _file.MimeType == File.InternalMimeType.Ppt) {
