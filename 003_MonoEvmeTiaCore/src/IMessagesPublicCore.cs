@@ -30,7 +30,7 @@ namespace Mono.EvmeTia.Core
         void                            RemoveChatHistory                   (DateTime toUtcDate);
         Message                         EditMessage                         (int msgId, string text);
         /// <summary>
-        /// Returns the messages that were removed.
+        /// Deletes the messages: in a full chat they are marked deleted and sent to the peers.
         /// </summary>
         void                            RemoveMessages                      (int chatId, IEnumerable<int> msgIds);
         IEnumerable<Message>            GetExtendedMessagesCursor           (Func<Message, bool> query);

@@ -22,6 +22,7 @@ using LordaNix.Cry.Events;
 using LordaNix.Dto.Sync;
 using Mono.EvmeTia.Core.BL.Events;
 using Mono.EvmeTia.Core.BL.Models;
+using Android.Text.Format;
 
 namespace Com.Evmetia.Ims.Notifications
 {

@@ -16,6 +16,8 @@ using Com.Evmetia.Ims.Screen.BaseComponents;
 using Com.Evmetia.Ims.Screens.Chat;
 using Com.Evmetia.Ims.Screens.Compose;
 using Com.Evmetia.Ims.Screens.Util;
+using Com.Evmetia.Ims.Chats.Adapters;
+using Com.Evmetia.Ims.Screens.Widget.ContextDialogHelper;
 using Mono.EvmeTia.Core.BL.Events;
 using LordaNix.Dto.Sync;
 using Com.Evmetia.Ims.Actions.Navigation;

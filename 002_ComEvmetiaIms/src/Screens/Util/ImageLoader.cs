@@ -354,7 +354,7 @@ namespace Com.Evmetia.Ims.Screens.Util
                     else if (request.DownloadFromRemote)
                     {
                         // Downloads go to the image-loader worker handler, not the thread pool, so
-                        // one network fetch never holds the single pool thread.
+                        // network fetches run one at a time, in queue order.
                         _workerHandler.Post(() =>
                         {
                             // Checked again because the view may have been reused while this post

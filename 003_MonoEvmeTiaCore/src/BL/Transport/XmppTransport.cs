@@ -5,7 +5,7 @@ using Mono.EvmeTia.Core.BL.Models;
 
 namespace Mono.EvmeTia.Core.BL.Transport
 {
-    public class XmppTransport
+    public class XmppTransport : ITransport
     {
         /// <summary>
         /// Every event starts with an empty handler, so raising one needs no null check even when
@@ -30,6 +30,26 @@ namespace Mono.EvmeTia.Core.BL.Transport
         public TransportType Type { get; private set; }
 
         public string Id { get; private set; }
+
+        /// <summary>
+        /// An XMPP account has no P2P client, and this transport neither sends nor receives yet.
+        /// </summary>
+        public P2PClient Client { get { return null; } }
+
+        public void SendMessage(Message msg, Chat chat)
+        {
+            throw new NotSupportedException();
+        }
+
+        public void OnMessage(Message msg, Contact from, Chat chat)
+        {
+            throw new NotSupportedException();
+        }
+
+        public void SendFile(System.IO.FileStream stream, long requestor, string address, int fileHash, int uniqueId, long offset = 0)
+        {
+            throw new NotSupportedException();
+        }
 
         public enum XmppStatus
         {
