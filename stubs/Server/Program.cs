@@ -41,6 +41,8 @@ namespace EvmeTia.Server
 			server.Output += Console.WriteLine;
 			var login = new Login.LoginServer();
 			server.Login = login;
+			if (server.LatestVersion != null)
+				login.MinClientVersion = new Version(server.LatestVersion);
 			server.Start(port, address);
 			login.Start(loginPort, server.Address, new[] { "brunet.tcp://127.0.0.1:" + server.Port }, server.Namespace);
 			var done = new ManualResetEvent(false);

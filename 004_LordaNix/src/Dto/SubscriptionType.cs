@@ -24,6 +24,6 @@ namespace LordaNix.Dto
         /// <summary>
         /// Приглашение (запрос подписки ожидает ответа)
         /// </summary>
-        Invite = 4
+        Invite = 2
     }
 }

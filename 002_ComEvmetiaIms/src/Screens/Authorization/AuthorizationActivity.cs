@@ -7,11 +7,13 @@ using Android.Support.V4.App;
 using Android.Views;
 using Com.Evmetia.Ims.Actions;
 using Com.Evmetia.Ims.Managers;
+using Com.Evmetia.Ims.Screen.BaseComponents;
 using Com.Evmetia.Ims.Screens.Authorization.Fragments;
 using Com.Evmetia.Ims.Screens.Chats;
 using Com.Evmetia.Ims.Screens.Widget.MaterialDialog;
 using Com.Evmetia.Ims.Services;
 using Com.Evmetia.Ims.SyncAdapter.Authenticator;
+using Com.Evmetia.Ims.Utilities.FileUtilities;
 
 namespace Com.Evmetia.Ims.Screens.Authorization
 {
@@ -23,7 +25,7 @@ namespace Com.Evmetia.Ims.Screens.Authorization
 	[Activity(Label = "@string/app_title", MainLauncher = true, Theme = "@style/Theme.EvmeTia.NoActionBar", WindowSoftInputMode = SoftInput.AdjustResize)]
 	[IntentFilter(new[] { EvmeTiaActions.ActionAuthorization }, Categories = new[] { "android.intent.category.DEFAULT" })]
 	[IntentFilter(new[] { EvmeTiaActions.ActionAuthSync }, Categories = new[] { "android.intent.category.DEFAULT" })]
-	public class AuthorizationActivity : FragmentActivity, IAuthListener
+	public class AuthorizationActivity : CloseableFragmentActivity, IAuthListener
 	{
 		private const string AuthorizationFragmentTag = "authorization_fragment";
 		private const string AccountAuthenticatorResponseExtra = "accountAuthenticatorResponse";
@@ -44,6 +46,18 @@ namespace Com.Evmetia.Ims.Screens.Authorization
 			SetContentView(Resource.Layout.authorization_activity);
 			_authorizationContainer = FindViewById(Resource.Id.auth_fragment_container);
 			_blockView = FindViewById(Resource.Id.auth_block_view);
+
+			// The container kept by the last sign-in opens the user's database without the form,
+			// until the form or an upgrade deletes it.
+			var app = EvmeTiaApplication.App;
+			var dbPassword = app.Core.Account.GetContainerPasswordByConfig(app.GetDeviceId(), FileUtils.GetContainerConfigInfo());
+			if (dbPassword != null)
+			{
+				if (!app.Core.IsDatabaseCreated)
+					app.CreateDatabase(app.AccountSettings.UserId.ToString(), dbPassword);
+				StartApp();
+				return;
+			}
 
 			// The sign-in form is a framework fragment; registration and restore are support
 			// fragments stacked in their own container above it.

@@ -182,12 +182,12 @@ namespace Com.Evmetia.Ims.Screens.Compose
             if (EvmeTiaApplication.App.IsTablet)
             {
                 // On tablets the separator is shown only when there are results to separate.
-                _tabletListContentSeparator.Visibility = (_adapter.ItemCount) > 0 ? ViewStates.Visible : ViewStates.Gone;
+                _tabletListContentSeparator.Visibility = (_adapter.ItemCount) > 1 ? ViewStates.Visible : ViewStates.Gone;
             }
 
             // An empty result right after adding a contact is expected, so the toast is suppressed
             // once and the flag is cleared by this load.
-            if (!_isAddingContact && _adapter.ItemCount == 0)
+            if (!_isAddingContact && _adapter.ItemCount == 1)
             {
                 Toast.MakeText(Activity, GetString(Resource.String.no_search_results), ToastLength.Short).Show();
             }else{

@@ -36,6 +36,7 @@ namespace Com.Evmetia.Ims.Chats.Adapters
         public void SetData(ChatsLoader loader)
         {
             _loader = loader;
+            NotifyDataSetChanged();
         }
 
         public override int Count
