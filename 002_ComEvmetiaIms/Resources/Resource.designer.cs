@@ -271,8 +271,14 @@ namespace Com.Evmetia.Ims
 			// aapt resource value: 0x7f02001b
 			public const int ic_preference_more = 2130837531;
 			
+			// aapt resource value: 0x7f020034
+			public const int ic_preference_notifications = 2130837556;
+			
 			// aapt resource value: 0x7f02001c
 			public const int ic_preference_privacy = 2130837532;
+			
+			// aapt resource value: 0x7f020035
+			public const int ic_preference_ui = 2130837557;
 			
 			// aapt resource value: 0x7f02001d
 			public const int ic_premium_user = 2130837533;
@@ -1748,8 +1754,14 @@ namespace Com.Evmetia.Ims
 			// aapt resource value: 0x7f0c00cf
 			public const int preferences_category_summary_more = 2131493071;
 			
+			// aapt resource value: 0x7f0c0111
+			public const int preferences_category_summary_notifications = 2131493137;
+			
 			// aapt resource value: 0x7f0c00d0
 			public const int preferences_category_summary_security = 2131493072;
+			
+			// aapt resource value: 0x7f0c0112
+			public const int preferences_category_summary_ui = 2131493138;
 			
 			// aapt resource value: 0x7f0c00ac
 			public const int profile_action_accept = 2131493036;

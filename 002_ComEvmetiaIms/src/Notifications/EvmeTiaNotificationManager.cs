@@ -134,6 +134,10 @@ public class EvmeTiaNotificationManager
 		
 		private void OnUserPrefsReady ()
 		{		
+			var settings = EvmeTiaApplication.App.AccountSettings;
+			this._notifyAboutContactsAppearing = settings.NotifyAboutContactsAppearing;
+			this._notifyAboutNewMessage = settings.NotifyAboutNewMessage;
+			this._shouldPlayNotificationSound = settings.ShouldPlayNotificationSound;
 			EvmeTiaApplication.App.AccountSettings.SharedPreferenceChange += new Action<string, Java.Lang.Object>(this.OnSharedPreferenceChange);
 		}
 		
@@ -345,6 +349,13 @@ public class EvmeTiaNotificationManager
 
 		private void OnSharedPreferenceChange(string key, Java.Lang.Object obj)
 		{
+			var settings = EvmeTiaApplication.App.AccountSettings;
+			if (key == this._keyNotifyContactAppear)
+				this._notifyAboutContactsAppearing = settings.NotifyAboutContactsAppearing;
+			else if (key == this._keyNewMessage)
+				this._notifyAboutNewMessage = settings.NotifyAboutNewMessage;
+			else if (key == this._keyPlaySound)
+				this._shouldPlayNotificationSound = settings.ShouldPlayNotificationSound;
 		}
 	}
 }

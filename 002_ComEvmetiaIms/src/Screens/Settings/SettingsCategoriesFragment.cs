@@ -82,9 +82,10 @@ namespace Com.Evmetia.Ims.Screens.Settings
 
 		private IList<CategoryItem> PrepareItems()
 		{
-			// Capacity is 5, but three categories are added. Each one gets a fresh fragment
-			// instance on every rebuild.
+			// Each category gets a fresh fragment instance on every rebuild.
 			var items = new List<CategoryItem>(5);
+			items.Add(new CategoryItem{Icon = Resource.Drawable.ic_preference_notifications, Title = GetString(Resource.String.settings_notifications_category), Summary = GetString(Resource.String.preferences_category_summary_notifications), ContentFragment = SettingsNotificationsFragment.Create()});
+			items.Add(new CategoryItem{Icon = Resource.Drawable.ic_preference_ui, Title = GetString(Resource.String.settings_ui_category), Summary = GetString(Resource.String.preferences_category_summary_ui), ContentFragment = SettingsUIFragment.Create()});
 			items.Add(new CategoryItem{Icon = Resource.Drawable.ic_preference_more, Title = GetString(Resource.String.preferences_category_label_more), Summary = GetString(Resource.String.preferences_category_summary_more), ContentFragment = new SettingsMoreFragment()});
 			items.Add(new CategoryItem{Icon = Resource.Drawable.ic_preference_privacy, Title = GetString(Resource.String.security), Summary = GetString(Resource.String.preferences_category_summary_security), ContentFragment = new SettingsSecurityFragment()});
 			items.Add(new CategoryItem{Icon = Resource.Drawable.ic_premium_user, Title = GetString(Resource.String.billing_evmetia_premium), Summary = GetString(Resource.String.billing_go_premium_now), ContentFragment = new BillingFragment()});

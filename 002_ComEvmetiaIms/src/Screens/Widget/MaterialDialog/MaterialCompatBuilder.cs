@@ -9,7 +9,7 @@ namespace Com.Evmetia.Ims.Screens.Widget.MaterialDialog
 	/// <summary>
 	/// AlertDialog.Builder look-alike on the app's dialog layout (EvmeTiaDialogBuilder): every
 	/// setter returns this builder, and button and item handlers get the created dialog and the
-	/// button or item. Buttons do not close the dialog by themselves; handlers call Dismiss.
+	/// button or item. A button closes the dialog after its handler, as AlertDialog's buttons do.
 	/// </summary>
 	public class MaterialCompatBuilder : EvmeTiaDialogBuilder
 	{
@@ -77,7 +77,7 @@ namespace Com.Evmetia.Ims.Screens.Widget.MaterialDialog
 
 		public MaterialCompatBuilder SetPositiveButton(string text, Action<IDialogInterface, int> onClick)
 		{
-			_positiveButtonArgs = (sender, e) => onClick(_dialog, DialogInterface.ButtonPositive);
+			_positiveButtonArgs = (sender, e) => { onClick(_dialog, DialogInterface.ButtonPositive); _dialog.Dismiss(); };
 			_positiveBtn.Text = text;
 			_buttonsContent.Visibility = ViewStates.Visible;
 			_contentDivider.Visibility = ViewStates.Visible;
@@ -92,7 +92,7 @@ namespace Com.Evmetia.Ims.Screens.Widget.MaterialDialog
 
 		public MaterialCompatBuilder SetNegativeButton(string text, Action<IDialogInterface, int> onClick)
 		{
-			_negativeButtonArgs = (sender, e) => onClick(_dialog, DialogInterface.ButtonNegative);
+			_negativeButtonArgs = (sender, e) => { onClick(_dialog, DialogInterface.ButtonNegative); _dialog.Dismiss(); };
 			_negativeBtn.Text = text;
 			_buttonsContent.Visibility = ViewStates.Visible;
 			_negativeBtn.Visibility = ViewStates.Visible;
