@@ -19,7 +19,7 @@ namespace EvmeTia.Tests.App
 	[Collection("App")]
 	public sealed class AuthorizationTests
 	{
-		private const string Password = "Secret-1";
+		internal const string Password = "Secret-1";
 
 		private readonly AppStand _stand;
 
@@ -49,18 +49,36 @@ namespace EvmeTia.Tests.App
 		}
 
 		[Fact]
-		public void SignInAfterARestartChecksThePassword()
+		public void ARestartStaysSignedIn()
 		{
 			string data = _stand.NewDataFolder();
-			string name;
 			using (var app = new AppProcess(data, _stand.AppFolder))
 			{
-				name = SignUp(app);
+				SignUp(app);
 				app.WaitFor("activity: FirstLaunchActivity");
 				app.Quit();
 			}
 
 			using (var app = new AppProcess(data, _stand.AppFolder))
+			{
+				app.WaitFor("activity: ChatsActivity");
+				app.WaitFor("Connect: user");
+				Assert.DoesNotContain("activity: AuthorizationActivity", app.Output);
+			}
+		}
+
+		[Fact]
+		public void SignInOnANewDeviceChecksThePasswordAndThePin()
+		{
+			string name, pin;
+			using (var app = new AppProcess(_stand.NewDataFolder(), _stand.AppFolder))
+			{
+				name = SignUp(app);
+				pin = app.Read("confirm_pin_value_registered");
+				app.WaitFor("activity: FirstLaunchActivity");
+			}
+
+			using (var app = new AppProcess(_stand.NewDataFolder(), _stand.AppFolder))
 			{
 				app.Run("type login_field ");
 				app.Run("tap sign_in_btn");
@@ -69,12 +87,65 @@ namespace EvmeTia.Tests.App
 				app.Run("type login_field " + name);
 				app.Run("type password_field wrong-password");
 				app.Run("tap sign_in_btn");
+				TypePin(app, pin);
 				app.WaitForScreen("Wrong password.");
 				app.Run("tap btn_ok");
 				app.Run("type password_field " + Password);
 				app.Run("tap sign_in_btn");
-				app.WaitFor("activity: ChatsActivity");
+				TypePin(app, pin);
+				app.WaitFor("activity: FirstLaunchActivity");
 			}
+		}
+
+		[Fact]
+		public void AnAppTooOldMustUpgradeAndItsExitClosesTheSignInForm()
+		{
+			string data = _stand.NewDataFolder();
+			_stand.Login.MinClientVersion = new Version(99, 0);
+			try
+			{
+				using (var app = new AppProcess(data, _stand.AppFolder))
+				{
+					SignUp(app);
+					app.WaitFor("activity: MustUpgradeActivity");
+					app.Quit();
+				}
+
+				using (var app = new AppProcess(data, _stand.AppFolder))
+				{
+					app.WaitFor("activity: MustUpgradeActivity");
+					app.Run("tap btn_cancel");
+					app.WaitFor("activity: (none)");
+				}
+			}
+			finally
+			{
+				_stand.Login.MinClientVersion = new Version(0, 0);
+			}
+		}
+
+		/// <summary>A user signed up in a data folder of their own, on the recent chats after a
+		/// restart.</summary>
+		internal static AppProcess SignedIn(AppStand stand, out string name, out string pin)
+		{
+			string data = stand.NewDataFolder();
+			using (var app = new AppProcess(data, stand.AppFolder))
+			{
+				name = SignUp(app);
+				pin = app.Read("confirm_pin_value_registered");
+				app.WaitFor("activity: FirstLaunchActivity");
+				app.Quit();
+			}
+			var signedIn = new AppProcess(data, stand.AppFolder);
+			signedIn.WaitFor("activity: ChatsActivity");
+			return signedIn;
+		}
+
+		internal static void TypePin(AppProcess app, string pin)
+		{
+			app.WaitForScreen("[pin1_editText]");
+			for (int i = 0; i < pin.Length; i++)
+				app.Run("type pin" + (i + 1) + "_editText " + pin[i]);
 		}
 
 		/// <summary>Fills the sign-up form and finishes on its review; with edit, goes back to the
@@ -123,10 +194,10 @@ namespace EvmeTia.Tests.App
 			start.ArgumentList.Add(appFolder);
 			_process = Process.Start(start);
 			_process.OutputDataReceived += (sender, e) => { lock (_output) _output.AppendLine(e.Data); };
-			_process.ErrorDataReceived += (sender, e) => { };
+			_process.ErrorDataReceived += (sender, e) => { lock (_output) _output.AppendLine(e.Data); };
 			_process.BeginOutputReadLine();
 			_process.BeginErrorReadLine();
-			WaitFor("activity: AuthorizationActivity");
+			WaitFor("activity: ");
 		}
 
 		public void Run(string command)
@@ -158,6 +229,14 @@ namespace EvmeTia.Tests.App
 			return null;
 		}
 
+		/// <summary>The text the screen last showed in the view named id.</summary>
+		public string Read(string id)
+		{
+			var shown = Regex.Matches(Output, Regex.Escape("[" + id + "] ") + "\\w+ \"([^\"]*)\"");
+			Assert.NotEmpty(shown);
+			return shown[shown.Count - 1].Groups[1].Value;
+		}
+
 		public void Quit()
 		{
 			Run("quit");
@@ -171,7 +250,8 @@ namespace EvmeTia.Tests.App
 			_process.Dispose();
 		}
 
-		private string Output
+		/// <summary>All the app has printed, standard error included.</summary>
+		public string Output
 		{
 			get { lock (_output) return _output.ToString(); }
 		}
@@ -187,6 +267,11 @@ namespace EvmeTia.Tests.App
 		private readonly StringBuilder _serverOutput = new StringBuilder();
 
 		public string AppFolder { get; }
+
+		public LoginServer Login
+		{
+			get { return _login; }
+		}
 
 		public AppStand()
 		{

@@ -1,0 +1,99 @@
+using System.Text.RegularExpressions;
+using Xunit;
+
+namespace EvmeTia.Tests.App
+{
+	/// <summary>
+	/// Contacts, chats and settings as two people use them: each user's app started by
+	/// examples/Start and driven through its console, against the server stand-in.
+	/// </summary>
+	[Collection("App")]
+	public sealed class ContactsAndSettingsTests
+	{
+		private readonly AppStand _stand;
+
+		public ContactsAndSettingsTests(AppStand stand)
+		{
+			_stand = stand;
+		}
+
+		/// <summary>Alice finds Bob by his id (an empty search finds nothing), Bob accepts on her
+		/// profile and writes; Alice's message sound, switched off in Settings → Notifications,
+		/// stays off; Bob's chat is listed when he signs in on a new device.</summary>
+		[Fact]
+		public void AContactFoundAcceptedOnTheProfileAndTheirChat()
+		{
+			string alice, bob, pin;
+			using (var a = AuthorizationTests.SignedIn(_stand, out alice, out pin))
+			using (var b = AuthorizationTests.SignedIn(_stand, out bob, out pin))
+			{
+				b.Run("menu home");
+				b.WaitForScreen("[user_id]");
+				a.Run("tap recent_chats_actiion_button");
+				a.Run("tap \"Find a contact\"");
+				a.Run("tap search_button");
+				a.WaitFor("toast: Nothing found.");
+				a.Run("type search_uid " + b.Read("user_id"));
+				a.Run("tap search_button");
+				a.WaitForScreen("[participantAdd_nameLabel] TextView \"" + bob + "\"");
+				a.Run("item recycler 0");
+
+				b.WaitForScreen("[open_profile_btn]");
+				b.Run("tap open_profile_btn");
+				b.WaitForScreen("[profile_action_accept] Button \"Accept\" (tap)");
+				b.Run("tap profile_action_accept");
+				b.WaitForScreen("[profile_action_message] Button \"Message\" (tap)");
+				b.Run("tap profile_action_message");
+				b.WaitFor("activity: ChatActivity");
+				b.Run("type composerField first hello");
+				b.Run("tap sendMessage");
+				a.WaitFor("E/SOUND");
+				a.WaitFor("first hello]");
+
+				a.Run("menu home");
+				a.Run("tap nav_settings_holder");
+				a.Run("item recycler_view 0");
+				a.WaitForScreen("Message sound");
+				a.Run("item recycler_view 0");
+				a.Run("item recycler_view 0");
+				a.WaitForScreen("[checkbox] SwitchCompat \"\" [ ]");
+				b.Run("type composerField second hello");
+				b.Run("tap sendMessage");
+				a.WaitFor("[second hello; first hello]");
+				Assert.Single(Regex.Matches(a.Output, "E/SOUND: Stream.Alarm"));
+
+				using (var newDevice = new AppProcess(_stand.NewDataFolder(), _stand.AppFolder))
+				{
+					newDevice.Run("type login_field " + bob);
+					newDevice.Run("type password_field " + AuthorizationTests.Password);
+					newDevice.Run("tap sign_in_btn");
+					AuthorizationTests.TypePin(newDevice, pin);
+					newDevice.WaitFor("activity: FirstLaunchActivity");
+					newDevice.Run("wait 2000");
+					newDevice.Run("tap window_first_launch_sms_next");
+					newDevice.Run("tap window_first_launch_sms_next:2");
+					newDevice.Run("tap window_first_launch_navigation_next");
+					newDevice.WaitForScreen("[chats_item_name] TextView \"" + alice + "\"");
+				}
+			}
+		}
+
+		[Fact]
+		public void ShowPinClosesThePasswordDialog()
+		{
+			string name, pin;
+			using (var app = AuthorizationTests.SignedIn(_stand, out name, out pin))
+			{
+				app.Run("menu home");
+				app.Run("tap nav_settings_holder");
+				app.Run("item recycler_view 3");
+				app.Run("item recycler_view 8");
+				app.WaitFor("dialog: AlertDialog");
+				app.Run("type Password " + AuthorizationTests.Password);
+				app.Run("tap btn_ok");
+				app.WaitFor("dialog closed: AlertDialog");
+				app.WaitFor("toast: Your PIN " + pin);
+			}
+		}
+	}
+}
