@@ -31,7 +31,7 @@ namespace Com.Evmetia.Ims.Chats.Adapters
         }
 
         /// <summary>
-        /// Takes the loader's current result; the caller redraws.
+        /// Takes the loader's current result and redraws the list.
         /// </summary>
         public void SetData(ChatsLoader loader)
         {
