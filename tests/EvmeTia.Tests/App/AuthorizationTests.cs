@@ -213,13 +213,13 @@ namespace EvmeTia.Tests.App
 			Assert.True(Output.Contains(text), "the app did not print \"" + text + "\":\n" + Output);
 		}
 
-		/// <summary>Waits until the screen shows text; returns that screen.</summary>
-		public string WaitForScreen(string text)
+		/// <summary>Waits until the screen (or what another command prints) shows text; returns it.</summary>
+		public string WaitForScreen(string text, string command = "screen")
 		{
 			for (int i = 0; i < 100; i++)
 			{
 				int mark = Output.Length;
-				Run("screen");
+				Run(command);
 				Run("wait 200");
 				Thread.Sleep(300);
 				if (Output.Substring(mark).Contains(text))

@@ -65,7 +65,7 @@ namespace EvmeTia.Tests.App
 
 		/// <summary>Two new users: the reader finds the writer by id and adds him, the writer accepts
 		/// and opens their chat; the reader is left with the sliding menu open.</summary>
-		private static void OpenChat(AppProcess writer, AppProcess reader)
+		internal static void OpenChat(AppProcess writer, AppProcess reader)
 		{
 			foreach (var app in new[] { writer, reader })
 			{
