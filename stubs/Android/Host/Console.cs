@@ -1,5 +1,6 @@
 // Part of the stand-in of Mono.Android (host): the console commands. Views are named by their id
-// names (as in the app's layouts); the views part walks and works the view trees (ViewDebug).
+// names (as in the app's layouts), texts, hints, types and places; the views part walks and works
+// the view trees (ViewDebug).
 using System;
 using System.Collections.Generic;
 using System.Globalization;

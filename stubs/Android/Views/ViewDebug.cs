@@ -1,6 +1,7 @@
 // Part of the stand-in of Mono.Android (views): what the host's console uses to look at and use a
-// view tree: print it (id names, types, texts, state), find a view by id name, tap it, type into
-// it, and read or tap the rows of a list. Call these on the host's main (UI) thread.
+// view tree: print it (id names, types, texts, state, what the app's own views draw), find a view
+// by name, tap, long-press or touch it, type into it, and read or tap the rows of a list. Call
+// these on the host's main (UI) thread.
 using System;
 using System.Collections.Generic;
 using System.Linq;
