@@ -214,12 +214,12 @@ namespace Android.Views
 			return menu;
 		}
 
-		/// <summary>What a shown view of the app's own drawing draws (texts, and "image" for a bitmap), with
-		/// the areas, in its own coordinates.</summary>
+		/// <summary>What a shown and laid out view of the app's own drawing draws (texts, and "image" for a
+		/// bitmap), with the areas, in its own coordinates.</summary>
 		public static IList<Tuple<string, Android.Graphics.RectF>> Drawn(View v)
 		{
 			var draw = v.GetType().GetMethod("OnDraw", System.Reflection.BindingFlags.Instance | System.Reflection.BindingFlags.NonPublic);
-			if (v is ViewGroup || !v.IsShown || draw.DeclaringType.Assembly == typeof(View).Assembly)
+			if (v is ViewGroup || !v.IsShown || v.Width == 0 || draw.DeclaringType.Assembly == typeof(View).Assembly)
 				return new Tuple<string, Android.Graphics.RectF>[0];
 			var canvas = new Android.Graphics.Canvas();
 			v.Draw(canvas);
