@@ -244,7 +244,7 @@ namespace Com.Evmetia.Ims.Utilities
                 // Compares aspect ratios by cross-multiplying, which avoids integer division.
                 if (sampledBitmap.Width * scaledBitmap.Height > sampledBitmap.Height * scaledBitmap.Width)
                 {
-                    scale = (float)rect.Height() / (float)sampledBitmap.Height;
+                    scale = (float)scaledBitmap.Height / (float)sampledBitmap.Height;
                     deltaX = (scaledBitmap.Width - sampledBitmap.Width * scale) * 0.5f;
                 }
                 else

@@ -197,9 +197,9 @@ namespace Mono.EvmeTia.Core.DAL
 
         private Chat Fill(Chat chat, bool withParticipants)
         {
-            var last = Db.Query<Message>("SELECT * FROM Message WHERE ChatId = ? AND MessageStatus <> ? " +
+            var last = Db.Query<Message>("SELECT * FROM Message WHERE ChatId = ? AND MessageStatus NOT IN (?, ?) " +
                                          "ORDER BY Time DESC LIMIT 1",
-                                         chat.ID, MessageStatusType.Left)
+                                         chat.ID, MessageStatusType.Left, MessageStatusType.Deleted)
                          .FirstOrDefault();
             if (last != null)
             {

@@ -6,7 +6,7 @@ namespace LordaNix.Cry {
     Added = 1,
     Removed = 2,
     Blocked = 3,
-    ActionDeclined = 4,
+    ActionDeclined = Removed,
     Add = Added
   }
 }

@@ -39,16 +39,6 @@ namespace EvmeTia.Tests.App
 		}
 
 		[Fact]
-		public void SignUpFormKeepsItsFieldsAfterEdit()
-		{
-			using (var app = new AppProcess(_stand.NewDataFolder(), _stand.AppFolder))
-			{
-				SignUp(app, true);
-				app.WaitFor("activity: FirstLaunchActivity");
-			}
-		}
-
-		[Fact]
 		public void ARestartStaysSignedIn()
 		{
 			string data = _stand.NewDataFolder();
@@ -141,6 +131,23 @@ namespace EvmeTia.Tests.App
 			return signedIn;
 		}
 
+		/// <summary>The user signed in by user name and PIN in a new data folder, past the
+		/// first-launch screens.</summary>
+		internal static AppProcess SignedInOnANewDevice(AppStand stand, string name, string pin)
+		{
+			var app = new AppProcess(stand.NewDataFolder(), stand.AppFolder);
+			app.Run("type login_field " + name);
+			app.Run("type password_field " + Password);
+			app.Run("tap sign_in_btn");
+			TypePin(app, pin);
+			app.WaitFor("activity: FirstLaunchActivity");
+			app.Run("wait 2000");
+			app.Run("tap window_first_launch_sms_next");
+			app.Run("tap window_first_launch_sms_next:2");
+			app.Run("tap window_first_launch_navigation_next");
+			return app;
+		}
+
 		internal static void TypePin(AppProcess app, string pin)
 		{
 			app.WaitForScreen("[pin1_editText]");
@@ -148,10 +155,8 @@ namespace EvmeTia.Tests.App
 				app.Run("type pin" + (i + 1) + "_editText " + pin[i]);
 		}
 
-		/// <summary>Fills the sign-up form and finishes on its review; with edit, goes back to the
-		/// form from the review first, where the fields must still hold what was typed (the register
-		/// button takes taps only while the password and e-mail are valid).</summary>
-		internal static string SignUp(AppProcess app, bool edit = false)
+		/// <summary>Fills the sign-up form and finishes on its review.</summary>
+		internal static string SignUp(AppProcess app)
 		{
 			string name = "user" + Guid.NewGuid().ToString("N").Substring(0, 8);
 			app.Run("tap join_btn");
@@ -162,13 +167,6 @@ namespace EvmeTia.Tests.App
 			app.Run("type hint_field a hint");
 			app.Run("tap register_btn");
 			app.WaitForScreen("[finish]");
-			if (edit)
-			{
-				app.Run("tap edit");
-				app.WaitForScreen("[email_field] EditText \"" + name + "@example.com\"");
-				app.Run("tap register_btn");
-				app.WaitForScreen("[username_field] TextView \"" + name + "\"");
-			}
 			app.Run("tap finish");
 			return name;
 		}

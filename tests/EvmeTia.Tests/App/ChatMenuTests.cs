@@ -60,6 +60,12 @@ namespace EvmeTia.Tests.App
 				writer.Run("menu chat_message_delete");
 				reader.WaitForScreen("[view_chat_text_message] TextView \"one, edited\"");
 				reader.WaitForScreen("[view_chat_text_message] TextView \"Message deleted\"");
+				// Both chats rows then read the message before the deleted one.
+				foreach (var app in new[] { writer, reader })
+				{
+					app.Run("back");
+					app.WaitForScreen("[chats_item_message] TextView \"one, edited\"");
+				}
 			}
 		}
 

@@ -18,8 +18,9 @@ namespace EvmeTia.Tests.App
 		}
 
 		/// <summary>Alice finds Bob by his id (an empty search finds nothing), Bob accepts on her
-		/// profile and writes; Alice's message sound, switched off in Settings → Notifications,
-		/// stays off; Bob's chat is listed when he signs in on a new device.</summary>
+		/// profile and writes; Alice's message sound, shown on in Settings → Notifications, is
+		/// switched off with one tap and stays off; Bob's chat is listed when he signs in on a new
+		/// device.</summary>
 		[Fact]
 		public void AContactFoundAcceptedOnTheProfileAndTheirChat()
 		{
@@ -53,8 +54,7 @@ namespace EvmeTia.Tests.App
 				a.Run("menu home");
 				a.Run("tap nav_settings_holder");
 				a.Run("item recycler_view 0");
-				a.WaitForScreen("Message sound");
-				a.Run("item recycler_view 0");
+				a.WaitForScreen("[checkbox] SwitchCompat \"\" [x]");
 				a.Run("item recycler_view 0");
 				a.WaitForScreen("[checkbox] SwitchCompat \"\" [ ]");
 				b.Run("type composerField second hello");
@@ -62,27 +62,24 @@ namespace EvmeTia.Tests.App
 				a.WaitFor("[second hello; first hello]");
 				Assert.Single(Regex.Matches(a.Output, "E/SOUND: Stream.Alarm"));
 
-				using (var newDevice = new AppProcess(_stand.NewDataFolder(), _stand.AppFolder))
-				{
-					newDevice.Run("type login_field " + bob);
-					newDevice.Run("type password_field " + AuthorizationTests.Password);
-					newDevice.Run("tap sign_in_btn");
-					AuthorizationTests.TypePin(newDevice, pin);
-					newDevice.WaitFor("activity: FirstLaunchActivity");
-					newDevice.Run("wait 2000");
-					newDevice.Run("tap window_first_launch_sms_next");
-					newDevice.Run("tap window_first_launch_sms_next:2");
-					newDevice.Run("tap window_first_launch_navigation_next");
+				using (var newDevice = AuthorizationTests.SignedInOnANewDevice(_stand, bob, pin))
 					newDevice.WaitForScreen("[chats_item_name] TextView \"" + alice + "\"");
-				}
 			}
 		}
 
+		/// <summary>Show PIN checks the password against the account of the login signed in with,
+		/// here the user name on a new device.</summary>
 		[Fact]
-		public void ShowPinClosesThePasswordDialog()
+		public void ShowPinAfterASignInByUserNameClosesThePasswordDialog()
 		{
 			string name, pin;
-			using (var app = AuthorizationTests.SignedIn(_stand, out name, out pin))
+			using (var first = new AppProcess(_stand.NewDataFolder(), _stand.AppFolder))
+			{
+				name = AuthorizationTests.SignUp(first);
+				pin = first.Read("confirm_pin_value_registered");
+				first.WaitFor("activity: FirstLaunchActivity");
+			}
+			using (var app = AuthorizationTests.SignedInOnANewDevice(_stand, name, pin))
 			{
 				app.Run("menu home");
 				app.Run("tap nav_settings_holder");

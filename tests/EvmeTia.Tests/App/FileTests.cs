@@ -17,7 +17,8 @@ namespace EvmeTia.Tests.App
 		}
 
 		/// <summary>The writer picks a file and an image with the chat's file button; the reader
-		/// downloads both from their balloons and gets the same bytes.</summary>
+		/// downloads both from their balloons and gets the same bytes; the image, smaller than a
+		/// thumbnail, is scaled up to fill its thumbnail.</summary>
 		[Fact]
 		public void AFileAndAnImageSentAreDownloadedWithTheSameBytes()
 		{
@@ -37,7 +38,8 @@ namespace EvmeTia.Tests.App
 			using (var reader = new AppProcess(readerData, _stand.AppFolder))
 			{
 				ChatMenuTests.OpenChat(writer, reader);
-				foreach (var picked in new[] { file, image })
+				var sent = new[] { file, image };
+				foreach (var picked in sent)
 				{
 					writer.Run("tap dpFileBtn");
 					writer.Run("pick " + picked);
@@ -46,14 +48,15 @@ namespace EvmeTia.Tests.App
 				reader.WaitForScreen("picture.png");
 				reader.Run("item recent_chats_list_view 0");
 				reader.WaitForScreen("\"picture.png\" (3) \"Waiting\"");
-				reader.Run("touch chat_messages_list/0/BalloonView 1");
-				reader.Run("touch chat_messages_list/1/BalloonView 1");
-				foreach (var sent in new[] { file, image })
+				for (int row = 0; row < sent.Length; row++)
 				{
-					string name = Path.GetFileName(sent);
+					string name = Path.GetFileName(sent[row]);
+					reader.Run("touch chat_messages_list/" + row + "/BalloonView 1");
 					reader.WaitForScreen("\"" + name + "\" (3) \"Received\"");
-					Assert.Equal(File.ReadAllBytes(sent), File.ReadAllBytes(Path.Combine(readerData, "sdcard", "EvmeTia", "Files", name)));
+					Assert.Equal(File.ReadAllBytes(sent[row]), File.ReadAllBytes(Path.Combine(readerData, "sdcard", "EvmeTia", "Files", name)));
 				}
+				using (var thumbnail = SKBitmap.Decode(Path.Combine(readerData, "sdcard", "EvmeTia", "Thumb", "picture.png")))
+					Assert.Equal(SKColors.Orange, thumbnail.GetPixel(0, 0));
 			}
 		}
 	}

@@ -1,5 +1,6 @@
 using System.Collections.Generic;
 using System.Linq;
+using LordaNix.Cry;
 using Mono.EvmeTia.Core.BL.Models;
 using Xunit;
 
@@ -61,6 +62,13 @@ namespace EvmeTia.Tests.Core
 			ann.Core.Event.SendMessage("cid left", group.ID);
 			Receive(bob, group, "cid left");
 			Assert.DoesNotContain(cid.Core.Message.GetMessages(cidChat.ID), m => m.Msg == "cid left");
+
+			// The next chat sync tells the removed member, whose message sync then stops at the removal.
+			cid.Core.SyncChatCore.SyncChats(cid.Core.Contact.GetContactByUserId(ann.UserId));
+			Assert.True(CoreStand.WaitFor(() => cid.Core.ChatCore.FindChatByGuid(group.ChatGuid).MyAction == ChatParticipantActionType.Removed),
+				"the removed member was not told");
+			Assert.False(CoreStand.WaitFor(() => cid.Core.Message.GetMessages(cidChat.ID).Any(m => m.Msg == "cid left"), 5000),
+				"the removed member got a message written after the removal");
 		}
 	}
 }

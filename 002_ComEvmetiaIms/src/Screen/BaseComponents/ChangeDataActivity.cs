@@ -368,8 +368,7 @@ namespace Com.Evmetia.Ims.Screen.BaseComponents
                 try 
                 {
                     // Unlike the hint and PIN screens, the current password is passed straight to
-                    // ChangePassword, and the container info comes from GetUserContainerInfo, not
-                    // from Email.
+                    // ChangePassword.
                     updated = EvmeTiaApplication.App.Core.Account.ChangePassword(_editText1.Text, _editText2.Text,
                                                                           FileUtils.GetContainerInfo(EvmeTiaApplication.App.AccountSettings.GetUserContainerInfo()));
                 }
@@ -485,7 +484,7 @@ namespace Com.Evmetia.Ims.Screen.BaseComponents
                 // The current password is verified first; the hint is written only if the password
                 // is accepted.
                 if(EvmeTiaApplication.App.Core.Account.IsPasswordValid(_editText2.Text, 
-                                                                              FileUtils.GetContainerInfo(EvmeTiaApplication.App.AccountSettings.Email)))
+                                                                              FileUtils.GetContainerInfo(EvmeTiaApplication.App.AccountSettings.GetUserContainerInfo())))
                 {
                     bool result = false;
                     try 
@@ -595,7 +594,7 @@ namespace Com.Evmetia.Ims.Screen.BaseComponents
                 }
 
                 if(EvmeTiaApplication.App.Core.Account.IsPasswordValid(_editText2.Text,
-                                                                     FileUtils.GetContainerInfo(EvmeTiaApplication.App.AccountSettings.Email)))
+                                                                     FileUtils.GetContainerInfo(EvmeTiaApplication.App.AccountSettings.GetUserContainerInfo())))
                 {
                     bool result = false;
                     try 

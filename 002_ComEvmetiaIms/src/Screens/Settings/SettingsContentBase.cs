@@ -254,7 +254,7 @@ namespace Com.Evmetia.Ims.Screens.Settings
 
 	/// <summary>
 	/// A row whose switch mirrors a boolean setting stored under the item's Key, defaulting to
-	/// false.
+	/// the item's DefaultValue.
 	/// </summary>
 	class CheckboxPreferenceViewHolder : PreferenceViewHolder
 	{
@@ -282,7 +282,7 @@ namespace Com.Evmetia.Ims.Screens.Settings
 			var checkboxItem = (CheckboxPreferenceItem) item;
 			// The switch is reset on every bind because recycled holders keep the previous row's
 			// state.
-			Checkbox.Checked = settings.GetBooleanValue(checkboxItem.Key, false, true);
+			Checkbox.Checked = settings.GetBooleanValue(checkboxItem.Key, checkboxItem.DefaultValue, true);
 		}
 	}
 
@@ -354,6 +354,8 @@ namespace Com.Evmetia.Ims.Screens.Settings
 
 	class CheckboxPreferenceItem : PreferenceItem
 	{
+		public bool DefaultValue { get; set; }
+
 		public override int ViewType
 		{
 			get { return TypeCheckbox; }

@@ -139,6 +139,7 @@ namespace Com.Evmetia.Ims.Screens.Settings
                 Title = GetString(Resource.String.settings_message_tone_title),
                 Summary = "",
                 Key = GetString(Resource.String.settings_message_sound_key),
+                DefaultValue = EvmeTiaApplication.App.AccountSettings.ShouldPlayNotificationSound,
             });
 
             items.Add(new SeparatorPreferenceItem());
@@ -348,7 +349,7 @@ namespace Com.Evmetia.Ims.Screens.Settings
                     {
                         HandlerPool.Instance.GetHandler(HandlerPool.Type.Db).Post(() => 
                         {
-                            if(EvmeTiaApplication.App.Core.Account.IsPasswordValid(password,  FileUtils.GetContainerInfo(EvmeTiaApplication.App.AccountSettings.Email))) 
+                            if(EvmeTiaApplication.App.Core.Account.IsPasswordValid(password,  FileUtils.GetContainerInfo(EvmeTiaApplication.App.AccountSettings.GetUserContainerInfo()))) 
                             {
                                 // An empty or missing hint gets its own message, so an empty title
                                 // is never paired with an empty text.
@@ -401,10 +402,10 @@ namespace Com.Evmetia.Ims.Screens.Settings
                     {
                         HandlerPool.Instance.GetHandler(HandlerPool.Type.Db).Post(() => 
                         {
-                            if(EvmeTiaApplication.App.Core.Account.IsPasswordValid(password,  FileUtils.GetContainerInfo(EvmeTiaApplication.App.AccountSettings.Email))) 
+                            if(EvmeTiaApplication.App.Core.Account.IsPasswordValid(password,  FileUtils.GetContainerInfo(EvmeTiaApplication.App.AccountSettings.GetUserContainerInfo()))) 
                             {
                                 // The PIN is shown only after the entered password passes the
-                                // check against the account container for the current email.
+                                // check against the account container of the signed-in login.
                                 ShowToast(GetString(Resource.String.msg_your_pin), EvmeTiaApplication.App.Core.Account.GetProfile().Pin+"");
                             } 
                             else
