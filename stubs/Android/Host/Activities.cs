@@ -87,25 +87,26 @@ namespace Android.Host
 			bool clearTop = (flags & ActivityFlags.ClearTop) != 0 || mode == LaunchMode.SingleTask || mode == LaunchMode.SingleInstance;
 			bool singleTop = (flags & ActivityFlags.SingleTop) != 0 || mode != LaunchMode.Multiple;
 
+			var cleared = new List<Activity>();
 			if (existing != null && clearTop) {
-				List<Activity> above;
-				lock (stack)
-					above = stack.Skip(stack.IndexOf(existing) + 1).ToList();
-				if (singleTop) {
-					if (existing == top) {
-						NewIntent(existing, intent);
-						return;
-					}
-					Try(() => { if (top.State == Activity.Stage.Resumed) Pause(top); });
-					foreach (var a in above.AsEnumerable().Reverse())
-						Destroy(a);
-					Try(() => existing.PerformNewIntent(intent));
-					ResumeTop();
+				if (singleTop && existing == top) {
+					NewIntent(existing, intent);
 					return;
 				}
-				foreach (var a in above.AsEnumerable().Reverse())
-					Destroy(a);
-				Destroy(existing);
+				// The cleared activities leave the stack (their results delivered) at once; they are
+				// stopped and destroyed after the activity in front is started, as on Android.
+				Try(() => { if (top.State == Activity.Stage.Resumed) Pause(top); });
+				lock (stack) {
+					cleared = stack.Skip(stack.IndexOf(existing) + (singleTop ? 1 : 0)).Reverse().ToList();
+					stack.RemoveAll(cleared.Contains);
+				}
+				cleared.ForEach(DeliverResult);
+				if (singleTop) {
+					Try(() => existing.PerformNewIntent(intent));
+					ResumeTop();
+					cleared.ForEach(Destroy);
+					return;
+				}
 				lock (stack)
 					top = stack.LastOrDefault();
 			} else if (existing != null && existing == top && singleTop) {
@@ -142,10 +143,12 @@ namespace Android.Host
 				activity.State = Activity.Stage.Created;
 			});
 			if (activity.IsFinishing) {
+				cleared.ForEach(Destroy);
 				Print("activity " + activity.GetType().Name + " finished in OnCreate");
 				return;
 			}
 			ResumeTop();
+			cleared.ForEach(Destroy);
 			if (top != null && top != activity && top.State == Activity.Stage.Paused && !top.IsFinishing)
 				Try(() => StopActivity(top));
 		}
@@ -216,7 +219,7 @@ namespace Android.Host
 		{
 			a.MarkFinishing();
 			Try(() => {
-				if (a.State == Activity.Stage.Resumed || a.State == Activity.Stage.Started || a.State == Activity.Stage.Created || a.State == Activity.Stage.Paused)
+				if (a.State == Activity.Stage.Resumed || a.State == Activity.Stage.Started || a.State == Activity.Stage.Paused)
 					StopActivity(a);
 				if (a.State != Activity.Stage.Destroyed) {
 					a.PerformDestroy();

@@ -1,4 +1,5 @@
 using System;
+using System.Threading;
 using Xunit;
 
 namespace EvmeTia.Tests.App
@@ -34,6 +35,32 @@ namespace EvmeTia.Tests.App
 				_stand.WaitForServer("^User " + pushedUser + @" device \S+ available$", pushedAsleep);
 				alarmed.Run("broadcast -a ActionAlarm");
 				_stand.WaitForServer("^User " + alarmedUser + @" device \S+ available$", alarmedAsleep);
+			}
+		}
+
+		/// <summary>After a restart that stays signed in, Exit from the sliding menu of a second screen
+		/// leaves the device unavailable: with no screen shown the app neither wakes nor connects.</summary>
+		[Fact]
+		public void ExitAfterARestartLeavesTheDeviceUnavailable()
+		{
+			string name, pin;
+			using (var app = AuthorizationTests.SignedIn(_stand, out name, out pin))
+			{
+				// Connected (the spinner of the chats' menu gone), then Exit from the contacts' menu.
+				app.Run("menu home");
+				app.WaitForScreen("[sliding_connection_spinner] ProgressBar (gone)");
+				string device = "^User " + app.Read("user_id") + @" device \S+ ";
+				app.Run("tap nav_contacts_holder");
+				app.WaitFor("activity: ContactsActivity");
+				app.Run("menu home");
+				int server = _stand.WaitForServer(@"\z").Index;
+				int exit = app.Output.Length;
+				app.Run("tap nav_exit_holder");
+				_stand.WaitForServer(device + "unavailable$", server);
+				app.WaitFor("activity: (none)");
+				Thread.Sleep(2000);
+				Assert.DoesNotContain("Push.Wakeup", app.Output.Substring(exit));
+				Assert.DoesNotContain("Connect: user", app.Output.Substring(exit));
 			}
 		}
 
