@@ -604,7 +604,8 @@ namespace Android.Graphics
 		{
 			var data = new MemoryStream();
 			stream.CopyTo(data);
-			return SKBitmap.Decode(data.ToArray());
+			using (var codec = SKCodec.Create(new SKMemoryStream(data.ToArray())))
+				return codec == null ? null : SKBitmap.Decode(codec);
 		}
 
 		/// <summary>Sampling keeps every InSampleSize-th pixel of each side, as Android's decoders do.</summary>
