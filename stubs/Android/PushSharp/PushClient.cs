@@ -108,7 +108,7 @@ namespace PushSharp.Client
 				return;
 			var error = intent.GetStringExtra(ExtraError);
 			var unregistered = intent.GetStringExtra(ExtraUnregistered);
-			if (error != null)
+			if (error != null || (unregistered == null && intent.GetStringExtra(ExtraRegistrationId) == null))
 				OnError(context, error);
 			else if (unregistered != null) {
 				PushClient.SetRegistrationId(context, "");
