@@ -41,13 +41,8 @@ namespace EvmeTia.Tests.App
 		[Fact]
 		public void ARestartStaysSignedIn()
 		{
-			string data = _stand.NewDataFolder();
-			using (var app = new AppProcess(data, _stand.AppFolder))
-			{
-				SignUp(app);
-				app.WaitFor("activity: FirstLaunchActivity");
-				app.Quit();
-			}
+			string data = _stand.NewDataFolder(), pin;
+			SignedUp(_stand, data, out pin);
 
 			using (var app = new AppProcess(data, _stand.AppFolder))
 			{
@@ -60,13 +55,8 @@ namespace EvmeTia.Tests.App
 		[Fact]
 		public void SignInOnANewDeviceChecksThePasswordAndThePin()
 		{
-			string name, pin;
-			using (var app = new AppProcess(_stand.NewDataFolder(), _stand.AppFolder))
-			{
-				name = SignUp(app);
-				pin = app.Read("confirm_pin_value_registered");
-				app.WaitFor("activity: FirstLaunchActivity");
-			}
+			string pin;
+			string name = SignedUp(_stand, _stand.NewDataFolder(), out pin);
 
 			using (var app = new AppProcess(_stand.NewDataFolder(), _stand.AppFolder))
 			{
@@ -119,16 +109,24 @@ namespace EvmeTia.Tests.App
 		internal static AppProcess SignedIn(AppStand stand, out string name, out string pin)
 		{
 			string data = stand.NewDataFolder();
-			using (var app = new AppProcess(data, stand.AppFolder))
-			{
-				name = SignUp(app);
-				pin = app.Read("confirm_pin_value_registered");
-				app.WaitFor("activity: FirstLaunchActivity");
-				app.Quit();
-			}
+			name = SignedUp(stand, data, out pin);
 			var signedIn = new AppProcess(data, stand.AppFolder);
 			signedIn.WaitFor("activity: ChatsActivity");
 			return signedIn;
+		}
+
+		/// <summary>A new user signed up in the data folder, the app quit on the first-launch screen;
+		/// returns the name, and the PIN that the review showed.</summary>
+		internal static string SignedUp(AppStand stand, string data, out string pin)
+		{
+			using (var app = new AppProcess(data, stand.AppFolder))
+			{
+				string name = SignUp(app);
+				pin = app.Read("confirm_pin_value_registered");
+				app.WaitFor("activity: FirstLaunchActivity");
+				app.Quit();
+				return name;
+			}
 		}
 
 		/// <summary>The user signed in by user name and PIN in a new data folder, past the

@@ -72,13 +72,8 @@ namespace EvmeTia.Tests.App
 		[Fact]
 		public void ShowPinAfterASignInByUserNameClosesThePasswordDialog()
 		{
-			string name, pin;
-			using (var first = new AppProcess(_stand.NewDataFolder(), _stand.AppFolder))
-			{
-				name = AuthorizationTests.SignUp(first);
-				pin = first.Read("confirm_pin_value_registered");
-				first.WaitFor("activity: FirstLaunchActivity");
-			}
+			string pin;
+			string name = AuthorizationTests.SignedUp(_stand, _stand.NewDataFolder(), out pin);
 			using (var app = AuthorizationTests.SignedInOnANewDevice(_stand, name, pin))
 			{
 				app.Run("menu home");
