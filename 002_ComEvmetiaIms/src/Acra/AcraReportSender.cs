@@ -39,7 +39,7 @@ namespace Com.Evmetia.Ims.Acra
         {
             var intent = new Intent(Intent.ActionSend);
             intent.AddFlags(ActivityFlags.NewTask);
-            intent.SetType("media/image");
+            intent.SetType("text/plain");
 
             string subject = "Android EvmeTia Crash Report";
             string body = BuildBody(errorContent);
