@@ -270,6 +270,9 @@ namespace Com.Evmetia.Ims.Animation
 
 								// Local variable shadows the _animator field; the field is not
 								// used here.
+								var swipedView = _swipedView;
+								var swipedPosition = touchedListPosition;
+								var endX = _startX;
 								var _animator = ObjectAnimator.OfFloat(_swipedView, "translationX", _startX).SetDuration(_animationTime);
 								_animator.SetInterpolator(new OvershootInterpolator());
 
@@ -278,13 +281,13 @@ namespace Com.Evmetia.Ims.Animation
 								_animator.AnimationEnd += (sender, args) => {
 									_animator.RemoveAllListeners();
 									if (ItemClickListener != null){ 
-										_swipedView.SetOnClickListener(ItemClickListener);
+										swipedView.SetOnClickListener(ItemClickListener);
 									}
 
 									// Callback fires only when the position actually changed;
 									// isClosed is derived from the new _startX.
 									if(Callback != null && moveToNewPos)
-										Callback(touchedListPosition, _startX == 0f);
+										Callback(swipedPosition, endX == 0f);
 								};
 								_animator.Start();
 
