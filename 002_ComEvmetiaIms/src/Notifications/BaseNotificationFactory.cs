@@ -63,17 +63,17 @@ namespace Com.Evmetia.Ims.Notifications
 
 		protected NotificationCompat.Builder PrepareNormalNotification(string contentText, string contentTitle, int smallIconResId, string ticker, string contentInfo, long time, PendingIntent contentIntent) 
 		{
-			return PrepareNormalNotification(contentTitle, contentText, smallIconResId, ticker, time, contentIntent).SetContentInfo(contentInfo);
+			return PrepareNormalNotification(contentText, contentTitle, smallIconResId, ticker, time, contentIntent).SetContentInfo(contentInfo);
 		}
 
 		protected NotificationCompat.Builder PrepareNormalNotification(string contentText, string contentTitle, int smallIconResId, string ticker, long time, Bitmap largeIcon, PendingIntent contentIntent)
 		{
-			return PrepareNormalNotification(contentTitle, contentText, smallIconResId, ticker, time, contentIntent).SetLargeIcon( ImageUtils.CreateCircularBitmap( largeIcon , true));
+			return PrepareNormalNotification(contentText, contentTitle, smallIconResId, ticker, time, contentIntent).SetLargeIcon( ImageUtils.CreateCircularBitmap( largeIcon , true));
 		}
 
 		protected NotificationCompat.Builder PrepareNormalNotification(string contentText, string contentTitle, int smallIconResId, string ticker, string contentInfo, long time, Bitmap largeIcon, PendingIntent contentIntent)
 		{
-			return PrepareNormalNotification(contentTitle, contentText, smallIconResId, ticker, contentInfo, time, contentIntent).SetLargeIcon( ImageUtils.CreateCircularBitmap( largeIcon , true));
+			return PrepareNormalNotification(contentText, contentTitle, smallIconResId, ticker, contentInfo, time, contentIntent).SetLargeIcon( ImageUtils.CreateCircularBitmap( largeIcon , true));
 		}
 
 		protected NotificationCompat.Builder PrepareBigPictureNotification(string contentText, string contentTitle, int smallIconResId, string ticker, string contentInfo, string contentSummary, long time, Bitmap largeIcon, Bitmap contentPicture, PendingIntent contentIntent)
