@@ -319,7 +319,7 @@ public class EvmeTiaNotificationManager
 						return;
 					}
 					int contactId = contactStatusEventArgs.Contact.ID;
-					this._notificationManager.Notify("contact_tag", contactId, this._notificationFactory.CreateContactAppearsNotification(contactStatusEventArgs.Contact).Build());
+					this._notificationManager.Notify("contact_appear_tag", contactId, this._notificationFactory.CreateContactAppearsNotification(contactStatusEventArgs.Contact).Build());
 					// The appear notification is cancelled after 3000 ms, matching
 					// ContactApearNotificationShowingTime.
 					this.messagesHandler.PostDelayed(()=> 
@@ -338,7 +338,7 @@ public class EvmeTiaNotificationManager
 		
 		private void RemoveContactAppearNotification(int contactId)
 		{
-			this._notificationManager.Cancel("contact_tag", contactId);
+			this._notificationManager.Cancel("contact_appear_tag", contactId);
 		}
 		
 		public void ShowMustUpgradeNotification()
