@@ -86,9 +86,8 @@ namespace Com.Evmetia.Ims.Screens.Authorization {
         protected override void OnCreate(Bundle bundle) {
             base.OnCreate(bundle);
             _logger = EvmetiaLoggerFactory.CreateLogger("FirstLaunchActivity");
-            // Intent.Extras is read without a null check, so the activity expects to be started
-            // through Open or OpenForEdit.
-            _openForEdit = Intent.Extras.GetBoolean(OpenForEditExtra, false);
+            // The edit-mode extra defaults to false when the activity is started without extras.
+            _openForEdit = Intent.GetBooleanExtra(OpenForEditExtra, false);
             SetContentView(Resource.Layout.window_first_container);
             _uiHandler = HandlerPool.Instance.GetHandler(HandlerPool.Type.UI);
             // The flag is cleared as soon as the screen is created, before the user has finished
