@@ -164,6 +164,9 @@ namespace Com.Evmetia.Ims.Screens.Authorization.Fragments {
 					_authListener.RemoveBlockView();
 					// Empty only when an exception occurred; error then holds its message.
 					if(String.IsNullOrEmpty(passwordHint)) {
+						if(Activity == null) {
+							return;
+						}
 						new MaterialCompatBuilder(Activity)
 							.SetMessage(error)
 							.SetPositiveButton(GetString(Resource.String.ok),(dialog,which) => {
@@ -173,8 +176,11 @@ namespace Com.Evmetia.Ims.Screens.Authorization.Fragments {
 						return;
 					}
 					_authListener.OnShowHint(passwordHint);
-					// Leaves this screen once the hint has been handed to the listener.
-					Activity.OnBackPressed();
+					// Leaves this screen once the hint has been handed to the listener, unless the
+					// user has left it already.
+					if(Activity != null) {
+						Activity.OnBackPressed();
+					}
 					return;
 				});
 			}
@@ -207,6 +213,9 @@ namespace Com.Evmetia.Ims.Screens.Authorization.Fragments {
 			HandlerPool.Instance.GetHandler(HandlerPool.Type.UI).Post(()=> {
 				DismissProgressDialog();
 				_authListener.RemoveBlockView();
+				if(Activity == null) {
+					return;
+				}
 				if(res) {
 					new MaterialCompatBuilder(Activity)
 					.SetMessage(GetString(Resource.String.pass_restore_success))
