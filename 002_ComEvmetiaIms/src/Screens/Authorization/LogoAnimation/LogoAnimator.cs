@@ -28,7 +28,14 @@ namespace Com.Evmetia.Ims.Screens.Authorization.LogoAnimation
                 }
                 DoDraw(time / _duration);
                 time += STEP;
-                Thread.Sleep(STEP);
+                try
+                {
+                    Thread.Sleep(STEP);
+                }
+                catch (Java.Lang.InterruptedException)
+                {
+                    break;
+                }
             }
         }
 
