@@ -223,7 +223,7 @@ namespace Com.Evmetia.Ims.Screens.Chat
         private void OnContactStatusChange(ContactStatusEventArgs args)
         {
             // Status changes are forwarded only for contacts who take part in this chat.
-            if (!EnsureChatInitialized || null == _chatLoader || _chatLoader.GetEntity(0).Participants.All(p => p.Contact.ID != args.Contact.ID))
+            if (!EnsureChatInitialized || null == _chatLoader || null == _chatLoader.GetEntity(0) || _chatLoader.GetEntity(0).Participants.All(p => p.Contact.ID != args.Contact.ID))
             {
                 return;
             }
@@ -515,7 +515,7 @@ namespace Com.Evmetia.Ims.Screens.Chat
         public void SendFile(string path)
         {
             // Before a chat ID exists the path is stored. Only the latest such path is kept.
-            if (!EnsureChatInitialized)
+            if (!EnsureChatInitialized || _chatID < 0)
             {
                 _pendingFilePathToSend = path;
                 return;
@@ -539,7 +539,7 @@ namespace Com.Evmetia.Ims.Screens.Chat
         {
             _dbHandler.Post(() =>
                 {
-                    EvmeTiaApplication.App.Core.Message.RemoveMessages(_chatLoader.GetEntity(0).ID, new System.Collections.Generic.List<int> { message.ID });
+                    EvmeTiaApplication.App.Core.Message.RemoveMessages(_chatID, new System.Collections.Generic.List<int> { message.ID });
                 });
         }
 
