@@ -452,10 +452,9 @@ namespace Com.Evmetia.Ims.Screens.Chat.UIComponents
         /// <returns></returns>
         public bool IsPositionReached(int pos, int fault = 0)
         {
-            // Measures against this.Bottom, which is in the parent's coordinates, while the child
-            // Bottom is relative to this view. The two line up only when this view's top is at 0
-            // in its parent.
-            return GetChildAt(pos) != null && Math.Abs(this.Bottom - GetChildAt(pos).Bottom) <= fault;
+            // Measures against this.Height, which is in the same view coordinates as the child
+            // Bottom, so the result does not depend on where this view sits in its parent.
+            return GetChildAt(pos) != null && Math.Abs(this.Height - GetChildAt(pos).Bottom) <= fault;
         }
 
         /// <summary>
