@@ -56,6 +56,7 @@ namespace Com.Evmetia.Ims.Screens.Chats
 
 		private bool _chatFirstLoad;
 		private int _contextItemPosition;
+		private Mono.EvmeTia.Core.BL.Models.Chat _contextChat;
 
 		private TextView _contextDialogHeaderView;
        
@@ -195,7 +196,10 @@ namespace Com.Evmetia.Ims.Screens.Chats
 
 		public void RemoveEmptyChat(int chatId)
 		{
-			_openedEmptyChatIds.Remove(chatId);
+			lock (_openedEmptyChatIds)
+			{
+				_openedEmptyChatIds.Remove(chatId);
+			}
 			_restartLoaderAction();
 		}
 
@@ -206,7 +210,10 @@ namespace Com.Evmetia.Ims.Screens.Chats
 			// redrawing is enough to update highlighting.
 			if (_chatsLoader == null || !_chatsLoader.HasChat(chatId) || _chatsAdapter == null)
 			{
-				_openedEmptyChatIds.Add(chatId);
+				lock (_openedEmptyChatIds)
+				{
+					_openedEmptyChatIds.Add(chatId);
+				}
 				_restartLoaderAction();
 			} else
 			{
@@ -316,6 +323,7 @@ namespace Com.Evmetia.Ims.Screens.Chats
             // not the row.
             _contextItemPosition = ((ChatsListItemWrapper) v.Tag).Position;
             var currentChat = _chatsLoader.GetEntity(_contextItemPosition);
+            _contextChat = currentChat;
             var menuId = currentChat.IsGroup ? Resource.Menu.recent_chats_group_context_menu : Resource.Menu.recent_chats_single_context_menu;
 
             Activity.MenuInflater.Inflate(menuId, menu);
@@ -339,7 +347,7 @@ namespace Com.Evmetia.Ims.Screens.Chats
 
         public override bool OnContextItemSelected(IMenuItem item)
         {
-			var chat = _chatsAdapter.GetUnwrappedItem(_contextItemPosition);
+			var chat = _contextChat;
 			if (item.ItemId == Resource.Id.view_contact)
 			{
 				if (chat.Type == ChatType.SinglePersonChat)
@@ -364,13 +372,16 @@ namespace Com.Evmetia.Ims.Screens.Chats
 			} 
 			if (item.ItemId == Resource.Id.hide_chat || item.ItemId == Resource.Id.hide_group_chat) 
 			{
+				// Dropped from the opened-empty set so the hidden chat does not come back as
+				// an empty entry on the next load. This runs on the UI thread, under the lock
+				// the loader takes when it copies the set.
+				lock (_openedEmptyChatIds)
+				{
+					_openedEmptyChatIds.Remove(chat.ID);
+				}
 				var handler = HandlerPool.Instance.GetHandler(HandlerPool.Type.Db);
                 handler.Post(() =>
                 {
-					// Dropped from the opened-empty set so the hidden chat does not come back as
-					// an empty entry on the next load. This runs on the DB handler thread while
-					// the set is also read and changed on the UI thread.
-					_openedEmptyChatIds.Remove(chat.ID);
 					EvmeTiaApplication.App.Core.Message.RemoveChatHistory(chat.ID, DateTime.UtcNow);
 					EvmeTiaApplication.App.NotificationManager.CancelChatMessageNotification(chat.ID);
                 });
@@ -469,7 +480,12 @@ namespace Com.Evmetia.Ims.Screens.Chats
 		protected override IEnumerable<Mono.EvmeTia.Core.BL.Models.Chat> LoadQueryableInBackground() 
 		{
 			// The opened-empty ids make chats with no messages appear in the result as well.
-			return EvmeTiaApplication.App.Core.Chat.GetRecentChats(_openedChatId, false);
+			HashSet<int> openedChatIds;
+			lock (_openedChatId)
+			{
+				openedChatIds = new HashSet<int>(_openedChatId);
+			}
+			return EvmeTiaApplication.App.Core.Chat.GetRecentChats(openedChatIds, false);
 		}
 	}
 }
