@@ -145,11 +145,11 @@ namespace Com.Evmetia.Ims.Screens.Compose
             Mono.EvmeTia.Core.BL.Events.EventBusSubscriber.Subscribe<ContactChangeEvent, ContactChangeEventArgs>(OnContactChange);
             EventBusSubscriber.Subscribe<ContactStatusEvent, ContactStatusEventArgs>(OnContactStatusChange);
 
-            // After recreation this only reposts a restart if a loader is already known; on a
-            // fresh instance _loader is null, so nothing is queued.
+            // After recreation the loader is reconnected, or created again with the restored
+            // search text.
             if (savedInstanceState != null && !string.IsNullOrEmpty(_searchText))
             {
-                RestartLoader();
+                LoaderManager.InitLoader(RemoteContactsLoader.ID, null, this);
             }
         }
 
