@@ -207,6 +207,7 @@ namespace Com.Evmetia.Ims.Screens.Compose
 					case SelectionMode.Select:
 						participantHolder.AddButton.Visibility = ViewStates.Gone;
 						participantHolder.AddCheckbox.Visibility = ViewStates.Gone;
+						participantHolder.AddCheckbox.Checked = _selectedParticipants.Contains(item.ID);
 						break;
 					case SelectionMode.View:
 						participantHolder.ControlsLayout.Visibility = ViewStates.Gone;
