@@ -282,6 +282,10 @@ namespace Com.Evmetia.Ims.Screens.Compose
                 {
                     // A one-to-one chat cannot grow, so adding people makes a new group with the
                     // picked contacts plus the chat's current participants.
+                    if (_chatLoader == null)
+                    {
+                        return;
+                    }
                     if (_chatLoader.GetEntity(0).Type == ChatType.SingleChat)
                     {
                         // Copied to a list so the existing participants can be appended.
