@@ -235,8 +235,8 @@ namespace Com.Evmetia.Ims.Screens.Profile
 			{
 				var model = EvmeTiaApplication.App.AccountSettings;
 
-				// The name is written even when it is the placeholder.
-				model.UserName = _nameView.Text;
+				// The placeholder is written as an empty name.
+				model.UserName = !_defaultName.Equals(_nameView.Text) ? _nameView.Text : "";
 				var phone = !_defaultName.Equals(_phoneView.Text) ? _phoneView.Text : "";
 				// Confirmation is reset whenever the stored phone differs from the shown text, so
 				// replacing it with the placeholder also clears it.
