@@ -5,11 +5,10 @@ namespace Com.Evmetia.Ims.Screens.Util
     public class ImageRequestBuilder
     {
         /// <summary>
-        /// The request is held in a static field, so every builder shares it. A new builder
-        /// replaces the request of any builder not yet built, and setters on an older builder
-        /// change the newest request.
+        /// The request is held per builder, so setters and Build act only on the request
+        /// this builder created.
         /// </summary>
-        private static ImageRequest _request;
+        private readonly ImageRequest _request;
 
         private ImageRequestBuilder(ImageRequest.PhotoType photoType, int imageSize, long userId, string imageId)
         {
@@ -65,7 +64,7 @@ namespace Com.Evmetia.Ims.Screens.Util
         }
 
         /// <summary>
-        /// Build returns the shared request itself, not a copy.
+        /// Build returns this builder's request itself, not a copy.
         /// </summary>
         public ImageRequest Build()
         {
