@@ -62,7 +62,7 @@ namespace Com.Evmetia.Ims.Sounds
         }
 
         /// <summary>
-        /// The stream volume is an integer step count and is passed directly as the left and right
+        /// The system stream volume is scaled to 0..1 by its maximum and passed as the left and right
         /// volume.
         /// </summary>
         private void PlaySound(int soundId, bool withVibration)
@@ -72,7 +72,8 @@ namespace Com.Evmetia.Ims.Sounds
                 Vibrate();
             }
             // play sound trough SoundPool
-            _SoundPool.Play(soundId, _AudioManager.GetStreamVolume(Stream.System), _AudioManager.GetStreamVolume(Stream.System), priority, no_loop, normal_playback_rate);
+            float volume = (float)_AudioManager.GetStreamVolume(Stream.System) / _AudioManager.GetStreamMaxVolume(Stream.System);
+            _SoundPool.Play(soundId, volume, volume, priority, no_loop, normal_playback_rate);
             
             Android.Util.Log.Error("SOUND", "Stream.Alarm=" + _AudioManager.GetStreamVolume(Stream.Alarm));
             Android.Util.Log.Error("SOUND", "Stream.Dtmf=" + _AudioManager.GetStreamVolume(Stream.Dtmf));

@@ -38,6 +38,8 @@ namespace Android.Media
 		public RingerMode RingerMode { get; set; } = RingerMode.Normal;
 
 		public int GetStreamVolume(Stream streamType) { return 5; }
+
+		public int GetStreamMaxVolume(Stream streamType) { return 15; }
 	}
 
 	public class MediaPlayer : Java.Lang.Object
