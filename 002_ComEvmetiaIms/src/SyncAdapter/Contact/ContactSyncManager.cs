@@ -267,7 +267,11 @@ namespace Com.Evmetia.Ims.SyncAdapter.Contact
                     {
                         var rawContact = GetRawContact(rawContactId);
                         // GetRawContact returns null when the raw contact has no data rows, and
-                        // then this line throws.
+                        // then the contact is skipped.
+                        if (rawContact == null)
+                        {
+                            continue;
+                        }
                         _logger.D("Contact Name: " + rawContact.UserName);
                         contactList.Add(rawContact);
                     }
