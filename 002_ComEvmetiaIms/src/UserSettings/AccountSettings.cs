@@ -142,6 +142,7 @@ namespace Com.Evmetia.Ims.UserSettings
 			{
 				FileUtils.RemoveFile(FileUtils.CreateFileUri("user", UserPhotoBigThumbPath, false).Path);
 				FileUtils.RemoveFile(FileUtils.CreateFileUri("user", UserPhotoDefaultPath, false).Path);
+				_userPhotoCachedBitmap = null;
 			}
 
 			_logger.D("InitializeUserPreferences" +
@@ -510,7 +511,7 @@ namespace Com.Evmetia.Ims.UserSettings
 			{
 				if(_userPhotoCachedBitmap == null)
 				{
-					_userPhotoCachedBitmap = BitmapFactory.DecodeResource(_context.Resources, Resource.Drawable.profile_default_evmetia);
+					return BitmapFactory.DecodeResource(_context.Resources, Resource.Drawable.profile_default_evmetia);
 				}				
 				return _userPhotoCachedBitmap;
 			}
