@@ -303,7 +303,7 @@ namespace Com.Evmetia.Ims.Utilities.FileUtilities
         {
             Uri result;
             string scheme = uri.Scheme.ToLower();
-            string host = uri.Host.ToLower();
+            string host = (uri.Host ?? "").ToLower();
             bool isPicasa = host.Contains(PicasaHost) || host.Contains(Gallery3DHost) || host.Contains(MediaDocsHost);
             if (isPicasa)
             {
@@ -453,14 +453,14 @@ namespace Com.Evmetia.Ims.Utilities.FileUtilities
             if (!File.Exists(filePath.Path))
                 return fileName;
             string fileExtension = GetFileExtension(fileName);
-            if (fileExtension == null)
+            if (fileExtension == null || fileName.IndexOf('.') < 0)
                 fileExtension = "";
             string baseFileName = fileName.Substring(0, fileName.Length - (string.IsNullOrEmpty(fileExtension) ? 0 : fileExtension.Length + 1));
             int copyNumber = 1;
             string validFileName = "";
             do
             {
-                validFileName = baseFileName + "(" + (copyNumber++) + ")." + fileExtension;
+                validFileName = baseFileName + "(" + (copyNumber++) + ")" + (fileExtension.Length == 0 ? "" : "." + fileExtension);
             } while (File.Exists(CreateFileUri(FileUtils.FileDir, validFileName, true).Path));
             return validFileName;
         }
