@@ -167,7 +167,7 @@ namespace Com.Evmetia.Ims.Utilities.PhotoUtils
 			base.OnLayout (changed, left, top, right, bottom);
 			// Thumbnail bounds follow the view bounds, so the image fills the whole bubble.
 			if (changed && _drawable != null) {
-				_drawable.SetBounds (left, top, right, bottom);
+				_drawable.SetBounds (0, 0, right - left, bottom - top);
 			}
 		}
 
@@ -274,6 +274,8 @@ namespace Com.Evmetia.Ims.Utilities.PhotoUtils
 		}
 
 		private void DrawImage(Canvas canvas) {			
+			if (_drawable == null)
+				return;
 			// Darkens outgoing files still being sent, and videos that ended stopped, failed or
 			// cancelled.
 			if (_file.IsSendByMe && (_file.DownloadStatus == LordaNix.Cry.Events.FileStatusType.FilePaused || 
