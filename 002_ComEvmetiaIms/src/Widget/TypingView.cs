@@ -171,6 +171,8 @@ namespace Com.Evmetia.Ims.Widget
 			if(_currentState != ViewState.Typing 
 				&& _currentState != ViewState.NextLine){
 				startTypingRequest = true;
+			} else {
+				stopTypingRequest = false;
 			}
 		}
 
