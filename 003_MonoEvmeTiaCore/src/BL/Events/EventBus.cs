@@ -15,15 +15,13 @@ namespace Mono.EvmeTia.Core.BL.Events
             where T : CryEvent<TArgs>, new()
             where TArgs : ICryEventArgs
         {
-            // The check and the add are not atomic. Two threads can each build an instance, and
-            // only the one TryAdd stores is kept, so the loser's subscribers would go on the
-            // discarded instance.
+            // Two threads can each build an instance, but GetOrAdd hands both the one it stores,
+            // so no subscriber goes on a discarded instance.
             if (Events.ContainsKey(typeof (T)))
                 return Events[typeof (T)] as T;
 
 
-            var @event = new T();
-            Events.TryAdd(typeof (T), @event);
+            var @event = (T) Events.GetOrAdd(typeof (T), new T());
 
             return @event;
         }
