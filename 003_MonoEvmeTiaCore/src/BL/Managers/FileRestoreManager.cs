@@ -218,7 +218,7 @@ namespace Mono.EvmeTia.Core.BL.Managers
                     else
                     {
                         if (tuple.Item1.From == SpecialIds.OwnerId)
-                            return;
+                            continue;
 
                         Console.WriteLine("Send can restore request (Receiver). [FileHash: {0}, FileName: {1}, Status: {2}]", fileHash, tuple.Item2.Name, tuple.Item2.DownloadStatus);
                         _core.SecureTransportQueue.QueueP2PAction(
