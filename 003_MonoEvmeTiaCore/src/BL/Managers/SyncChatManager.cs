@@ -283,7 +283,9 @@ namespace Mono.EvmeTia.Core.BL.Managers
             Log("ProcessChatDiff", "chatguid = "+chat.ChatGuid);
             if (chat.CurrentHash == details.Chat.CurrentHash)
                 return;
-            if (chat.ModifiedTime < details.Chat.ModifiedTime)
+            if (chat.ModifiedTime < details.Chat.ModifiedTime ||
+                (chat.ModifiedTime == details.Chat.ModifiedTime &&
+                 chat.CurrentHash < details.Chat.CurrentHash))
             {
                 chat.Name = details.Chat.Name;
                 chat.ImageId = details.Chat.ImageId;
