@@ -542,15 +542,15 @@ namespace Mono.EvmeTia.Core.BL.Managers
                     mMessage.MessageVersion = msg.MessageVersion;
                     edited = true;
 
-                    if (msg.MessageStatus == MessageStatusType.Deleted)
-                        return;
-
-                    EventBus.Publish<MessageModificationEvent, MessageModificationEventArgs>(new MessageModificationEventArgs
+                    if (msg.MessageStatus != MessageStatusType.Deleted)
                     {
-                        Message = mMessage,
-                        Chat = chat,
-                        Action = MessageModificationEventArgs.MessageAction.Edited
-                    });
+                        EventBus.Publish<MessageModificationEvent, MessageModificationEventArgs>(new MessageModificationEventArgs
+                        {
+                            Message = mMessage,
+                            Chat = chat,
+                            Action = MessageModificationEventArgs.MessageAction.Edited
+                        });
+                    }
                 }
 
                 if (msg.MessageStatus.CompareTo(mMessage.MessageStatus) > 0)
