@@ -123,11 +123,11 @@ namespace Mono.EvmeTia.Core.BL.Queue
                 CurrentQueueItem.ResendCount++; 
                 // Resetting the time gives each resend its own timeout window.
                 CurrentQueueItem.ExecuteTime = DateTime.UtcNow;
-            }
 
-            // Runs outside the lock, so _currentAction may already have been reset by a concurrent
-            // callback.
-            Task.Factory.StartNew(_currentAction);
+                // Started under the lock, so _currentAction cannot be reset by a concurrent
+                // callback before it is read.
+                Task.Factory.StartNew(_currentAction);
+            }
         }
 
         public Task ProccessAction()
@@ -159,15 +159,16 @@ namespace Mono.EvmeTia.Core.BL.Queue
                 // told apart and ignored.
                 _currentId = GetCallbackId();
                 var callback = GenerateCallback(_currentId);
+                var item = CurrentQueueItem;
                 _currentAction = () =>
                 {
                     ProtocolLog.Write(CryLog.QueueManagerLog, "Process send action!");
-                    // Reads CurrentQueueItem at run time, not at capture time.
-                    CurrentQueueItem.Action(callback);
+                    // Uses the item taken when this send started, even if the current one is reset.
+                    item.Action(callback);
                 };
-            }
 
-            return Task.Factory.StartNew(_currentAction);            
+                return Task.Factory.StartNew(_currentAction);
+            }
         }
 
         //will be called when other participant become online
