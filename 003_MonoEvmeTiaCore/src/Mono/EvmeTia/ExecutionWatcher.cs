@@ -17,7 +17,7 @@ namespace Mono.EvmeTia
 		/// Returns the stored instance if there is one; otherwise the constructor creates one and
 		/// stores it as the shared instance.
 		/// </summary>
-		public ExecutionWatcher Instance
+		public static ExecutionWatcher Instance
 		{
 			get { if (mExecutionWatcher != null)
 				      return mExecutionWatcher; 
