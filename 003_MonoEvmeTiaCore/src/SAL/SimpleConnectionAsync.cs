@@ -55,7 +55,7 @@ namespace Mono.EvmeTia.Core.SAL
 
         protected virtual object ParseReceivedDataToObject() {
 			// Skips the first 4 bytes, the little-endian length prefix read in ReceiveInner.
-			return ConvertData(Buff, 4, ResponseLength);
+			return ConvertData(Buff, 4, ResponseLength - 4);
 		}
 
         protected byte[] ConvertData(object data) {
