@@ -53,7 +53,8 @@ namespace LordaNix.Cry
             {
                 try
                 {
-                    AddressParser.Parse(s);
+                    SeverAddress = AddressParser.Parse(s);
+                    return;
                 }
                 catch (ParseException)
                 {
