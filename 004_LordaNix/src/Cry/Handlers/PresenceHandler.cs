@@ -23,7 +23,8 @@ namespace LordaNix.Cry.Handlers
             Presence p = trans.WrapMessage;
             if (p.Type == Presence.Types.Unavailable)
             {
-                Node._address_resolver.Remove(p.From, AddressParser.Parse(p.Address), p.InPushMode);
+                if (!String.IsNullOrWhiteSpace(p.Address))
+                    Node._address_resolver.Remove(p.From, AddressParser.Parse(p.Address), p.InPushMode);
                 if (p.Show == ShowTypes.Off)
                     return;
                 p.Type = Presence.Types.Available;
