@@ -63,8 +63,9 @@ namespace LordaNix.Cry.Senders
                 if (currentTimeout == MaxTimeoutMs)
                     _suspended = true;
 
-                Interlocked.Exchange(ref _timeoutMs, Math.Min(currentTimeout * 2, MaxTimeoutMs));
+                Interlocked.Exchange(ref _timeoutMs, Math.Min(Math.Max(currentTimeout * 2, MinTimeoutMs), MaxTimeoutMs));
 
+                _lastSendTime = dateTime;
                 _sendAction(BlockOrder, _sendingBlock.Key, _sendingBlock.Value);
             }
 
@@ -106,7 +107,8 @@ namespace LordaNix.Cry.Senders
                 if (blockNumber != _sendingBlock.Key)
                     return;
 
-                _blocks.Remove(blockNumber);
+                if (!_blocks.Remove(blockNumber))
+                    return;
 
                 _mainState.UpdateTransmittedBytes(LastBlockLength);
 
