@@ -115,8 +115,8 @@ namespace LordaNix.Cry.Senders
             _status = FileStatusType.InProgress;
             _lastBuffCheck = DateTime.UtcNow;
             _lastSendTime = DateTime.UtcNow;
-            // One buffer is reused for every block; MemBlock.Reference points into it, so a resend
-            // sends whatever the buffer holds now.
+            // One read buffer is reused for every block; each block is copied out of it, so a
+            // resend sends the bytes read for that block.
             oldData = new byte[MaxBuff];
             _oldDataLength = 0;
 
@@ -193,7 +193,7 @@ namespace LordaNix.Cry.Senders
             if (_statsList.Count > StatisticCount)
             {
                 // The sample that drops out becomes the base, so speed is counted from it.
-                // Example: 20 samples averaging 1 000 000 with a base of 500 000 give 500 000 /
+                // Example: a newest sample of 1 000 000 with a base of 500 000 gives 500 000 /
                 // (500*20/1000) = 50 000 bytes per second.
                 _baseStatisticPoint = _statsList.First.Value;
                 _statsList.RemoveFirst();
@@ -202,7 +202,7 @@ namespace LordaNix.Cry.Senders
 
         private long ComputeSpeed()
         {
-            return (long)((_statsList.Average() - _baseStatisticPoint) / ((double)NotifyPeriod * _statsList.Count / 1000));
+            return (long)((_statsList.Last.Value - _baseStatisticPoint) / ((double)NotifyPeriod * _statsList.Count / 1000));
         }
 
         private bool ExistChanges()
@@ -257,7 +257,9 @@ namespace LordaNix.Cry.Senders
                 var cur_time = DateTime.UtcNow;
                 CheckBuffSize(cur_time);
                 _oldDataLength = FStream.Read(oldData, 0, _bufferSize);
-                var block = MemBlock.Reference(oldData, 0, _oldDataLength);
+                var blockData = new byte[_oldDataLength];
+                Array.Copy(oldData, blockData, _oldDataLength);
+                var block = MemBlock.Reference(blockData, 0, _oldDataLength);
                 // Finish is true only when this read reaches the stored size exactly.
                 var finish = SendBytes + _oldDataLength == _size;
 
@@ -269,11 +271,13 @@ namespace LordaNix.Cry.Senders
                 Console.WriteLine("Send next [block:{0}, order:{1}, finish: {2}, data: {3}] ", 
                     _curentBlockNumber, _curentBlockOrder, finish, _oldDataLength);
 
-                // The lambda reads the fields when it runs, not when it is created, so a resend
-                // after the block number changed sends the new number.
+                // The lambda keeps the block number and order from when it was created, so a
+                // resend always sends the values of its own block.
+                var blockNumber = _curentBlockNumber;
+                var blockOrder = _curentBlockOrder;
                 Action act = () =>
                 {
-                    _sendAction(FileHash, _curentBlockNumber, _curentBlockOrder, finish, block);
+                    _sendAction(FileHash, blockNumber, blockOrder, finish, block);
                 };
 
                 _curentCommand = new CommandState
