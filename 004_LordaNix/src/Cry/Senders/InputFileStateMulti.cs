@@ -80,6 +80,7 @@ namespace LordaNix.Cry.Senders
             _running = 1;
             _transmittedBytes = offset;
 
+            _lastInPackTime = StartTime.Ticks;
             _checkSuspendState = FuzzyTimer.Instance.DoEvery(CheckSuspend, 5000, 1000);
 
             _directConnectionTime = DateTime.UtcNow;
@@ -91,7 +92,7 @@ namespace LordaNix.Cry.Senders
         private void CheckSuspend(DateTime obj)
         {
             // Seconds since the last acknowledgement arrived. A state that has never received one
-            // starts from zero ticks, so it counts as long silent.
+            // counts from its start time.
             var ticks = new TimeSpan((obj.Ticks - Interlocked.Read(ref _lastInPackTime))).TotalSeconds;
             _suspended = ticks > 5;
 
@@ -266,9 +267,8 @@ namespace LordaNix.Cry.Senders
                 Log("Next first: " + nextFirst + " Cur last: " + _lastBlockOrder);
             }
 
-            // Once the finish block has been sent, it stays at the last completed order rather
-            // than stepping past it. The finish callback needs _firstBlockOrder == _lastBlockOrder
-            // to detect that everything is done.
+            // Once the finish block has been sent, the first order is no longer advanced; the
+            // finish callback detects that everything is done once no block is still in flight.
             _firstBlockOrder = _finishBlockSended? lastFirst : nextFirst;
         }
 
@@ -465,7 +465,7 @@ namespace LordaNix.Cry.Senders
                             // The finish acknowledgement may arrive after the last block has
                             // already completed. In that case ReleaseBlock found success still
                             // false, so completion is detected here.
-                            if (_lastBlockOrder == _firstBlockOrder && !_senders.Any())
+                            if (!_senders.Any())
                             {
                                 Log(string.Format(">>>>>>>>>>>>>>>>>  Finish from callback [_lastBlockOrder: {0}, _firstBlockOrder: {1}]  <<<<<<<<<<<<<<<<<<", _lastBlockOrder, _firstBlockOrder));
                                 _statistic.Finish();
