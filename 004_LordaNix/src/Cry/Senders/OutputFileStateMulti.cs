@@ -93,10 +93,8 @@ namespace LordaNix.Cry.Senders
             TimeSpan d = obj - _directConnectionTime;
             // At most one direct connection request per 120 seconds, and only once a sender is
             // known from an incoming packet.
-            if (d.TotalSeconds > 120)
+            if (d.TotalSeconds > 120 && _sender != null)
             {
-                if (_sender == null)
-                    return;
                 _directConnectionTime = obj;
                 Address address = GeneralEventHandler<ArrayList>.GetAddress(_sender);
                 if (address != null)
