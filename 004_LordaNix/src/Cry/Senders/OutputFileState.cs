@@ -145,13 +145,13 @@ namespace LordaNix.Cry.Senders
         }
 
         /// <summary>
-        /// Bytes per second as the mean of the window minus the baseline, divided by the window
+        /// Bytes per second as the newest sample of the window minus the baseline, divided by the window
         /// length in seconds. With 20 samples at 500 ms, that length is 10 s. Before the window is
         /// full, the baseline is 0.
         /// </summary>
         private long ComputeSpeed()
         {
-            return (long) ((_statsList.Average() - _baseStatisticPoint)/(((double) NotifyPeriod)*_statsList.Count/1000f));
+            return (long) ((_statsList.Last.Value - _baseStatisticPoint)/(((double) NotifyPeriod)*_statsList.Count/1000f));
         }
 
         private bool ExistChanges()

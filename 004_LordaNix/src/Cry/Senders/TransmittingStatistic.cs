@@ -71,14 +71,14 @@ namespace LordaNix.Cry.Senders
         }
 
         /// <summary>
-        /// Speed is the window average minus the baseline, divided by the window length. Example: 4
-        /// samples cover 2 s; an average of 3000 over a baseline of 1000 gives 1000 bytes per
+        /// Speed is the newest sample minus the baseline, divided by the window length. Example: 4
+        /// samples cover 2 s; a newest sample of 3000 over a baseline of 1000 gives 1000 bytes per
         /// second.
         /// </summary>
         private long ComputeSpeed()
         {
             double durationInSeconds = NotifyPeriod * _statsList.Count / 1000.0;
-            return (long)((_statsList.Average() - _baseStatisticPoint) / durationInSeconds);
+            return (long)((_statsList.Last.Value - _baseStatisticPoint) / durationInSeconds);
         }
 
         private bool ExistChanges()
