@@ -64,12 +64,12 @@ namespace LordaNix.Dto.Sync
     }
 
     /// <summary>
-    /// This FileStatus hides the base property, so the value set through a SyncFileMessage
-    /// reference is not the one the base serialises.
+    /// This FileStatus hides the base property and forwards to it, so the value set through a
+    /// SyncFileMessage reference is the one the base serialises.
     /// </summary>
     public class SyncFileMessage : SyncMessageShort
     {
-        public LordaNix.Cry.Events.FileStatusType FileStatus { get; set; } 
+        public new LordaNix.Cry.Events.FileStatusType FileStatus { get { return base.FileStatus; } set { base.FileStatus = value; } }
     }
 
     /// <summary>
