@@ -205,23 +205,26 @@ namespace EvmeTia.Tests.P2P
 			}
 		}
 
-		[Fact]
-		public void Offers_and_transfers_a_file()
+		[Theory]
+		[InlineData(300000)]
+		// Three whole blocks of 13000 bytes go out together, so the finish reply comes after the last one.
+		[InlineData(39000)]
+		public void Offers_and_transfers_a_file(int size)
 		{
 			using (var net = new LordaNixNet())
 			{
 				var a = net.Join(1);
 				var b = net.Join(2, false);
-				var source = net.NewFile(300000);
+				var source = net.NewFile(size);
 				var target = Path.Combine(net.Root, "download");
 				var bMessages = new Inbox<TransMsg<ChatPacket>>();
 				b.Client.OnMessage += bMessages.Add;
 				var sent = new Inbox<bool>();
-				a.Client.SendFileMessage(2, "photo.jpg", 300000, 77, null, DateTime.UtcNow, (ok, r, e) => sent.Add(ok));
+				a.Client.SendFileMessage(2, "photo.jpg", size, 77, null, DateTime.UtcNow, (ok, r, e) => sent.Add(ok));
 				Assert.True(sent.Take());
 				var offer = bMessages.Take().WrapMessage;
 				Assert.Equal("photo.jpg", offer.Body);
-				Assert.Equal(300000, offer.FileSize);
+				Assert.Equal(size, offer.FileSize);
 				Assert.Equal(ContentType.File, offer.ContentType);
 
 				var requests = new Inbox<TransMsg<int>>();
@@ -236,7 +239,7 @@ namespace EvmeTia.Tests.P2P
 				b.Client.FileStateRemoved += (s, e) => removed.Add(e);
 				using (var output = new FileStream(target, FileMode.Create, FileAccess.ReadWrite))
 				{
-					b.Client.DownloadFile(1, 77, 300000, output);
+					b.Client.DownloadFile(1, 77, size, output);
 					Assert.Equal(77, added.Take().FileHash);
 					Assert.True(b.Client.IsOutputStateExist(77));
 					var request = requests.Take();
