@@ -69,11 +69,41 @@ namespace EvmeTia.Tests.App
 			}
 		}
 
-		/// <summary>Two new users: the reader finds the writer by id and adds him, the writer accepts
-		/// and opens their chat; the reader is left with the sliding menu open.</summary>
-		internal static void OpenChat(AppProcess writer, AppProcess reader)
+		[Fact]
+		public void TheChatPressedBeforeTheListReordersIsTheOneHidden()
 		{
-			foreach (var app in new[] { writer, reader })
+			using (var first = new AppProcess(_stand.NewDataFolder(), _stand.AppFolder))
+			using (var second = new AppProcess(_stand.NewDataFolder(), _stand.AppFolder))
+			using (var reader = new AppProcess(_stand.NewDataFolder(), _stand.AppFolder))
+			{
+				OpenChat(first, reader);
+				reader.Run("back");
+				OpenChat(second, reader, true);
+				reader.Run("back");
+				first.Run("type composerField one");
+				first.Run("tap sendMessage");
+				reader.WaitForScreen("[chats_item_message] TextView \"one\"");
+				second.Run("type composerField two");
+				second.Run("tap sendMessage");
+				reader.WaitForScreen("[chats_item_message] TextView \"two\"");
+				// The first writer's chat is the lower row; his new message moves it to the top
+				// while its menu is open.
+				reader.Run("press recent_chats_list_view 1");
+				first.Run("type composerField three");
+				first.Run("tap sendMessage");
+				reader.WaitForScreen("[chats_item_message] TextView \"three\"");
+				reader.Run("menu hide_chat");
+				string screen = reader.WaitForScreen("[recent_chats_list_view] ListView rows=1");
+				Assert.Contains("[chats_item_message] TextView \"two\"", screen);
+			}
+		}
+
+		/// <summary>Two new users: the reader finds the writer by id and adds him, the writer accepts
+		/// and opens their chat; the reader is left with the sliding menu open. A reader already
+		/// signed up (on the chats list) adds a second writer.</summary>
+		internal static void OpenChat(AppProcess writer, AppProcess reader, bool readerSignedUp = false)
+		{
+			foreach (var app in readerSignedUp ? new[] { writer } : new[] { writer, reader })
 			{
 				AuthorizationTests.SignUp(app);
 				app.WaitFor("activity: FirstLaunchActivity");
@@ -88,7 +118,7 @@ namespace EvmeTia.Tests.App
 			reader.Run("tap setttings_create_group");
 			reader.Run("type search_uid " + id);
 			reader.Run("tap search_button");
-			reader.WaitForScreen("[participantAdd_nameLabel]");
+			reader.WaitForScreen("[participantAdd_idField] TextView \"" + id + "\"");
 			reader.Run("item recycler 0");
 			writer.WaitForScreen("[btn_accept]");
 			writer.Run("tap btn_accept");
