@@ -1,5 +1,5 @@
 // Part of the stand-in of the Brunet overlay library (not served by any registry), written from
-// the callers in 004_LordaNix: node addresses (Brunet) and the structured node with its senders
+// the callers in LordaNix: node addresses (Brunet) and the structured node with its senders
 // (Brunet.Symphony).
 using System;
 using System.Collections.Concurrent;

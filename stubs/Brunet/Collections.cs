@@ -1,5 +1,5 @@
 // Part of the stand-in of the Brunet overlay library (not served by any registry), written from
-// the callers in 003_MonoEvmeTiaCore: Brunet.Collections (a cache whose entries expire).
+// the callers in Mono.EvmeTia.Core: Brunet.Collections (a cache whose entries expire).
 using System;
 using System.Collections.Generic;
 using System.Threading;

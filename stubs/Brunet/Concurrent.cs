@@ -1,5 +1,5 @@
 // Part of the stand-in of the Brunet overlay library (not served by any registry), written from
-// the callers in 004_LordaNix: Brunet.Concurrent (result channels).
+// the callers in LordaNix: Brunet.Concurrent (result channels).
 using System;
 using System.Collections.Generic;
 using System.Threading;

@@ -1,5 +1,5 @@
 // Part of the stand-in of the Brunet overlay library (not served by any registry), written from
-// the callers in 004_LordaNix: Brunet.Messaging (senders, packet demultiplexing and RPC).
+// the callers in LordaNix: Brunet.Messaging (senders, packet demultiplexing and RPC).
 using System;
 using System.Collections;
 using System.Collections.Concurrent;

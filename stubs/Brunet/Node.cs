@@ -1,5 +1,5 @@
 // Part of the stand-in of the Brunet overlay library (not served by any registry), written from
-// the callers in 004_LordaNix: the Node and its transport (Brunet, Brunet.Connections,
+// the callers in LordaNix: the Node and its transport (Brunet, Brunet.Connections,
 // Brunet.Transport). A node listens on loopback TCP ports and joins by connecting to the
 // transport addresses it is given; a packet for an address the node has no link to goes to the
 // node it joined, which passes it on to the node that owns the address (a star around the

@@ -1,5 +1,5 @@
 // Part of the stand-in of the Brunet overlay library (not served by any registry), written from
-// the callers in 003_MonoEvmeTiaCore and 004_LordaNix: the security layer (Brunet.Security.*).
+// the callers in Mono.EvmeTia.Core and LordaNix: the security layer (Brunet.Security.*).
 // Traffic is not encrypted here: the overlords pass packets through unchanged; certificates
 // are kept so that callers can read them, and a node's certificate can be replaced by the
 // local RPC "Security.ReplaceCert".

@@ -1,5 +1,5 @@
 // Part of the stand-in of the Brunet overlay library (not served by any registry), written from
-// the callers in 003_MonoEvmeTiaCore and 004_LordaNix: Brunet.Util (byte blocks, the Adr wire
+// the callers in Mono.EvmeTia.Core and LordaNix: Brunet.Util (byte blocks, the Adr wire
 // serializer, the fuzzy timer, log switches, packet types, CRC-32).
 using System;
 using System.Collections;

@@ -1,5 +1,5 @@
 // Stand-in of the EvmeTia server node (the "DhtServer" every client's NodeConfig.SNodeAddress
-// names), written from the calls 004_LordaNix makes and the pushes it handles: a node of the
+// names), written from the calls LordaNix makes and the pushes it handles: a node of the
 // Brunet stand-in listening on 127.0.0.1 that answers the "CryDht.*" calls and pushes "Cryid.*"
 // messages (presence, roster, phone confirmation) to the clients concerned. Users, their devices
 // (node address, push mode), presence, rosters and subscriptions, profiles, photos, phone books

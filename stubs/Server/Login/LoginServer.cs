@@ -1,6 +1,6 @@
 // Part of the stand-in of EvmeTia's servers: the login server that AccountManager
-// (003_MonoEvmeTiaCore/src/BL/Managers/AccountManager.cs) calls over the connections of
-// 003_MonoEvmeTiaCore/src/SAL, protocol in 004_LordaNix/src/Dto/Login/LoginDto.cs. Plain TCP on
+// (Mono.EvmeTia.Core/src/BL/Managers/AccountManager.cs) calls over the connections of
+// Mono.EvmeTia.Core/src/SAL, protocol in LordaNix/src/Dto/Login/LoginDto.cs. Plain TCP on
 // 127.0.0.1 only ("Simple" connections): the TLS mode would need a server certificate issued by
 // the fixed root LordaNix.CACertificateProvider.CA, whose key is not here. Accounts live in
 // memory; each user's public key is certified by a CA key made at start, and each sign-in gets

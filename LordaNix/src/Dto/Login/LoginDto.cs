@@ -1,5 +1,5 @@
-// Login protocol between AccountManager (003_MonoEvmeTiaCore/src/BL/Managers/AccountManager.cs)
-// and the login server, over the connections of 003_MonoEvmeTiaCore/src/SAL.
+// Login protocol between AccountManager (Mono.EvmeTia.Core/src/BL/Managers/AccountManager.cs)
+// and the login server, over the connections of Mono.EvmeTia.Core/src/SAL.
 //
 // Transport: one TCP connection per call to the address and port from the Core settings
 // (Config.SignUpAddress/Config.SignUpPort for sign-up, Config.SignInAddress/Config.SignInPort for

@@ -27,7 +27,7 @@ namespace Mono.EvmeTia.Core.BL.Managers
 {
     /// <summary>
     /// The account: sign-up and sign-in against the login server (protocol in
-    /// 004_LordaNix/src/Dto/Login/LoginDto.cs), the encrypted container with the database password
+    /// LordaNix/src/Dto/Login/LoginDto.cs), the encrypted container with the database password
     /// and the PIN, the local database opened through the caller's action, the profile, keys and
     /// node configuration kept in it, and the account calls that go over the P2P transport.
     /// </summary>
