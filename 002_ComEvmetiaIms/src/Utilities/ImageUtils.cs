@@ -463,18 +463,18 @@ namespace Com.Evmetia.Ims.Utilities
         }
 
         /// <summary>
-        /// Despite the name, this converts dp values to pixels using the display density.
+        /// Converts dp values to pixels using the display density.
         /// </summary>
-        public static int GetDipsFromPixel(float pixels)
+        public static int GetPixelsFromDips(float dips)
         {
-            return GetDipsFromPixel(pixels, ComplexUnitType.Dip);
+            return GetPixelsFromDips(dips, ComplexUnitType.Dip);
         }
 
-        public static int GetDipsFromPixel(float pixels, Android.Util.ComplexUnitType type)
+        public static int GetPixelsFromDips(float dips, Android.Util.ComplexUnitType type)
         {
             // Get the screen's density scale
             return (int)System.Math.Round(TypedValue.ApplyDimension(
-                    type, pixels, EvmeTiaApplication.App.Resources.DisplayMetrics));
+                    type, dips, EvmeTiaApplication.App.Resources.DisplayMetrics));
         }
 
         /// <summary>

@@ -294,7 +294,7 @@ namespace Com.Evmetia.Ims.Screen.BaseComponents
         {
             // The same 10-unit inset is applied on every side of each field that exists on this
             // screen.
-            int padding10 = ImageUtils.GetDipsFromPixel(10f);
+            int padding10 = ImageUtils.GetPixelsFromDips(10f);
             if (_editText1 != null)
             {
                 _editText1.SetPadding(padding10, padding10, padding10, padding10);

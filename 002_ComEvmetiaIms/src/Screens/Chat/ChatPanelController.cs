@@ -31,8 +31,8 @@ namespace Com.Evmetia.Ims.Screens.Chat
 
         private const string EnteredInputExtra = "EnteredInputExtra";
 
-        private readonly int defaultMenuHeightPortrait = ImageUtils.GetDipsFromPixel(200);
-        private readonly int defaultMenuHeightLandscape = ImageUtils.GetDipsFromPixel(150);
+        private readonly int defaultMenuHeightPortrait = ImageUtils.GetPixelsFromDips(200);
+        private readonly int defaultMenuHeightLandscape = ImageUtils.GetPixelsFromDips(150);
 
         private EvmeTiaLogger _logger;
         private readonly SoftInputController _softInputController;
@@ -123,8 +123,8 @@ namespace Com.Evmetia.Ims.Screens.Chat
             {
                 _chatComposerField.Text = savedInstanceState.GetString(EnteredInputExtra);
             }
-            int horizontalPadding = ImageUtils.GetDipsFromPixel(6);
-            int verticalPadding = ImageUtils.GetDipsFromPixel(3);
+            int horizontalPadding = ImageUtils.GetPixelsFromDips(6);
+            int verticalPadding = ImageUtils.GetPixelsFromDips(3);
             _chatComposerField.SetPadding(horizontalPadding, verticalPadding, horizontalPadding, verticalPadding);
             _chatComposerField.AddTextChangedListener(this);
 

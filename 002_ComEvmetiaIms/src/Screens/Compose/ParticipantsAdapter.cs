@@ -160,10 +160,10 @@ namespace Com.Evmetia.Ims.Screens.Compose
 			}
 
 			// The footer is a bare view with no click listener, so it never reaches OnClick. Its
-			// height comes from ImageUtils.GetDipsFromPixel(50f).
+			// height comes from ImageUtils.GetPixelsFromDips(50f).
 			var footerView = new View(parent.Context);
 			footerView.LayoutParameters = new RecyclerView.LayoutParams(ViewGroup.LayoutParams.MatchParent,
-				ImageUtils.GetDipsFromPixel(50f));
+				ImageUtils.GetPixelsFromDips(50f));
 			var footerHolder = new ParticipantItemHolder(footerView);
 			footerView.Tag = footerHolder;
 			return footerHolder;

@@ -221,7 +221,7 @@ namespace Com.Evmetia.Ims.Screens.Compose
             // The counter is inflated with no parent because it becomes the action view of the
             // Done item.
             LinearLayout counter = (LinearLayout)LayoutInflater.From(Activity).Inflate(Resource.Layout.action_bar_done_counter, null, false);
-            int padding = ImageUtils.GetDipsFromPixel(5);
+            int padding = ImageUtils.GetPixelsFromDips(5);
             counter.SetPadding(padding, padding, padding, padding);
             _selectedParticipantsItem = (Button)counter.FindViewById(Resource.Id.selected_participants);
             _selectedParticipantsItem.Click += (o, e) => {

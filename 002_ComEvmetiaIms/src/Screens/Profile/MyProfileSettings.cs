@@ -178,7 +178,7 @@ namespace Com.Evmetia.Ims.Screens.Profile
 
 		private void ShowDialog(TextView textField, string title, InputTypes inputType, Action<string> callback)
 		{
-			var margin = Com.Evmetia.Ims.Utilities.ImageUtils.GetDipsFromPixel(10.0f);
+			var margin = Com.Evmetia.Ims.Utilities.ImageUtils.GetPixelsFromDips(10.0f);
 
 			MaterialCompatBuilder builder = new MaterialCompatBuilder(_context);
 			EditText input = new EditText(_context);

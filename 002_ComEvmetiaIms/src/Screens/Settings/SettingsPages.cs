@@ -435,7 +435,7 @@ namespace Com.Evmetia.Ims.Screens.Settings
 
         private void ShowEnterPasswordDialog(Action<String> action)
         {
-            Utilities.ImageUtils.GetDipsFromPixel(10f);
+            Utilities.ImageUtils.GetPixelsFromDips(10f);
 
             var builder = new MaterialCompatBuilder(Activity);
 

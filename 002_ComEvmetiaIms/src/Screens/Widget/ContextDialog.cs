@@ -131,7 +131,7 @@ namespace Com.Evmetia.Ims.Screens.Widget
             resultView.LayoutParameters = new ViewGroup.LayoutParams(ViewGroup.LayoutParams.MatchParent, ViewGroup.LayoutParams.WrapContent);
             resultView.SetMaxLines(1);
             resultView.Ellipsize = TextUtils.TruncateAt.End;
-            resultView.SetPadding(ImageUtils.GetDipsFromPixel(10), ImageUtils.GetDipsFromPixel(15),ImageUtils.GetDipsFromPixel(10), ImageUtils.GetDipsFromPixel(15));
+            resultView.SetPadding(ImageUtils.GetPixelsFromDips(10), ImageUtils.GetPixelsFromDips(15),ImageUtils.GetPixelsFromDips(10), ImageUtils.GetPixelsFromDips(15));
             resultView.SetTextSize(ComplexUnitType.Sp, 16f);
             // Order matters: the empty state set matches everything, so it must come last as the
             // default.

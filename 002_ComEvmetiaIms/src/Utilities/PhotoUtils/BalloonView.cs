@@ -81,8 +81,8 @@ namespace Com.Evmetia.Ims.Utilities.PhotoUtils
 		/// callers must read it before the next bubble draws.
 		/// </summary>
 		private static StatusTextInfo StatusInfo = new StatusTextInfo ();
-		private static readonly int CloseBtnPadding = ImageUtils.GetDipsFromPixel (10);
-		private static readonly int TextSize = ImageUtils.GetDipsFromPixel(15, ComplexUnitType.Sp);
+		private static readonly int CloseBtnPadding = ImageUtils.GetPixelsFromDips (10);
+		private static readonly int TextSize = ImageUtils.GetPixelsFromDips(15, ComplexUnitType.Sp);
 		private static float TextMaxWidth;
 		private static int TextHeight;
 		private TextCache _textCache;

@@ -62,8 +62,8 @@ namespace Com.Evmetia.Ims.Screens.Authorization.Fragments
         /// <summary>
         /// Both offsets are fixed when the fragment is built, not per layout.
         /// </summary>
-        private readonly int _endPosition = ImageUtils.GetDipsFromPixel(20);
-        private readonly int _topOffset = ImageUtils.GetDipsFromPixel(20);
+        private readonly int _endPosition = ImageUtils.GetPixelsFromDips(20);
+        private readonly int _topOffset = ImageUtils.GetPixelsFromDips(20);
         private int _logoHeight;
         private int _stardtPosition;
         private int _currentAnimNumber;

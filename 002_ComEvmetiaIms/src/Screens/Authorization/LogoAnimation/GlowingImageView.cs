@@ -89,10 +89,10 @@ namespace Com.Evmetia.Ims.Screens.Authorization.LogoAnimation
 				}
 
 				// The glow is centred horizontally and 40 units above the vertical centre, with
-				// radius 30, in the units returned by GetDipsFromPixel.
+				// radius 30, in the units returned by GetPixelsFromDips.
 				this._gradientX = base.Width / 2;
-				this._gradientY = base.Height / 2 - ImageUtils.GetDipsFromPixel(40f);
-				this._gradientRadius = ImageUtils.GetDipsFromPixel(30f);
+				this._gradientY = base.Height / 2 - ImageUtils.GetPixelsFromDips(40f);
+				this._gradientRadius = ImageUtils.GetPixelsFromDips(30f);
 
 				mGradientShader = new RadialGradient(this._gradientX, this._gradientY, this._gradientRadius, GRADIENT_COLOR_SCHEME, GRADIENT_COLOR_POSITIONS, Shader.TileMode.Clamp);
 

@@ -253,8 +253,8 @@ namespace Com.Evmetia.Ims.Screens.Authorization.LogoAnimation
             // The glow circle is horizontally centered on the logo, 50 units below its top, with a
             // radius of 30.
             this._gradientX = _initLeft + _iconWidth / 2;
-            this._gradientY = _initTop + ImageUtils.GetDipsFromPixel(50);
-            this._gradientRadius = ImageUtils.GetDipsFromPixel(30);
+            this._gradientY = _initTop + ImageUtils.GetPixelsFromDips(50);
+            this._gradientRadius = ImageUtils.GetPixelsFromDips(30);
             this.mGradientShader = new RadialGradient(_gradientX, _gradientY, _gradientRadius, GRADIENT_COLOR_SCHEME, GRADIENT_COLOR_POSITIONS, Shader.TileMode.Clamp);
             this.mDrawingPaint.SetShader(mGradientShader);
         }

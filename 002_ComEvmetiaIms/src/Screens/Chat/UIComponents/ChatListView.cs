@@ -61,12 +61,12 @@ namespace Com.Evmetia.Ims.Screens.Chat.UIComponents
         /// <summary>
         /// The size of the new message indicator.
         /// </summary>
-        private static int IndicatorSize = ImageUtils.GetDipsFromPixel(33);
+        private static int IndicatorSize = ImageUtils.GetPixelsFromDips(33);
 
         /// <summary>
         /// The padding of the new message indicator to the top right corner.
         /// </summary>
-        private static int IndicatorPadding = ImageUtils.GetDipsFromPixel(5);
+        private static int IndicatorPadding = ImageUtils.GetPixelsFromDips(5);
 
         /// <summary>
         /// All inner services are stopped on the first layouting, but on further layoutings 

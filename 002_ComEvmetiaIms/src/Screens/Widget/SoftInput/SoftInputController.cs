@@ -40,8 +40,8 @@ namespace Com.Evmetia.Ims.Screens.Widget.SoftInput
 
 		public SoftInputController(Activity activity)
 		{
-			// 48 is passed to GetDipsFromPixel as the action bar height.
-			_actionbarHeight	= ImageUtils.GetDipsFromPixel(48f);
+			// 48 is passed to GetPixelsFromDips as the action bar height.
+			_actionbarHeight	= ImageUtils.GetPixelsFromDips(48f);
 			
 			_activity = activity;
 			_imm = (InputMethodManager)_activity.GetSystemService(Context.InputMethodService);

@@ -68,9 +68,9 @@ namespace Com.Evmetia.Ims.Screens.Chat.Binders.Settings
 			_myIconId = EvmeTiaApplication.App.AccountSettings.ImageId;
 
 			// Sizes are converted from dips, so they scale with screen density.
-			_chatContentTopBottomPaddings = ImageUtils.GetDipsFromPixel(10);
+			_chatContentTopBottomPaddings = ImageUtils.GetPixelsFromDips(10);
 			// Tablets get 40 dips of bottom padding under the typing view, phones 30.
-			_typingBottomPadding = ImageUtils.GetDipsFromPixel(EvmeTiaApplication.App.IsTablet ? 40 : 30);
+			_typingBottomPadding = ImageUtils.GetPixelsFromDips(EvmeTiaApplication.App.IsTablet ? 40 : 30);
 			_deletedMessageText = context.Resources.GetString(Resource.String.chat_message_deleted);
 		}
 
