@@ -36,7 +36,7 @@ namespace Com.Evmetia.Ims.Notifications
 
             // Groups use the default group bitmap; one-to-one chats use the contact's cached
             // thumbnail without downloading it.
-            var largeIcon = isGroup ? _defaultBitmapGroup : EvmeTiaApplication.App.ImageLoader.LoadImage(ImageRequestBuilder.SmallThumbnailRequest(contacts[0].UserId, contacts[0].IconNameID).DownloadFromRemove(false).Build());
+            var largeIcon = isGroup ? _defaultBitmapGroup : EvmeTiaApplication.App.ImageLoader.LoadImage(ImageRequestBuilder.SmallThumbnailRequest(contacts[0].UserId, contacts[0].IconNameID).DownloadFromRemote(false).Build());
 
             string title = "";
             string sender = "";
@@ -91,7 +91,7 @@ namespace Com.Evmetia.Ims.Notifications
             string title = contact.Name;
             string text = string.Format(_context.Resources.GetString(Resource.String.notofication_contact_inited_you_as_contact), contact.Name);
 
-            Bitmap largeIcon = EvmeTiaApplication.App.ImageLoader.LoadImage(ImageRequestBuilder.SmallThumbnailRequest(contact.UserId, contact.IconNameID).DownloadFromRemove(false).Build());
+            Bitmap largeIcon = EvmeTiaApplication.App.ImageLoader.LoadImage(ImageRequestBuilder.SmallThumbnailRequest(contact.UserId, contact.IconNameID).DownloadFromRemote(false).Build());
 
             return PrepareNormalNotification(text, title, Resource.Drawable.red_button_request_icon, text, "",
                 TimeUtils.DateTimeToMilliseconds(System.DateTime.UtcNow), largeIcon, contentIntent).SetAutoCancel(true);
@@ -101,7 +101,7 @@ namespace Com.Evmetia.Ims.Notifications
         {
             string title = contact.Name;
             string text = _context.GetString(Resource.String.notification_contact_appears_text);
-            Bitmap largeIcon = EvmeTiaApplication.App.ImageLoader.LoadImage(ImageRequestBuilder.SmallThumbnailRequest(contact.UserId, contact.IconNameID).DownloadFromRemove(false).Build());
+            Bitmap largeIcon = EvmeTiaApplication.App.ImageLoader.LoadImage(ImageRequestBuilder.SmallThumbnailRequest(contact.UserId, contact.IconNameID).DownloadFromRemote(false).Build());
             // No content intent, so tapping the notification only dismisses it.
             return PrepareNormalNotification(text, title, Resource.Drawable.red_button_contact_icon, title + " " + text, "",
                 TimeUtils.DateTimeToMilliseconds(System.DateTime.UtcNow), (PendingIntent) null).SetAutoCancel(true);

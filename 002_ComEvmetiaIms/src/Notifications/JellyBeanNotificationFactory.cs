@@ -42,7 +42,7 @@ namespace Com.Evmetia.Ims.Notifications
 
             bool isGroup = chat.Type == ChatType.GroupChat;
 
-            Bitmap largeIcon = isGroup ? _defaultBitmapGroup : EvmeTiaApplication.App.ImageLoader.LoadImage(ImageRequestBuilder.SmallThumbnailRequest(contacts[0].UserId, contacts[0].IconNameID).DownloadFromRemove(false).Build());
+            Bitmap largeIcon = isGroup ? _defaultBitmapGroup : EvmeTiaApplication.App.ImageLoader.LoadImage(ImageRequestBuilder.SmallThumbnailRequest(contacts[0].UserId, contacts[0].IconNameID).DownloadFromRemote(false).Build());
 
             string tickerText = numberOfUnreadMessages == 1 ? message.Msg : _context.GetString(Resource.String.chats_new_messages);
 

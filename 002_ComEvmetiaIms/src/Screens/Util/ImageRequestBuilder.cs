@@ -48,12 +48,9 @@ namespace Com.Evmetia.Ims.Screens.Util
             return this;
         }
 
-        /// <summary>
-        /// This sets DownloadFromRemote; the method name is kept as it stands.
-        /// </summary>
-        public ImageRequestBuilder DownloadFromRemove(bool downloadFromRemove)
+        public ImageRequestBuilder DownloadFromRemote(bool downloadFromRemote)
         {
-            _request.DownloadFromRemote = downloadFromRemove;
+            _request.DownloadFromRemote = downloadFromRemote;
             return this;
         }
 
