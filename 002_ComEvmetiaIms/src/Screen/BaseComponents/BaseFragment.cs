@@ -25,7 +25,7 @@ namespace Com.Evmetia.Ims.Screen.BaseComponents
 		/// Posts the action to the UI thread; it is dropped if the fragment has been detached by
 		/// the time it runs.
 		/// </summary>
-		protected void SaveCallOnUi(Action action)
+		protected void SafeCallOnUi(Action action)
 		{
 			_uiHandler.Post(() =>
 			{

@@ -237,7 +237,7 @@ namespace Com.Evmetia.Ims.Screens.Chat
             _logger.D("OnMessageArrived: args.Message.ID=" + args.Message.ID + " args.Message.From=" + args.Message.From + " messageStatus=" + args.Message.MessageStatus);
             if (ProcessChat(args.Chat))
             {
-                _callback.SaveCallOnUI(() =>
+                _callback.SafeCallOnUI(() =>
                     {
                         // The window grows by one, so the oldest message on screen is not pushed
                         // out by the new one.
@@ -253,7 +253,7 @@ namespace Com.Evmetia.Ims.Screens.Chat
             _logger.D("OnMessageDelivered: args.Message.ID=" + args.Message.ID);
             if (ProcessChat(args.Chat) && null != _messageLoader)
             {
-                _callback.SaveCallOnUI(() =>
+                _callback.SafeCallOnUI(() =>
                     {
                         // The message is patched inside the current loader. InitLoader on an
                         // existing loader delivers its data again without a new query.
@@ -268,7 +268,7 @@ namespace Com.Evmetia.Ims.Screens.Chat
             _logger.D("OnMessageDeliveredFailed: args.Message.ID=" + args.Message.ID);
             if (ProcessChat(args.Chat) && null != _messageLoader)
             {
-                _callback.SaveCallOnUI(() =>
+                _callback.SafeCallOnUI(() =>
                     {
                         _messageLoader.UpdateMessage(args.Message);
                         _loaderManager.InitLoader(MessageLoaderId, null, this);
@@ -305,7 +305,7 @@ namespace Com.Evmetia.Ims.Screens.Chat
                 return;
             }
 
-            _callback.SaveCallOnUI(() =>
+            _callback.SafeCallOnUI(() =>
                 {
                     if (null == _messageLoader)
                     {
@@ -325,7 +325,7 @@ namespace Com.Evmetia.Ims.Screens.Chat
             // Only reads by the other side are shown, and only for messages this loader holds.
             if (EnsureChatInitialized && _messageLoader != null && !args.ReadByMe && _messageLoader.HasMessage(args.Message.MsgHashCode))
             {
-                _callback.SaveCallOnUI(() =>
+                _callback.SafeCallOnUI(() =>
                     {
                         _messageLoader.UpdateMessage(args.Message);
                         _loaderManager.InitLoader(MessageLoaderId, null, this);
@@ -343,7 +343,7 @@ namespace Com.Evmetia.Ims.Screens.Chat
             }
 
             //ensure our modification event related to our own chat
-            _callback.SaveCallOnUI(() =>
+            _callback.SafeCallOnUI(() =>
                 {
                     _messageLoader.UpdateMessage(args.Message);
                     _loaderManager.InitLoader(MessageLoaderId, null, this);
@@ -552,7 +552,7 @@ namespace Com.Evmetia.Ims.Screens.Chat
             _dbHandler.Post(() =>
                 {
                     EvmeTiaApplication.App.Core.Message.SetReadMessageStatus(msg.ID);
-                    _callback.SaveCallOnUI(() =>
+                    _callback.SafeCallOnUI(() =>
                         {
                             _messageLoader.UpdateMessage(msg);
                             _loaderManager.InitLoader(MessageLoaderId, null, this);

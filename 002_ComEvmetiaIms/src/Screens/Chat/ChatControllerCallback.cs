@@ -48,6 +48,6 @@ namespace Com.Evmetia.Ims.Screens.Chat
         /// Runs the action on the UI thread; the implementer decides what happens if the view is
         /// gone.
         /// </summary>
-        void SaveCallOnUI(System.Action action);
+        void SafeCallOnUI(System.Action action);
     }
 }

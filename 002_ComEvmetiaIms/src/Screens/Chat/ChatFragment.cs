@@ -229,18 +229,18 @@ namespace Com.Evmetia.Ims.Screens.Chat
 
 		public void OnContactStatusChanged(ContactStatusEventArgs args)
 		{
-			SaveCallOnUi(() => _adapter.NotifyDataSetChanged());
+			SafeCallOnUi(() => _adapter.NotifyDataSetChanged());
 		}
 
 		public void OnMessageArrived(MessageArivedEventArgs args)
 		{
 			// A message from the typing contact ends the typing notice.
-			SaveCallOnUi(() => _adapter.SetTyping(null));
+			SafeCallOnUi(() => _adapter.SetTyping(null));
 		}
 
 		public void OnChatTypingNotification(ChatTypingEventArgs args)
 		{
-			SaveCallOnUi(() =>
+			SafeCallOnUi(() =>
 				{
 					_adapter.SetTyping(args.TypingType == TypingMessage.IsTypingType.Typing ? args.From : null);
 					_adapter.NotifyDataSetChanged();
@@ -298,9 +298,9 @@ namespace Com.Evmetia.Ims.Screens.Chat
 			return IsAdded;
 		}
 
-		public void SaveCallOnUI(Action action)
+		public void SafeCallOnUI(Action action)
 		{
-			SaveCallOnUi(action);
+			SafeCallOnUi(action);
 		}
 
 		#endregion ChatControllerCallback

@@ -167,7 +167,7 @@ namespace Com.Evmetia.Ims.Screens.Chats
 
 		private void AppOnServiceStatusChanged(bool connected)
 		{
-			SaveCallOnUi(() =>
+			SafeCallOnUi(() =>
 				{
 					if (connected) 
 					{

@@ -256,7 +256,7 @@ namespace Com.Evmetia.Ims.Screens.Compose
         private void Done()
         {
             // Runs off the UI thread; anything touching the activity goes back through
-            // SaveCallOnUi.
+            // SafeCallOnUi.
             _dbHandler.Post(() =>
             {
                 IEnumerable<int> selectedParticipants = _adapter.GetSelectedParticipants();
@@ -267,7 +267,7 @@ namespace Com.Evmetia.Ims.Screens.Compose
                     // go to group creation.
                     if (selectedParticipants.Count() == 1)
                     {
-                        SaveCallOnUi(() =>
+                        SafeCallOnUi(() =>
                         {
                             StartActivity(IntentFactory.Instance.CreateChatIntentByContactId(Activity, selectedParticipants.ElementAt(0), false));
                             Activity.Finish();
@@ -301,7 +301,7 @@ namespace Com.Evmetia.Ims.Screens.Compose
                         // screen simply closes.
                         EvmeTiaApplication.App.Core.Chat.AddParticipantsToChat(_chatLoader.GetEntity(0).ID, selectedParticipants.ToList());
 
-                        SaveCallOnUi(() => {
+                        SafeCallOnUi(() => {
                             Activity.Finish();
                         });
                     }
@@ -315,7 +315,7 @@ namespace Com.Evmetia.Ims.Screens.Compose
         private void CreateGroupChatAndOpen(IList<int> participants)
         {
             Mono.EvmeTia.Core.BL.Models.Chat chat = EvmeTiaApplication.App.Core.Chat.CreateGroupChat(participants);
-            SaveCallOnUi(() => {
+            SafeCallOnUi(() => {
                 StartActivity(IntentFactory.Instance.CreateChatIntentByChatId(Activity, chat.ID, false));
                 Activity.Finish();
             });

@@ -806,9 +806,9 @@ namespace Com.Evmetia.Ims.Screens.Profile
                             // Marks that a photo now exists for the own account, so the next load
                             // shows an image rather than the default avatar.
                             EvmeTiaApplication.App.AccountSettings.ImageId = "0";
-                            // The loader restart and broadcast run through SaveCallOnUi because
+                            // The loader restart and broadcast run through SafeCallOnUi because
                             // this block runs on the transport handler, not the UI thread.
-                            SaveCallOnUi(() =>
+                            SafeCallOnUi(() =>
                                     {
                                         LoaderManager.RestartLoader(7830, null, this);
                                         Activity.SendBroadcast(IntentFactory.Instance.CreateUpdateMenuIntent());

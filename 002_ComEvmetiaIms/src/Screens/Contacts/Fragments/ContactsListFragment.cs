@@ -110,7 +110,7 @@ namespace Com.Evmetia.Ims.Screens.Contacts.Fragments
         private void OnContactChange(ContactChangeEventArgs args)
         {
             // An accepted or declined request ends with this event.
-            SaveCallOnUi(() => _subscriptionController.DismissProgressDialog());
+            SafeCallOnUi(() => _subscriptionController.DismissProgressDialog());
             RestartLoader();
         }
 
