@@ -61,7 +61,7 @@ namespace Com.Evmetia.Ims.Screens.Util
         /// <summary>
         /// Hardware layers are turned on only from API 16.
         /// </summary>
-        public static void SetHadrwareLayerSave(View v)
+        public static void SetHardwareLayerSafe(View v)
         {
             if (IsJellyBean)
             {
