@@ -106,7 +106,7 @@ namespace Com.Evmetia.Ims.Managers
             // Handlers are built in descriptor order; a duplicate Type would start an extra thread
             // and overwrite the earlier entry.
             foreach (var curDescriptor in handlerDescriptors)
-                handlerMap[(int)curDescriptor.HandlerType] = CreateHandlerThread(curDescriptor.HandlerType);
+                handlerMap[(int)curDescriptor.HandlerType] = CreateHandler(curDescriptor.HandlerType);
         }
 
         public static HandlerPool Instance
@@ -114,7 +114,7 @@ namespace Com.Evmetia.Ims.Managers
             get { return _Instance; }
         }
 
-        private static Handler CreateHandlerThread(Type handlerType)
+        private static Handler CreateHandler(Type handlerType)
         {
             HandlerDescriptor descriptor = null;
             foreach (var curDescriptor in handlerDescriptors)
