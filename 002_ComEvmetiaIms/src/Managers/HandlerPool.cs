@@ -28,14 +28,14 @@ namespace Com.Evmetia.Ims.Managers
         {
             public readonly Type HandlerType;
             public readonly ThreadPriority Priority;
-            public readonly string HandlerName;
+            public readonly string ThreadName;
             public readonly bool OwnsLooper;
 
             public HandlerDescriptor(Type handlerType, ThreadPriority priority, string threadName, bool ownsLooper)
             {
                 HandlerType = handlerType;
                 Priority = priority;
-                HandlerName = threadName;
+                ThreadName = threadName;
                 OwnsLooper = ownsLooper;
             }
         }
@@ -49,7 +49,7 @@ namespace Com.Evmetia.Ims.Managers
             private readonly HandlerDescriptor descriptorRef;
             private volatile int threadId = -1;
 
-            public EvmeTiaHandler(HandlerDescriptor descriptor) : base(descriptor.HandlerName)
+            public EvmeTiaHandler(HandlerDescriptor descriptor) : base(descriptor.ThreadName)
             {
                 descriptorRef = descriptor;
             }
