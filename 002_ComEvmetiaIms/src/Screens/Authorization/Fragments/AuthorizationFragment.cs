@@ -258,7 +258,7 @@ namespace Com.Evmetia.Ims.Screens.Authorization.Fragments
             }
         }
 
-        private void DoSignIn2()
+        private void DoSignIn()
         {
             EvmeTiaApplication.App.HideKeyboard(_loginField);
 
@@ -327,7 +327,7 @@ namespace Com.Evmetia.Ims.Screens.Authorization.Fragments
                 try
                 {
                     // The PIN path uses the typed login as it is, without the container-info
-                    // lookup used in DoSignIn2.
+                    // lookup used in DoSignIn.
                     _login = _loginField.Text;
 
                     _response = EvmeTiaApplication.App.Core.Account.SignInR3(
@@ -400,7 +400,7 @@ namespace Com.Evmetia.Ims.Screens.Authorization.Fragments
                 case Resource.Id.sign_in_btn:
                     if (CheckFields())
                     {
-                        DoSignIn2();
+                        DoSignIn();
                     }
                     break;
                 case Resource.Id.join_btn:
