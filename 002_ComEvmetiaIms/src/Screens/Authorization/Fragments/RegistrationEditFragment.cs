@@ -88,7 +88,7 @@ namespace Com.Evmetia.Ims.Screens.Authorization.Fragments
         /// Runs sign-up on the listener's worker, stores credentials, then encrypts and writes the
         /// container. The finished callback only fires if all three succeed.
         /// </summary>
-        private void DoConfirmRegister2()
+        private void DoConfirmRegister()
         {
             ShowProgress();
             _authListener.DoWorkAction(() =>
@@ -155,7 +155,7 @@ namespace Com.Evmetia.Ims.Screens.Authorization.Fragments
             switch (v.Id)
             {
                 case Resource.Id.finish:
-                    DoConfirmRegister2();
+                    DoConfirmRegister();
                     break;
                 case Resource.Id.edit:
                     DoEditRegister();
