@@ -327,17 +327,17 @@ namespace Com.Evmetia.Ims.Screens.Chat.UIComponents
             }
 
             // get bottom item
-            var chid = this.GetChildAt(this.ChildCount - 1);
+            var bottomChild = this.GetChildAt(this.ChildCount - 1);
 
-            if (chid == null)
+            if (bottomChild == null)
             {
                 return;
             }
 
             // calculate offset
-            int top = oldh - chid.Top;
+            int top = oldh - bottomChild.Top;
 
-            int position = this.GetPositionForView(chid);
+            int position = this.GetPositionForView(bottomChild);
 
             // Position 0 is excluded, so a list whose bottom visible view is the first item is
             // left where it is.
@@ -359,24 +359,24 @@ namespace Com.Evmetia.Ims.Screens.Chat.UIComponents
             }
 
             // get bottom item
-            var chid = this.GetChildAt(this.ChildCount - 1);
+            var bottomChild = this.GetChildAt(this.ChildCount - 1);
 
-            if (chid == null)
+            if (bottomChild == null)
             {
                 return;
             }
 
             // The tag holds the adapter item id of the bottom view. It is located again by id
             // because loading older messages shifts the positions.
-            var chidId = chid.GetTag(Resource.Id.BaseList_Adapter_Item_Tag_Id);
+            var bottomItemTag = bottomChild.GetTag(Resource.Id.BaseList_Adapter_Item_Tag_Id);
 
-            if (chidId == null)
+            if (bottomItemTag == null)
             {
                 return;
             }
 
-            int itemId = (int)chidId;
-            int top = chid.Top;
+            int itemId = (int)bottomItemTag;
+            int top = bottomChild.Top;
 
             // locate the id
             int count = this.Adapter.Count;
