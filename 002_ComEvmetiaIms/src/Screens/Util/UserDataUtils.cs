@@ -33,11 +33,11 @@ namespace Com.Evmetia.Ims.Screens.Util
         public static string FormatUserId(long userId)
         {
             var builder = new StringBuilder();
-            var idAsticArray = userId.ToString().ToCharArray();
+            var idDigits = userId.ToString().ToCharArray();
             var pos = 0;
-            for (var x = idAsticArray.Length - 1; x >= 0; x--)
+            for (var x = idDigits.Length - 1; x >= 0; x--)
             {
-                builder.Insert(0, idAsticArray[x]);
+                builder.Insert(0, idDigits[x]);
                 if (pos == 2)
                 {
                     builder.Insert(0, " ");
