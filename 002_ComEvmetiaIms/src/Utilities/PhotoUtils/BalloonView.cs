@@ -69,7 +69,7 @@ namespace Com.Evmetia.Ims.Utilities.PhotoUtils
 		/// Pixel width of one percent of progress, e.g. a 300px bubble gives 3.0, so 40% draws a
 		/// 120px line.
 		/// </summary>
-		private static float _chank;
+		private static float _pixelsPerPercent;
 
 		//Text constants
 		private static TextPaint _fileNamePaint;
@@ -390,8 +390,8 @@ namespace Com.Evmetia.Ims.Utilities.PhotoUtils
 				return;
 			}
 
-			if (_chank == 0) _chank = Width / 100.0F;
-			var progress = _chank * _file.Progress;
+			if (_pixelsPerPercent == 0) _pixelsPerPercent = Width / 100.0F;
+			var progress = _pixelsPerPercent * _file.Progress;
 			// Outgoing files grow the line from the right edge, incoming files from the left.
 			canvas.DrawLine (_file.IsSendByMe ? Width - progress : 1, Height, _file.IsSendByMe ? Width : progress, Height, _progressPaint);
 		}
