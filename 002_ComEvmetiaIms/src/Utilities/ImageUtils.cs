@@ -486,13 +486,13 @@ namespace Com.Evmetia.Ims.Utilities
             if (bitmap != null)
             {
                 try {
-                    var roundConcerImage = Bitmap.CreateBitmap(bitmap.Width, bitmap.Height, Bitmap.Config.Argb8888);
-                    var canvas = new Canvas(roundConcerImage);
+                    var circularBitmap = Bitmap.CreateBitmap(bitmap.Width, bitmap.Height, Bitmap.Config.Argb8888);
+                    var canvas = new Canvas(circularBitmap);
                     var paint = new Paint(PaintFlags.AntiAlias);
 
                     paint.Color = Color.White;
-                    canvas.DrawCircle(roundConcerImage.Width / 2,
-                            roundConcerImage.Height / 2,
+                    canvas.DrawCircle(circularBitmap.Width / 2,
+                            circularBitmap.Height / 2,
                             System.Math.Min(bitmap.Width / 2, bitmap.Height / 2),
                             paint);
                     // SrcIn keeps bitmap pixels only where the circle was drawn.
@@ -510,7 +510,7 @@ namespace Com.Evmetia.Ims.Utilities
                     {
                         bitmap.Recycle();
                     }
-                    return roundConcerImage;
+                    return circularBitmap;
                 } catch(Java.Lang.OutOfMemoryError) {
                     System.GC.Collect();
                     return null;
