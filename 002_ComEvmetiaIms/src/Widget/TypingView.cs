@@ -245,9 +245,9 @@ namespace Com.Evmetia.Ims.Widget
 					// After the first 10 rotation steps the pen moves left for steps 10 to 19 and
 					// 30 to 39 and right for the others, 16 px per step, which draws the scrubbing
 					// motion.
-					var mulL = ((currentStep >= PenRotationInErasingModeSteps && currentStep < PenRotationInErasingModeSteps * 2) 
+					var direction = ((currentStep >= PenRotationInErasingModeSteps && currentStep < PenRotationInErasingModeSteps * 2) 
 						|| (currentStep >= (StepsCount - PenRotationInErasingModeSteps * 2) && currentStep < StepsCount - Padding)) ? -1 : 1;
-					var deltaLocal = mulL * 8 * translateDelta;
+					var deltaLocal = direction * 8 * translateDelta;
 					_drawingMatrix.PostTranslate (deltaLocal, 0);
 				}
 			}
