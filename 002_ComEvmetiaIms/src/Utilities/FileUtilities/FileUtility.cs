@@ -397,13 +397,13 @@ namespace Com.Evmetia.Ims.Utilities.FileUtilities
         /// </summary>
         public static string BytesToHumanReadableFormat(long byteCount)
         {
-            string[] suf = { "B", "KB", "MB", "GB", "TB", "PB", "EB" };
+            string[] sizeSuffixes = { "B", "KB", "MB", "GB", "TB", "PB", "EB" };
             if (byteCount == 0)
-                return "0" + suf[0];
+                return "0" + sizeSuffixes[0];
             long bytes = Math.Abs(byteCount);
             int place = Convert.ToInt32(Math.Floor(Math.Log(bytes, 1024)));
             double num = Math.Round(bytes / Math.Pow(1024, place), 1);
-            return (Math.Sign(byteCount) * num).ToString() + suf[place];
+            return (Math.Sign(byteCount) * num).ToString() + sizeSuffixes[place];
         }
 
         /// <summary>
