@@ -42,14 +42,14 @@ namespace Com.Evmetia.Ims.Utilities
                 // multipart SMS is not joined.
                 if (UIUtils.IsLollipop)
                 {
-                    var jObj = intent.Extras.Get("pdus");
-                    int arrayLength = Android.Runtime.JNIEnv.GetArrayLength(jObj.Handle);
+                    var pdus = intent.Extras.Get("pdus");
+                    int arrayLength = Android.Runtime.JNIEnv.GetArrayLength(pdus.Handle);
                     // An empty PDU array carries no message, so nothing is reported.
                     if (arrayLength < 1)
                     {
                         return;
                     }
-                    var bytes = Android.Runtime.JNIEnv.GetArrayItem<Byte[]>(jObj.Handle, 0);
+                    var bytes = Android.Runtime.JNIEnv.GetArrayItem<Byte[]>(pdus.Handle, 0);
                     var e = SmsMessage.CreateFromPdu(bytes);
                     VerifyAndRespond(e.DisplayOriginatingAddress, e.MessageBody);
                 }
