@@ -15,9 +15,9 @@ namespace Com.Evmetia.Ims.Screens.Util
         public static IList<Integer> PrepareBundleList(IEnumerable<int> list)
         {
             List<Integer> outList = new List<Integer>();
-            foreach (int ii in list)
+            foreach (int value in list)
             {
-                outList.Add(Integer.ValueOf(ii));
+                outList.Add(Integer.ValueOf(value));
             }
             return outList;
         }
@@ -30,9 +30,9 @@ namespace Com.Evmetia.Ims.Screens.Util
             List<int> outList = new List<int>();
             if (list != null)
             {
-                foreach (var ii in list)
+                foreach (var value in list)
                 {
-                    outList.Add(ii.IntValue());
+                    outList.Add(value.IntValue());
                 }
             }
             return outList;
