@@ -19,7 +19,7 @@ namespace Com.Evmetia.Ims.Screens.Authorization.Fragments {
 		EditText _emailField;
 		EditText _pinCodeField;
 		Button _showBtn;
-		EditText _emailField1;
+		EditText _pinEmailField;
 		Button _sendBtn;
 		
 		SoftInputController _keyboardController;
@@ -76,7 +76,7 @@ namespace Com.Evmetia.Ims.Screens.Authorization.Fragments {
 			_showBtn = rootView.FindViewById<Button>(Resource.Id.btnResume);
 			_showBtn.SetOnClickListener(this);
 
-			_emailField1 = rootView.FindViewById<EditText>(Resource.Id.etEmail);
+			_pinEmailField = rootView.FindViewById<EditText>(Resource.Id.etEmail);
 			_sendBtn = rootView.FindViewById<Button>(Resource.Id.btnContinue);
 			_sendBtn.SetOnClickListener(this);
 			View step2View = rootView.FindViewById(Resource.Id.resumeStep2Form);
@@ -86,9 +86,9 @@ namespace Com.Evmetia.Ims.Screens.Authorization.Fragments {
 			// Both forms are shown together: the hint lookup and the PIN e-mail.
 			step2Header.Visibility = ViewStates.Visible;
 			step2View.Visibility = ViewStates.Visible;
-			_emailField1.Visibility = ViewStates.Visible;
+			_pinEmailField.Visibility = ViewStates.Visible;
 			_sendBtn.Visibility = ViewStates.Visible;
-			_emailField1.Text = login;
+			_pinEmailField.Text = login;
 		}
 		
 		private void PrepareHeader(View header, String label) {
@@ -187,8 +187,8 @@ namespace Com.Evmetia.Ims.Screens.Authorization.Fragments {
 		}
 		
 		private void DoSend() {
-			_keyboardController.HideSoftInput(_emailField1);
-			String email = _emailField1.Text;
+			_keyboardController.HideSoftInput(_pinEmailField);
+			String email = _pinEmailField.Text;
 			if(String.IsNullOrEmpty(email)) {
 				new MaterialCompatBuilder(Activity)
 					.SetMessage(GetString(Resource.String.pass_restore_input_email))
@@ -206,7 +206,7 @@ namespace Com.Evmetia.Ims.Screens.Authorization.Fragments {
 		private void EmailPin() {
 			bool res = false;
 			try {
-				res = EvmeTiaApplication.App.Core.Account.SendPinOnEmail(_emailField1.Text);
+				res = EvmeTiaApplication.App.Core.Account.SendPinOnEmail(_pinEmailField.Text);
 			} catch(Exception) {
 				Console.WriteLine("EmailPin error");
 			}
