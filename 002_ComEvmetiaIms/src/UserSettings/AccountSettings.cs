@@ -25,7 +25,7 @@ namespace Com.Evmetia.Ims.UserSettings
 	{
 		private event Action UserPreferenceReady = () => {};
 
-		public event Action<string, Java.Lang.Object> SharedPreferenceChange = (param0, param1) => {};
+		public event Action<string, Java.Lang.Object> SharedPreferenceChange = (key, value) => {};
 
 		public event Action UserPhotoReady = () => {};
 
