@@ -125,11 +125,11 @@ namespace Com.Evmetia.Ims.Notifications
 		public NotificationCompat.Builder CreateMustUpgradeNotification()
 		{
 			string titleText = this._context.GetString(Resource.String.app_title);
-			string smthWrongText = this._context.GetString(Resource.String.smth_went_wrong);
-			string mustUPgradeText = titleText + " " +smthWrongText;
+			string somethingWrongText = this._context.GetString(Resource.String.smth_went_wrong);
+			string mustUPgradeText = titleText + " " +somethingWrongText;
 			// A null content intent means tapping the notification opens nothing. Auto-cancel
 			// still dismisses it.
-			return PrepareNormalNotification(smthWrongText, titleText, Resource.Drawable.ic_logo_connected, mustUPgradeText, TimeUtils.DateTimeToMilliseconds(DateTime.UtcNow), null).SetAutoCancel(true);
+			return PrepareNormalNotification(somethingWrongText, titleText, Resource.Drawable.ic_logo_connected, mustUPgradeText, TimeUtils.DateTimeToMilliseconds(DateTime.UtcNow), null).SetAutoCancel(true);
 		}
 	}
 }
