@@ -89,7 +89,7 @@ namespace Com.Evmetia.Ims.Screens.Chats
 				// detached, when LoaderManager can no longer be used.
 				if (IsAdded)
 				{
-					LoaderManager.RestartLoader((int)ChatsLoader.ID, null, this);
+					LoaderManager.RestartLoader(ChatsLoader.ID, null, this);
 				}
 			};
 		}
@@ -128,7 +128,7 @@ namespace Com.Evmetia.Ims.Screens.Chats
 		{
 			base.OnActivityCreated(savedInstanceState);
 			SubscribeHandlers();
-			LoaderManager.InitLoader((int)ChatsLoader.ID, null, this);
+			LoaderManager.InitLoader(ChatsLoader.ID, null, this);
 		}
 
 		#region Lifecycle
