@@ -96,9 +96,7 @@ namespace Com.Evmetia.Ims.Screens.Chat
 				{
 					var args = _processedFiles[message.MsgHashCode];
 					message.FileStatus = args.Status;
-					// The double cast compiles whatever the static type is, but throws at run time
-					// if a file message is not a MessageExtaItem.
-					var file = ((MessageExtaItem) (object) message).File;
+					var file = ((MessageExtaItem)message).File;
 					file.Progress = args.Progress;
 					file.DownloadStatus = args.Status;
 				}
