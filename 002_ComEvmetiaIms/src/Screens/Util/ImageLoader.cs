@@ -560,7 +560,7 @@ namespace Com.Evmetia.Ims.Screens.Util
         {
             // When already on the main looper the image is set directly; otherwise it is posted to
             // the UI handler, because views may only be touched there.
-            if ((object) Looper.MyLooper() == (object) Looper.MainLooper)
+            if (Looper.MyLooper() == Looper.MainLooper)
             {
                 SetOnUI(request, imageReference, bitmap, withAnimation);
             }
