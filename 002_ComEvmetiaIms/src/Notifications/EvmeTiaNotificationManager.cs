@@ -144,8 +144,7 @@ public class EvmeTiaNotificationManager
 		private void InitNotificationFactory()
 		{
 			// A SdkInt above 14 selects the JellyBean factory; otherwise the ICS factory is used.
-			int num = (int)Build.VERSION.SdkInt;
-			if (num > 14)
+			if ((int)Build.VERSION.SdkInt > 14)
 				this._notificationFactory = new JellyBeanNotificationFactory(this._context);
 			else
 				this._notificationFactory = new ICSNotificationFactory(this._context);

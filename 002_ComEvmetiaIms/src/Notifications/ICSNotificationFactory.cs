@@ -74,8 +74,7 @@ namespace Com.Evmetia.Ims.Notifications
             {
                 ticker = sender;
             }
-            string s = String.Format(_context.GetString(Resource.String.chats_new_message_text), ticker, chat.LastMessageText);
-            return s;
+            return String.Format(_context.GetString(Resource.String.chats_new_message_text), ticker, chat.LastMessageText);
         }
 
         public override NotificationCompat.Builder CreateContactJoinRequestNotification(Contact contact)
