@@ -50,20 +50,17 @@ namespace Com.Evmetia.Ims.Actions.Navigation
 
         public Intent CreateAuthorizationIntent()
         {
-            var intent = new Intent("com.evmetia.ims.ATHORIZATION");
-            return intent;
+            return new Intent("com.evmetia.ims.ATHORIZATION");
         }
 
         public Intent CreateAuthorizationIntentForSyncAccount()
         {
-            var intent = new Intent("com.evmetia.ims.CREATE_SYNC_ACCOUNT");
-            return intent;
+            return new Intent("com.evmetia.ims.CREATE_SYNC_ACCOUNT");
         }
 
         public Intent CreateExitAppIntent()
         {
-            var intent = new Intent("com.evmetia.ims.FINISH");
-            return intent;
+            return new Intent("com.evmetia.ims.FINISH");
         }
 
         public Intent CreateUpdateMenuIntent()
