@@ -83,8 +83,7 @@ namespace Com.Evmetia.Ims.Screens.Authorization.Fragments
 
         public static AuthorizationFragment NewInstance()
         {
-            AuthorizationFragment fragment = new AuthorizationFragment();
-            return fragment;
+            return new AuthorizationFragment();
         }
 
         public override void OnAttach(Android.App.Activity activity)

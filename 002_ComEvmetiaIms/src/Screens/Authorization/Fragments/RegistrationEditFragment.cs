@@ -31,8 +31,7 @@ namespace Com.Evmetia.Ims.Screens.Authorization.Fragments
 
         public static RegistrationEditFragment NewInstance()
         {
-            var fragment = new RegistrationEditFragment();
-            return fragment;
+            return new RegistrationEditFragment();
         }
 
         public override void OnAttach(Activity activity)

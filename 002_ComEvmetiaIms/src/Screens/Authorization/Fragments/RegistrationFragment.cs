@@ -58,8 +58,7 @@ namespace Com.Evmetia.Ims.Screens.Authorization.Fragments
 
         public static RegistrationFragment NewInstance()
         {
-            RegistrationFragment fragment = new RegistrationFragment();
-            return fragment;
+            return new RegistrationFragment();
         }
 
         public override void OnAttach(Android.App.Activity activity)
