@@ -15,9 +15,7 @@ namespace Com.Evmetia.Ims.Utilities
         public static string ConvertToUTF8String(string baseString)
         {
             byte[] UTF8Bytes = Encoding.Default.GetBytes(baseString);
-            var resultString = Encoding.UTF8.GetString(UTF8Bytes);
-
-            return resultString;
+            return Encoding.UTF8.GetString(UTF8Bytes);
         }
 
         public static SpannableString GetMutiColorString(string baseString, int startpos, int endpos, Color color)

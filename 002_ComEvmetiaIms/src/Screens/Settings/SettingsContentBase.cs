@@ -108,8 +108,7 @@ namespace Com.Evmetia.Ims.Screens.Settings
 		public override RecyclerView.ViewHolder OnCreateViewHolder(ViewGroup parent, int viewType)
 		{
 			var view = LayoutInflater.From(parent.Context).Inflate(GetViewLayoutId(viewType), parent, false);
-			var holder = CreateViewHolder(view, viewType);
-			return holder;
+			return CreateViewHolder(view, viewType);
 		}
 
 		private int GetViewLayoutId(int itemViewType)

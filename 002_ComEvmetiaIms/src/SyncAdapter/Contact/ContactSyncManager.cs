@@ -343,9 +343,7 @@ namespace Com.Evmetia.Ims.SyncAdapter.Contact
             {
                 c.Close();
             }
-            var contact = error ? null : EvmeTiaRawContact.CreateContact(userName, phones, email, false, contactUserId, rawContactId);
-
-            return contact;
+            return error ? null : EvmeTiaRawContact.CreateContact(userName, phones, email, false, contactUserId, rawContactId);
         }
 
         // Set all contacts dirty to false. 

@@ -146,8 +146,7 @@ namespace Com.Evmetia.Ims.Utilities.FileUtilities
 
                     string filePath = Path.Combine(storageData, fullName);
                     Java.IO.File file = new Java.IO.File(filePath);
-                    Uri uri = Android.Net.Uri.FromFile(file);
-                    return uri;
+                    return Android.Net.Uri.FromFile(file);
                 }
             }
             catch (FileNotFoundException)
@@ -438,8 +437,7 @@ namespace Com.Evmetia.Ims.Utilities.FileUtilities
                 return null;
             char [] separatingChars = { '.', '/' };
             string[] parts = path.Split(separatingChars);
-            string extension = parts[parts.Length - 1];
-            return extension;
+            return parts[parts.Length - 1];
         }
 
         /// <summary>
