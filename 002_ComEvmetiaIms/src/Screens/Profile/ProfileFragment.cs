@@ -143,7 +143,7 @@ namespace Com.Evmetia.Ims.Screens.Profile
             _firstLoad = true;
             // Restart rather than init, since the loader may still hold data for the previous
             // contact.
-            LoaderManager.RestartLoader(7830, null, this);
+            LoaderManager.RestartLoader(ProfileLoader.ID, null, this);
         }
 
         public int ProfileId => _contactId;
@@ -199,7 +199,7 @@ namespace Com.Evmetia.Ims.Screens.Profile
             {
                 // InitLoader reuses existing results after a configuration change instead of
                 // querying again.
-                LoaderManager.InitLoader(7830, null, this);
+                LoaderManager.InitLoader(ProfileLoader.ID, null, this);
             }
             EventBusSubscriber.Subscribe<ContactStatusEvent, ContactStatusEventArgs>(OnContactStatusChange);
             EventBusSubscriber.Subscribe<ContactChangeEvent, ContactChangeEventArgs>(OnContactChange);
@@ -252,7 +252,7 @@ namespace Com.Evmetia.Ims.Screens.Profile
                         _slidingPane.CloseDrawer(Android.Support.V4.View.GravityCompat.End);
                         // Reloads after the settings are applied so the header shows the saved
                         // values.
-                        LoaderManager.RestartLoader(7830, null, this);
+                        LoaderManager.RestartLoader(ProfileLoader.ID, null, this);
                     }
                 );
             }
@@ -388,7 +388,7 @@ namespace Com.Evmetia.Ims.Screens.Profile
         {
             if (args.Obj.ID == _contactId)
             {
-                LoaderManager.RestartLoader(7830, null, this);
+                LoaderManager.RestartLoader(ProfileLoader.ID, null, this);
             }
         }
 
@@ -396,7 +396,7 @@ namespace Com.Evmetia.Ims.Screens.Profile
         {
             if (args.Contact.ID == _contactId)
             {
-                LoaderManager.RestartLoader(7830, null, this);
+                LoaderManager.RestartLoader(ProfileLoader.ID, null, this);
             }
         }
 
@@ -407,7 +407,7 @@ namespace Com.Evmetia.Ims.Screens.Profile
         {
             if (_contactId == 0)
             {
-                LoaderManager.RestartLoader(7830, null, this);
+                LoaderManager.RestartLoader(ProfileLoader.ID, null, this);
             }
         }
         #endregion
@@ -737,7 +737,7 @@ namespace Com.Evmetia.Ims.Screens.Profile
             FileUtils.RemoveFile(FileUtils.CreateFileUri("user", "userphotodefault.png").Path);
             EvmeTiaApplication.App.AccountSettings.ImageId = null;
             EvmeTiaApplication.App.AccountSettings.UserPhotoCachedBitmap = null;
-            LoaderManager.RestartLoader(7830, null, this);
+            LoaderManager.RestartLoader(ProfileLoader.ID, null, this);
             Activity.SendBroadcast(IntentFactory.Instance.CreateUpdateMenuIntent());
         }
 
@@ -810,7 +810,7 @@ namespace Com.Evmetia.Ims.Screens.Profile
                             // this block runs on the transport handler, not the UI thread.
                             SafeCallOnUi(() =>
                                     {
-                                        LoaderManager.RestartLoader(7830, null, this);
+                                        LoaderManager.RestartLoader(ProfileLoader.ID, null, this);
                                         Activity.SendBroadcast(IntentFactory.Instance.CreateUpdateMenuIntent());
                                     });
                         });
@@ -825,7 +825,7 @@ namespace Com.Evmetia.Ims.Screens.Profile
                 // Reloads whatever the result, since the phone number may have changed during
                 // verification.
                 case PhoneVerificationRequestCode:
-                    LoaderManager.RestartLoader(7830, null, this);
+                    LoaderManager.RestartLoader(ProfileLoader.ID, null, this);
                     break;
             }
         }
