@@ -745,7 +745,7 @@ namespace Com.Evmetia.Ims.Screens.Profile
         {
             switch (requestCode)
             {
-                case 12445:
+                case PictureController.RequestCodeTakePicture:
                     if (resultCode != (int)Android.App.Result.Ok)
                     {
                         return;
@@ -771,7 +771,7 @@ namespace Com.Evmetia.Ims.Screens.Profile
                     ImageUtils.CreateBitmapFromUriAndStore(Activity, _pictureUri, _pictureUri, ImageUtils.MaxPhotoWidth, ImageUtils.MaxPhotoHeight);
                     OpenChatWithFile(_pictureUri);
                     break;
-                case 12446:
+                case PictureController.RequestCodeChooseFromCamera:
                     if (resultCode != (int)Android.App.Result.Ok)
                     {
                         return;
@@ -781,7 +781,7 @@ namespace Com.Evmetia.Ims.Screens.Profile
                     ImageUtils.CreateBitmapFromUriAndStore(Activity, galleryUri, tempUri, ImageUtils.MaxPhotoWidth, ImageUtils.MaxPhotoHeight);
                     _pictureController.CreateCropBigThumbnailintent(tempUri.Path, tempUri.Path);
                     break;
-                case 12447:
+                case PictureController.RequestCodeCropImageForBigThumbnail:
                     if (resultCode != (int)Android.App.Result.Ok)
                     {
                         return;
@@ -815,7 +815,7 @@ namespace Com.Evmetia.Ims.Screens.Profile
                                     });
                         });
                     break;
-                case 13201:
+                case FileController.RequestCodeGetFile:
                     if (resultCode != (int)Android.App.Result.Ok)
                     {
                         return;
