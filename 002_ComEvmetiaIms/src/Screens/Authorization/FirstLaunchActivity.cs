@@ -370,7 +370,7 @@ namespace Com.Evmetia.Ims.Screens.Authorization {
                 _logger.D("HandleSmsResult: SmsResultEventArgs.Result.SmsSent");
                 // The user gets 90 seconds (90000 ms) for the SMS to arrive before manual entry is
                 // offered.
-                _uiHandler.PostDelayed(OnTimeout, 90000);
+                _uiHandler.PostDelayed(OnTimeout, SmsReceiver.SmsTimeoutTime);
                 RegisterReceiver(_smsVerificationReceiver, _smsVerificationReceiver.SmsIntentFilter);
             }
             else if (args.ResultStatus == SmsResultEventArgs.Result.CodeInvalid) {
