@@ -30,8 +30,8 @@ namespace Com.Evmetia.Ims.Screens.Chat
         /// 60.
         /// </summary>
         private const int MessageCountPerPage = 20;
-        private const int ChatLoaderId = 1222;
-        private const int MessageLoaderId = 1262;
+        private const int ChatLoaderId = ChatLoader.ID;
+        private const int MessageLoaderId = MessagesLoader.ID;
 
         private Context _context;
         private Android.Support.V4.App.LoaderManager _loaderManager;
