@@ -50,28 +50,28 @@ namespace Com.Evmetia.Ims.Actions.Navigation
 
         public Intent CreateAuthorizationIntent()
         {
-            return new Intent("com.evmetia.ims.ATHORIZATION");
+            return new Intent(EvmeTiaActions.ActionAuthorization);
         }
 
         public Intent CreateAuthorizationIntentForSyncAccount()
         {
-            return new Intent("com.evmetia.ims.CREATE_SYNC_ACCOUNT");
+            return new Intent(EvmeTiaActions.ActionCreateSyncAccount);
         }
 
         public Intent CreateExitAppIntent()
         {
-            return new Intent("com.evmetia.ims.FINISH");
+            return new Intent(EvmeTiaActions.ActionFinish);
         }
 
         public Intent CreateUpdateMenuIntent()
         {
-            return new Intent("com.evmetia.ims.MENU_CONTENT_CHANGED");
+            return new Intent(EvmeTiaActions.ActionMenuContentChanged);
 
         }
 
         public Intent CreateAuthorizationIntentForSyncAccount(AccountAuthenticatorResponse response)
         {
-            var intent = new Intent("com.evmetia.ims.AUTH_SYNC");
+            var intent = new Intent(EvmeTiaActions.ActionAuthSync);
             intent.PutExtra("accountAuthenticatorResponse", response);
             return intent;
         }
@@ -95,7 +95,7 @@ namespace Com.Evmetia.Ims.Actions.Navigation
 
         public Intent CreateWindowsFocusChangedIntent(bool hasFocus)
         {
-            var intent = new Intent("com.evmetia.ims.screens.WINDOWFOCUSCHAGED");
+            var intent = new Intent(EvmeTiaActions.ActionWindowsFocusChanged);
             intent.PutExtra("window_has_focus_extra", hasFocus);
             return intent;
         }
