@@ -4,6 +4,7 @@ using Android.Database;
 using Android.Net;
 using Android.OS;
 using Android.Util;
+using Com.Evmetia.Ims.Actions;
 using Com.Evmetia.Ims.Actions.Navigation;
 using Com.Evmetia.Ims.Screen.BaseComponents;
 using Com.Evmetia.Ims.SyncAdapter.Contact;
@@ -51,7 +52,7 @@ namespace Com.Evmetia.Ims.SyncAdapter
             Logger("ResolveIntent");
 
 			// action sync settings
-			if(Intent.Action.Equals("com.evmetia.ims.screens.sync.SYNC_SETTINGS")) {
+			if(Intent.Action.Equals(EvmeTiaActions.ActionOpenSettingsSync)) {
 				HandleOpenSyncSettings();
 				return;
 			}

@@ -10,6 +10,7 @@ using Android.Support.V7.Widget;
 using Android.Text;
 using Android.Views;
 using Android.Widget;
+using Com.Evmetia.Ims.Actions;
 using Com.Evmetia.Ims.Managers;
 using Com.Evmetia.Ims.Screen.BaseComponents;
 using Com.Evmetia.Ims.Screens.Chats;
@@ -23,7 +24,7 @@ using Com.Evmetia.Ims.Utilities.LoggerUtils;
 
 namespace Com.Evmetia.Ims.Screens.Authorization {
     [Activity(Label = "@string/first_launch_activity_name", ScreenOrientation = ScreenOrientation.Portrait)]
-    [IntentFilter(new[] {"com.evmetia.ims.FIRST_LAUNCH"}, Categories = new[] {"android.intent.category.DEFAULT"})]
+    [IntentFilter(new[] {EvmeTiaActions.ActionFirstLaunch}, Categories = new[] {"android.intent.category.DEFAULT"})]
     public class FirstLaunchActivity : CloseableFragmentActivity, View.IOnClickListener, ISmsVerificationCallback,
         CompoundButton.IOnCheckedChangeListener {
 

@@ -3,6 +3,7 @@ using Android.App;
 using Android.Content.PM;
 using Android.OS;
 using Android.Views;
+using Com.Evmetia.Ims.Actions;
 using Com.Evmetia.Ims.Screens.Util;
 using Com.Evmetia.Ims.Screens.Widget;
 using Com.Evmetia.Ims.Screen.BaseComponents;
@@ -11,7 +12,7 @@ using Fragment = Android.Support.V4.App.Fragment;
 namespace Com.Evmetia.Ims.Screens.Billing
 {
     [Activity(Label = "@string/upgrade_title", Theme = "@style/Theme.EvmeTia", ScreenOrientation = ScreenOrientation.Portrait)]
-    [IntentFilter(new[] {"com.evmetia.ims.screens.billing.BILLING"}, Categories = new[] {"android.intent.category.DEFAULT"})]
+    [IntentFilter(new[] {EvmeTiaActions.ActionBilling}, Categories = new[] {"android.intent.category.DEFAULT"})]
     public class BillingActivity : SingleFragmentActivity
     {
         // Adds nothing to the base creation, which already hosts the billing fragment.

@@ -2,6 +2,7 @@ using System;
 using Android.Content;
 using Android.Views;
 using Android.Widget;
+using Com.Evmetia.Ims.Actions;
 using Com.Evmetia.Ims.Screens.Util;
 using Android.OS;
 using Com.Evmetia.Ims.Screens.Widget.MaterialDialog;
@@ -251,7 +252,7 @@ namespace Com.Evmetia.Ims.Screens.Profile
 				{
 					Com.Evmetia.Ims.Managers.HandlerPool.Instance.GetHandler(Com.Evmetia.Ims.Managers.HandlerPool.Type.UI).Post(() =>
 					{
-						_context.SendBroadcast(new Intent("com.evmetia.ims.MENU_CONTENT_CHANGED"));
+						_context.SendBroadcast(new Intent(EvmeTiaActions.ActionMenuContentChanged));
 						callback();
 					});
 				}
