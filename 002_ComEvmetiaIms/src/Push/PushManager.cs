@@ -30,7 +30,7 @@ namespace Com.Evmetia.Ims.Push
         /// Sleep is sent 120,000 ms (2 minutes) after the last activity, so messages that arrive
         /// shortly after still reach a running service.
         /// </summary>
-        private const int PushToSleepDelay = 120000; // Delayed PUSH sleep message (BUG FIX: Incoming message after sleep)
+        private const int PushToSleepDelay = 120000; // Delay before the PUSH sleep message, so a message arriving right after is still handled
         private bool _isGCMSupported = true;
 
         #endregion
