@@ -43,7 +43,7 @@ namespace Com.Evmetia.Ims.Screens.Compose
         public const string Tag = "ParticipantsLoader";
 
         /// <summary>
-        /// 是否为创建chat还是add participant
+        /// Whether a chat is being created or participants are being added
         /// </summary>
         private int _chatId = -1;
 
