@@ -23,7 +23,7 @@ namespace Mono.EvmeTia.Core
     /// Account operations: sign-in, sign-up, PIN, password, hint, profile and contact book upload,
     /// together with the transport and dispose contracts it inherits.
     /// </summary>
-    public interface IAccountPublicCore : ITransportCore, IDisposeable
+    public interface IAccountPublicCore : ITransportCore, IDisposable
     {   
 		/// <summary>
 		/// The result pairs the signed-in user with a flag. The action receives two strings for

@@ -9,7 +9,7 @@ namespace Mono.EvmeTia.Core
     /// Internal chat service; extends the public chat surface with lookups and removals used by
     /// sync and contact handling.
     /// </summary>
-    public interface IChatsCore : IChatsPublicCore, ITransportCore, IDisposeable
+    public interface IChatsCore : IChatsPublicCore, ITransportCore, System.IDisposable
     {
         /// <summary>
         /// Guid is the identity shared across devices during sync, unlike the local integer id.
@@ -32,7 +32,7 @@ namespace Mono.EvmeTia.Core
     /// <summary>
     /// Chat operations exposed to the UI through IPublicCore.Chat.
     /// </summary>
-    public interface IChatsPublicCore : ITransportCore, IDisposeable
+    public interface IChatsPublicCore : ITransportCore, System.IDisposable
     {
         /// <summary>
         /// Chats whose ids are in openedChatsIds are passed to the DAO alongside the recent list;

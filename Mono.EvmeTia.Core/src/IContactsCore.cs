@@ -8,7 +8,7 @@ namespace Mono.EvmeTia.Core
     /// Internal contact service; AddContact(Contact) stores an already built contact without a
     /// remote request.
     /// </summary>
-    public interface IContactsCore : IContactsPublicCore, ITransportCore, IDisposeable
+    public interface IContactsCore : IContactsPublicCore, ITransportCore, System.IDisposable
     {
         void AddContact          (Contact contact);
     }
@@ -16,7 +16,7 @@ namespace Mono.EvmeTia.Core
     /// <summary>
     /// Contact operations exposed to the UI through IPublicCore.Contact.
     /// </summary>
-    public interface IContactsPublicCore : ITransportCore, IDisposeable
+    public interface IContactsPublicCore : ITransportCore, System.IDisposable
     {
         IEnumerable<Contact>        GetContacts                     ();
         IEnumerable<Contact>        GetContacts                     (IList<int> contactsIds);

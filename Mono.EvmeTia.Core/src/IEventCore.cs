@@ -9,7 +9,7 @@ namespace Mono.EvmeTia.Core
     /// Internal event hub; the OnMessage overloads raise notifications for arrivals and status
     /// changes.
     /// </summary>
-    public interface IEventCore : IEventPublicCore, ITransportCore, IDisposeable
+    public interface IEventCore : IEventPublicCore, ITransportCore, System.IDisposable
     {
         void OnMessage                  (Message msg, Chat chat, bool isNewChat);
         /// <summary>
@@ -20,7 +20,7 @@ namespace Mono.EvmeTia.Core
         void OnMessageFileChange        (Message message, FileStatusType fileStatus, Chat chat);
     }
 
-    public interface IEventPublicCore : ITransportCore, IDisposeable
+    public interface IEventPublicCore : ITransportCore, System.IDisposable
     {
         /// <summary>
         /// Sends a typing notice to the chat's participants.

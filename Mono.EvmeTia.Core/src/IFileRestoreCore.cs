@@ -7,7 +7,7 @@ namespace Mono.EvmeTia.Core
     /// <summary>
     /// Resumes file transfers left unfinished for a contact.
     /// </summary>
-    public interface IFileRestoreCore : ITransportCore, IDisposeable
+    public interface IFileRestoreCore : ITransportCore, System.IDisposable
     {
         /// <summary>
         /// oldSt is the contact's previous presence, compared against its new one.

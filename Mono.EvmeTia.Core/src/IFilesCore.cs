@@ -10,12 +10,12 @@ namespace Mono.EvmeTia.Core
     /// <summary>
     /// Internal file service; receives the length of an incoming file message.
     /// </summary>
-    public interface IFilesCore : IFilesPublicCore, ITransportCore, IDisposeable
+    public interface IFilesCore : IFilesPublicCore, ITransportCore, IDisposable
     {	
         void OnFileMessageArrive		(Message msg, long length, Chat chat, bool isNewChat);
     }
 
-    public interface IFilesPublicCore : ITransportCore, IDisposeable
+    public interface IFilesPublicCore : ITransportCore, IDisposable
     {
         /// <summary>
         /// Returns an image id later passed to GetImage as currentImageId.

@@ -3,7 +3,7 @@ namespace Mono.EvmeTia.Core
     /// <summary>
     /// Internal lock service.
     /// </summary>
-    public interface ILockCore : ILockPublicCore, IDisposeable
+    public interface ILockCore : ILockPublicCore, System.IDisposable
     {
     }
 }

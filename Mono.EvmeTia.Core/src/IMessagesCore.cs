@@ -7,7 +7,7 @@ namespace Mono.EvmeTia.Core
 	/// <summary>
 	/// Internal message service; CheckUndeliveredMessages reacts to a contact's presence change.
 	/// </summary>
-	public interface IMessagesCore : IMessagesPublicCore, ITransportCore, IDisposeable
+	public interface IMessagesCore : IMessagesPublicCore, ITransportCore, System.IDisposable
 	{
 	    void SendDeliveredStatus            (Message msg);
         void CheckUndeliveredMessages       (ShowTypes oldSt, Contact contact);

@@ -8,7 +8,7 @@ namespace Mono.EvmeTia.Core
     /// <summary>
     /// Message operations exposed to the UI.
     /// </summary>
-    public interface IMessagesPublicCore : ITransportCore, IDisposeable
+    public interface IMessagesPublicCore : ITransportCore, IDisposable
     {
         /// <summary>
         /// Pages through a chat's messages: count per page, skip from the start of the ordering.

@@ -5,7 +5,7 @@ namespace Mono.EvmeTia.Core
     /// <summary>
     /// Push registration; results arrive through callbacks, not return values.
     /// </summary>
-    public interface IPushPublicCore : ITransportCore, IDisposeable
+    public interface IPushPublicCore : ITransportCore, IDisposable
     {
         /// <summary>
         /// regId is the push registration id also sent by SendOrUpdateRegIdOnServer.

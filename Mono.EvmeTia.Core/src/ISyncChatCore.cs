@@ -10,7 +10,7 @@ namespace Mono.EvmeTia.Core
     /// <summary>
     /// Chat-list sync between devices, run periodically on SyncPeriod.
     /// </summary>
-    public interface ISyncChatCore : ITransportCore, IDisposeable
+    public interface ISyncChatCore : ITransportCore, IDisposable
     {
         void				SyncChats						();
         void				SyncChats						(Contact contact);

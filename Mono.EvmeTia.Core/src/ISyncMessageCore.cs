@@ -10,7 +10,7 @@ namespace Mono.EvmeTia.Core
     /// <summary>
     /// Message history sync, exchanged by periods and message hashes.
     /// </summary>
-    public interface ISyncMessageCore : ITransportCore, IDisposeable
+    public interface ISyncMessageCore : ITransportCore, IDisposable
     {
         void			StartSyncMessages			(IList<string> ok);
         void			SyncMessages				(DateTime time);

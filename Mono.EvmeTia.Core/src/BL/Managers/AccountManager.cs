@@ -31,7 +31,7 @@ namespace Mono.EvmeTia.Core.BL.Managers
     /// and the PIN, the local database opened through the caller's action, the profile, keys and
     /// node configuration kept in it, and the account calls that go over the P2P transport.
     /// </summary>
-    internal class AccountManager : IAccountCore, IAccountPublicCore, ITransportCore, IDisposeable
+    internal class AccountManager : IAccountCore, IAccountPublicCore, ITransportCore, IDisposable
     {
         private const string PhoneBookKey = "phoneBook";
         private const string PhoneBookSeparator = ",";

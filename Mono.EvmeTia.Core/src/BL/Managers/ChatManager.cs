@@ -16,7 +16,7 @@ namespace Mono.EvmeTia.Core.BL.Managers
     /// renames, unread counts and the one chat the user has open. Other devices and users learn
     /// about group changes through the hashes compared by SyncChatManager.
     /// </summary>
-    internal class ChatManager : IChatsCore, IChatsPublicCore, ITransportCore, IDisposeable
+    internal class ChatManager : IChatsCore, IChatsPublicCore, ITransportCore, IDisposable
     {
         /// <summary>
         /// How many chats the recent list holds.

@@ -14,7 +14,7 @@ using Mono.EvmeTia.Core.DAL;
 
 namespace Mono.EvmeTia.Core.BL.Managers
 {
-	internal class ContactManager : IContactsCore, IContactsPublicCore, ITransportCore, IDisposeable
+	internal class ContactManager : IContactsCore, IContactsPublicCore, ITransportCore, IDisposable
     {
         private ICore _core;
         private Dao _dao;

@@ -22,7 +22,7 @@ namespace Mono.EvmeTia.Core.BL.Managers
 {
     
 
-	internal class EventManager : IEventCore, IEventPublicCore, ITransportCore, IDisposeable
+	internal class EventManager : IEventCore, IEventPublicCore, ITransportCore, IDisposable
 	{
 		//timeout for delivery ack
 		private const int SendMessageTimeout = 25000;

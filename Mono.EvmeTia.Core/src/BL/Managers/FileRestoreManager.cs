@@ -14,7 +14,7 @@ using Action = System.Action;
 
 namespace Mono.EvmeTia.Core.BL.Managers
 {
-    public class FileRestoreManager : IFileRestoreCore, ITransportCore, IDisposeable
+    public class FileRestoreManager : IFileRestoreCore, ITransportCore, IDisposable
     {
         private const int FileInPauseTimeoutMinutes = 60 * 12; // 720min.  12Hour.    
 

@@ -17,7 +17,7 @@ namespace Mono.EvmeTia.Core.BL.Managers
     /// Handles incoming chat packets, read and delivery status, edits, deletes and history removal,
     /// and pushes the resulting acks and updates onto the secure transport queue.
     /// </summary>
-    class MessageManager : IMessagesCore, IMessagesPublicCore, ITransportCore, IDisposeable
+    class MessageManager : IMessagesCore, IMessagesPublicCore, ITransportCore, IDisposable
     {
         private ICore _core;
         private Dao _dao;

@@ -12,7 +12,7 @@ using LordaNix.Communication;
 
 namespace Mono.EvmeTia.Core.BL.Managers
 {
-    public partial class SyncChatManager : ISyncChatCore, ITransportCore, IDisposeable
+    public partial class SyncChatManager : ISyncChatCore, ITransportCore, IDisposable
     {
         private readonly ICore _core;
         private readonly Dao _dao;

@@ -17,7 +17,7 @@ using MessageType = LordaNix.Cry.Events.MessageType;
 
 namespace Mono.EvmeTia.Core.BL.Managers
 {
-    public class SyncMessageManager : ISyncMessageCore, ITransportCore, IDisposeable
+    public class SyncMessageManager : ISyncMessageCore, ITransportCore, IDisposable
     {
         private const int PeriodMs = 300000;
 

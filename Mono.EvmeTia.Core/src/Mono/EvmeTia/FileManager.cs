@@ -13,7 +13,7 @@ using File = Mono.EvmeTia.Core.BL.Models.File;
 
 namespace Mono.EvmeTia
 {
-    internal class FileManager : IFilesCore, IFilesPublicCore, ITransportCore, IDisposeable
+    internal class FileManager : IFilesCore, IFilesPublicCore, ITransportCore, IDisposable
     {
         private ICore _core;
         private Dao _dao;
@@ -311,7 +311,7 @@ namespace Mono.EvmeTia
 
         #endregion
 
-        #region Implementation of IDisposeable
+        #region Implementation of IDisposable
 
         public void Dispose()
         {
