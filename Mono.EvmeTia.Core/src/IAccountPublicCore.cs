@@ -29,20 +29,20 @@ namespace Mono.EvmeTia.Core
 		/// The result pairs the signed-in user with a flag. The action receives two strings for
 		/// opening the local database.
 		/// </summary>
-		Tuple<UserInfo, bool> SignInR2 (string login, string password, FileInfo containerLocation, Dictionary<string, string> deviceInfo, Action<string, string> openDbAction);
+		Tuple<UserInfo, bool> SignInWithContainer (string login, string password, FileInfo containerLocation, Dictionary<string, string> deviceInfo, Action<string, string> openDbAction);
 
         void SetStatus (ShowTypes type);
 
 		/// <summary>
-		/// Same as SignInR2 but also takes a PIN. The action is called to open the local database.
+		/// Same as SignInWithContainer but also takes a PIN. The action is called to open the local database.
 		/// </summary>
-		UserInfo SignInR3 (string login, string password, int pin, Dictionary<string, string> deviceInfo, Action<string, string> openDbAction, FileInfo containerLocation);
+		UserInfo SignInOnNewDevice (string login, string password, int pin, Dictionary<string, string> deviceInfo, Action<string, string> openDbAction, FileInfo containerLocation);
 
 		/// <summary>
 		/// The action receives what is needed to create the local database for the new account at
 		/// containerLocation.
 		/// </summary>
-		UserInfo SignUp2(string username, string pass, int pin, string email, string hint, Dictionary<string,string> deviceInfo, Action<string, string> createDbAction, FileInfo containerLocation);
+		UserInfo SignUp(string username, string pass, int pin, string email, string hint, Dictionary<string,string> deviceInfo, Action<string, string> createDbAction, FileInfo containerLocation);
 
         bool IsPasswordValid(string password, FileInfo cryptoContainerConfigFile);
 

@@ -49,7 +49,7 @@ namespace EvmeTia.Tests.Core
 			var user = _stand.SignUp("bob");
 			var device = _stand.NewDevice();
 
-			var e = Assert.ThrowsAny<AdrException>(() => device.Core.Account.SignInR3(user.Login, "wrong", CoreStand.Pin,
+			var e = Assert.ThrowsAny<AdrException>(() => device.Core.Account.SignInOnNewDevice(user.Login, "wrong", CoreStand.Pin,
 				device.Info, device.CreateDatabase, device.Container));
 
 			Assert.Equal(ServiceException.ErrorCodes.IncorrectPassword, e.Code);
@@ -62,9 +62,9 @@ namespace EvmeTia.Tests.Core
 			var user = _stand.SignUp("cid");
 			var other = _stand.NewDevice();
 
-			Assert.Throws<PinIsNeededException>(() => other.Core.Account.SignInR2(user.Login, CoreStand.Password,
+			Assert.Throws<PinIsNeededException>(() => other.Core.Account.SignInWithContainer(user.Login, CoreStand.Password,
 				user.Container, other.Info, other.CreateDatabase));
-			var again = user.Core.Account.SignInR2(user.Login, CoreStand.Password, user.Container, user.Info, user.CreateDatabase);
+			var again = user.Core.Account.SignInWithContainer(user.Login, CoreStand.Password, user.Container, user.Info, user.CreateDatabase);
 			Assert.Equal(user.UserId, again.Item1.Profile.UserId);
 		}
 

@@ -80,7 +80,7 @@ namespace EvmeTia.Tests.Core
 			var device = NewDevice();
 			device.Login = name + Guid.NewGuid().ToString("N").Substring(0, 8);
 			device.Email = device.Login + "@example.com";
-			device.User = device.Core.Account.SignUp2(device.Login, Password, Pin, device.Email, "hint of " + device.Login,
+			device.User = device.Core.Account.SignUp(device.Login, Password, Pin, device.Email, "hint of " + device.Login,
 				device.Info, device.CreateDatabase, device.Container);
 			return device;
 		}
@@ -91,7 +91,7 @@ namespace EvmeTia.Tests.Core
 			var device = NewDevice();
 			device.Login = first.Login;
 			device.Email = first.Email;
-			device.User = device.Core.Account.SignInR3(first.Login, Password, Pin, device.Info, device.CreateDatabase,
+			device.User = device.Core.Account.SignInOnNewDevice(first.Login, Password, Pin, device.Info, device.CreateDatabase,
 				device.Container);
 			return device;
 		}

@@ -73,7 +73,7 @@ namespace Mono.EvmeTia.Core.BL.Managers
         /// the account and certifies a new key. The flag tells whether the container had to be
         /// rewritten because the server holds another PIN (changed on another device).
         /// </summary>
-        public Tuple<UserInfo, bool> SignInR2(string login, string password, FileInfo containerLocation,
+        public Tuple<UserInfo, bool> SignInWithContainer(string login, string password, FileInfo containerLocation,
                                               Dictionary<string, string> deviceInfo, Action<string, string> openDbAction)
         {
             var container = _securityManager.OpenCryptoContainer(System.IO.File.ReadAllBytes(containerLocation.FullName), password);
@@ -98,7 +98,7 @@ namespace Mono.EvmeTia.Core.BL.Managers
         /// Sign-in on a new device: the PIN registers the device with the server and a new
         /// container is written at containerLocation.
         /// </summary>
-        public UserInfo SignInR3(string login, string password, int pin, Dictionary<string, string> deviceInfo,
+        public UserInfo SignInOnNewDevice(string login, string password, int pin, Dictionary<string, string> deviceInfo,
                                  Action<string, string> openDbAction, FileInfo containerLocation)
         {
             var keys = _securityManager.GenerateKeyPair();
@@ -115,7 +115,7 @@ namespace Mono.EvmeTia.Core.BL.Managers
             return OpenAccount(response, keys.Item2, container, openDbAction);
         }
 
-        public UserInfo SignUp2(string username, string pass, int pin, string email, string hint,
+        public UserInfo SignUp(string username, string pass, int pin, string email, string hint,
                                 Dictionary<string, string> deviceInfo, Action<string, string> createDbAction,
                                 FileInfo containerLocation)
         {

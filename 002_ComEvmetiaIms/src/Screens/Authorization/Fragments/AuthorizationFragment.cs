@@ -271,7 +271,7 @@ namespace Com.Evmetia.Ims.Screens.Authorization.Fragments
                 : EvmeTiaApplication.App.AccountSettings.GetUserContainerInfo(_loginField.Text);
 
             var containerInfo = FileUtils.GetContainerInfo(_login);
-            // With no container file for this login, the PIN path is used and SignInR3 creates the
+            // With no container file for this login, the PIN path is used and SignInOnNewDevice creates the
             // container.
             if (!containerInfo.Exists) // First login
             {
@@ -285,7 +285,7 @@ namespace Com.Evmetia.Ims.Screens.Authorization.Fragments
                     {
                         // Runs on the worker from DoWorkAction; UI work after this point is posted
                         // back to the UI handler.
-                        var res = EvmeTiaApplication.App.Core.Account.SignInR2(_login, _passwordField.Text, containerInfo, EvmeTiaApplication.App.DeviceInfo, EvmeTiaApplication.App.CreateDatabase);
+                        var res = EvmeTiaApplication.App.Core.Account.SignInWithContainer(_login, _passwordField.Text, containerInfo, EvmeTiaApplication.App.DeviceInfo, EvmeTiaApplication.App.CreateDatabase);
                         _response = res.Item1;
                         EvmeTiaApplication.App.Core.Account.EncryptContainerAndWriteByConfig(EvmeTiaApplication.App.GetDeviceId(), FileUtils.GetContainerConfigInfo(), _response.Container);
 	                    StoreUserCredentials(_response);
@@ -329,7 +329,7 @@ namespace Com.Evmetia.Ims.Screens.Authorization.Fragments
                     // lookup used in DoSignIn.
                     _login = _loginField.Text;
 
-                    _response = EvmeTiaApplication.App.Core.Account.SignInR3(
+                    _response = EvmeTiaApplication.App.Core.Account.SignInOnNewDevice(
                         _login,
                         _passwordField.Text,
                         pin,

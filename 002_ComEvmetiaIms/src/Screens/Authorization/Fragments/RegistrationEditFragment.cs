@@ -94,7 +94,7 @@ namespace Com.Evmetia.Ims.Screens.Authorization.Fragments
             {
                 try
                 {
-                    UserInfo resp = EvmeTiaApplication.App.Core.Account.SignUp2(
+                    UserInfo resp = EvmeTiaApplication.App.Core.Account.SignUp(
                             _usernameField.Text,
                             _pass,
                             int.Parse(_pinField.Text),
