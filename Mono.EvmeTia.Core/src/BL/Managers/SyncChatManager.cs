@@ -234,7 +234,7 @@ namespace Mono.EvmeTia.Core.BL.Managers
                     };
                     var me = _dao.KeyValue.GetProfile();
                     var userIds = syncChat.Participants.Select(r => r.UserId).ToList();
-                    var contactss = _dao.Contact.GetMany(contact => userIds.Contains(contact.UserId)).ToList();
+                    var contacts = _dao.Contact.GetMany(contact => userIds.Contains(contact.UserId)).ToList();
                     var diff = new List<ChatsToContactsRelation>();
                     foreach (var r in syncChat.Participants)
                     {
@@ -244,7 +244,7 @@ namespace Mono.EvmeTia.Core.BL.Managers
                             newChat.MyAction = r.Action;
                             continue;
                         }
-                        var contact = contactss.FirstOrDefault(c => r.UserId == c.UserId);
+                        var contact = contacts.FirstOrDefault(c => r.UserId == c.UserId);
                         if (contact == null)
                         {
                             contact = new Contact
@@ -256,7 +256,7 @@ namespace Mono.EvmeTia.Core.BL.Managers
                                 Subscription = 0
                             };
                             _dao.Contact.Save(contact);
-                            contactss.Add(contact);
+                            contacts.Add(contact);
                         }
                         var relation = new ChatsToContactsRelation
                         {
