@@ -71,7 +71,7 @@ namespace LordaNix.Cry.Senders
         private byte[] oldData;
         private int _oldDataLength;
         private int _attemps;
-        private FuzzyEvent _fe;
+        private FuzzyEvent _progressTimer;
         private FuzzyEvent _feResend;
         private long _speed;
         private long _oldSpeed;
@@ -126,7 +126,7 @@ namespace LordaNix.Cry.Senders
 
             // Progress is reported every 500 ms and stalls are checked every 2 s, each with its
             // own jitter.
-            _fe = FuzzyTimer.Instance.DoEvery(Todo, NotifyPeriod, NotifyPeriod / 2);
+            _progressTimer = FuzzyTimer.Instance.DoEvery(OnProgressTick, NotifyPeriod, NotifyPeriod / 2);
             _feResend = FuzzyTimer.Instance.DoEvery(CheckResend, 2000, 1000);
         }
 
@@ -210,7 +210,7 @@ namespace LordaNix.Cry.Senders
             return _oldSpeed != _speed || _oldType != _status;
         }
 
-        private void Todo(DateTime dateTime)
+        private void OnProgressTick(DateTime dateTime)
         {
             PushState(SendBytes);
             _speed = ComputeSpeed();
@@ -373,7 +373,7 @@ namespace LordaNix.Cry.Senders
         public void ReleaseState()
         {
             Console.WriteLine("++ Close sender stream.");
-            _fe.TryCancel();
+            _progressTimer.TryCancel();
             _feResend.TryCancel();
             // Closing errors are swallowed, so calling release a second time, as cancel and
             // replacement may do, has no effect.

@@ -46,7 +46,7 @@ namespace LordaNix.Cry.Senders
 
 
 
-        private FuzzyEvent _fe;
+        private FuzzyEvent _progressTimer;
         private FuzzyEvent _feSendAck;
 
         private FileStatusType _oldType = FileStatusType.Stopped;
@@ -81,7 +81,7 @@ namespace LordaNix.Cry.Senders
             _fileStatusEvent = _node.HandlerMgr.GetEvent<FileEvent>();
             _fileAckEvent = _node.HandlerMgr.GetEvent<FileEventAck>();
 
-            _fe = FuzzyTimer.Instance.DoEvery(Todo, NotifyPeriod, 250);
+            _progressTimer = FuzzyTimer.Instance.DoEvery(OnProgressTick, NotifyPeriod, 250);
             _feSendAck = FuzzyTimer.Instance.DoEvery(CheckAck, 1000, NotifyPeriod);
         }
 
@@ -159,7 +159,7 @@ namespace LordaNix.Cry.Senders
             return _oldDownloadCount != _downloadCount || _oldSpeed != _speed || _oldType != Status;
         }
 
-        private void Todo(DateTime dateTime)
+        private void OnProgressTick(DateTime dateTime)
         {
             PushState(_downloadCount);
             _speed = ComputeSpeed();
@@ -212,7 +212,7 @@ namespace LordaNix.Cry.Senders
         public void ReleaseState()
         {
             Console.WriteLine("-- Close receiver stream.");
-            _fe.TryCancel();
+            _progressTimer.TryCancel();
             _feSendAck.TryCancel();
 
             _node.FileManager.RemoveState(FileHash);

@@ -18,7 +18,7 @@ namespace LordaNix.Cry.Senders
         public const int StatisticCount = 20;
         private readonly LinkedList<long> _statsList = new LinkedList<long>();
         private readonly IFileStateStatistic _inputFileState;
-        private readonly FuzzyEvent _fe;
+        private readonly FuzzyEvent _progressTimer;
         private readonly FileEvent _statusEvent;
 
         private int _percents ;
@@ -39,7 +39,7 @@ namespace LordaNix.Cry.Senders
         {
             _inputFileState = inputFileState;
             _statusEvent = fileStatusEvent;
-            _fe = FuzzyTimer.Instance.DoEvery(Todo, NotifyPeriod, 250);
+            _progressTimer = FuzzyTimer.Instance.DoEvery(OnProgressTick, NotifyPeriod, 250);
             _running = 1;
             _percents = 0;
             StatusType = FileStatusType.InProgress;
@@ -97,7 +97,7 @@ namespace LordaNix.Cry.Senders
             return (int) ((_inputFileState.TransmittedBytes*100)/_inputFileState.FileSize);
         }
 
-        private void Todo(DateTime dateTime)
+        private void OnProgressTick(DateTime dateTime)
         {
             if (_running != 1)
                 return;
@@ -164,7 +164,7 @@ namespace LordaNix.Cry.Senders
         public void Stop()
         {
             Interlocked.Exchange(ref _running, 0);
-            _fe.TryCancel();
+            _progressTimer.TryCancel();
         }
     }
 }
