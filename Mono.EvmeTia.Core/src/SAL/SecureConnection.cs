@@ -41,7 +41,7 @@ namespace Mono.EvmeTia.Core.SAL
 			State = ConState.Connecting;
 			base.Connect();
 			if (LoginConnectionLog.Enabled)
-				ProtocolLog.Write(LoginConnectionLog, String.Format ("Connected to {0}", _s.RemoteEndPoint));
+				ProtocolLog.Write(LoginConnectionLog, String.Format ("Connected to {0}", _socket.RemoteEndPoint));
 			// Handshake needs the socket connected by base.Connect; if that throws, State is left
 			// at Connecting.
 			State = ConState.Handshake;
@@ -59,7 +59,7 @@ namespace Mono.EvmeTia.Core.SAL
 
 		public void Handshake()
 		{
-            NetworkStream tcp_stream = new NetworkStream(_s);
+            NetworkStream tcp_stream = new NetworkStream(_socket);
 			try {
 				// The callback checks the server chain against the built-in CA, the only trust
 				// anchor, so a server chain that does not lead to it fails.

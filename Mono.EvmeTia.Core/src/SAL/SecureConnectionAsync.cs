@@ -43,7 +43,7 @@ namespace Mono.EvmeTia.Core.SAL
             State = ConState.Connecting;
 			base.Connect();
 			if (LoginConnectionLog.Enabled)
-				ProtocolLog.Write(LoginConnectionLog, String.Format("Connected to {0}", _s.RemoteEndPoint));
+				ProtocolLog.Write(LoginConnectionLog, String.Format("Connected to {0}", _socket.RemoteEndPoint));
 			State = ConState.Handshake;
 			Handshake();
 		}
@@ -62,7 +62,7 @@ namespace Mono.EvmeTia.Core.SAL
 			// From .NET: BeginAuthenticateAsClient / EndAuthenticateAsClient 
 			// http://msdn.microsoft.com/pt-br/library/system.net.security.sslstream(VS.80).aspx
 
-            NetworkStream tcp_stream = new NetworkStream(_s);
+            NetworkStream tcp_stream = new NetworkStream(_socket);
             stream = new SslStream(tcp_stream, false, ValidateCert);
             
             ProtocolLog.WriteIf(LoginConnectionLog, "Begin handshake ...");

@@ -14,7 +14,7 @@ namespace Mono.EvmeTia.Core.SAL
 	{
 		protected int Port;
 		protected string Address;
-		protected Socket _s;
+		protected Socket _socket;
     protected const int BuffLength = 4096;
     protected byte[] Buff = new byte[BuffLength];
 		
@@ -23,9 +23,9 @@ namespace Mono.EvmeTia.Core.SAL
 		{    
 			Port = port;
 			Address = address;
-			_s = new Socket(AddressFamily.InterNetwork, SocketType.Stream, ProtocolType.Tcp);
-			_s.ReceiveTimeout = 15*1000; //15 seconds
-			_s.SendTimeout = 15*1000; //15 seconds
+			_socket = new Socket(AddressFamily.InterNetwork, SocketType.Stream, ProtocolType.Tcp);
+			_socket.ReceiveTimeout = 15*1000; //15 seconds
+			_socket.SendTimeout = 15*1000; //15 seconds
 		}
 		
 		/**
@@ -33,7 +33,7 @@ namespace Mono.EvmeTia.Core.SAL
 		 */
 		public virtual bool IsActive()
 		{
-			return _s.Connected;
+			return _socket.Connected;
 		}
 		
 		/**
@@ -77,7 +77,7 @@ namespace Mono.EvmeTia.Core.SAL
 		protected virtual void Send(Object data)
 		{
 			ProtocolLog.WriteIf(CryLog.LoginConnectionLog, "Begin sending ...");
-			_s.Send(ConvertData(data));
+			_socket.Send(ConvertData(data));
 		}
 
     /**
@@ -90,7 +90,7 @@ namespace Mono.EvmeTia.Core.SAL
 			ProtocolLog.WriteIf(CryLog.LoginConnectionLog, "Begin receiving ...");
 			// A single Receive call reads at most 4096 bytes, so a longer or split reply is
 			// decoded from a partial buffer. Zero bytes means the peer has closed the connection.
-			int bytes_read = _s.Receive(Buff);
+			int bytes_read = _socket.Receive(Buff);
 			object response = this.ConvertData( Buff, 0, bytes_read );
 			return response;
 		}
@@ -99,14 +99,14 @@ namespace Mono.EvmeTia.Core.SAL
 		{
 			// Address must be a literal IPv4 address; host names make IPAddress.Parse throw.
 			IPEndPoint ep = new IPEndPoint( IPAddress.Parse( Address ), Port );
-			_s.Connect( ep );
+			_socket.Connect( ep );
 		}
 		
 		public virtual void Stop()
 		{
 			// Throws if the socket was never connected.
-			_s.Shutdown(SocketShutdown.Both);
-			_s.Close();
+			_socket.Shutdown(SocketShutdown.Both);
+			_socket.Close();
 		}
 	}
 }

@@ -16,7 +16,7 @@ namespace Mono.EvmeTia.Core.SAL
 		protected const int TIMEOUT_IN_SECOND = 30;
 		protected int Port;
 		protected string Address;
-		protected Socket _s;
+		protected Socket _socket;
 		protected int ReceivedBytes;
 		protected int ResponseLength;
 		protected byte[] Buff = new byte[8192];
@@ -26,17 +26,17 @@ namespace Mono.EvmeTia.Core.SAL
 			Port = port;
 			Address = address;
 			
-			_s = new Socket (AddressFamily.InterNetwork, SocketType.Stream, ProtocolType.Tcp);
+			_socket = new Socket (AddressFamily.InterNetwork, SocketType.Stream, ProtocolType.Tcp);
 			// socket shutdown or close don't let immediate reuse of socket!!
 		
-			_s.ExclusiveAddressUse = true;
-			_s.NoDelay = true;
-			_s.ReceiveBufferSize = BuffLength + 1;
-			_s.SendBufferSize = BuffLength + 1;
+			_socket.ExclusiveAddressUse = true;
+			_socket.NoDelay = true;
+			_socket.ReceiveBufferSize = BuffLength + 1;
+			_socket.SendBufferSize = BuffLength + 1;
 		}
 
 		public virtual bool IsActive() {
-            return _s.Connected;
+            return _socket.Connected;
 		}
 
 		public virtual object SendAndReceive(object data) {
@@ -73,18 +73,18 @@ namespace Mono.EvmeTia.Core.SAL
 			
 			ProtocolLog.WriteIf( LoginConnectionLog,"Begin sending ...");
 			byte[] bytes = ConvertData(data);
-			IAsyncResult rSend = _s.BeginSend(bytes, 0, bytes.Length, SocketFlags.None, null, null);
+			IAsyncResult rSend = _socket.BeginSend(bytes, 0, bytes.Length, SocketFlags.None, null, null);
 			
 			// Waits 10 seconds; on timeout the pending send is left outstanding and an exception
 			// is thrown.
 			bool complete = rSend.AsyncWaitHandle.WaitOne(10000, false);
 			ProtocolLog.WriteIf (LoginConnectionLog, "Send result wait 10sec: " + complete);
 			if (complete) {
-				int sent = _s.EndSend(rSend);
+				int sent = _socket.EndSend(rSend);
 				ProtocolLog.WriteIf( LoginConnectionLog, String.Format ("End sending of {0} bytes", sent));
 			} else {
 				if (LoginConnectionLog.Enabled)
-					ProtocolLog.Write(LoginConnectionLog, String.Format ("Failed to send data to {0} : {1}", _s.RemoteEndPoint, "Timeout."));
+					ProtocolLog.Write(LoginConnectionLog, String.Format ("Failed to send data to {0} : {1}", _socket.RemoteEndPoint, "Timeout."));
 				throw new Exception ("Failed to send!");
 			}
 		}
@@ -100,11 +100,11 @@ namespace Mono.EvmeTia.Core.SAL
 		private void ReceiveInner() {
 			// Appends after the bytes already held, so the total message must fit in BuffLength
 			// bytes.
-			IAsyncResult rReceive = _s.BeginReceive(Buff, ReceivedBytes, BuffLength - ReceivedBytes, SocketFlags.None, null, null);
+			IAsyncResult rReceive = _socket.BeginReceive(Buff, ReceivedBytes, BuffLength - ReceivedBytes, SocketFlags.None, null, null);
 			bool complete = rReceive.AsyncWaitHandle.WaitOne(10000, false);
 			ProtocolLog.WriteIf (LoginConnectionLog, "Receive result wait 10sec: " + complete);
 			if (complete) {
-				int readBytes = _s.EndReceive(rReceive);
+				int readBytes = _socket.EndReceive(rReceive);
 				if (readBytes == 0) {
 					throw new Exception("Failed to receive data from server! May be connection is closed.");
 				} else {
@@ -125,7 +125,7 @@ namespace Mono.EvmeTia.Core.SAL
 				}
 			} else {
 				if (LoginConnectionLog.Enabled)
-					ProtocolLog.Write(LoginConnectionLog, String.Format ("Failed to send data to {0} : {1}", _s.RemoteEndPoint, "Timeout."));
+					ProtocolLog.Write(LoginConnectionLog, String.Format ("Failed to send data to {0} : {1}", _socket.RemoteEndPoint, "Timeout."));
 				throw new Exception ("Failed to receive data from server!");
 			}
 		}
@@ -137,11 +137,11 @@ namespace Mono.EvmeTia.Core.SAL
 			ProtocolLog.WriteIf( LoginConnectionLog,"Begin connecting to " + Address + ":" + Port + " ...");
 			var connector = new IPEndPoint(IPAddress.Parse(Address), Port);
 			
-			IAsyncResult rConnect = _s.BeginConnect(connector, null, null);
+			IAsyncResult rConnect = _socket.BeginConnect(connector, null, null);
 			bool complete = rConnect.AsyncWaitHandle.WaitOne(10000, false);
 			ProtocolLog.WriteIf (LoginConnectionLog, "Connect result wait: " + complete);
 			if (complete) {
-				_s.EndConnect(rConnect);
+				_socket.EndConnect(rConnect);
 				if (LoginConnectionLog.Enabled)
 					ProtocolLog.Write(LoginConnectionLog, String.Format ("Socket connected to {0}", connector));
 			} else {
@@ -155,12 +155,12 @@ namespace Mono.EvmeTia.Core.SAL
             {
 				// Errors from shutting down an already closed socket are ignored; the socket is
 				// dropped either way, so this object cannot reconnect.
-				_s.Shutdown(SocketShutdown.Both);
-				_s.Close ();
+				_socket.Shutdown(SocketShutdown.Both);
+				_socket.Close ();
 			}
             catch { }
 
-            _s = null;
+            _socket = null;
         }
 	}
 }
