@@ -8,8 +8,8 @@ namespace Mono.EvmeTia
 	public class ExecutionWatcher
 	{
 		private const string TAG = "ExecutionWatcher";
-		private static ExecutionWatcher mExecutionWatcher;
-		private Stopwatch Sw;
+		private static ExecutionWatcher _instance;
+		private Stopwatch _stopwatch;
 		private string MethodName;
 
 
@@ -19,33 +19,33 @@ namespace Mono.EvmeTia
 		/// </summary>
 		public static ExecutionWatcher Instance
 		{
-			get { if (mExecutionWatcher != null)
-				      return mExecutionWatcher; 
+			get { if (_instance != null)
+				      return _instance; 
 				  else
 					  return new ExecutionWatcher (); }
 		}
 
 		private ExecutionWatcher()
 		{
-			mExecutionWatcher = this;
+			_instance = this;
 
-			Sw = new Stopwatch();
+			_stopwatch = new Stopwatch();
 		}
 
 		public void StartWatch(string methodName)
 		{
 			MethodName = methodName;
-			Sw.Reset();
-			Sw.Start();
+			_stopwatch.Reset();
+			_stopwatch.Start();
 		}
 
 		public void Stopwatch()
 		{
 			// Stop the timer
 			
-			Sw.Stop();
+			_stopwatch.Stop();
 			// In milliseconds, kept readable after the call.
-			ExecutionTime = Sw.Elapsed.TotalMilliseconds;
+			ExecutionTime = _stopwatch.Elapsed.TotalMilliseconds;
 			ShowResults(MethodName,ExecutionTime);
 		}
 
