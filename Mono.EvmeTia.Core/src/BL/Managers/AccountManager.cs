@@ -106,7 +106,7 @@ namespace Mono.EvmeTia.Core.BL.Managers
 
             var container = new Container
             {
-                DbPassword = SecurityManager.GenerateBDPassword(),
+                DbPassword = SecurityManager.GenerateDbPassword(),
                 Pin2 = pin,
                 Version = DateTime.UtcNow
             };
@@ -134,7 +134,7 @@ namespace Mono.EvmeTia.Core.BL.Managers
 
             var container = new Container
             {
-                DbPassword = SecurityManager.GenerateBDPassword(),
+                DbPassword = SecurityManager.GenerateDbPassword(),
                 Pin2 = pin,
                 Version = DateTime.UtcNow
             };

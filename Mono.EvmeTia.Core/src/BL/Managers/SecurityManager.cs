@@ -28,7 +28,7 @@ namespace Mono.EvmeTia.Core.BL.Managers
             return null;
         }
 
-        public static string GenerateBDPassword()
+        public static string GenerateDbPassword()
         {
             return Guid.NewGuid().ToString("N");
         }
