@@ -109,9 +109,9 @@ namespace Mono.EvmeTia.Core.DAL
                      .ToList();
         }
 
-        public void UpdateChatParticipantHash(int chatId, int hashNes)
+        public void UpdateChatParticipantHash(int chatId, int newHash)
         {
-            Db.Execute("UPDATE Chat SET ParticipantsHash = ? WHERE ID = ?", hashNes, chatId);
+            Db.Execute("UPDATE Chat SET ParticipantsHash = ? WHERE ID = ?", newHash, chatId);
         }
 
         /// <summary>

@@ -148,9 +148,9 @@ namespace Mono.EvmeTia.Core.DAL
         IEnumerable<int>                GetChatParticipantsIds          (int chatId, LordaNix.Cry.ChatParticipantActionType action);
 
         /// <summary>
-        /// hashNes is the new participant hash value.
+        /// newHash is the new participant hash value.
         /// </summary>
-        void                            UpdateChatParticipantHash       (int chatId, int hashNes);
+        void                            UpdateChatParticipantHash       (int chatId, int newHash);
         IEnumerable<Contact>            GetNotInChatContacts            (int chatId);
         /// <summary>
         /// count limits how many recent chats are returned.
