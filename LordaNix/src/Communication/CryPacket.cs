@@ -45,8 +45,8 @@ namespace LordaNix.Communication
             var mHeader = MemBlock.Reference(header);
             // The header and payload are joined without copying. The payload is referenced, so
             // later changes to it alter this packet.
-            _icpacket = new CopyList(mHeader, payload);
-            _icpayload = payload;
+            _packetCopyable = new CopyList(mHeader, payload);
+            _payloadCopyable = payload;
         }
 
         public CryPacket(MemBlock block)
@@ -57,14 +57,14 @@ namespace LordaNix.Communication
                 throw new Exception("Faild to parse memblock.");
             }
 
-            _icpacket = _packet = block;
+            _packetCopyable = _packet = block;
             SourceAddress = new CryTransportAddress(NumberSerializer.ReadInt(block, 0));
             DestinationAddress = new CryTransportAddress(NumberSerializer.ReadInt(block, 4));
             // An unknown byte value still casts to Types without error. Callers must handle values
             // outside the enum.
             Type = (Types) block[8];
             // The payload is a slice that shares memory with the incoming block.
-            _icpayload = _payload = block.Slice(HeaderLength);
+            _payloadCopyable = _payload = block.Slice(HeaderLength);
         }
     }
 }

@@ -7,12 +7,12 @@ namespace LordaNix.Communication
     /// </summary>
     public abstract class DataPacket
     {
-        protected ICopyable _icpacket;
+        protected ICopyable _packetCopyable;
         protected MemBlock _packet;
 
         public ICopyable ICPacket
         {
-            get { return _icpacket; } 
+            get { return _packetCopyable; } 
         }
 
         public MemBlock Packet
@@ -20,15 +20,15 @@ namespace LordaNix.Communication
             get
             {
                 // The copy happens at most once. Later calls return the cached block, so changes
-                // made to _icpacket afterwards are not reflected.
+                // made to _packetCopyable afterwards are not reflected.
                 if (null == _packet)
                 {
                     // When the source is already a MemBlock it is reused without copying.
-                    _packet = _icpacket as MemBlock;
+                    _packet = _packetCopyable as MemBlock;
                     if (null == _packet)
                     {
-                        byte[] buff = new byte[_icpacket.Length];
-                        _icpacket.CopyTo(buff, 0);
+                        byte[] buff = new byte[_packetCopyable.Length];
+                        _packetCopyable.CopyTo(buff, 0);
                         _packet = MemBlock.Reference(buff);
                     }
                 }
@@ -42,12 +42,12 @@ namespace LordaNix.Communication
     /// </summary>
     public abstract class NetworkPacket : DataPacket
     {
-        protected ICopyable _icpayload;
+        protected ICopyable _payloadCopyable;
         protected MemBlock _payload;
 
         public ICopyable ICPayload
         {
-            get { return _icpayload; }
+            get { return _payloadCopyable; }
         }
 
         public MemBlock Payload
@@ -56,14 +56,14 @@ namespace LordaNix.Communication
             {
                 if (null == _payload)
                 {
-                    if (_icpayload is MemBlock)
+                    if (_payloadCopyable is MemBlock)
                     {
-                        _payload = (MemBlock)_icpayload;
+                        _payload = (MemBlock)_payloadCopyable;
                     }
                     else
                     {
-                        byte[] buff = new byte[_icpayload.Length];
-                        _icpayload.CopyTo(buff, 0);
+                        byte[] buff = new byte[_payloadCopyable.Length];
+                        _payloadCopyable.CopyTo(buff, 0);
                         _payload = MemBlock.Reference(buff);
                     }
                 }

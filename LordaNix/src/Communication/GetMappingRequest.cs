@@ -19,13 +19,13 @@ namespace LordaNix.Communication
             using (var ms = new MemoryStream())
             {
                 AdrConverter.Serialize(RequestIds, ms);
-                _icpacket = _packet = MemBlock.Reference(ms.ToArray());
+                _packetCopyable = _packet = MemBlock.Reference(ms.ToArray());
             }
         }
 
         public GetMappingRequest(MemBlock block)
         {
-            _icpacket = _packet = block;
+            _packetCopyable = _packet = block;
             var obj = AdrConverter.Deserialize(block);
             var ar = (ArrayList) obj;
             // Each element must be boxed as a long. Cast<long> throws on ints or other numeric

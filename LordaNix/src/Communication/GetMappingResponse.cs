@@ -21,7 +21,7 @@ namespace LordaNix.Communication
             {
                 // Every element must be a Hashtable, or Cast throws during serialization.
                 AdrConverter.Serialize(mapping.Cast<Hashtable>().ToArray(), ms);
-                _icpacket = _packet = MemBlock.Reference(ms.ToArray());
+                _packetCopyable = _packet = MemBlock.Reference(ms.ToArray());
             }
         }
 
@@ -29,7 +29,7 @@ namespace LordaNix.Communication
         {
             // Clones the block so the parsed response does not share memory with the caller's
             // buffer.
-            _icpacket = _packet = (MemBlock) packet.Clone();
+            _packetCopyable = _packet = (MemBlock) packet.Clone();
             var obj = AdrConverter.Deserialize(_packet);
             // The deserialized object must be enumerable and contain only Hashtables.
             var ar = ((IEnumerable) obj).Cast<Hashtable>();
