@@ -550,7 +550,7 @@ namespace LordaNix.Cry
 
         public void SendMappingRequest(GetMappingRequest req, Channel q)
         {
-            SendRpc(_server.SeverAddress, q, "CryDht.Map", req.RequestIds);
+            SendRpc(_server.ServerAddress, q, "CryDht.Map", req.RequestIds);
         }
 
         protected void CheckNode(object o, EventArgs ea)
@@ -643,7 +643,7 @@ namespace LordaNix.Cry
 
         private void SendRpcToServer(CrySenderConverter csc, string method, Channel c, params object[] args)
         {
-            var sender = csc(_server.SeverAddress);
+            var sender = csc(_server.ServerAddress);
             
             // Server methods live under the "CryDht." prefix, so "Ping" goes out as "CryDht.Ping".
             SendRpc(sender, c, "CryDht." + method, args);

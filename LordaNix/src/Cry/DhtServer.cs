@@ -18,7 +18,7 @@ namespace LordaNix.Cry
     {
         protected IList<string> _serverList;
         private EvmeTiaNode _node;
-        public Address SeverAddress { get; private set; }
+        public Address ServerAddress { get; private set; }
 
         public DhtServer(EvmeTiaNode node, IList<string> serverList)
         {
@@ -29,7 +29,7 @@ namespace LordaNix.Cry
 
         /// <summary>
         /// Keeps the first entry that parses; later entries are tried only when earlier ones throw
-        /// ParseException. Returns false if none parse, leaving SeverAddress as it was.
+        /// ParseException. Returns false if none parse, leaving ServerAddress as it was.
         /// </summary>
         private bool SetServerAddress()
         {
@@ -37,7 +37,7 @@ namespace LordaNix.Cry
             {
                 try
                 {
-                    SeverAddress = AddressParser.Parse(serverAdr);
+                    ServerAddress = AddressParser.Parse(serverAdr);
                     return true;
                 }
                 catch (ParseException)
@@ -53,7 +53,7 @@ namespace LordaNix.Cry
             {
                 try
                 {
-                    SeverAddress = AddressParser.Parse(s);
+                    ServerAddress = AddressParser.Parse(s);
                     return;
                 }
                 catch (ParseException)
@@ -90,7 +90,7 @@ namespace LordaNix.Cry
         /// </summary>
         public Address GetTargetNode(Address destAddress)
         {
-            return SeverAddress;
+            return ServerAddress;
         }
     }
 }
