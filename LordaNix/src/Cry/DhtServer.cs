@@ -66,7 +66,7 @@ namespace LordaNix.Cry
         {
         }
 
-        private void COnCloseEvent(object sender, EventArgs eventArgs)
+        private void OnConnectionClose(object sender, EventArgs eventArgs)
         {
             Channel channel = (Channel)sender;
             try
