@@ -833,19 +833,19 @@ namespace LordaNix.Cry
 
         private void CheckCert(DateTime obj)
         {
-            var local_so = AppNode.SecurityOverlord;
+            var securityOverlord = AppNode.SecurityOverlord;
             // Without a security overlord or certificate handler no further check is scheduled.
             // The certificate watch then ends for good.
-            if(local_so == null)
+            if(securityOverlord == null)
             {
                 return;
             }
-            var local_ch = local_so.CertificateHandler;
-            if(local_ch == null)
+            var certificateHandler = securityOverlord.CertificateHandler;
+            if(certificateHandler == null)
             {
                 return;
             }
-            var default_cert = local_ch.DefaultCertificate;
+            var default_cert = certificateHandler.DefaultCertificate;
 
             var now = DateTime.UtcNow;
             Console.WriteLine("*** {0} Check certificate...", now);
