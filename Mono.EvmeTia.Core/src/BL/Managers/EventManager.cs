@@ -735,12 +735,12 @@ namespace Mono.EvmeTia.Core.BL.Managers
 
         }
 
-		public void OnProfileImageChage(bool arg1, string arg2, Exception arg3)
+		public void OnProfileImageChage(bool success, string imageId, Exception exception)
 		{
             EventBus.Publish<ChangeProfileImageStatusEvent, ChangeProfileImageStatusEventArgs>(new ChangeProfileImageStatusEventArgs
                                                                                                    {
-                                                                                                       Status = arg1,
-                                                                                                       ImageId = arg2
+                                                                                                       Status = success,
+                                                                                                       ImageId = imageId
                                                                                                    });
 		}
 
