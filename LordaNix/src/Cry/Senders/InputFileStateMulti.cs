@@ -24,7 +24,7 @@ namespace LordaNix.Cry.Senders
         private readonly object _sync = new object();
         private const int SwitchToPauseTimeoutInSecond = 60;
         private const int MaxPayloadSize = 1300;
-        public const ushort MaxBlockCnt = 32767;
+        public const ushort MaxPacketsPerBlock = 32767;
         private const int MinBufSize = 13000;
         private const int MaxBufSize = 65000*4;
         private const int MaxBlockCount = 30;
@@ -488,7 +488,7 @@ namespace LordaNix.Cry.Senders
 
         /// <summary>
         /// Splits a block into packets numbered from 0. The last packet has bit 15 set, which marks
-        /// the end of the block. Packets are therefore limited to 32767 per block (MaxBlockCnt).
+        /// the end of the block. Packets are therefore limited to 32767 per block (MaxPacketsPerBlock).
         /// </summary>
         private IDictionary<ushort, MemBlock> FragmentingData(byte[] data, int count)
         {
