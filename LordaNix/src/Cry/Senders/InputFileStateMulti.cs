@@ -231,17 +231,17 @@ namespace LordaNix.Cry.Senders
         /// </summary>
         private bool ChackRange()
         {
-            var x = (ushort)((_lastBlockOrder % 65000) + 1);
+            var nextOrder = (ushort)((_lastBlockOrder % 65000) + 1);
 
             var range = _countOfBlock * 2 - 1;
 
-            if (_firstBlockOrder < x && _firstBlockOrder + range + 1 > x)
+            if (_firstBlockOrder < nextOrder && _firstBlockOrder + range + 1 > nextOrder)
                 return true;
             // Handles the case where the next order has wrapped past 65000 while _firstBlockOrder
             // has not.
-            if (_firstBlockOrder > x && (_firstBlockOrder + range) % 65000 + 1 > x)
+            if (_firstBlockOrder > nextOrder && (_firstBlockOrder + range) % 65000 + 1 > nextOrder)
                 return true;
-            return _firstBlockOrder == x;
+            return _firstBlockOrder == nextOrder;
         }
 
         /// <summary>
