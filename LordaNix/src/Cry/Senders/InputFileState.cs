@@ -42,7 +42,7 @@ namespace LordaNix.Cry.Senders
         private DateTime _requestDirConnection;
         private DateTime _lastSendTime;
         private int _bufferSize = MinBuff;
-        private FileStatusType _oldType = FileStatusType.Stopped;
+        private FileStatusType _oldStatus = FileStatusType.Stopped;
         private readonly FileEvent _statusEvent;
 
         /// <summary>
@@ -207,7 +207,7 @@ namespace LordaNix.Cry.Senders
 
         private bool ExistChanges()
         {
-            return _oldSpeed != _speed || _oldType != _status;
+            return _oldSpeed != _speed || _oldStatus != _status;
         }
 
         private void OnProgressTick(DateTime dateTime)
@@ -240,7 +240,7 @@ namespace LordaNix.Cry.Senders
             if (!ExistChanges()) return;
 
             _oldSpeed = _speed;
-            _oldType = _status;
+            _oldStatus = _status;
             _statusEvent.OnHandleCompleteEvent(new FileEventArgs(FileHash, (int)GetStats(), SendBytes, FileStatusType.InProgress, _speed));
         }
 

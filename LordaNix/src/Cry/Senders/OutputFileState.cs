@@ -49,7 +49,7 @@ namespace LordaNix.Cry.Senders
         private FuzzyEvent _progressTimer;
         private FuzzyEvent _feSendAck;
 
-        private FileStatusType _oldType = FileStatusType.Stopped;
+        private FileStatusType _oldStatus = FileStatusType.Stopped;
 
         private ISender _sender;
 
@@ -156,7 +156,7 @@ namespace LordaNix.Cry.Senders
 
         private bool ExistChanges()
         {
-            return _oldDownloadCount != _downloadCount || _oldSpeed != _speed || _oldType != Status;
+            return _oldDownloadCount != _downloadCount || _oldSpeed != _speed || _oldStatus != Status;
         }
 
         private void OnProgressTick(DateTime dateTime)
@@ -186,7 +186,7 @@ namespace LordaNix.Cry.Senders
                 return;
 
             _oldDownloadCount = _downloadCount;
-            _oldType = Status;
+            _oldStatus = Status;
             _oldSpeed = _speed;
 
             _fileStatusEvent.OnHandleCompleteEvent(
