@@ -75,7 +75,7 @@ namespace LordaNix.Cry.Senders
         private FuzzyEvent _feResend;
         private long _speed;
         private long _oldSpeed;
-        private readonly object _curLock = new object();
+        private readonly object _commandLock = new object();
         private long _baseStatisticPoint;
         private readonly Address _address;
         #endregion
@@ -136,7 +136,7 @@ namespace LordaNix.Cry.Senders
                 return;
 
             CommandState commandCopy;
-            lock (_curLock)
+            lock (_commandLock)
             {
                 commandCopy = _curentCommand;
             }
@@ -157,7 +157,7 @@ namespace LordaNix.Cry.Senders
 
                 bool resend = false;
 
-                lock (_curLock)
+                lock (_commandLock)
                 {
                     // The block is only rebuilt if no ack came in meanwhile, that is, the order is
                     // still the same.
@@ -247,7 +247,7 @@ namespace LordaNix.Cry.Senders
         public void SendNext()
         {
             CommandState cur;
-            lock (_curLock)
+            lock (_commandLock)
             {
                 // Only one block is in flight at a time; the next one is read only after an ack
                 // clears the current command.
@@ -301,7 +301,7 @@ namespace LordaNix.Cry.Senders
             var restoreState = false;
             var nextStep = false;
 
-            lock (_curLock)
+            lock (_commandLock)
             {
                 // Any ack, even a stale one, clears the suspended flag.
                 _suspended = false;
