@@ -30,7 +30,7 @@ namespace LordaNix.Cry.Senders
         /// waits on the other.
         /// </summary>
         private object _sync = new object();
-        private object _syncS = new object();
+        private object _statesLock = new object();
 
         public event EventHandler<TransmitionFileStateArgs> StateAdded;
         public event EventHandler<TransmitionFileStateArgs> StateRemoved;
@@ -94,7 +94,7 @@ namespace LordaNix.Cry.Senders
             var key = Tuple.Create(state.FileHash, state.ReceiverUserId, state.ReceiverAddress);
             InputFileStateMulti oldState;
             var removeOld = false;
-            lock (_syncS)
+            lock (_statesLock)
             {
                 if (_senders.TryGetValue(key, out oldState))
                 {
@@ -130,7 +130,7 @@ namespace LordaNix.Cry.Senders
         {
             var key = Tuple.Create(fileHash, receiver, receiverAddress);
             InputFileStateMulti state;
-            lock (_syncS)
+            lock (_statesLock)
             {
                 // The unique id check keeps a late removal from an old state from dropping a newer
                 // state stored under the same key.
@@ -138,7 +138,7 @@ namespace LordaNix.Cry.Senders
                     return;
                 _senders.Remove(key);
 
-                // Unlike RemoveState, this event is raised while _syncS is held, so a handler that
+                // Unlike RemoveState, this event is raised while _statesLock is held, so a handler that
                 // calls back into sender-state methods runs under that lock.
                 OnStateRemoved(new TransmitionFileStateArgs()
                 {
@@ -174,7 +174,7 @@ namespace LordaNix.Cry.Senders
 
             List<InputFileStateMulti> inputStates = new List<InputFileStateMulti>();
 
-            lock (_syncS)
+            lock (_statesLock)
             {
                 if (address != null)
                 {
@@ -237,7 +237,7 @@ namespace LordaNix.Cry.Senders
         public void ProcessAck(int hash, IDictionary blocks, Address address)
         {
             InputFileStateMulti inputState;
-            lock (_syncS)
+            lock (_statesLock)
             {
                 // The first state matching hash and address is used; the receiver user id plays no
                 // part in the match.
