@@ -118,7 +118,7 @@ namespace Mono.EvmeTia.Core.BL.Managers
             if (_updateInProgress) return;
 
             DateTime startTime = DateTime.UtcNow;
-            var actionRetrived = _core.SecureTransportQueue.QueueP2PAction(tr => tr.Client.SendGetTimeRequest(serverTimeTemp =>
+            var queued = _core.SecureTransportQueue.QueueP2PAction(tr => tr.Client.SendGetTimeRequest(serverTimeTemp =>
             {
 
                 Console.WriteLine("Server time is " + new DateTime(serverTimeTemp));
@@ -145,7 +145,7 @@ namespace Mono.EvmeTia.Core.BL.Managers
             }, null), "Get server time", false);
             // If the action was not queued no reply can come, so the in-progress flag is cleared
             // here.
-            if(actionRetrived) return;
+            if(queued) return;
             _updateInProgress = false;
         }
 
