@@ -19,7 +19,7 @@ namespace Mono.EvmeTia.Core.BL.Managers
         private const int ForciblyRetriveTimeFromServerPeriodInSeconds = 60 * 5;
         private readonly ICore _core;
         private CryTransport _transport;
-        private FuzzyEvent _feCheckTime;
+        private FuzzyEvent _checkTimeTimer;
 
         private int _execCount;
         /// <summary>
@@ -68,15 +68,15 @@ namespace Mono.EvmeTia.Core.BL.Managers
             _transport = transport;
             // Fires about every 1000 ms with up to 500 ms of slack, which adds to the drift
             // between the estimate and the real clock.
-            _feCheckTime = FuzzyTimer.Instance.DoEvery(CheckDateTime, 1000, 500);
+            _checkTimeTimer = FuzzyTimer.Instance.DoEvery(CheckDateTime, 1000, 500);
         }
 
         public void UnregisterTransport()
         {
-            // Throws if called without RegisterTransport first, because _feCheckTime is still null
+            // Throws if called without RegisterTransport first, because _checkTimeTimer is still null
             // then.
-            _feCheckTime.TryCancel();
-            _feCheckTime = null;
+            _checkTimeTimer.TryCancel();
+            _checkTimeTimer = null;
             _transport = null;
         }
 
@@ -151,7 +151,7 @@ namespace Mono.EvmeTia.Core.BL.Managers
 
         public void Dispose()
         {
-            _feCheckTime?.TryCancel();
+            _checkTimeTimer?.TryCancel();
         }
     }
 }
