@@ -26,7 +26,7 @@ namespace Mono.EvmeTia.Core.BL.Queue
 
         private bool _stopping;
 
-        private FuzzyEvent _fuzzyEvent;
+        private FuzzyEvent _checkStatesTimer;
 
         /// <summary>
         /// Shared already-completed task returned whenever there is nothing to send or the manager
@@ -84,9 +84,9 @@ namespace Mono.EvmeTia.Core.BL.Queue
 
                         // The timeout timer starts lazily with the first queue and is shared by
                         // all of them.
-                        if (_fuzzyEvent == null)
+                        if (_checkStatesTimer == null)
                         {
-                            _fuzzyEvent = FuzzyTimer.Instance.DoEvery(CheckStates, CheckStatesMilliseconds, 10 * 1000);
+                            _checkStatesTimer = FuzzyTimer.Instance.DoEvery(CheckStates, CheckStatesMilliseconds, 10 * 1000);
                         }
                     }
                 }
@@ -151,9 +151,9 @@ namespace Mono.EvmeTia.Core.BL.Queue
             lock (_sync)
             {
                 _stopping = true;
-                if (_fuzzyEvent != null)
+                if (_checkStatesTimer != null)
                 {
-                    _fuzzyEvent.TryCancel();
+                    _checkStatesTimer.TryCancel();
                 }
                 foreach (var kvp in _states)
                 {
