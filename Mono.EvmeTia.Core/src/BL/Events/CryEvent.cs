@@ -13,7 +13,7 @@ namespace Mono.EvmeTia.Core.BL.Events
     /// </summary>
     public abstract class CryEvent<T> where T : ICryEventArgs
     {
-        private readonly ConcurrentDictionary<Action<T>, Func<T, Task>> _taskDic =
+        private readonly ConcurrentDictionary<Action<T>, Func<T, Task>> _handlers =
     new ConcurrentDictionary<Action<T>, Func<T, Task>>();
 
         public void Subscribe(Action<T> action)
@@ -37,7 +37,7 @@ namespace Mono.EvmeTia.Core.BL.Events
             };
             // Indexer assignment replaces the wrapper for a delegate already subscribed rather
             // than adding a second call.
-            _taskDic[action] = func;
+            _handlers[action] = func;
         }
 
         /// <summary>
@@ -47,10 +47,10 @@ namespace Mono.EvmeTia.Core.BL.Events
         public Task Publish(T args)
         {
             // With no subscribers it returns an already finished task and allocates nothing.
-            if (_taskDic.Count == 0)
+            if (_handlers.Count == 0)
                 return TaskExtension.CompletedTask;
 
-            var tasks = _taskDic.Values.Select(f => f(args)).ToList();
+            var tasks = _handlers.Values.Select(f => f(args)).ToList();
 
             return Task.WhenAll(tasks);
         }
@@ -59,7 +59,7 @@ namespace Mono.EvmeTia.Core.BL.Events
         {
             Func<T, Task> func;
             // Removing a delegate that was never subscribed does nothing.
-            _taskDic.TryRemove(action, out func);
+            _handlers.TryRemove(action, out func);
         }
     }
 }
