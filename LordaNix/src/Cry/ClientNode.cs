@@ -766,8 +766,7 @@ namespace LordaNix.Cry
                     rosterEvent.SyncRosterSync();
 
 
-                    var ctEvent = HandlerMgr.GetEvent<ContactPresencesEvent>();
-                    ctEvent.SendRPCToServer(null);
+                    HandlerMgr.GetEvent<ContactPresencesEvent>().SendRPCToServer(null);
 
                     var presence = GetClientPrecence();
 
@@ -782,8 +781,7 @@ namespace LordaNix.Cry
 
                     if (!string.IsNullOrWhiteSpace(clVersion))
                     {
-                        var veEvent = HandlerMgr.GetEvent<VersionEvent>();
-                        veEvent.SendVersion(clVersion, _localUser.DeviceType);
+                        HandlerMgr.GetEvent<VersionEvent>().SendVersion(clVersion, _localUser.DeviceType);
                     }
 
                     // Marked complete only when every step above succeeded. If any step throws,

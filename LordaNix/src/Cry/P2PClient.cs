@@ -333,8 +333,7 @@ namespace LordaNix.Cry
         {
             // Owner is stamped with the local user id so the receiver knows whose view the missed,
             // diffs and ok lists describe.
-            var syncResponce=new SyncResponse(){ChatMissed = missed,ChatWithDiffs = diffs,ChatOk = ok,Owner = _client._localUser.UserId};
-            _client.HandlerMgr.GetEvent<BaseSyncResponseEvent>().SendRPC(nodeAddress, syncResponce);
+            _client.HandlerMgr.GetEvent<BaseSyncResponseEvent>().SendRPC(nodeAddress, new SyncResponse(){ChatMissed = missed,ChatWithDiffs = diffs,ChatOk = ok,Owner = _client._localUser.UserId});
         }
         /// <summary>
         /// Occurs when one device asked for chat details

@@ -34,8 +34,7 @@ namespace LordaNix.Providers {
       // threads at once.
       var data = _md5Hash.ComputeHash(Encoding.ASCII.GetBytes(normalizedPhoneNumber));
 
-      string hash = data.Select(b => b.ToString("x2")).Aggregate(new StringBuilder(), (builder, b) => builder.Append(b), sb => sb.ToString());
-      return hash;
+      return data.Select(b => b.ToString("x2")).Aggregate(new StringBuilder(), (builder, b) => builder.Append(b), sb => sb.ToString());
     }
   }
 }

@@ -72,8 +72,7 @@ namespace Mono.EvmeTia.Core.DAL
 
     public Profile GetProfile()
     {
-      var profile = Get<Profile>();
-      return profile;
+      return Get<Profile>();
     }
 
     public void Save(Profile profile)

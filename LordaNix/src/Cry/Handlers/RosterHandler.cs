@@ -51,8 +51,7 @@ namespace LordaNix.Cry.Handlers
 
                     if (needUpdatePresence && curEvent.Client.IsConnected()) 
                     {
-                        var presensEvent = curEvent.Client.HandlerMgr.GetEvent<ContactPresencesEvent>();
-                        presensEvent.SendRPCToServer(null);
+                        curEvent.Client.HandlerMgr.GetEvent<ContactPresencesEvent>().SendRPCToServer(null);
                     }
                     
                 }

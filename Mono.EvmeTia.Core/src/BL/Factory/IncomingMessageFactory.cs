@@ -28,8 +28,7 @@ namespace Mono.EvmeTia.Core.BL.Factory
         public Message CreateSimpleTextMessage(string text, int author, int chatId, DateTime time)
         {
             // No Type or TransportType is set, so both keep their defaults.
-            var messagechatId = new Message { ChatId = chatId, Msg = text, From = author, Time = time };
-            return messagechatId;
+            return new Message { ChatId = chatId, Msg = text, From = author, Time = time };
         }
 
         public Message CreateP2PMessage(string message, int author, bool isRead, int chatId, DateTime time)

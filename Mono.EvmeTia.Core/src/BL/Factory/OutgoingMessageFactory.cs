@@ -25,8 +25,7 @@ namespace Mono.EvmeTia.Core.BL.Factory
 
         public Message CreateSimpleTextMessage(string text, int from, int chatId, DateTime time)
         {
-            var message = new Message { ChatId = chatId, Msg = text, From = from, Time = time };
-            return message;
+            return new Message { ChatId = chatId, Msg = text, From = from, Time = time };
         }
 
         public Message CreateP2PMessage(string message, int author, bool isRead, int chatId, DateTime time)

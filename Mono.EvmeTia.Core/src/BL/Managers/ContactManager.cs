@@ -234,8 +234,7 @@ namespace Mono.EvmeTia.Core.BL.Managers
         {
             // For example, a last sync 3 minutes ago gives 3 > 2, so sync runs. A last sync 90
             // seconds ago gives 1.5, so it is skipped.
-            var status = (DateTime.UtcNow - contact.LastSyncTime).TotalMinutes > 2.0;
-            return status;
+            return (DateTime.UtcNow - contact.LastSyncTime).TotalMinutes > 2.0;
         }
 
         public Contact GetContactByUserId(long userId)

@@ -131,8 +131,7 @@ namespace Mono.EvmeTia.Core.BL.Managers
 
         public IEnumerable<Message> GetExtendedMessagesCursor(Func<Message, bool> query)
         {
-            var messageList = _dao.Message.GetExternalChatMessagesCursor(query);
-            return messageList;
+            return _dao.Message.GetExternalChatMessagesCursor(query);
         }
 
         public Message GetMessage(int msgID)

@@ -158,9 +158,8 @@ namespace Mono.EvmeTia.Core.BL.Models
         /// </summary>
         public override int GetHashCode()
         {
-            var hash = (From.GetHashCode() * 86 ^SharedUtils.StringHashCode(Msg)) ^ (Time.GetHashCode()) ^
+            return (From.GetHashCode() * 86 ^SharedUtils.StringHashCode(Msg)) ^ (Time.GetHashCode()) ^
                 Type.GetHashCode() * 39 ^ MessageInfId.GetHashCode() ^ ChatId.GetHashCode();
-            return hash;
         }
 
         public override string ToString()
