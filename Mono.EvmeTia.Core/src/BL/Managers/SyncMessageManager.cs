@@ -96,7 +96,7 @@ namespace Mono.EvmeTia.Core.BL.Managers
 
         public void SyncMessages(DateTime time)
         {
-            SyncChatManager.Log("Timer", (object)time);
+            SyncChatManager.Log("Timer", time);
             var syncMsgDate = DateTime.UtcNow.Subtract(_chatSyncPeriod);
             var chats = _dao.Chat.GetMany(ch => ch.SyncTime < syncMsgDate);
 
@@ -313,7 +313,7 @@ namespace Mono.EvmeTia.Core.BL.Managers
             List<SyncPeriodByDate> list = groupMessageByDay.Select(grouping => new SyncPeriodByDate(grouping.Key, grouping.Aggregate(876, (acc, message) =>
             {
                 int value = GenerateMessageHash(message);
-                SyncChatManager.Log("MessageHash", string.Format("text: {0}, status: {1}, vers: {2}, msghash: {3}, hashget: {4}", (object)message.Msg, (object)(int)message.MessageStatus, (object)message.MessageVersion, (object)message.MsgHashCode, (object)value));
+                SyncChatManager.Log("MessageHash", string.Format("text: {0}, status: {1}, vers: {2}, msghash: {3}, hashget: {4}", message.Msg, (int)message.MessageStatus, message.MessageVersion, message.MsgHashCode, value));
                 return acc ^ value;
             }))).ToList<SyncPeriodByDate>();
             return list;
@@ -538,7 +538,7 @@ namespace Mono.EvmeTia.Core.BL.Managers
                 bool edited = false;
                 if (msg.MessageVersion > mMessage.MessageVersion)
                 {
-                    mMessage.Msg = (msg.MessageStatus == MessageStatusType.Deleted) ? (string)null : msg.Msg;
+                    mMessage.Msg = (msg.MessageStatus == MessageStatusType.Deleted) ? null : msg.Msg;
                     mMessage.MessageVersion = msg.MessageVersion;
                     edited = true;
 

@@ -266,7 +266,7 @@ namespace Mono.EvmeTia.Core.BL.Transport
                     : chat.Participants.First().Contact.UserId.ToString();
             }
             // The hash code is boxed explicitly to match the object parameter of Enqueue.
-            this.QueueManager.Enqueue(operatingUserId, sendToAll, (object)msg.MsgHashCode, chat.ID);
+            this.QueueManager.Enqueue(operatingUserId, sendToAll, msg.MsgHashCode, chat.ID);
         }
 
         public void SendFileMessage(Message msg, File file, Chat chat)
