@@ -143,7 +143,7 @@ namespace Mono.EvmeTia.Core.DAL
         public int GetUnreadMessagesCount()
         {
             // From equal to zero marks messages this user sent, which never count as unread.
-            var count = Db.FindAll<Message>(message => message.From != 0 &&
+            var count = Db.FindAll<Message>(message => message.From != SpecialIds.OwnerId &&
                                             message.MessageStatus != MessageStatusType.Read &&
                                             message.MessageStatus != MessageStatusType.Left)
                           .Count();
@@ -171,7 +171,7 @@ namespace Mono.EvmeTia.Core.DAL
         {
             // Only Delivered counts here, so the result can differ from the status rule in
             // GetUnreadMessagesCount.
-            return Db.FindAll<Message>(m => m.ChatId == chatId && m.From != 0 && m.MessageStatus == MessageStatusType.Delivered);
+            return Db.FindAll<Message>(m => m.ChatId == chatId && m.From != SpecialIds.OwnerId && m.MessageStatus == MessageStatusType.Delivered);
         }
     }
 }

@@ -26,7 +26,7 @@ namespace EvmeTia.Tests.Core
 			MessageArivedEventArgs arrived = null;
 			Action<MessageArivedEventArgs> onArrive = e =>
 			{
-				if (e.Message != null && e.Message.Msg == text && e.Message.From != 0)
+				if (e.Message != null && e.Message.Msg == text && e.Message.From != SpecialIds.OwnerId)
 					arrived = e;
 			};
 			to.Core.Subscribe<MessageAriveEvent, MessageArivedEventArgs>(onArrive);
@@ -55,7 +55,7 @@ namespace EvmeTia.Tests.Core
 			var arrived = result.Item2;
 
 			Assert.Equal(bob.Core.Contact.GetContactByUserId(ann.UserId).ID, arrived.Message.From);
-			Assert.Contains(ann.Core.Message.GetMessages(sent.ChatId), m => m.Msg == "hello bob" && m.From == 0);
+			Assert.Contains(ann.Core.Message.GetMessages(sent.ChatId), m => m.Msg == "hello bob" && m.From == SpecialIds.OwnerId);
 			Assert.Contains(bob.Core.Message.GetMessages(arrived.Chat.ID), m => m.Msg == "hello bob");
 			Assert.Equal(1, bob.Core.Chat.GetChatUnreadMessagesCount(arrived.Chat.ID));
 			Assert.Equal(0, ann.Core.Chat.GetChatUnreadMessagesCount(sent.ChatId));
@@ -108,7 +108,7 @@ namespace EvmeTia.Tests.Core
 			MessageArivedEventArgs arrived = null;
 			Action<MessageArivedEventArgs> onArrive = e =>
 			{
-				if (e.Message != null && e.Message.From != 0 && e.Message.Type == MessageTypeConst.MESSAGE_TYPE_FILE)
+				if (e.Message != null && e.Message.From != SpecialIds.OwnerId && e.Message.Type == MessageTypeConst.MESSAGE_TYPE_FILE)
 					arrived = e;
 			};
 			bob.Core.Subscribe<MessageAriveEvent, MessageArivedEventArgs>(onArrive);

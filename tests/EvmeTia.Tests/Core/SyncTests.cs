@@ -2,6 +2,7 @@ using System;
 using System.Collections.Generic;
 using System.Linq;
 using LordaNix.Cry.Events;
+using Mono.EvmeTia.Core.BL.Models;
 using Xunit;
 
 namespace EvmeTia.Tests.Core
@@ -29,7 +30,7 @@ namespace EvmeTia.Tests.Core
 			var second = _stand.Connect(_stand.SecondDevice(ann));
 
 			Assert.True(CoreStand.WaitFor(() => second.Core.Chat.GetRecentChats(new HashSet<int>())
-				.Any(c => second.Core.Message.GetMessages(c.ID).Any(m => m.Msg == "said before" && m.From == 0))),
+				.Any(c => second.Core.Message.GetMessages(c.ID).Any(m => m.Msg == "said before" && m.From == SpecialIds.OwnerId))),
 				"the second device has no history");
 		}
 

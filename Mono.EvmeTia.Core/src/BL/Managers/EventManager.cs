@@ -312,7 +312,7 @@ namespace Mono.EvmeTia.Core.BL.Managers
             
 
 	        //send ack
-	        if (msg.From != 0)
+	        if (msg.From != SpecialIds.OwnerId)
 	        {
 	            if (msg.MessageStatus == MessageStatusType.Sent || msg.MessageStatus == MessageStatusType.DeliveredFailed)
 	            {
@@ -323,7 +323,7 @@ namespace Mono.EvmeTia.Core.BL.Managers
 
 	        _dao.Message.Save(msg);
 
-	        if (msg.From != 0 && chat.ID != 0)
+	        if (msg.From != SpecialIds.OwnerId && chat.ID != 0)
 	        {
 	            StopTypingNotification(chat.ID, msg.From);
 	        }

@@ -519,7 +519,7 @@ namespace Mono.EvmeTia.Core.BL.Managers
                 Models.Message mMessage = storedMessages.FirstOrDefault((Models.Message m) => m.MsgHashCode == msg.MsgHashCode);
                 if (null == mMessage || mMessage.Time != msg.Time)
                 {
-                    var fromMe = msg.From == 0 || msg.MessageStatus != MessageStatusType.Delivered;
+                    var fromMe = msg.From == Models.SpecialIds.OwnerId || msg.MessageStatus != MessageStatusType.Delivered;
                     // if there is no such message, then message never have been received
                     if (!msg.IsFileMessage)
                     {
