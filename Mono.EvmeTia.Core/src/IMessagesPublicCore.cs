@@ -13,8 +13,8 @@ namespace Mono.EvmeTia.Core
         /// <summary>
         /// Pages through a chat's messages: count per page, skip from the start of the ordering.
         /// </summary>
-        IEnumerable<Message>            GetMessages                         (int chatId, int count = 20, int skip = 0);
-        IEnumerable<Message>            GetExtendedMessages                 (int chatId, int count = 20, int skip = 0);
+        IEnumerable<Message>            GetMessages                         (int chatId, int count = Chat.DefaultMessageCountToLoad, int skip = 0);
+        IEnumerable<Message>            GetExtendedMessages                 (int chatId, int count = Chat.DefaultMessageCountToLoad, int skip = 0);
         void                            SetReadMessageStatus                (int msgId);
         void                            SetUndeliveredMessageStatus         (int msgId);
         /// <summary>

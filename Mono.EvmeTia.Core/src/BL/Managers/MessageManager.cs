@@ -117,13 +117,13 @@ namespace Mono.EvmeTia.Core.BL.Managers
         /// The store returns newest first, so the page is reversed into chronological order; skip
         /// counts back from the newest message.
         /// </summary>
-        public IEnumerable<Message> GetMessages(int chatId, int count = 20, int skip = 0)
+        public IEnumerable<Message> GetMessages(int chatId, int count = Chat.DefaultMessageCountToLoad, int skip = 0)
         {
             var messageList = _dao.Message.GetChatMessages(chatId, count, skip);
             return messageList.Reverse();
         }
 
-        public IEnumerable<Message> GetExtendedMessages(int chatId, int count = 20, int skip = 0)
+        public IEnumerable<Message> GetExtendedMessages(int chatId, int count = Chat.DefaultMessageCountToLoad, int skip = 0)
         {
             var messageList = _dao.Message.GetExtendedChatMessages(chatId, count, skip);
             return messageList.Reverse();
