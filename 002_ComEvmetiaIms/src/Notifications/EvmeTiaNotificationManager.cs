@@ -193,7 +193,7 @@ public class EvmeTiaNotificationManager
 		{
 			// No notification while the user is invisible, for own messages (From == 0), or for
 			// messages already read.
-			if (EvmeTiaApplication.App.AccountSettings.UserStatus == ShowTypes.NotVisible || args.Message.From == 0 || args.Message.IsRead)
+			if (EvmeTiaApplication.App.AccountSettings.UserStatus == ShowTypes.NotVisible || args.Message.From == SpecialIds.OwnerId || args.Message.IsRead)
 			{
 				return;
 			}

@@ -47,7 +47,7 @@ namespace Com.Evmetia.Ims.Notifications
             string tickerText = numberOfUnreadMessages == 1 ? message.Msg : _context.GetString(Resource.String.chats_new_messages);
 
             // Messages with From 0 are dropped, so the list may hold fewer lines than requested.
-            var messages = EvmeTiaApplication.App.Core.Message.GetMessages(chat.ID, numberOfUnreadMessages > MaxInboxLines ? MaxInboxLines : numberOfUnreadMessages).Where(msg => msg.From != 0);
+            var messages = EvmeTiaApplication.App.Core.Message.GetMessages(chat.ID, numberOfUnreadMessages > MaxInboxLines ? MaxInboxLines : numberOfUnreadMessages).Where(msg => msg.From != SpecialIds.OwnerId);
             if (messages.Count() == 0)
             {
                 return null;

@@ -74,7 +74,7 @@ namespace Com.Evmetia.Ims.Notifications
 			File file = EvmeTiaApplication.App.Core.File.GetFile(message.MessageInfId);
 			PendingIntent notificationIntent = CreateChatContentIntent(message.ChatId);
 			string title = string.Format(_context.GetString(Resource.String.notification_file), new object[] { file.Name });
-			string text = fileStatus == FileStatusType.FileSend ? this._context.GetString( ( message.From == 0 ) ? Resource.String.notification_file_send_ : Resource.String.notification_file_recive_) : this._context.GetString(( message.From == 0 ) ? Resource.String.notification_file_send_error : Resource.String.notification_file_recive_error);
+			string text = fileStatus == FileStatusType.FileSend ? this._context.GetString( ( message.From == SpecialIds.OwnerId ) ? Resource.String.notification_file_send_ : Resource.String.notification_file_recive_) : this._context.GetString(( message.From == SpecialIds.OwnerId ) ? Resource.String.notification_file_send_error : Resource.String.notification_file_recive_error);
 			long time = TimeUtils.DateTimeToMilliseconds(DateTime.UtcNow);
 			string ticker = title + " " + text;
 			int largeIcon = fileStatus == FileStatusType.FileSend ? Resource.Drawable.background_notification_file_success: Resource.Drawable.background_notification_file_error;

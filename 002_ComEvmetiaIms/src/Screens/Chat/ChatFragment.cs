@@ -328,7 +328,7 @@ namespace Com.Evmetia.Ims.Screens.Chat
 			_contextMessage = binder.BinderElement.CurrentMessage;
 			Activity.MenuInflater.Inflate(Resource.Menu.chat_message_context_menu, menu);
 			// Only own text messages can be edited.
-			if (_contextMessage.From != 0 || _contextMessage.IsFileMessage)
+			if (_contextMessage.From != Mono.EvmeTia.Core.BL.Models.SpecialIds.OwnerId || _contextMessage.IsFileMessage)
 			{
 				menu.RemoveItem(Resource.Id.chat_message_edit);
 			}
@@ -431,7 +431,7 @@ namespace Com.Evmetia.Ims.Screens.Chat
 			for (int i = 0; i < _adapter.MessagesCount; i++)
 			{
 				var message = _adapter.GetMessage(i);
-				if (message.From != 0 && !message.IsRead && !message.IsDeleted && _markedReadIds.Add(message.ID))
+				if (message.From != Mono.EvmeTia.Core.BL.Models.SpecialIds.OwnerId && !message.IsRead && !message.IsDeleted && _markedReadIds.Add(message.ID))
 				{
 					_chatController.SetReadMessageStatus(message);
 				}

@@ -40,7 +40,7 @@ namespace Com.Evmetia.Ims.Screens.Chat
 
 		public int UnreadMessagesCount
 		{
-			get { return _data.Count(msg => ((msg.From != 0) && (!msg.IsRead) && (!msg.IsDeleted))); }
+			get { return _data.Count(msg => ((msg.From != SpecialIds.OwnerId) && (!msg.IsRead) && (!msg.IsDeleted))); }
 		}
 
 		public bool HasMessage(int messageHash)

@@ -181,10 +181,10 @@ namespace Com.Evmetia.Ims.Screens.Chat.Adapters
 			bool isLast = position == MessagesCount - 1;
 			var next = isLast ? null : GetMessage(position + 1);
 			// From is 0 for own messages, else the sender's contact id.
-			var sender = message.From == 0 ? null : FindParticipant(message.From);
-			string name = message.From == 0 ? _settings.MyName : (sender != null ? sender.Name : "");
-			long userId = message.From == 0 ? _settings.MyUserId : (sender != null ? sender.UserId : 0);
-			string imageId = message.From == 0 ? _settings.MyIconId : (sender != null ? sender.IconNameID : null);
+			var sender = message.From == SpecialIds.OwnerId ? null : FindParticipant(message.From);
+			string name = message.From == SpecialIds.OwnerId ? _settings.MyName : (sender != null ? sender.Name : "");
+			long userId = message.From == SpecialIds.OwnerId ? _settings.MyUserId : (sender != null ? sender.UserId : 0);
+			string imageId = message.From == SpecialIds.OwnerId ? _settings.MyIconId : (sender != null ? sender.IconNameID : null);
 
 			return new ChatBinderElement(message, previous, position, name,
 				message.IsFileMessage || message.IsNotificationMessage,

@@ -90,7 +90,7 @@ namespace Com.Evmetia.Ims.Screens.Chat.Binders.Element
 		public bool IsCurrentMessageMy
 		{
 			get{
-				return currentMessage.From == 0;
+				return currentMessage.From == SpecialIds.OwnerId;
 			}
 		}
 
