@@ -37,7 +37,7 @@ namespace Com.Evmetia.Ims.Utilities
 		/// </summary>
 		public const int RequestCodeTakePicture = 12445;
 
-		public const int RequestCodeChooseFromCamera = 12446;
+		public const int RequestCodeChooseFromGallery = 12446;
 
 		public const int RequestCodeCropImageForBigThumbnail = 12447;
 
@@ -73,7 +73,7 @@ namespace Com.Evmetia.Ims.Utilities
 		{
 			Intent intent = new Intent().SetType("image/*").SetAction("android.intent.action.GET_CONTENT");
 			this.CreateChooser(intent, this._fragment.GetString(Resource.String.send_photo), new Intent[0]);
-			this._fragment.StartActivityForResult(intent, RequestCodeChooseFromCamera);
+			this._fragment.StartActivityForResult(intent, RequestCodeChooseFromGallery);
 		}
 		
 		public void CreateCropBigThumbnailintent(string realPath, string savePath)

@@ -771,7 +771,7 @@ namespace Com.Evmetia.Ims.Screens.Profile
                     ImageUtils.CreateBitmapFromUriAndStore(Activity, _pictureUri, _pictureUri, ImageUtils.MaxPhotoWidth, ImageUtils.MaxPhotoHeight);
                     OpenChatWithFile(_pictureUri);
                     break;
-                case PictureController.RequestCodeChooseFromCamera:
+                case PictureController.RequestCodeChooseFromGallery:
                     if (resultCode != (int)Android.App.Result.Ok)
                     {
                         return;
