@@ -15,6 +15,7 @@ using Com.Evmetia.Ims.Utilities.FileUtilities;
 using LordaNix.Dto;
 using Mono.EvmeTia.Core.BL.Events;
 using Message = Mono.EvmeTia.Core.BL.Models.Message;
+using SpecialIds = Mono.EvmeTia.Core.BL.Models.SpecialIds;
 
 namespace Com.Evmetia.Ims.Screens.Chat
 {
@@ -328,7 +329,7 @@ namespace Com.Evmetia.Ims.Screens.Chat
 			_contextMessage = binder.BinderElement.CurrentMessage;
 			Activity.MenuInflater.Inflate(Resource.Menu.chat_message_context_menu, menu);
 			// Only own text messages can be edited.
-			if (_contextMessage.From != Mono.EvmeTia.Core.BL.Models.SpecialIds.OwnerId || _contextMessage.IsFileMessage)
+			if (_contextMessage.From != SpecialIds.OwnerId || _contextMessage.IsFileMessage)
 			{
 				menu.RemoveItem(Resource.Id.chat_message_edit);
 			}
@@ -431,7 +432,7 @@ namespace Com.Evmetia.Ims.Screens.Chat
 			for (int i = 0; i < _adapter.MessagesCount; i++)
 			{
 				var message = _adapter.GetMessage(i);
-				if (message.From != Mono.EvmeTia.Core.BL.Models.SpecialIds.OwnerId && !message.IsRead && !message.IsDeleted && _markedReadIds.Add(message.ID))
+				if (message.From != SpecialIds.OwnerId && !message.IsRead && !message.IsDeleted && _markedReadIds.Add(message.ID))
 				{
 					_chatController.SetReadMessageStatus(message);
 				}
