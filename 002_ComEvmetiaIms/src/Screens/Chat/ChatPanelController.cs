@@ -433,7 +433,7 @@ namespace Com.Evmetia.Ims.Screens.Chat
                     // this post command needs to prevdent NPE when Fragment is destroyed faster than _composerContent.Post is executed
                     if (_composerContent.Handle != IntPtr.Zero)
                     {
-                        _composerContent.DescendantFocusability = DescendantFocusability.BlockDescendants;
+                        _composerContent.DescendantFocusability = DescendantFocusability.AfterDescendants;
                     }
                 });
                 _chatComposerField.InputType = _composerInputType;
@@ -455,7 +455,7 @@ namespace Com.Evmetia.Ims.Screens.Chat
                     // this post command needs to prevdent NPE when Fragment is destroyed faster than _composerContent.Post is executed
                     if (_composerContent.Handle != IntPtr.Zero)
                     {
-                        _composerContent.DescendantFocusability = DescendantFocusability.AfterDescendants;
+                        _composerContent.DescendantFocusability = DescendantFocusability.BlockDescendants;
                     }
                 });
                 // Null input type stops the keyboard from editing the field while paused.
