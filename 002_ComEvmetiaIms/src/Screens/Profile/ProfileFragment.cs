@@ -220,7 +220,7 @@ namespace Com.Evmetia.Ims.Screens.Profile
                 {
                     inflater.Inflate(Resource.Menu.profile_view_menu, menu);
                     // Contact ID 0 is the user's own profile: it keeps the general settings item.
-                    // For other contacts both settings items are removed.
+                    // Other contacts keep the contact settings item.
                     if (_contactId == 0)
                     {
                         menu.RemoveItem(Resource.Id.profile_view_menu_contact_settings);
@@ -228,7 +228,6 @@ namespace Com.Evmetia.Ims.Screens.Profile
                     else
                     {
                         menu.RemoveItem(Resource.Id.profile_view_menu_setting);
-                        menu.RemoveItem(Resource.Id.profile_view_menu_contact_settings);
                     }
                 }
             }
