@@ -90,14 +90,9 @@ namespace Com.Evmetia.Ims.SyncAdapter.Contact
         }
 
         /// <summary>
-        /// Callers must leave _values non-empty or EnsureOperationsExists skips the delete;
-        /// DeleteEvmetiaSendMessageData clears it, so its delete is never queued.
+        /// A delete carries no values, so it is queued whatever _values holds.
         /// </summary>
         public void AddDeleteOp(Android.Net.Uri uri) {
-            if (!EnsureOperationsExists()) {
-                return;
-            }
-
             Logger("AddDeleteOp: uri=" + uri + " _isSyncOperation=" + _isSyncOperation + " _isYieldAllowed=" + _isYieldAllowed);
 
             ContentProviderOperation.Builder builder =  _isSyncOperation ? 
