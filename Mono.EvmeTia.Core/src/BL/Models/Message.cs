@@ -103,10 +103,13 @@ namespace Mono.EvmeTia.Core.BL.Models
         }
 
         /// <summary>
-        /// From is never set here, so it stays 0; To is left null when no recipient is given.
+        /// From is the sender's contact id, 0 when no sender is given; To is left null when no
+        /// recipient is given.
         /// </summary>
         public Message(Contact from, Contact to, string msg, DateTime time)
         {
+            if(from != null)
+                this.From = from.ID;
             if(to != null)
                 this.To = to.Name;
             this.Msg = msg;
