@@ -474,29 +474,29 @@ namespace Com.Evmetia.Ims.Utilities.PhotoUtils
 		/// </summary>
 		public class ControlImageRequest : ICacheable {
 			private File _file;
-			private int _drawableId = 2130837589;
+			private int _drawableId = Resource.Drawable.file_icon_default;
 
 			public void SetFile(File file) {
 				_file = file;
 				// An incoming file still waiting gets its own icon regardless of type.
 				if (!_file.IsSendByMe && _file.DownloadStatus == LordaNix.Cry.Events.FileStatusType.FileWaiting) {
-					_drawableId = 2130837591;
+					_drawableId = Resource.Drawable.file_icon_waiting;
 					return;
 				}
 				// A type not listed here keeps the ID chosen for the previous file (at first the
 				// default icon).
 				if( _file.MimeType == File.InternalMimeType.Xls || _file.MimeType == File.InternalMimeType.Doc) {
-					_drawableId = 2130837588;
+					_drawableId = Resource.Drawable.file_icon_doc;
 				} else if( _file.MimeType == File.InternalMimeType.Ppt) {
-					_drawableId = 2130837587;
+					_drawableId = Resource.Drawable.file_icon_ppt;
 				} else if( _file.MimeType == File.InternalMimeType.Pdf) {
-					_drawableId = 2130837590;
+					_drawableId = Resource.Drawable.file_icon_pdf;
 				} else if( _file.MimeType == File.InternalMimeType.Video) {
-					_drawableId = 2130837592;
+					_drawableId = Resource.Drawable.file_icon_video;
 				} else if( _file.MimeType == File.InternalMimeType.Audio) {
-					_drawableId = 2130837594;
+					_drawableId = Resource.Drawable.file_icon_audio;
 				} else if( _file.MimeType == File.InternalMimeType.Image) {
-					_drawableId = 2130837593;
+					_drawableId = Resource.Drawable.file_icon_image;
 				}
 			}
 
@@ -511,7 +511,7 @@ namespace Com.Evmetia.Ims.Utilities.PhotoUtils
 		}
 
 		public class DefaultImageRequest : ICacheable {
-			public readonly int DrawableId = 2130837589;
+			public readonly int DrawableId = Resource.Drawable.file_icon_default;
 
 			public string GenerateCacheKey()
 			{
