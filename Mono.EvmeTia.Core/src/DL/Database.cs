@@ -136,13 +136,21 @@ namespace Mono.EvmeTia.Core.DL
     {
       lock (locker)
       {
-        // If a Save throws, Commit is never reached and the transaction stays open.
+        // If a Save throws, the transaction is rolled back and the error passed on.
         BeginTransaction();
-        foreach (var item in items)
+        try
         {
-          Save(item);
+          foreach (var item in items)
+          {
+            Save(item);
+          }
+          Commit();
         }
-        Commit();
+        catch
+        {
+          Rollback();
+          throw;
+        }
       }
     }
 
@@ -227,9 +235,9 @@ namespace Mono.EvmeTia.Core.DL
     {
       lock (locker)
       {
-        // AsEnumerable doesn't run the query; it runs when the caller enumerates, outside the
-        // lock.
-        return Table<T>().Where(predicate).AsEnumerable();
+        // ToList runs the query inside the lock, so the results are read before the lock is
+        // released.
+        return Table<T>().Where(predicate).ToList();
       }
     }
 
