@@ -349,7 +349,10 @@ namespace Com.Evmetia.Ims.Utilities
         {
             if (bmp != null)
             {
-                bmp.Compress(format, quality, context.ContentResolver.OpenOutputStream(outputUri));
+                using (var stream = context.ContentResolver.OpenOutputStream(outputUri))
+                {
+                    bmp.Compress(format, quality, stream);
+                }
             }
         }
 
