@@ -583,8 +583,8 @@ namespace Com.Evmetia.Ims.Screens.Util
 
                 var imageSetable = imageReference.Target as IImageSetable;
 
-                // Set Image
-                if (imageSetable != null)
+                // Set Image; a failed download (null) keeps the default image shown earlier.
+                if (imageSetable != null && bitmap != null)
                 {
                     imageSetable.SetImageBitmap(bitmap);
                     if (withAnimation)
