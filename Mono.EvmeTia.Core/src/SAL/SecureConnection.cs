@@ -117,8 +117,6 @@ namespace Mono.EvmeTia.Core.SAL
 		{
 			//state is connected!
 			ProtocolLog.WriteIf (LoginConnectionLog, "Begin secure sending ...");
-			// A single Read below may return only part of a message; no length prefix is used
-			// here.
 			byte[] bytes = ConvertData(data);
 			stream.Write (bytes, 0, bytes.Length);
 			stream.Flush();
@@ -129,10 +127,8 @@ namespace Mono.EvmeTia.Core.SAL
 			// state must be connected!
 			ProtocolLog.WriteIf (LoginConnectionLog, "Begin secure receiving ...");
 			
-			int bytes = stream.Read (Buff, 0, BuffLength);
-			// Deserializes exactly the bytes of one read, so a message split across TLS records
-			// arrives incomplete.
-			return ConvertData(Buff, 0, bytes);
+			// Reads exactly one value, however many TLS records it spans.
+			return AdrConverter.Deserialize(stream);
 		}
 		public override void Stop ()
 		{

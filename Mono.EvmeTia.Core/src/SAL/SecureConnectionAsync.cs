@@ -135,7 +135,7 @@ namespace Mono.EvmeTia.Core.SAL
 
 
         protected override object ParseReceivedDataToObject() {
-            // No length prefix here: the whole of the one TLS read is treated as the message.
+            // No length prefix here: Receive gathers reads until Buff holds the whole value.
             return ConvertData(Buff, 0, ReceivedBytes);
 		}
 
@@ -145,24 +145,34 @@ namespace Mono.EvmeTia.Core.SAL
 			ProtocolLog.WriteIf(LoginConnectionLog, "Begin secure receiving ...");
 			ReceivedBytes = 0;
 			try {
-				// A single read; a response longer than one read or than BuffLength is not
-				// gathered further.
-				IAsyncResult rReceive = stream.BeginRead(Buff, 0, BuffLength, null, null);
-				bool complete = rReceive.AsyncWaitHandle.WaitOne(TimeSpan.FromSeconds(TIMEOUT_IN_SECOND));
+				// Reads go on until Buff holds a whole value, the stream ends or Buff is full.
+				int bytes;
+				do {
+					IAsyncResult rReceive = stream.BeginRead(Buff, ReceivedBytes, BuffLength - ReceivedBytes, null, null);
+					bool complete = rReceive.AsyncWaitHandle.WaitOne(TimeSpan.FromSeconds(TIMEOUT_IN_SECOND));
 
-				ProtocolLog.WriteIf(LoginConnectionLog, "Receive result wait: " + complete);
+					ProtocolLog.WriteIf(LoginConnectionLog, "Receive result wait: " + complete);
 
-				if (complete) {
-					int bytes = stream.EndRead(rReceive);
-					// ReceivedBytes was reset just above, so this equals the bytes of this one
-					// read.
-					ReceivedBytes += bytes;
-					ProtocolLog.WriteIf(LoginConnectionLog, String.Format ("End receiving secure {0} bytes", ReceivedBytes));
-				} else {
-					throw new Exception("Failed to receive secure data from server!");
-				}
+					if (complete) {
+						bytes = stream.EndRead(rReceive);
+						ReceivedBytes += bytes;
+						ProtocolLog.WriteIf(LoginConnectionLog, String.Format ("End receiving secure {0} bytes", ReceivedBytes));
+					} else {
+						throw new Exception("Failed to receive secure data from server!");
+					}
+				} while (bytes > 0 && ReceivedBytes < BuffLength && !HoldsWholeValue());
 			} catch (Exception e) {
 				throw new AdrException((int)ServiceException.ErrorCodes.NetworkProblem, e);
+			}
+		}
+
+		private bool HoldsWholeValue()
+		{
+			try {
+				ParseReceivedDataToObject();
+				return true;
+			} catch (System.IO.EndOfStreamException) {
+				return false;
 			}
 		}
 

@@ -88,10 +88,9 @@ namespace Mono.EvmeTia.Core.SAL
 		protected virtual Object Receive()
 		{
 			ProtocolLog.WriteIf(CryLog.LoginConnectionLog, "Begin receiving ...");
-			// A single Receive call reads at most 4096 bytes, so a longer or split reply is
-			// decoded from a partial buffer. Zero bytes means the peer has closed the connection.
-			int bytes_read = _socket.Receive(Buff);
-			object response = this.ConvertData( Buff, 0, bytes_read );
+			// Reads exactly one value, however many segments it comes in; a connection closed
+			// before its end throws.
+			object response = AdrConverter.Deserialize(new NetworkStream(_socket));
 			return response;
 		}
 		
