@@ -209,9 +209,9 @@ namespace Mono.EvmeTia.Core.DL
       lock (locker)
       {
         var cmd = CreateCommand(query, args);
-        // The deferred enumeration runs after the lock is released, so reading it is not covered
-        // by the lock.
-        return cmd.ExecuteDeferredQuery<T>();
+        // The lock is held while the caller enumerates, so every row is read under it.
+        foreach (var item in cmd.ExecuteDeferredQuery<T>())
+          yield return item;
       }
     }
 
