@@ -18,9 +18,9 @@ namespace EvmeTia.Tests.App
 		}
 
 		/// <summary>Alice finds Bob by his id (an empty search finds nothing), Bob accepts on her
-		/// profile and writes; Alice's message sound, shown on in Settings → Notifications, is
-		/// switched off with one tap and stays off; Bob's chat is listed when he signs in on a new
-		/// device.</summary>
+		/// profile, opens her settings pane there and writes; Alice's message sound, shown on in
+		/// Settings → Notifications, is switched off with one tap and stays off; Bob's chat is listed
+		/// when he signs in on a new device.</summary>
 		[Fact]
 		public void AContactFoundAcceptedOnTheProfileAndTheirChat()
 		{
@@ -44,6 +44,9 @@ namespace EvmeTia.Tests.App
 				b.WaitForScreen("[profile_action_accept] Button \"Accept\" (tap)");
 				b.Run("tap profile_action_accept");
 				b.WaitForScreen("[profile_action_message] Button \"Message\" (tap)");
+				b.Run("menu profile_view_menu_contact_settings");
+				b.WaitForScreen("== ProfileActivity \"Contact\" ==");
+				b.Run("menu profile_settings_menu_done");
 				b.Run("tap profile_action_message");
 				b.WaitFor("activity: ChatActivity");
 				b.Run("type composerField first hello");
