@@ -107,7 +107,7 @@ namespace Com.Evmetia.Ims.Screens.Chat
             _composerContent = container.FindViewById<ViewGroup>(Resource.Id.composerContent);
             if (!EvmeTiaApplication.App.IsTablet)
             {
-                _composerContent.DescendantFocusability = DescendantFocusability.BlockDescendants;
+                _composerContent.DescendantFocusability = DescendantFocusability.AfterDescendants;
             }
 
             _menuButton = _composerContent.FindViewById<ImageButton>(Resource.Id.showMenu);
